@@ -8,7 +8,7 @@ using System.Diagnostics;
 namespace LANNOTRA
 {
     #region I/O structure
-    public class CIO
+    public partial class CIO
     {
         public short useProtocol = 0; //0, "DCON";1, "MODBUS RTU";2, "MODBUS ASCII"
         public short supportedProtocol;//bit1: Modbus support or not, bit0: DCON support or not;

@@ -42,8 +42,8 @@ public class ClientInterface : System.Collections.CollectionBase
 
 
     public short interfaceType;
-    // When interfaceType == (Int16)TrioClientType.UART 0 , 1 , 2 , N . IndexIn ex:COM1,COM2,COM3,COM_n will be use
-    // When interfaceType == (Int16)TrioClientType.TCP portIndex is always = 0
+    // When interfaceType == (Int16)InterfaceType.COMPORT 0 , 1 , 2 , N . IndexIn ex:COM1,COM2,COM3,COM_n will be use
+    // When interfaceType == (Int16)InterfaceType.TCP portIndex is always = 0
     public int portIndex;
     /// <summary>
     /// Starts false.
@@ -83,7 +83,7 @@ public class ClientInterface : System.Collections.CollectionBase
     public ClientInterface(short intface , int portNo , SerialPort serial)
     {
         interfaceType = intface;
-        if (intface < (short)TrioClientType.UDP)
+        if (intface < (short)InterfaceType.UDP)
         {
             _IOPort = serial;
         }

@@ -12,7 +12,7 @@ namespace LANNOTRA
     /// <summary>
     /// Data conversion tool
     /// </summary>
-    public static class DCONDatabase
+    public static partial class DCONDatabase
     {
         /// <summary>
         /// To convert firmware formatted with comma to double byte data type

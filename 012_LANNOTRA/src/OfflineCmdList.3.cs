@@ -11,7 +11,7 @@ namespace LANNOTRA
         /// is the order of the list. Returns true only for IDs matched by a case label. For any
         /// other ID all five offline lists stay empty and the result is false.
         /// </summary>
-        public static bool Load_7K_OfflineCmd(ref CuiDN.CIO io, bool needNotify)
+        public static bool Load_7K_OfflineCmd(ref CIO io, bool needNotify)
         {
             // Reset before the switch, so a repeated call on the same io starts empty and an
             // unmatched ID reports false instead of an earlier result.

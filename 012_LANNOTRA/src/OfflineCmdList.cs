@@ -2,7 +2,7 @@ using System;
 
 namespace LANNOTRA
 {
-    public static class OfflineCmdList
+    public static partial class OfflineCmdList
     {
         public static int ToFirmware(string firm)
         {

@@ -94,6 +94,7 @@ namespace LANNOTRA
             // Must run before GetSearchOptions or SaveSearchPortOptions, because both use the list
             // without a null check.
             gOptions.COM = new List<SearchPort>();
+            if (File.Exists(filePathName)) LoadOptions();
         }
 
         public static SearchPort GetSearchOptions(int port)
@@ -103,8 +104,7 @@ namespace LANNOTRA
             SearchPort ret = new SearchPort();
             foreach (SearchPort comObj in gOptions.COM)
             {
-                // Returns the first entry for the port. Entries added later for the same port are
-                // saved but never returned.
+                // Returns the entry for the port; saving a port replaces its earlier entry.
                 if (comObj.Port == (decimal)port)
                 {
                     ret = comObj;
@@ -123,8 +123,8 @@ namespace LANNOTRA
             XmlSerializer xml = new XmlSerializer(typeof(SearchOptions));
             if (comObj != null)
             {
-                // Appends without replacing an entry for the same port, so the file can hold
-                // several entries per port.
+                // Replaces an earlier entry for the same port, so the file holds one per port.
+                gOptions.COM.RemoveAll(c => c.Port == comObj.Port);
                 gOptions.COM.Add(comObj);
             }
             else return false;
@@ -157,6 +157,7 @@ namespace LANNOTRA
             FileStream str = new FileStream(filePathName, FileMode.Open);
             // Replaces the whole option set, including entries added since Init.
             gOptions = (SearchOptions)xml.Deserialize(str);
+            str.Close();
 
             if (gOptions.COM.Count > 0)
             {

@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+
+namespace LANNOTRA
+{
+    /// <summary>
+    /// The Modbus twin of DCONDatabase: titles, RTU requests and sample replies of a module's
+    /// commands, index-aligned in modTitleList, rtuCmdList and rtuRecList. Requests are written
+    /// for address 01 and set to the module's address at the end, as DCONDatabase does.
+    /// </summary>
+    public static class ModCmdList
+    {
+        /// <summary>
+        /// The I/O kind of a model: 'A' analog input, 'O' analog output, 'D' digital I/O,
+        /// 'C' counter/frequency, or '\0' for an ID no table covers.
+        /// </summary>
+        public static char Kind(string id)
+        {
+            if (string.IsNullOrEmpty(id)) return '\0';
+            if (id.StartsWith("tAD") || id.StartsWith("tTH")) return 'A';
+            if (id.StartsWith("tDA") || id.StartsWith("LC22")) return 'O';
+            if (id.StartsWith("tP") || id.StartsWith("tC") || id.StartsWith("tR") || id.StartsWith("LC") || id.StartsWith("SC")) return 'D';
+            if (id.StartsWith("DL") || id.StartsWith("CL") || id.StartsWith("iSN") || id.StartsWith("PIR")) return 'A';
+            string digits = id.StartsWith("ZT-") ? id.Substring(3) : (id.StartsWith("M") ? id.Substring(1) : id);
+            int n = 0;
+            while (n < digits.Length && char.IsDigit(digits[n])) n++;
+            digits = digits.Substring(0, n);
+            if (digits.StartsWith("87") || digits.StartsWith("97")) digits = digits.Substring(1);
+            if (digits.Length < 4) return '\0';
+            switch (digits.Substring(1, 2))
+            {
+                case "01":
+                case "03": return 'A';
+                case "02": return 'O';
+                case "00":
+                case "04":
+                case "05":
+                case "06": return 'D';
+                case "08": return 'C';
+            }
+            return '\0';
+        }
+
+        public static bool Load7K_RTUList(ref CIO io, bool needNotify)
+        {
+            return LoadRTUList(ref io, io.module.ID.StartsWith("70") || io.module.ID.StartsWith("GPS"));
+        }
+
+        public static bool Load_tM_75_8K_ZT_6K_2K_RTUList(ref CIO io, bool needNotify)
+        {
+            return LoadRTUList(ref io, true);
+        }
+
+        public static bool Load_Sensor_RTUList(ref CIO io, bool needNotify)
+        {
+            return LoadRTUList(ref io, true);
+        }
+
+        private static bool LoadRTUList(ref CIO io, bool inFamily)
+        {
+            io.hasModCmdList = false;
+            io.modTitleList = new List<string>();
+            io.rtuCmdList = new List<string>();
+            io.rtuRecList = new List<string>();
+            char kind = inFamily ? Kind(io.module.ID) : '\0';
+            if (kind == '\0') return false;
+
+            Add(io, "GET_MODULE_NAME", "01 46 00", "01 46 00 00 00 00 00");
+            Add(io, "GET_MODULE_FIRMWARE", "01 46 07", "01 46 07 00 00 00 00");
+            switch (kind)
+            {
+                case 'A':
+                    Add(io, "READ_AI", "01 04 00 00 00 08", "01 04 10" + Zeros(16));
+                    break;
+                case 'O':
+                    Add(io, "READ_AO", "01 03 00 00 00 04", "01 03 08" + Zeros(8));
+                    Add(io, "WRITE_CH0_AO", "01 06 00 00 00 00", "01 06 00 00 00 00");
+                    break;
+                case 'D':
+                    Add(io, "READ_DI", "01 02 00 00 00 08", "01 02 01 00");
+                    Add(io, "READ_DO", "01 01 00 00 00 08", "01 01 01 00");
+                    Add(io, "WRITE_DO", "01 0F 00 00 00 08 01 00", "01 0F 00 00 00 08");
+                    break;
+                case 'C':
+                    Add(io, "READ_COUNTER", "01 04 00 00 00 04", "01 04 08" + Zeros(8));
+                    break;
+            }
+            string aa = io.netAddress.ToString("X2");
+            for (int i = 0; i < io.rtuCmdList.Count; i++)
+            {
+                io.rtuCmdList[i] = aa + io.rtuCmdList[i].Substring(2);
+                io.rtuRecList[i] = aa + io.rtuRecList[i].Substring(2);
+            }
+            io.hasModCmdList = true;
+            return true;
+        }
+
+        private static void Add(CIO io, string title, string cmd, string rec)
+        {
+            io.modTitleList.Add(title);
+            io.rtuCmdList.Add(cmd);
+            io.rtuRecList.Add(rec);
+        }
+
+        private static string Zeros(int count)
+        {
+            return new System.Text.StringBuilder().Insert(0, " 00", count).ToString();
+        }
+    }
+}
