@@ -297,7 +297,7 @@ namespace LANNOTRA
                     ClientInterface mI = ActivedClientList[i];
                     if (mI != null)
                     {
-                        if (mI.interfaceType == (Int16)Var.IOInterface.Uart)
+                        if (mI.interfaceType == (Int16)InterfaceType.COMPORT)
                         {
                             if (mI.portIndex == port)
                             {
@@ -381,7 +381,7 @@ namespace LANNOTRA
                     }
                     uIO.DiscardInBuffer();
                     uIO.DiscardOutBuffer();
-                    ClientInterface mI = new ClientInterface((Int16)Var.IOInterface.Uart, (Int32)port, uIO);
+                    ClientInterface mI = new ClientInterface((Int16)InterfaceType.COMPORT, (Int32)port, uIO);
                     ActivedClientList.Add(mI);
 
                     string theString = String.Format("Add Client port ={0}, name={1} count={2}", port, mI._IOPort.PortName, ActivedClientList.Count);
@@ -407,7 +407,7 @@ namespace LANNOTRA
                 for (int i = 0; i < ActivedClientList.Count; i++)
                 {
                     ClientInterface mI = ActivedClientList[i];
-                    if (mI.interfaceType == (Int16)Var.IOInterface.Uart)
+                    if (mI.interfaceType == (Int16)InterfaceType.COMPORT)
                     {
                         if (mI.portIndex == port)
                         {
@@ -435,7 +435,7 @@ namespace LANNOTRA
                         uIO.Open();
                         uIO.DiscardInBuffer();
                         uIO.DiscardOutBuffer();
-                        ClientInterface mI = new ClientInterface((Int16)Var.IOInterface.Uart, (Int32)port, uIO);
+                        ClientInterface mI = new ClientInterface((Int16)InterfaceType.COMPORT, (Int32)port, uIO);
                         mI.connectedState = true;
                         ActivedClientList.Add(mI);
                     }
@@ -464,7 +464,7 @@ namespace LANNOTRA
             for (int i = 0; i < ActivedClientList.Count; i++)
             {
                 ClientInterface mI = ActivedClientList[i];
-                if (mI.interfaceType == (Int16)Var.IOInterface.Uart)
+                if (mI.interfaceType == (Int16)InterfaceType.COMPORT)
                 {
                     if (mI.portIndex == port)
                     {
@@ -481,7 +481,7 @@ namespace LANNOTRA
                 uIO.DataBits = databit;
                 uIO.StopBits = (System.IO.Ports.StopBits)stopbit;
                 uIO.Parity = (System.IO.Ports.Parity)parity;
-                ClientInterface mI = new ClientInterface((Int16)Var.IOInterface.Uart, (Int32)port, uIO);
+                ClientInterface mI = new ClientInterface((Int16)InterfaceType.COMPORT, (Int32)port, uIO);
                 ActivedClientList.Add(mI);
             }
             return true;
@@ -490,7 +490,7 @@ namespace LANNOTRA
         {
             try
             {
-                ClientInterface mI = IOAPI.GetClient((Int16)Var.IOInterface.Uart, port);
+                ClientInterface mI = IOAPI.GetClient((Int16)InterfaceType.COMPORT, port);
                 if (mI != null)
                 {
                     mI._IOPort.BaudRate = baudrate;
@@ -508,7 +508,7 @@ namespace LANNOTRA
         {
             try
             {
-                ClientInterface mI = IOAPI.GetClient((Int16)Var.IOInterface.Uart, port);
+                ClientInterface mI = IOAPI.GetClient((Int16)InterfaceType.COMPORT, port);
                 if (mI != null)
                 {
                     // Bytes received with a parity error are replaced by 'F' (0x46).
@@ -564,7 +564,7 @@ namespace LANNOTRA
                 for (int i = 0; i < ActivedClientList.Count; i++)
                 {
                     ClientInterface mI = ActivedClientList[i];
-                    if (mI.interfaceType == (Int16)Var.IOInterface.Uart)
+                    if (mI.interfaceType == (Int16)InterfaceType.COMPORT)
                     {
                         if (mI._IOPort.IsOpen)
                         {
@@ -650,7 +650,7 @@ namespace LANNOTRA
                     }
                 }
                 //---------------
-                if (io.useProtocol == (Int16)Var.IOProtocol.DCON_ASCII)
+                if (io.useProtocol == (Int16)ProtocolID.DCON)
                 {
                     if (mI != null)
                     {
@@ -711,7 +711,7 @@ namespace LANNOTRA
                                 // a terminator for the buffer and is not sent.
                                 qLen++;
                             }
-                            if (io.useInterface == (Int16)Var.IOInterface.Uart)
+                            if (io.useInterface == (Int16)InterfaceType.COMPORT)
                             {
                                 try
                                 {
@@ -741,7 +741,7 @@ namespace LANNOTRA
                                     return -3;
                                 }
                             }
-                            else if (io.useInterface == (int)Var.IOInterface.Ethernet)
+                            else if (io.useInterface == (int)InterfaceType.TCP)
                             {
                                 //-- TCP Protocol ------- 
                                 if (io.netStream.CanWrite)
@@ -825,8 +825,8 @@ namespace LANNOTRA
                                             else
                                             {
                                                 // A checksum mismatch uses up one retry and keeps
-                                                // the raw string in rec, so the last attempt's reply
-                                                // is what the caller sees.
+                                                // the raw string in rec; when no retry is left the
+                                                // method returns 17.
                                                 qTT--;
                                                 rec = s;
                                                 if (Utility.Debug)
@@ -836,6 +836,7 @@ namespace LANNOTRA
                                                                                 "]Rec [" + s + "]");
                                                 }
                                                 qRet = 17;
+                                                continue;
                                             }
                                         }
                                         else
@@ -1152,7 +1153,7 @@ namespace LANNOTRA
                     }
                 }
                 //---------------
-                if (io.useProtocol == (Int16)Var.IOProtocol.DCON_ASCII)
+                if (io.useProtocol == (Int16)ProtocolID.DCON)
                 {
                     if (mI != null)
                     {
@@ -1201,7 +1202,7 @@ namespace LANNOTRA
                                 qBuf[qLen + 1] =0;
                                 qLen ++;
                             }
-                            if (io.useInterface == (Int16)Var.IOInterface.Uart)
+                            if (io.useInterface == (Int16)InterfaceType.COMPORT)
                             {
                                 try
                                 {
@@ -1250,7 +1251,7 @@ namespace LANNOTRA
                                     return -3;
                                 }
                             }
-                            else if (io.useInterface == (int)Var.IOInterface.Ethernet)
+                            else if (io.useInterface == (int)InterfaceType.TCP)
                             {
                                 if (io.netStream.CanWrite)
                                 {
@@ -1443,6 +1444,7 @@ namespace LANNOTRA
                                                 }
                                                 qRet = 17;
                                                 curR.recStatus = "Checksum Error";
+                                                continue;
                                             }
                                         }
                                         else
@@ -1562,8 +1564,8 @@ namespace LANNOTRA
                                             }
                                         }
                                         // Any reply that reaches here is marked "No Error" and
-                                        // returns success. This overwrites a "Checksum Error" or
-                                        // "Response Length Error" status set above.
+                                        // returns success. This overwrites a "Response Length
+                                        // Error" status set above.
                                         curR.recStatus = "No Error";
                                         Var.lockUI = false;
                                         return Var.LANNOTRA_SUCCESS;
@@ -1855,7 +1857,7 @@ namespace LANNOTRA
                     }
                     break;
             }
-            if (io.useInterface == (Int16)Var.IOInterface.Uart)
+            if (io.useInterface == (Int16)InterfaceType.COMPORT)
             {
                 Byte u = 0;
                 int j = 0;
@@ -2040,7 +2042,7 @@ namespace LANNOTRA
                         }
                         // The offline reply text is formatted the way the real link would show it:
                         // spaced hex for RTU, and ':' followed by hex for ASCII.
-                        if (io.useProtocol == (int)Var.IOProtocol.Modbus_RTU)
+                        if (io.useProtocol == (int)ProtocolID.Modbus_RTU)
                         {
                             for (k = 0; k < readCnt; k++)
                             {
@@ -2050,7 +2052,7 @@ namespace LANNOTRA
                                     p.rec += recBuf[k].ToString("X2") + " ";
                             }
                         }
-                        else if (io.useProtocol == (int)Var.IOProtocol.Modbus_ASCII)
+                        else if (io.useProtocol == (int)ProtocolID.Modbus_ASCII)
                         {
                             p.rec = ":";
                             for (k = 0; k < readCnt; k++)
@@ -2143,7 +2145,7 @@ namespace LANNOTRA
                         {
                             p.cmd = string.Empty;
                             io.retry--;
-                            if (io.useProtocol == (int)Var.IOProtocol.Modbus_RTU)
+                            if (io.useProtocol == (int)ProtocolID.Modbus_RTU)
                             {
                                 qSBuf = new Byte[sendCnt];
                                 for (qR1 = 0; qR1 < sendCnt; qR1++)
@@ -2197,7 +2199,7 @@ namespace LANNOTRA
                                     }
                                 }
                             }
-                            else if (io.useProtocol == (int)Var.IOProtocol.Modbus_ASCII)
+                            else if (io.useProtocol == (int)ProtocolID.Modbus_ASCII)
                             {
                                 int i = 0;
                                 string s = ":";
@@ -2251,7 +2253,7 @@ namespace LANNOTRA
                             // The short pause gives the device time to start replying before
                             // polling begins.
                             Thread.Sleep(2);
-                            if (io.useProtocol == (int)Var.IOProtocol.Modbus_RTU)
+                            if (io.useProtocol == (int)ProtocolID.Modbus_RTU)
                             {
                                 if (!io.isOffline)
                                 {
@@ -2269,7 +2271,7 @@ namespace LANNOTRA
 
                                 }
                             }
-                            else if (io.useProtocol == (int)Var.IOProtocol.Modbus_ASCII)
+                            else if (io.useProtocol == (int)ProtocolID.Modbus_ASCII)
                             {
                                 if (!io.isOffline)
                                 {
@@ -2317,7 +2319,7 @@ namespace LANNOTRA
                                 // the step that threw.
                                 sT = 1;
                                 p.rec = string.Empty;
-                                if (io.useProtocol == (int)Var.IOProtocol.Modbus_RTU)
+                                if (io.useProtocol == (int)ProtocolID.Modbus_RTU)
                                 {
                                     for (qR1 = 0; qR1 < readCnt; qR1++)
                                     {
@@ -2333,7 +2335,7 @@ namespace LANNOTRA
                                     }
                                     sT = 2;
                                 }
-                                else if (io.useProtocol == (int)Var.IOProtocol.Modbus_ASCII)
+                                else if (io.useProtocol == (int)ProtocolID.Modbus_ASCII)
                                 {
                                     p.rec = IOAPI.AscArr2Str(qRBuf).TrimEnd('\0');
                                     // p.rec here is ':' followed by hex and the LRC, since
@@ -2549,7 +2551,7 @@ namespace LANNOTRA
                 }
                 do
                 {
-                    if (io.useProtocol == (int)Var.IOProtocol.Modbus_TCP)
+                    if (io.useProtocol == (int)ProtocolID.Modbus_TCP)
                     {
                         io.retry--;
                         qBuf = new Byte[sendCnt + 6];
@@ -2593,7 +2595,7 @@ namespace LANNOTRA
                             io.CloseTCP();
                             io.OpenTCP();
                         }
-                        if (io.useProtocol == (int)Var.IOProtocol.Modbus_TCP)
+                        if (io.useProtocol == (int)ProtocolID.Modbus_TCP)
                         {
                             if (!io.quit)
                             {
@@ -3196,7 +3198,7 @@ namespace LANNOTRA
             eTimer = watch.GetTicks();
             if (client != null)
             {
-                if (io.useInterface == (Int16)Var.IOInterface.Uart)
+                if (io.useInterface == (Int16)InterfaceType.COMPORT)
                 {
                     Byte[] qLine = new Byte[1024];
                     while (eTimer - sTimer <= io.useTimeout)
@@ -3384,7 +3386,7 @@ namespace LANNOTRA
             eTimer = watch.GetTicks();
             if (client != null)
             {
-                if (io.useInterface == (Int16)Var.IOInterface.Uart)
+                if (io.useInterface == (Int16)InterfaceType.COMPORT)
                 {
                     while (eTimer - sTimer <= io.useTimeout)
                     {
@@ -3412,7 +3414,7 @@ namespace LANNOTRA
                                     }
                                     for (int i = 0; i < b.Length; i++)
                                     {
-                                        if (io.useProtocol == (int)Var.IOProtocol.DCON_ASCII)
+                                        if (io.useProtocol == (int)ProtocolID.DCON)
                                         {
                                             if (b[i] != 0)
                                             {
@@ -3554,7 +3556,7 @@ namespace LANNOTRA
             eTimer = watch.GetTicks();
             if (client != null)
             {
-                if (io.useInterface == (Int16)Var.IOInterface.Uart)
+                if (io.useInterface == (Int16)InterfaceType.COMPORT)
                 {
                     while (client._IOPort.IsOpen)
                     {
@@ -3569,7 +3571,7 @@ namespace LANNOTRA
                                 client._IOPort.Read(b, 0, dataLen);
                                 for (int i = 0; i < b.Length; i++)
                                 {
-                                    if (io.useProtocol == (int)Var.IOProtocol.DCON_ASCII)
+                                    if (io.useProtocol == (int)ProtocolID.DCON)
                                     {
                                        if (b[i] != 0)
                                        {
@@ -3772,7 +3774,7 @@ namespace LANNOTRA
             eTimer = watch.GetTicks();
             if (client != null)
             {
-                if (io.useInterface == (Int16)Var.IOInterface.Uart)
+                if (io.useInterface == (Int16)InterfaceType.COMPORT)
                 {
                     while (client._IOPort.IsOpen)
                     {

@@ -27,7 +27,8 @@ namespace LANNOTRA
         {
             bool result = false;
 
-            comport.PortName = "COM" + portNum.ToString();
+            string path = IOAPI.GetPacPortPath("COM" + portNum.ToString());
+            comport.PortName = path != string.Empty ? path : "COM" + portNum.ToString();
             comport.BaudRate = baudrate;
             ChangeFormat(databit, parity, stopbit);
             if (!comport.IsOpen)
@@ -71,7 +72,8 @@ namespace LANNOTRA
 
             try
             {
-                comport.ParityReplace = (byte)0x46;
+                // Mono's SerialPort has no ParityReplace and throws for it.
+                if (Type.GetType("Mono.Runtime") == null) comport.ParityReplace = (byte)0x46;
                 comport.DataBits = databit;
                 switch (stopbit)
                 {
@@ -480,13 +482,13 @@ namespace LANNOTRA
                                             }
                                             else
                                             {
-                                                // A checksum mismatch uses an attempt, but execution
-                                                // still falls through to the switch below and
-                                                // returns 0.
+                                                // A checksum mismatch uses an attempt; when none is
+                                                // left the method returns 17.
                                                 retryCnt--;
                                                 if (Utility.Debug) io.TLog(Var.protocolStr[(int)io.useProtocol] + "  ChecksumError_" + p.logName + "Cmd [" + cmd + "]" + "Rec [" + rec + "]Raw [" + p.binaryRec + "]");
                                                 result = 17;
                                                 d.recStatus = "Checksum Error";
+                                                continue;
                                             }
                                         }
 

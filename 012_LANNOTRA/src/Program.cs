@@ -9,6 +9,8 @@ namespace LANNOTRA
         static void Main()
         {
             Application.EnableVisualStyles();
+            IOAPI.LoadPacPortList();
+            Platform.LoadPortSetting();
             Application.Run(new Form { Text = IOModule.assemName + " " + IOModule.assemVer });
         }
     }

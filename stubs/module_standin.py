@@ -1,0 +1,207 @@
+#!/usr/bin/env python3
+"""Module stand-in, not part of the program: plays RS-485 I/O modules on the far end of a
+serial line (run by socat on a pseudo-terminal; see README). It answers DCON ASCII commands,
+with or without checksum, and Modbus RTU requests from its own state: a written output reads
+back, a set configuration is reported back, an input channel has a value it computes.
+
+Usage: module_standin.py AA/ID[/cs][/bad] ...
+  AA   the module's address in hex, ID its model name (7017, 7060, ...)
+  cs   the module starts with its DCON checksum enabled
+  bad  the module spoils the checksum or CRC of every reply (a faulty line)
+"""
+import os
+import select
+import sys
+import time
+
+
+def kind(mid):
+    """'A' analog input, 'O' analog output, 'D' digital I/O, 'C' counter, by the model name."""
+    digits = ''.join(c for c in mid.split('-')[-1].lstrip('M') if c.isdigit())
+    if digits[:2] in ('87', '97'):
+        digits = digits[1:]
+    return {'01': 'A', '03': 'A', '02': 'O', '08': 'C'}.get(digits[1:3], 'D')
+
+
+class Module:
+    def __init__(self, spec):
+        parts = spec.split('/')
+        self.addr = int(parts[0], 16)
+        self.id = parts[1]
+        self.kind = kind(self.id)
+        self.checksum = 'cs' in parts[2:]
+        self.bad = 'bad' in parts[2:]
+        self.firmware = 'A1.0'
+        self.type_code = 0x08
+        self.baud_code = 0x0A
+        self.do = 0
+        self.coils = {}
+        self.holding = {}
+        self.wdt = (0, 0)
+        self.channels = 8
+
+    def ai(self, ch):
+        """The value of input channel ch."""
+        return (ch + 1) * 1.25
+
+    def di(self):
+        """Inputs read back the outputs, as if each output were wired to its input."""
+        return self.do & 0xFF
+
+    # ---------------- DCON ----------------
+    def dcon(self, body):
+        aa = '%02X' % self.addr
+        lead, rest = body[0], body[3:]
+        if lead == '$':
+            if rest == 'M':
+                return '!' + aa + self.id
+            if rest == 'F':
+                return '!' + aa + self.firmware
+            if rest == '2':
+                ff = 0x40 if self.checksum else 0
+                return '!%s%02X%02X%02X' % (aa, self.type_code, self.baud_code, ff)
+            if rest == '6':
+                return '!%02X%02X00' % (self.do, self.di())
+        elif lead == '%' and len(rest) == 8:
+            new, tt, cc, ff = (int(rest[i:i + 2], 16) for i in (0, 2, 4, 6))
+            self.addr, self.type_code, self.baud_code = new, tt, cc
+            self.checksum = bool(ff & 0x40)
+            return '!%02X' % new
+        elif lead == '#' and rest == '' and self.kind == 'A':
+            return '>' + ''.join('%+07.3f' % self.ai(ch) for ch in range(self.channels))
+        elif lead == '@':
+            if rest == '':
+                return '>%02X%02X' % (self.do, self.di())
+            if len(rest) == 2:
+                self.do = int(rest, 16)
+                return '>'
+        elif lead == '~':
+            if rest == '2':
+                return '!%s%d%02X' % (aa, self.wdt[0], self.wdt[1])
+            if rest[:1] == '3' and len(rest) == 4:
+                self.wdt = (int(rest[1]), int(rest[2:], 16))
+                return '!' + aa
+        return '?' + aa
+
+    # ---------------- Modbus RTU ----------------
+    def modbus(self, fc, data):
+        def words(b):
+            return [b[i] << 8 | b[i + 1] for i in range(0, len(b), 2)]
+        if fc in (1, 2, 3, 4) and len(data) == 4:
+            start, count = words(data)
+            if fc in (1, 2):
+                bits = [self.coil(start + i) if fc == 1 else (self.di() >> (start + i)) & 1 for i in range(count)]
+                out = bytearray((count + 7) // 8)
+                for i, b in enumerate(bits):
+                    out[i // 8] |= b << (i % 8)
+                return bytes([fc, len(out)]) + bytes(out)
+            regs = [self.holding.get(start + i, 0) if fc == 3 else int(self.ai(start + i) * 1000) & 0xFFFF for i in range(count)]
+            return bytes([fc, 2 * count]) + b''.join(r.to_bytes(2, 'big') for r in regs)
+        if fc == 5 and len(data) == 4:
+            self.set_coil(words(data)[0], data[2] == 0xFF)
+            return bytes([fc]) + data
+        if fc == 6 and len(data) == 4:
+            self.holding[words(data)[0]] = words(data)[1]
+            return bytes([fc]) + data
+        if fc == 15 and len(data) >= 5:
+            start, count = words(data[:4])
+            for i in range(count):
+                self.set_coil(start + i, (data[5 + i // 8] >> (i % 8)) & 1)
+            return bytes([fc]) + data[:4]
+        if fc == 16 and len(data) >= 5:
+            start, count = words(data[:4])
+            for i, r in enumerate(words(data[5:5 + 2 * count])):
+                self.holding[start + i] = r
+            return bytes([fc]) + data[:4]
+        return bytes([fc | 0x80, 1])
+
+    def coil(self, n):
+        return (self.do >> n) & 1 if n < 8 else self.coils.get(n, 0)
+
+    def set_coil(self, n, on):
+        if n < 8:
+            self.do = (self.do | (1 << n)) if on else (self.do & ~(1 << n))
+        else:
+            self.coils[n] = int(bool(on))
+
+
+def crc16(data):
+    crc = 0xFFFF
+    for b in data:
+        crc ^= b
+        for _ in range(8):
+            crc = (crc >> 1) ^ 0xA001 if crc & 1 else crc >> 1
+    return bytes([crc & 0xFF, crc >> 8])
+
+
+def dcon_sum(text):
+    return '%02X' % (sum(text.encode('ascii')) & 0xFF)
+
+
+def answer_dcon(modules, line):
+    if len(line) < 3 or line == '~**':
+        return None
+    try:
+        addr = int(line[1:3], 16)
+    except ValueError:
+        return None
+    m = modules.get(addr)
+    if m is None:
+        return None
+    if m.checksum:
+        if len(line) < 5 or dcon_sum(line[:-2]) != line[-2:].upper():
+            return None
+        line = line[:-2]
+    reply = m.dcon(line)
+    if m.checksum:
+        s = dcon_sum(reply)
+        reply += ('%02X' % ((int(s, 16) + 1) & 0xFF)) if m.bad else s
+    return (reply + '\r').encode('ascii')
+
+
+def answer_rtu(modules, frame):
+    if len(frame) < 4 or crc16(frame[:-2]) != frame[-2:]:
+        return None
+    m = modules.get(frame[0])
+    if m is None:
+        return None
+    pdu = bytes([frame[0]]) + m.modbus(frame[1], frame[2:-2])
+    crc = crc16(pdu)
+    if m.bad:
+        crc = bytes([crc[0] ^ 0xFF, crc[1]])
+    return pdu + crc
+
+
+def main(argv):
+    modules = {}
+    for spec in argv:
+        m = Module(spec)
+        modules[m.addr] = m
+    fin, fout = sys.stdin.fileno(), sys.stdout.fileno()
+    buf = b''
+    while True:
+        ready = select.select([fin], [], [], 0.01 if buf else None)[0]
+        if ready:
+            chunk = os.read(fin, 1024)
+            if not chunk:
+                return
+            buf += chunk
+        while buf:
+            if buf[:1] in b'$#%@~':
+                if b'\r' not in buf:
+                    break
+                line, buf = buf.split(b'\r', 1)
+                # a module's address may change with %AANN..., so look it up by the current one
+                modules = {m.addr: m for m in modules.values()}
+                out = answer_dcon(modules, line.decode('ascii', 'replace'))
+            elif ready:
+                break  # a Modbus RTU frame ends with a silence
+            else:
+                out = answer_rtu(modules, buf)
+                buf = b''
+            if out:
+                time.sleep(0.002)
+                os.write(fout, out)
+
+if __name__ == '__main__':
+    main(sys.argv[1:])

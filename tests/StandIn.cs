@@ -1,0 +1,57 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using LANNOTRA;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// The module stand-in (stubs/module_standin.py) on a pseudo-terminal line that the program
+/// knows as COM9, opened the way the program opens a port.
+/// </summary>
+public class StandIn : IDisposable
+{
+    public const short Port = 9, UartPort = 8;
+    public const string Modules = "01/7017 02/7017/cs 03/7017/cs/bad 04/7060 05/7017/bad";
+    Process[] socat = new Process[2];
+
+    public StandIn()
+    {
+        string stub = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/module_standin.py"));
+        string ports = string.Empty;
+        foreach (short port in new short[] { Port, UartPort })
+        {
+            string line = "/tmp/lannotra-test-com" + port;
+            File.Delete(line);
+            socat[Port - port] = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + line + " EXEC:\"python3 " + stub + " " + Modules + "\"") { UseShellExecute = false });
+            for (int i = 0; i < 100 && !File.Exists(line); i++) Thread.Sleep(50);
+            ports += "COM" + port + "=" + line + ";";
+        }
+        EventCenter.ExceptionEvent += (s, m) => { };
+        EventCenter.doConfigEvent += (g, t, m) => { };
+        EventCenter.doIOConfigEvent += (io, g, t, m) => { };
+        EventCenter.doUpdateMessageEvent += (io, m) => { };
+        Environment.SetEnvironmentVariable("LANNOTRA_PORTS", ports);
+        IOAPI.LoadPacPortList();
+        Platform.LoadPortSetting();
+        Assert.Equal(0, IOAPI.uart_Open(Port, 115200, 8, 0, 1));
+    }
+
+    public static CIO Module(string id, short address, short checksum)
+    {
+        CIO io = new CIO(id, address, Port);
+        io.useBaudrate = 10;
+        io.useChecksum = checksum;
+        return io;
+    }
+
+    public void Dispose()
+    {
+        IOAPI.uart_Close(Port);
+        IOAPI.ActivedClientList.Clear();
+        foreach (Process p in socat)
+            if (!p.HasExited) p.Kill();
+    }
+}

@@ -1,0 +1,77 @@
+using LANNOTRA;
+using Xunit;
+
+public class TransportTests : IClassFixture<StandIn>
+{
+    static short Dcon(CIO io, string cmd, out string rec)
+    {
+        short readCnt = 0, wT = 0;
+        rec = string.Empty;
+        CmdDebug p = new CmdDebug(cmd.Substring(3));
+        p.cmd = cmd;
+        return IOAPI.doDCONCmd(io, p, ref readCnt, cmd, ref rec, ref wT);
+    }
+
+    static short Rtu(CIO io, byte[] request, out byte[] reply, out short readCnt)
+    {
+        short wT = 0;
+        readCnt = 0;
+        reply = new byte[256];
+        io.useProtocol = (short)ProtocolID.Modbus_RTU;
+        return IOAPI.doModbusCmd(io, new CmdDebug("TEST"), (short)request.Length, request, ref readCnt, reply, ref wT);
+    }
+
+    [Fact]
+    public void DconExchange_ReadsNameAndFirmware()
+    {
+        CIO io = StandIn.Module("7017", 1, 0);
+        string rec;
+        Assert.Equal(0, Dcon(io, "$01M", out rec));
+        Assert.Equal("!017017", rec);
+        Assert.Equal(0, Dcon(io, "$01F", out rec));
+        Assert.Equal("!01A1.0", rec);
+        Assert.Equal(2, io.dconPool.Count);
+    }
+
+    [Fact]
+    public void DconExchange_WithChecksum_AndItsFaults()
+    {
+        string rec;
+        Assert.Equal(0, Dcon(StandIn.Module("7017", 2, 1), "$02M", out rec));
+        Assert.Equal("!027017", rec);
+        Assert.Equal(17, Dcon(StandIn.Module("7017", 3, 1), "$03M", out rec));
+        Assert.Equal(15, Dcon(StandIn.Module("7017", 0x20, 0), "$20M", out rec));
+        Assert.Equal(12, Dcon(StandIn.Module("7017", 1, 0), "$01Z", out rec));
+    }
+
+    [Fact]
+    public void ModbusRtuExchange_WrittenRegisterReadsBack()
+    {
+        CIO io = StandIn.Module("7017", 1, 0);
+        byte[] reply;
+        short n;
+        Assert.Equal(0, Rtu(io, new byte[] { 1, 6, 0, 5, 0x12, 0x34 }, out reply, out n));
+        Assert.Equal(0, Rtu(io, new byte[] { 1, 3, 0, 5, 0, 1 }, out reply, out n));
+        Assert.Equal(new byte[] { 1, 3, 2, 0x12, 0x34 }, new[] { reply[0], reply[1], reply[2], reply[3], reply[4] });
+        Assert.Equal(7, Rtu(StandIn.Module("7017", 5, 0), new byte[] { 5, 3, 0, 5, 0, 1 }, out reply, out n));
+    }
+
+    [Fact]
+    public void UartInstance_DconExchange()
+    {
+        uart line = new uart(StandIn.UartPort);
+        Assert.True(line.Open(115200, 8, 0, 1));
+        try
+        {
+            CIO io = StandIn.Module("7017", 1, 0);
+            short readCnt = 0, wT = 0;
+            string rec = string.Empty;
+            Assert.Equal(0, line.doDCONCmd(io, new CmdDebug("TEST"), ref readCnt, "$01M", ref rec, ref wT));
+            Assert.Equal("!017017", rec);
+        }
+        finally
+        {
+            line.Close();
+        }
+    }
+}
