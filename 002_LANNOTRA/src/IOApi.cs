@@ -12,7 +12,7 @@ using System.Net.Sockets;
 
 namespace LANNOTRA
 {
-    public static class IOAPI
+    public static partial class IOAPI
     {
         public static List<pacCOM> pacPortList = new List<pacCOM>();
         private static Assembly assem = Assembly.GetExecutingAssembly();

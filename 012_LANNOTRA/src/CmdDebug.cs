@@ -6,7 +6,7 @@ namespace LANNOTRA
 /// <summary>
 /// Command packets
 /// </summary>
-public class CmdDebug
+public partial class CmdDebug
 {
 
     /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace LANNOTRA
 {
@@ -41,6 +42,29 @@ namespace LANNOTRA
         {
             for (int i = 0; i < n && i < 32; i++)
                 bits[i] = (byte)((value >> i) & 1);
+        }
+
+        /// <summary>
+        /// A number with intDigits digits (zero-padded) before the point and fracDigits after:
+        /// Float2Str(5, 2, 3) gives "05.000", Float2Str(-1.5f, 2, 3) "-01.500".
+        /// </summary>
+        public static string Float2Str(float value, int intDigits, int fracDigits)
+        {
+            return Double2Str(value, intDigits, fracDigits);
+        }
+
+        public static string Double2Str(double value, int intDigits, int fracDigits)
+        {
+            string format = new string('0', Math.Max(intDigits, 1)) + (fracDigits > 0 ? "." + new string('0', fracDigits) : "");
+            return value.ToString(format, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// The float whose IEEE-754 bits are value.
+        /// </summary>
+        public static float Hex2Float(UInt32 value)
+        {
+            return BitConverter.ToSingle(BitConverter.GetBytes(value), 0);
         }
 
         /// <summary>

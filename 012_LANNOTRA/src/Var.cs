@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace LANNOTRA
 {
@@ -37,10 +38,10 @@ namespace LANNOTRA
         /// </summary>
         public static readonly string[] ErrorCodeStr =
         {
-            "No Error", "Wrong Function Code", "Error 2", "Error 3", "Response Format Error", "Error 5", "Error 6", "CRC Error",
-            "Port Not Open", "Error 9", "Error 10", "Error 11", "Response Error", "Command Error", "Error 14", "Timeout",
-            "Error 16", "Checksum Error", "Error 18", "Error 19", "Error 20", "Error 21", "Error 22", "Error 23",
-            "Error 24", "Error 25", "Error 26", "CRC Error", "Unknown Protocol", "Error 29"
+            "No Error", "Wrong Function Code", "Invalid Parameter", "Not Supported", "Response Format Error", "Offline Command Not Found", "Invalid Response", "CRC Error",
+            "Port Not Open", "Wrong Module Type", "Value Out Of Range", "Modbus Exception", "Response Error", "Command Error", "Write Failed", "Timeout",
+            "Other Error", "Checksum Error", "Error 18", "Error 19", "Error 20", "Error 21", "Error 22", "Error 23",
+            "Error 24", "Error 25", "Error 26", "CRC Error", "Unknown Protocol", "Offline Not Supported"
         };
 
         /// <summary>
@@ -78,6 +79,95 @@ namespace LANNOTRA
         public enum IOChecksum : short { CheckSum_Disabled = 0, CheckSum_Enabled = 1 }
 
         public enum PlatformID : short { Windows = 0, WinPac = 1, LinPac = 2, iPac = 3 }
+
+        /// <summary>
+        /// Numbers in module commands use '.' whatever the user's locale.
+        /// </summary>
+        public static IFormatProvider provider = CultureInfo.InvariantCulture;
+
+        /// <summary>
+        /// Analog data formats by their DCON code.
+        /// </summary>
+        public static readonly string[] formatString = { "Engineering Unit", "% of FSR", "2's Complement Hex", "Ohms" };
+
+        public enum alarmHiLo : short { Low = 0, High = 1 }
+
+        /// <summary>
+        /// Parts of command names, by alarmHiLo.
+        /// </summary>
+        public static readonly string[] HiLoStr = { "LOW_", "HIGH_" };
+
+        /// <summary>
+        /// The command name part of a channel: CHStr(2) gives "CH2_".
+        /// </summary>
+        public static string CHStr(int chIndex)
+        {
+            return "CH" + chIndex + "_";
+        }
+
+        /// <summary>
+        /// Input and output ranges by DCON type code, with their limits.
+        /// </summary>
+        public static string[] gsRangeCode = new string[256];
+        public static float[] gTypeMin = new float[256];
+        public static float[] gTypeMax = new float[256];
+
+        public static readonly string[] gsSlewRate_Voltage = { "Immediate", "0.0625 V/s", "0.125 V/s", "0.25 V/s", "0.5 V/s", "1 V/s", "2 V/s", "4 V/s", "8 V/s", "16 V/s", "32 V/s", "64 V/s" };
+        public static readonly string[] gsSlewRate_Current = { "Immediate", "0.125 mA/s", "0.25 mA/s", "0.5 mA/s", "1 mA/s", "2 mA/s", "4 mA/s", "8 mA/s", "16 mA/s", "32 mA/s", "64 mA/s", "128 mA/s" };
+
+        static Var()
+        {
+            for (int i = 0; i < 256; i++) gsRangeCode[i] = "Not Used";
+            Range(0x00, "-15 ~ +15 mV", -0.015f, 0.015f);
+            Range(0x01, "-50 ~ +50 mV", -0.05f, 0.05f);
+            Range(0x02, "-100 ~ +100 mV", -0.1f, 0.1f);
+            Range(0x03, "-500 ~ +500 mV", -0.5f, 0.5f);
+            Range(0x04, "-1 ~ +1 V", -1f, 1f);
+            Range(0x05, "-2.5 ~ +2.5 V", -2.5f, 2.5f);
+            Range(0x06, "-20 ~ +20 mA", -20f, 20f);
+            Range(0x07, "+4 ~ +20 mA", 4f, 20f);
+            Range(0x08, "-10 ~ +10 V", -10f, 10f);
+            Range(0x09, "-5 ~ +5 V", -5f, 5f);
+            Range(0x0A, "-1 ~ +1 V", -1f, 1f);
+            Range(0x0B, "-500 ~ +500 mV", -0.5f, 0.5f);
+            Range(0x0C, "-150 ~ +150 mV", -0.15f, 0.15f);
+            Range(0x0D, "-20 ~ +20 mA", -20f, 20f);
+            Range(0x0E, "J Type", -210f, 760f);
+            Range(0x0F, "K Type", -270f, 1372f);
+            Range(0x10, "T Type", -270f, 400f);
+            Range(0x11, "E Type", -270f, 1000f);
+            Range(0x12, "R Type", 0f, 1768f);
+            Range(0x13, "S Type", 0f, 1768f);
+            Range(0x14, "B Type", 0f, 1820f);
+            Range(0x15, "N Type", -270f, 1300f);
+            Range(0x16, "C Type", 0f, 2320f);
+            Range(0x17, "L Type", -200f, 800f);
+            Range(0x18, "M Type", -200f, 100f);
+            Range(0x19, "L Type DIN43710", -200f, 900f);
+            Range(0x1A, "0 ~ +20 mA", 0f, 20f);
+            Range(0x1B, "-150 ~ +150 V", -150f, 150f);
+            Range(0x1C, "-50 ~ +50 V", -50f, 50f);
+            Range(0x20, "Pt100 -100 ~ +100 C", -100f, 100f);
+            Range(0x21, "Pt100 0 ~ +100 C", 0f, 100f);
+            Range(0x22, "Pt100 0 ~ +200 C", 0f, 200f);
+            Range(0x23, "Pt100 0 ~ +600 C", 0f, 600f);
+            Range(0x30, "0 ~ 20 mA", 0f, 20f);
+            Range(0x31, "4 ~ 20 mA", 4f, 20f);
+            Range(0x32, "0 ~ 10 V", 0f, 10f);
+            Range(0x33, "-10 ~ +10 V", -10f, 10f);
+            Range(0x34, "0 ~ 5 V", 0f, 5f);
+            Range(0x35, "-5 ~ +5 V", -5f, 5f);
+            Range(0x50, "Counter", 0f, 4294967295f);
+            Range(0x51, "Frequency", 0f, 100000f);
+            Range(0x52, "Up/Down Counter", 0f, 4294967295f);
+        }
+
+        private static void Range(int code, string name, float min, float max)
+        {
+            gsRangeCode[code] = name;
+            gTypeMin[code] = min;
+            gTypeMax[code] = max;
+        }
 
         /// <summary>
         /// True when the text is one or more hex digits, as command and reply bytes are written.

@@ -7,7 +7,7 @@ namespace LANNOTRA
     /// Every method returns 0 on success or an ERR_CODE value, and fills p with the command name,
     /// the request, the reply and the response time.
     /// </summary>
-    public static class AIProtocol
+    public static partial class AIProtocol
     {
         #region BUZZER_STATUS
 

@@ -7,7 +7,7 @@ namespace LANNOTRA
     /// <summary>
     /// DCON Protocol define
     /// </summary>
-    public static class AIProtocol
+    public static partial class AIProtocol
     {
         private const int CMD_TYPE_READ = 10;
         private const int CMD_TYPE_WRITE = 11;

@@ -2,7 +2,7 @@ using System;
 
 namespace LANNOTRA
 {
-    public static class AIProtocol
+    public static partial class AIProtocol
     {
         /// <summary>
         /// Reads the logger clock into the six ref fields and returns an ErrorDef code. Each field

@@ -1,5 +1,4 @@
 using System;
-using ModbusTool;
 namespace LANNOTRA
 {
     /// <summary>
@@ -7,7 +6,7 @@ namespace LANNOTRA
     /// the offline command list when the module keeps one, and sends the request only when the
     /// device is online. They return a Define.Err_* code.
     /// </summary>
-    public static class AIProtocol
+    public static partial class AIProtocol
     {
         /// <summary>
         /// Turns on dual-channel mode. DCON is used only for I-7000 modules. With Modbus, a raw

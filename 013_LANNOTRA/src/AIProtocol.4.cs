@@ -1,6 +1,5 @@
 using System;
 
-using Utility;
 
 namespace LANNOTRA
 {
@@ -8,7 +7,7 @@ namespace LANNOTRA
     /// Builds analog-input module commands for the serial text protocol or for Modbus, mirrors
     /// results into the stored offline command list, and returns an ERROR code.
     /// </summary>
-    public static class AIProtocol
+    public static partial class AIProtocol
     {
         #region Linear
         /// <summary>
@@ -37,7 +36,7 @@ namespace LANNOTRA
             string cmd = string.Empty;
             string CMDg = string.Empty;
 
-            p.cmdType = CmdType.Print;
+            p.cmdType = (short)Var.dType.analog_get;
             p.cmdName = Var.CHStr(chIndex) + "LINEAR_MAP_CONFIG";
 
             switch (io.useProtocol)
@@ -523,7 +522,7 @@ namespace LANNOTRA
             short responseTime = 0;
             short returnValue = ERROR.NoError;
 
-            p.cmdType = CmdType.Do;
+            p.cmdType = (short)Var.dType.analog_set;
             p.cmdName = "LINEAR_MODE_ENABLE_STATUS";
 
             switch (io.useProtocol)
@@ -663,7 +662,7 @@ namespace LANNOTRA
             string txt = string.Empty;
             string CMDg = string.Empty;
 
-            p.cmdType = CmdType.Print;
+            p.cmdType = (short)Var.dType.analog_get;
             p.cmdName = "LINEAR_MODE_ENABLE_STATUS";
 
             switch (io.useProtocol)
@@ -868,7 +867,7 @@ namespace LANNOTRA
             string net = string.Empty;
             string txtg = string.Empty;
 
-            p.cmdType = CmdType.Do;
+            p.cmdType = (short)Var.dType.analog_set;
             p.cmdName = "AI_LINEAR_" + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
 
             switch (io.useProtocol)
@@ -1043,7 +1042,7 @@ namespace LANNOTRA
             short responseTime = 0;
             short returnValue = ERROR.NoError;
 
-            p.cmdType = CmdType.Do;
+            p.cmdType = (short)Var.dType.analog_set;
             p.cmdName = "DO_POWER_ON_SAFE_VALUE";
 
             switch (io.useProtocol)
@@ -1112,7 +1111,7 @@ namespace LANNOTRA
                         // The caller's CmdDebug is replaced for each Modbus step, so on return it
                         // describes only the last command sent.
                         p = new CmdDebug("");
-                        p.cmdType = CmdType.Do;
+                        p.cmdType = (short)Var.dType.analog_set;
 
                         // Set Power on or Safe Value
                         if (io.module.ID.IndexOf("XV") < 0)
@@ -1173,7 +1172,7 @@ namespace LANNOTRA
 
                         // Power ON Value 
                         p = new CmdDebug("");
-                        p.cmdType = CmdType.Do;
+                        p.cmdType = (short)Var.dType.analog_set;
                         p.cmdName = "MF_DO_POWER_ON";
 
                         // offset and modbusAddr are passed back in after the safe-value step may

@@ -3,7 +3,7 @@ using LANNOTRA;
 
 namespace LANNOTRA
 {
-    public static class AIProtocol
+    public static partial class AIProtocol
     {
         #region Alarm
         /// <summary>

@@ -8,7 +8,7 @@ namespace LANNOTRA
 	/// list. Each method fills the passed CmdDebug with the command name, the command text, the
 	/// reply and the response time so the caller can show what was sent.
 	/// </summary>
-	public static class AIProtocol
+	public static partial class AIProtocol
 	{
         /// <summary>
         /// 設定 Multi AI value 的 alarm limit.

@@ -15,7 +15,7 @@ namespace LANNOTRA
             short resLen = 0;
             short responseTime = 0;
             short res = 0;
-            p.cmdType = CmdType.SetDevice;
+            p.cmdType = (short)Var.dType.analog_set;
             switch (io.useProtocol)
             {
        
@@ -135,7 +135,7 @@ namespace LANNOTRA
                         // A fresh CmdDebug is created for each of A, B and C. The caller's p
                         // therefore ends up holding only the last exchange, C.
                         p = new CmdDebug("");
-                        p.cmdType = CmdType.SetDevice;
+                        p.cmdType = (short)Var.dType.analog_set;
                         p.cmdName = "USER_DEFINED_TYPE_A";
                         // hexA must be at most 8 hex digits. Convert.ToUInt32 with base 16 accepts
                         // the "0x" prefix, throws FormatException on non-hex text and
@@ -204,7 +204,7 @@ namespace LANNOTRA
            
 
                         p = new CmdDebug("");
-                        p.cmdType = CmdType.SetDevice;
+                        p.cmdType = (short)Var.dType.analog_set;
                         p.cmdName = "USER_DEFINED_TYPE_B";
                         dataValue = Convert.ToUInt32("0x" + hexB, 16);
                         uAddr = (UInt16)(dataValue % 65536);
@@ -256,7 +256,7 @@ namespace LANNOTRA
            
 
                         p=new CmdDebug("");
-                        p.cmdType = CmdType.SetDevice;
+                        p.cmdType = (short)Var.dType.analog_set;
                         p.cmdName = "USER_DEFINED_TYPE_C";
                         dataValue = Convert.ToUInt32("0x"+hexC, 16);
                         uAddr = (UInt16)(dataValue % 65536);
@@ -326,7 +326,7 @@ namespace LANNOTRA
             int n = -1;
             string str1 = string.Empty;
             string str2 = string.Empty;
-            p.cmdType = CmdType.GetDevice;
+            p.cmdType = (short)Var.dType.analog_get;
             switch (io.useProtocol)
             {
                 case ProtocalType.None:
@@ -488,7 +488,7 @@ namespace LANNOTRA
                 case ProtocalType.TCPRTU:
                     {
                         p = new CmdDebug("");
-                        p.cmdType = CmdType.GetDevice;
+                        p.cmdType = (short)Var.dType.analog_get;
                         p.cmdName = "USER_DEFINED_TYPE_A";
                         UInt32 dataValue = 0;
                         ushort startReg = 3, registerCount = (ushort)((tt - 0x70) * 2);
@@ -547,7 +547,7 @@ namespace LANNOTRA
                         io.UpdateDescr(ref io, p.cmdName, "[" + tt.ToString("X2") + "h]" + hexA + "h");
 
                         p = new CmdDebug("");
-                        p.cmdType = CmdType.GetDevice;
+                        p.cmdType = (short)Var.dType.analog_get;
                         p.cmdName = "USER_DEFINED_TYPE_B";
 
                         // startReg is reset to 3 because the table lookup for A may have changed
@@ -591,7 +591,7 @@ namespace LANNOTRA
                         io.UpdateDescr(ref io, p.cmdName, "[" + tt.ToString("X2") + "h]" + hexB + "h");
 
                         p = new CmdDebug("");
-                        p.cmdType = CmdType.GetDevice;
+                        p.cmdType = (short)Var.dType.analog_get;
                         p.cmdName = "USER_DEFINED_TYPE_C";
                         startReg = 3;
                         // Value C is read 64 registers above value A. The frame is built before
@@ -652,7 +652,7 @@ namespace LANNOTRA
             short resLen = 0;
             short responseTime = 0;
             short res = 0;
-            p.cmdType = CmdType.SetDevice;
+            p.cmdType = (short)Var.dType.analog_set;
             p.cmdName = "BUZZER_INTERVAL";
             switch (io.useProtocol)
             {
@@ -731,7 +731,7 @@ namespace LANNOTRA
             string str1 = string.Empty;
             string str2 = string.Empty;
             string str = string.Empty;
-            p.cmdType = CmdType.GetDevice;
+            p.cmdType = (short)Var.dType.analog_get;
             p.cmdName = "BUZZER_INTERVAL";
             switch (io.useProtocol)
             {

@@ -1,6 +1,4 @@
 using System;
-using LANNOTRA.DebugPage;
-using LANNOTRA.IOModuleInfo;
 
 namespace LANNOTRA
 {

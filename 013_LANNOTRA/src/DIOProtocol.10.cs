@@ -4,7 +4,7 @@ namespace LANNOTRA
 		/// Pulse reads for one DI channel over the module's ASCII command set or Modbus registers;
 		/// each call fills a CmdDebug record of the command sent and the reply.
 		/// </summary>
-		public static class DIOProtocol
+		public static partial class DIOProtocol
 		{
 				public static short ReadDIPulsePeriod(CIO io , ref CmdDebug p , int chIndex, ref uint periodTime)
 				{

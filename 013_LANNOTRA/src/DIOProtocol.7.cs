@@ -16,7 +16,7 @@ namespace LANNOTRA
             short responseTime = 0;
             short res = 0;
 
-			p.cmdType = (int)CmdType.NoSet;                                       // 讀：[10]，寫：[11]
+			p.cmdType = (int)Var.dType.digital_read;                                       // 讀：[10]，寫：[11]
             p.cmdName = "PWM_DIO_STATUS";
 
             switch (io.useProtocol)
@@ -83,7 +83,7 @@ namespace LANNOTRA
                 default:
 					// For Wp Internal Modbus device PWM/DO
                     p = new CmdDebug("");
-                    p.cmdType = (int)CmdType.NoSet;
+                    p.cmdType = (int)Var.dType.digital_read;
                     p.cmdName = "PWM_ON_STATUS";
 
                     ushort addr = 0;
@@ -130,7 +130,7 @@ namespace LANNOTRA
 					// the returned code reflects the DI read and not the PWM read.
 					if (io.module.ID == "7088" || io.module.ID == "7088D" || io.module.ID == "7088B" || io.module.ID == "7088BD") {
                         p = new CmdDebug("");
-                        p.cmdType = (int)CmdType.NoSet;
+                        p.cmdType = (int)Var.dType.digital_read;
                         p.cmdName = "PWM_DI_STATUS";
                         if (!ModbusTool.GetModbusCmd(io, ref p, -1, (byte)1, ref addr, ref data)) {   // Address for 8x88
 							Document.TLog(io.module.ID, p.cmdName + " not supported");
@@ -175,7 +175,7 @@ namespace LANNOTRA
             short paramLen = 0;
 
             paramLen = toByte(io.module.pwmCh);
-			p.cmdType = (int)CmdType.Set;                                       // 讀：[10]，寫：[11]
+			p.cmdType = (int)Var.dType.analog_set;                                       // 讀：[10]，寫：[11]
             p.cmdName = "PWM_POWERON_STATUS";
 
             switch (io.useProtocol)
@@ -258,7 +258,7 @@ namespace LANNOTRA
 
             paramLen = toByte(io.module.pwmCh);
 			poweron = 0;
-			p.cmdType = (int)CmdType.Get;
+			p.cmdType = (int)Var.dType.analog_get;
             p.cmdName = "PWM_POWERON_STATUS";
 
             switch (io.useProtocol)
@@ -361,7 +361,7 @@ namespace LANNOTRA
             short paramLen = 0;
 
             paramLen = toByte(io.module.pwmCh);
-			p.cmdType = (int)CmdType.Set;                                       // 讀：[10]，寫：[11]
+			p.cmdType = (int)Var.dType.analog_set;                                       // 讀：[10]，寫：[11]
             p.cmdName = "PWM_SAFE_STATUS";
 
             switch (io.useProtocol)
@@ -434,7 +434,7 @@ namespace LANNOTRA
 
             paramLen = toByte(io.module.pwmCh);
 			safeValue = 0;
-			p.cmdType = (int)CmdType.Get;                                       // 讀：[10]，寫：[11]
+			p.cmdType = (int)Var.dType.analog_get;                                       // 讀：[10]，寫：[11]
             p.cmdName = "PWM_SAFE_STATUS";
 
             switch (io.useProtocol)
@@ -527,7 +527,7 @@ namespace LANNOTRA
             short res = 0;
             short option = 0;
 
-            p.cmdType = (int)CmdType.Set;                                       // 讀：[10]，寫：[11]
+            p.cmdType = (int)Var.dType.analog_set;                                       // 讀：[10]，寫：[11]
 			p.cmdName = "PWM_INVERSE_OPTION";	
 			
             string cmdStr = string.Empty;
@@ -571,7 +571,7 @@ namespace LANNOTRA
 					break;
 				default:										  // MODBUS MASTER
 					p = new CmdDebug("");
-					p.cmdType = (int)CmdType.Set;                                       // 讀：[10]，寫：[11]
+					p.cmdType = (int)Var.dType.analog_set;                                       // 讀：[10]，寫：[11]
 					p.cmdName = "PWM_INVERSE_OPTION";	
 					ushort addr = 0;
 					ushort data = 0;
@@ -604,7 +604,7 @@ namespace LANNOTRA
             string cmd = string.Empty;
             string dealList = string.Empty;
 
-			p.cmdType = (int)CmdType.Get;
+			p.cmdType = (int)Var.dType.analog_get;
 			p.cmdName = "PWM_INVERSE_OPTION";	
 
             switch (io.useProtocol)
@@ -746,7 +746,7 @@ namespace LANNOTRA
             short responseTime = 0;
             short res = 0;
             //~DIOCommand
-            p.cmdType = (int)CmdType.Get;                                       // 讀：[10]，寫：[11]
+            p.cmdType = (int)Var.dType.analog_get;                                       // 讀：[10]，寫：[11]
 
             switch (io.useProtocol) {
                 case (int)ProtocolType.CP_INIT:
@@ -794,7 +794,7 @@ namespace LANNOTRA
             short cmdMode = 0;
             short responseTime = 0;
             short res = 0;
-            p.cmdType = (int)CmdType.Set;                                       // 讀：[10]，寫：[11]
+            p.cmdType = (int)Var.dType.analog_set;                                       // 讀：[10]，寫：[11]
             p.cmdName = "DI_CONNECTION";
 
             switch (io.useProtocol) {
@@ -876,7 +876,7 @@ namespace LANNOTRA
             string cmd = string.Empty;
 
             //~**LC1
-            p.cmdType = (int)CmdType.Get;                                       // 讀：[10]，寫：[11]
+            p.cmdType = (int)Var.dType.analog_get;                                       // 讀：[10]，寫：[11]
             p.cmdName = "DI_CONNECTION";
 
             switch (io.useProtocol) { 
@@ -1008,7 +1008,7 @@ namespace LANNOTRA
             byte h1 = 0;
             byte h0 = 0;
 
-            p.cmdType = (int)CmdType.Set;                                       // 讀：[10]，寫：[11]
+            p.cmdType = (int)Var.dType.analog_set;                                       // 讀：[10]，寫：[11]
             p.cmdName = "POWERON_DELAY_TIME";
             if (!(delayTime < 3000))
                 delayTime = 3000;

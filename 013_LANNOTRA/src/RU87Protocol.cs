@@ -7,7 +7,7 @@ namespace LANNOTRA
         {
             short iCh = -1, insLen = 0, resTime = 0;
             string cmd = string.Empty, rec = string.Empty;
-            p.cmdType = (short)CmdType.CMD_GET_R;
+            p.cmdType = (short)Var.dType.analog_get;
             // An unmatched type leaves cmd empty, and it is sent anyway. The protocol and module
             // type are not checked here, unlike the other commands.
             switch (type)
@@ -41,7 +41,7 @@ namespace LANNOTRA
         public static short GetHotSwapSlotID(CIO io, ref CmdDebug p, short slotIndex, ref string tempID)
         {
             short insLen = 0, resTime = 0, IOStatus = 0;
-            p.cmdType = (short)CmdType.CMD_NONE;
+            p.cmdType = (short)Var.dType.digital_write;
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
@@ -115,7 +115,7 @@ namespace LANNOTRA
         public static short GetSlotEEPID(CIO io, ref CmdDebug p, short slotIndex, ref string tempID)
         {
             short insLen = 0, resTime = 0, IOStatus = 0;
-            p.cmdType = (short)CmdType.CMD_GET_R;
+            p.cmdType = (short)Var.dType.analog_get;
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
@@ -148,7 +148,7 @@ namespace LANNOTRA
         public static short SetEEPSlotFirm(CIO io, ref CmdDebug p, short slotIndex, uint verLng)
         {
             short insLen = 0, resTime = 0, IOStatus = 0;
-            p.cmdType = (short)CmdType.CMD_SET_R;
+            p.cmdType = (short)Var.dType.analog_set;
             switch (io.useProtocol)
             {
                 case (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2R8K_NORMAL_MODE:
@@ -189,7 +189,7 @@ namespace LANNOTRA
             short insLen = 0, resTime = 0, IOStatus = 0;
             short buffSize;
             uint verH, verL;
-            p.cmdType = (short)CmdType.CMD_NONE;
+            p.cmdType = (short)Var.dType.digital_write;
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
@@ -239,7 +239,7 @@ namespace LANNOTRA
         {
             short insLen = 0, resTime = 0, IOStatus = 0;
             int buffSize = 0;
-            p.cmdType = (short)CmdType.CMD_GET_R;
+            p.cmdType = (short)Var.dType.analog_get;
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 byte[] byteArr;
@@ -311,7 +311,7 @@ namespace LANNOTRA
             int endCode = 0;
             string tmpStr = string.Empty;
             string dataStr = string.Empty;
-            p.cmdType = (short)CmdType.CMD_SET_R;
+            p.cmdType = (short)Var.dType.analog_set;
             switch (io.useProtocol)
             {
                 case (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2R8K_NORMAL_MODE:
@@ -374,7 +374,7 @@ namespace LANNOTRA
         public static short GetHotSwapSlotStatus(CIO io, ref CmdDebug p, short slotIndex, ref short status)
         {
             short insLen = 0, resTime = 0, IOStatus = 0;
-            p.cmdType = (short)CmdType.CMD_NONE;
+            p.cmdType = (short)Var.dType.digital_write;
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
@@ -407,7 +407,7 @@ namespace LANNOTRA
         public static short GetHotSwapIOResetTime(CIO io, ref CmdDebug p, ref short resetTime)
         {
             short insLen = 0, resTime = 0, IOStatus = 0;
-            p.cmdType = (short)CmdType.CMD_GET_R;
+            p.cmdType = (short)Var.dType.analog_get;
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
@@ -446,7 +446,7 @@ namespace LANNOTRA
             //Picotrol-87P2R的V2.2中文版另外增加一条8K命令专门用来读韧体版本，先只支持32个槽中加以判断，暂时可以用8E读同样的结果假设的话
             short buffSize;
             uint verH, verL;
-            p.cmdType = (short)CmdType.CMD_NONE;
+            p.cmdType = (short)Var.dType.digital_write;
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
@@ -491,7 +491,7 @@ namespace LANNOTRA
         public static short SetHotSwapIOResetTime(CIO io, ref CmdDebug p, short resetTime)
         {
             short insLen = 0, resTime = 0, IOStatus = 0;
-            p.cmdType = (short)CmdType.CMD_SET_R;
+            p.cmdType = (short)Var.dType.analog_set;
             switch (io.useProtocol)
             {
                 case (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2R8K_NORMAL_MODE:
@@ -530,7 +530,7 @@ namespace LANNOTRA
         public static short Set87PContinous(CIO io, ref CmdDebug p, short flag)
         {
             short insLen = 0, resTime = 0, IOStatus = 0;
-            p.cmdType = (short)CmdType.CMD_SET_R;
+            p.cmdType = (short)Var.dType.analog_set;
             switch (io.useProtocol)
             {
                 case (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2R8K_NORMAL_MODE:
@@ -568,7 +568,7 @@ namespace LANNOTRA
         public static short SetHotSwapSlotCmdFlag(CIO io, ref CmdDebug p, short slotIndex, short flag)
         {
             short insLen = 0, resTime = 0, IOStatus = 0;
-            p.cmdType = (short)CmdType.CMD_SET_R;
+            p.cmdType = (short)Var.dType.analog_set;
             switch (io.useProtocol)
             {
                 case (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2R8K_NORMAL_MODE:
@@ -627,7 +627,7 @@ namespace LANNOTRA
         public static short GetHotSwapSlotCmdCnt(CIO io, ref CmdDebug p, short slotIndex, ref ushort cmdCnt)
         {
             short insLen = 0, resTime = 0, IOStatus = 0;
-            p.cmdType = (short)CmdType.CMD_GET_R;
+            p.cmdType = (short)Var.dType.analog_get;
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
@@ -661,7 +661,7 @@ namespace LANNOTRA
         public static short SetHotSwapSlotCmdCnt(CIO io, ref CmdDebug p, short slotIndex, ushort cmdCnt)
         {
             short insLen = 0, resTime = 0, IOStatus = 0;
-            p.cmdType = (short)CmdType.CMD_SET_R;
+            p.cmdType = (short)Var.dType.analog_set;
             switch (io.useProtocol)
             {
                 case (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2R8K_NORMAL_MODE:
@@ -699,7 +699,7 @@ namespace LANNOTRA
         public static short GetRUDipSwitch(CIO io, ref CmdDebug p, ref byte dipVal, byte[] dipBit)
         {
             short insLen = 0, resTime = 0, IOStatus = 0;
-            p.cmdType = (short)CmdType.CMD_NONE;
+            p.cmdType = (short)Var.dType.digital_write;
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;

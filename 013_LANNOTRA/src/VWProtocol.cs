@@ -6,7 +6,7 @@ namespace LANNOTRA
         public static short SetVW_FreqIndex(CIO io, ref CmdDebug p, short freqIndex)
         {
             short insLen = 0, resTime = 0, IOStatus = 0;
-            p.cmdType = (short)CmdType.CMD_SET_R;
+            p.cmdType = (short)Var.dType.analog_set;
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
@@ -65,7 +65,7 @@ namespace LANNOTRA
             int iCh = -1;
             string descr = string.Empty;
             string cmdGet = string.Empty;
-            p.cmdType = (short)CmdType.CMD_GET_R;
+            p.cmdType = (short)Var.dType.analog_get;
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
@@ -141,7 +141,7 @@ namespace LANNOTRA
         public static short SetVW_TriggerTime(CIO io, ref CmdDebug p, short trigT)
         {
             short insLen = 0, resTime = 0, IOStatus = 0;
-            p.cmdType = (short)CmdType.CMD_SET_R;
+            p.cmdType = (short)Var.dType.analog_set;
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
@@ -194,7 +194,7 @@ namespace LANNOTRA
             int iCh = -1;
             string descr = string.Empty;
             string cmdGet = string.Empty;
-            p.cmdType = (short)CmdType.CMD_GET_R;
+            p.cmdType = (short)Var.dType.analog_get;
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
@@ -268,7 +268,7 @@ namespace LANNOTRA
         public static short GetVW_Board_Ch_Freq(CIO io, ref CmdDebug p, short bIndex, short chIndex, ref float freq)
         {
             short insLen = 0, resTime = 0, IOStatus = 0;
-            p.cmdType = (short)CmdType.CMD_GET_R;
+            p.cmdType = (short)Var.dType.analog_get;
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
@@ -317,7 +317,7 @@ namespace LANNOTRA
         public static short GetVW_Board_Ch_Thermistor(CIO io, ref CmdDebug p, short bIndex, short chIndex, ref float temper)
         {
             short insLen = 0, resTime = 0, IOStatus = 0;
-            p.cmdType = (short)CmdType.CMD_GET_R;
+            p.cmdType = (short)Var.dType.analog_get;
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
@@ -359,7 +359,7 @@ namespace LANNOTRA
         public static short GetVW_Board_Ch_RTD(CIO io, ref CmdDebug p, short bIndex, short chIndex, ref float temper)
         {
             short insLen = 0, resTime = 0, IOStatus = 0;
-            p.cmdType = (short)CmdType.CMD_GET_R;
+            p.cmdType = (short)Var.dType.analog_get;
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
@@ -401,7 +401,7 @@ namespace LANNOTRA
         public static short GetVW_Board_Ch_Registor(CIO io, ref CmdDebug p, short bIndex, short chIndex, ref float ohm)
         {
             short insLen = 0, resTime = 0, IOStatus = 0;
-            p.cmdType = (short)CmdType.CMD_GET_R;
+            p.cmdType = (short)Var.dType.analog_get;
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
