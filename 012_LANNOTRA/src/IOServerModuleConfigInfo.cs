@@ -64,10 +64,19 @@ namespace LANNOTRA
     public enum ErrorGrade { NoError, Warnning, Critical };
 
 
+    /// <summary>
+    /// Kinds of module, as IOStruct.moduleType holds them: -1 a module on the line (DCON or
+    /// Modbus), 0 a slot module, 1 an 8K card, 3 an RU-87P carrier.
+    /// </summary>
     public enum ModuleType
     {
         normalIO = (-1),
-        i8K = 1
+        i8K = 1,
+        DCON = -1,
+        DCONIO = -1,
+        I7000 = -1,
+        SlotIO = 0,
+        RU87P2R = 3
     }
 
     /// <summary>
