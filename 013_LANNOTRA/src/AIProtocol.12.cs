@@ -17,7 +17,7 @@ namespace LANNOTRA
 
         public static short Get_TVOC_Offset(CIO io, ref CmdDebug p, ref Double offset)
         {
-            short Err = PubConst.RET_OK;
+            short Err = Var.LANNOTRA_SUCCESS;
             short retryTimes = 0;
             short reponseTime = 0;
 
@@ -31,7 +31,7 @@ namespace LANNOTRA
 
             switch (io.useProtocol)
             {
-                case (short)PubConst.eProtocolType.NORMAL:
+                case (short)ProtocolID.DCON:
                 case (short)PubConst.eProtocolType.NORMAL_ASCII:
                     if (io.module.moduleType == PubConst.MODULE_TYPE_AI)
                     {
@@ -68,7 +68,7 @@ namespace LANNOTRA
                                 // parsed below, so its layout must match a live reply: prefix
                                 // character, two address digits, value from index 3.
                                 recTVOC_OFF = String.Format("{0}{1:X2}{2}", delayTimes, io.netAddress, chainStr); // !被設定成@ for Compare easy!
-                                Err = PubConst.RET_OK;
+                                Err = Var.LANNOTRA_SUCCESS;
                             }
                         }
                         // When online, the live reply overwrites anything rebuilt from the offline
@@ -78,7 +78,7 @@ namespace LANNOTRA
                             Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recTVOC_OFF, ref reponseTime);
                         }
                        
-                        if (Err == PubConst.RET_OK)
+                        if (Err == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = reponseTime;
                             p.rec = recTVOC_OFF;
@@ -114,9 +114,9 @@ namespace LANNOTRA
                     }
                     break;
 
-                case (short)PubConst.eProtocolType.MODBUS_RTU:
-                case (short)PubConst.eProtocolType.MODBUS_ASCII:
-                case (short)PubConst.eProtocolType.MODBUS_TCPIP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
                     ushort RegAddr = 0;
                     ushort RegType = 3; // 30xxx
                     string idStr = string.Empty;
@@ -124,7 +124,7 @@ namespace LANNOTRA
                     RegAddr = 449;
                     ushort dataMB = 0;
                     Err = ModFun.modReadInt(io, ref p, RegType, RegAddr, ref dataMB);
-                    if (Err == PubConst.RET_OK)
+                    if (Err == Var.LANNOTRA_SUCCESS)
                     {
                         // The register holds the offset times 100 as a signed 16-bit value; for
                         // example a raw 65436 is read as -100 and gives -1.00.
@@ -148,7 +148,7 @@ namespace LANNOTRA
         /// </summary>
         public static short Set_TVOC_Offset(CIO io, ref CmdDebug p, Double offset)
         {
-            short Err = PubConst.RET_OK;
+            short Err = Var.LANNOTRA_SUCCESS;
             short retryTimes = 0;
             short reponseTime = 0;
 
@@ -157,7 +157,7 @@ namespace LANNOTRA
 
             switch (io.useProtocol)
             {
-                case (short)PubConst.eProtocolType.NORMAL:
+                case (short)ProtocolID.DCON:
                 case (short)PubConst.eProtocolType.NORMAL_ASCII:
                     if (io.module.moduleType == PubConst.MODULE_TYPE_AI)
                     {
@@ -187,7 +187,7 @@ namespace LANNOTRA
                             if (idx1 < 0)
                                 Err = PubConst.RET_PROTOCOL_1_OFFINE_CMD_LIST_ITEM_NO_FOUND;
                             else
-                                Err = PubConst.RET_OK;
+                                Err = Var.LANNOTRA_SUCCESS;
                         }
                         // With an offline list and no live module, the reply comes only from
                         // whatever SetCmd wrote into rec; a missing entry leaves Err set and the
@@ -197,7 +197,7 @@ namespace LANNOTRA
                             Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref rec, ref reponseTime);
                         }
 
-                        if (Err == PubConst.RET_OK)
+                        if (Err == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = reponseTime;
                             p.rec = rec;
@@ -209,15 +209,15 @@ namespace LANNOTRA
                             }
                             else
                             {
-                                Err = PubConst.RET_OK;
+                                Err = Var.LANNOTRA_SUCCESS;
                             }
                         }
                     }
                     break;
 
-                case (short)PubConst.eProtocolType.MODBUS_RTU:
-                case (short)PubConst.eProtocolType.MODBUS_ASCII:
-                case (short)PubConst.eProtocolType.MODBUS_TCPIP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
                     ushort RegAddr = 0;
                     ushort RegType = 6; // 40xxx
                     string idStr = string.Empty;
@@ -227,9 +227,9 @@ namespace LANNOTRA
                     // example -1.257 is sent as -125. Values outside about ±327.67 do not fit in a
                     // short.
                     Err = ModFun.modWriteInt(io, ref p, RegAddr, (short)(offset * 100));
-                    if (Err == PubConst.RET_OK)
+                    if (Err == Var.LANNOTRA_SUCCESS)
                     {
-                        Err = PubConst.RET_OK;
+                        Err = Var.LANNOTRA_SUCCESS;
                     }
 
                     break;
@@ -252,7 +252,7 @@ namespace LANNOTRA
         /// </summary>
         public static short GetLeakIndex(CIO io, ref CmdDebug p, short enSoftConfig, ref short lIndex)
         {
-            short Err = PubConst.RET_OK;
+            short Err = Var.LANNOTRA_SUCCESS;
             short retryTimes = 0;
             short reponseTime = 0;
 
@@ -265,7 +265,7 @@ namespace LANNOTRA
 
             switch (io.useProtocol)
             {
-                case (short)PubConst.eProtocolType.NORMAL:
+                case (short)ProtocolID.DCON:
                 case (short)PubConst.eProtocolType.NORMAL_ASCII:
                     if (io.module.moduleType == PubConst.MODULE_TYPE_AI)
                     {
@@ -305,7 +305,7 @@ namespace LANNOTRA
                                     // the reply below.
                                     string chainStr = cmd.Substring(4, 2);
                                     recLST1 = String.Format("{0}{1:X2}{2}", delayTimes, io.netAddress, chainStr); // !被設定成@ for Compare easy!
-                                    Err = PubConst.RET_OK;
+                                    Err = Var.LANNOTRA_SUCCESS;
                                 }
                             }
                         }
@@ -314,7 +314,7 @@ namespace LANNOTRA
                             Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recLST1, ref reponseTime);
                         }
 
-                        if (Err == PubConst.RET_OK)
+                        if (Err == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = reponseTime;
                             p.rec = recLST1;
@@ -343,15 +343,15 @@ namespace LANNOTRA
                                         io.UpdateDescr(ref io, edtChain, rStr);
                                     }
                                 }
-                                Err = PubConst.RET_OK;
+                                Err = Var.LANNOTRA_SUCCESS;
                             }
                         }
                     }
                     break;
 
-                case (short)PubConst.eProtocolType.MODBUS_RTU:
-                case (short)PubConst.eProtocolType.MODBUS_ASCII:
-                case (short)PubConst.eProtocolType.MODBUS_TCPIP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
                     ushort RegAddr = 0x1F0; //496
                     ushort RegType = 3; // 30xxx
                     ushort[] data = new ushort[6];
@@ -370,14 +370,14 @@ namespace LANNOTRA
                         RegAddr = 1; // Read a set of IR registers.
                     }
                     Err = ModFun.modReadRegisters(io, ref p, RegType, RegAddr, 1, data);
-                    if (Err == PubConst.RET_OK)
+                    if (Err == Var.LANNOTRA_SUCCESS)
                     {
                         // The raw register is reinterpreted as signed, so values above 32767 come
                         // back negative.
                         lIndex = (short)(data[0]);
                         rStr = lIndex.ToString();
                         io.UpdateDescr(ref io, p.cmdName, rStr);
-                        Err = PubConst.RET_OK;
+                        Err = Var.LANNOTRA_SUCCESS;
                     }
                     break;
 
@@ -390,7 +390,7 @@ namespace LANNOTRA
 
         public static short SetLeakIndex(CIO io, ref CmdDebug p, short lIndex)
         {
-            short Err = PubConst.RET_OK;
+            short Err = Var.LANNOTRA_SUCCESS;
             short retryTimes = 0;
             short reponseTime = 0;
 
@@ -398,7 +398,7 @@ namespace LANNOTRA
             p.cmdName = "LEAKAGE_INDEX";
             switch (io.useProtocol)
             {
-                case (short)PubConst.eProtocolType.NORMAL:
+                case (short)ProtocolID.DCON:
                 case (short)PubConst.eProtocolType.NORMAL_ASCII:
                     if (io.module.moduleType == PubConst.MODULE_TYPE_AI)
                     {
@@ -425,14 +425,14 @@ namespace LANNOTRA
                             if (idx1 < 0)
                                 Err = PubConst.RET_PROTOCOL_1_OFFINE_CMD_LIST_ITEM_NO_FOUND;
                             else
-                                Err = PubConst.RET_OK;
+                                Err = Var.LANNOTRA_SUCCESS;
                         }
                         if (!io.isOffline)
                         {
                             Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recLST1, ref reponseTime);
                         }
 
-                        if (Err == PubConst.RET_OK)
+                        if (Err == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = reponseTime;
                             p.rec = recLST1;
@@ -442,15 +442,15 @@ namespace LANNOTRA
                             }
                             else
                             {
-                                Err = PubConst.RET_OK;
+                                Err = Var.LANNOTRA_SUCCESS;
                             }
                         }
                     }
                     break;
 
-                case (short)PubConst.eProtocolType.MODBUS_RTU:
-                case (short)PubConst.eProtocolType.MODBUS_ASCII:
-                case (short)PubConst.eProtocolType.MODBUS_TCPIP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
                     ushort RegAddr = 0x1EF;
                     ushort RegType = 16;
                     ushort[] data = new ushort[6];
@@ -460,9 +460,9 @@ namespace LANNOTRA
                     // A negative index is written as its two's-complement 16-bit pattern.
                     data[0] = (ushort)lIndex;
                     Err = ModFun.modWriteRegisters(io, ref p, RegAddr, 1, data);
-                    if (Err == PubConst.RET_OK)
+                    if (Err == Var.LANNOTRA_SUCCESS)
                     {
-                        Err = PubConst.RET_OK;
+                        Err = Var.LANNOTRA_SUCCESS;
                     }
                     break;
 
@@ -483,7 +483,7 @@ namespace LANNOTRA
         /// </summary>
         public static short GetBeeperConfig(CIO io, ref CmdDebug p, ref ushort time)
         {
-            short Err = PubConst.RET_OK;
+            short Err = Var.LANNOTRA_SUCCESS;
             short retryTimes = 0;
             short reponseTime = 0;
 
@@ -497,7 +497,7 @@ namespace LANNOTRA
 
             switch (io.useProtocol)
             {
-                case (short)PubConst.eProtocolType.NORMAL:
+                case (short)ProtocolID.DCON:
                 case (short)PubConst.eProtocolType.NORMAL_ASCII:
                     if (io.module.moduleType == PubConst.MODULE_TYPE_AI)
                     {
@@ -522,7 +522,7 @@ namespace LANNOTRA
                                 string delayTimes = System.Convert.ToChar(System.Convert.ToByte(cmd.Substring(cmd.Length - 3, 2), 16)).ToString();
                                 string chainStr = cmd.Substring(4, 2);
                                 recLST1 = String.Format("{0}{1:X2}{2}", delayTimes, io.netAddress, chainStr); // !被設定成@ for Compare easy!
-                                Err = PubConst.RET_OK;
+                                Err = Var.LANNOTRA_SUCCESS;
                             }
                         }
                         if (!io.isOffline)
@@ -530,7 +530,7 @@ namespace LANNOTRA
                             Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recLST1, ref reponseTime);
                         }
 
-                        if (Err == PubConst.RET_OK)
+                        if (Err == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = reponseTime;
                             p.rec = recLST1;
@@ -559,9 +559,9 @@ namespace LANNOTRA
                     }
                     break;
 
-                case (short)PubConst.eProtocolType.MODBUS_RTU:
-                case (short)PubConst.eProtocolType.MODBUS_ASCII:
-                case (short)PubConst.eProtocolType.MODBUS_TCPIP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
                     ushort RegAddr = 0;
                     ushort RegType = 3;
                     ushort[] data = new ushort[6];
@@ -571,10 +571,10 @@ namespace LANNOTRA
                     // names in its initializer.
                     RegAddr = 0x1F0; //496
                     Err = ModFun.modReadRegisters(io, ref p, RegType, RegAddr, 1, data);
-                    if (Err == PubConst.RET_OK)
+                    if (Err == Var.LANNOTRA_SUCCESS)
                     {
                         time = data[0];
-                        Err = PubConst.RET_OK;
+                        Err = Var.LANNOTRA_SUCCESS;
                         rStr = time.ToString() + "ms";
                         io.UpdateDescr(ref io, p.cmdName, rStr);
                     }
@@ -591,7 +591,7 @@ namespace LANNOTRA
 
         public static short SetBeeperConfig(CIO io, ref CmdDebug p, ushort time)
         {
-            short Err = PubConst.RET_OK;
+            short Err = Var.LANNOTRA_SUCCESS;
             short retryTimes = 0;
             short reponseTime = 0;
 
@@ -600,7 +600,7 @@ namespace LANNOTRA
 
             switch (io.useProtocol)
             {
-                case (short)PubConst.eProtocolType.NORMAL:
+                case (short)ProtocolID.DCON:
                 case (short)PubConst.eProtocolType.NORMAL_ASCII:
                     if (io.module.moduleType == PubConst.MODULE_TYPE_AI)
                     {
@@ -626,14 +626,14 @@ namespace LANNOTRA
                             if (idx1 < 0)
                                 Err = PubConst.RET_PROTOCOL_1_OFFINE_CMD_LIST_ITEM_NO_FOUND;
                             else
-                                Err = PubConst.RET_OK;
+                                Err = Var.LANNOTRA_SUCCESS;
                         }
                         if (!io.isOffline)
                         {
                             Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recLST1, ref reponseTime);
                         }
 
-                        if (Err == PubConst.RET_OK)
+                        if (Err == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = reponseTime;
                             p.rec = recLST1;
@@ -643,15 +643,15 @@ namespace LANNOTRA
                             }
                             else
                             {
-                                Err = PubConst.RET_OK;
+                                Err = Var.LANNOTRA_SUCCESS;
                             }
                         }
                     }
                     break;
 
-                case (short)PubConst.eProtocolType.MODBUS_RTU:
-                case (short)PubConst.eProtocolType.MODBUS_ASCII:
-                case (short)PubConst.eProtocolType.MODBUS_TCPIP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
                     ushort RegAddr = 0;
                     ushort RegType = 16;
                     ushort[] data = new ushort[6];
@@ -660,9 +660,9 @@ namespace LANNOTRA
                     RegAddr = 0x1F0; //496
                     data[0] = time;
                     Err = ModFun.modWriteRegisters(io, ref p, RegAddr, 1, data);
-                    if (Err == PubConst.RET_OK)
+                    if (Err == Var.LANNOTRA_SUCCESS)
                     {
-                        Err = PubConst.RET_OK;
+                        Err = Var.LANNOTRA_SUCCESS;
                     }
 
                     break;
@@ -686,7 +686,7 @@ namespace LANNOTRA
         /// </summary>
         public static short SetDL30xAlarmLimit(CIO io, ref CmdDebug p, short chIndex, short HiLo, float limit)
         {
-            short Err = PubConst.RET_OK;
+            short Err = Var.LANNOTRA_SUCCESS;
             short retryTimes = 0;
             short reponseTime = 0;
 
@@ -699,7 +699,7 @@ namespace LANNOTRA
 
             switch (io.useProtocol)
             {
-                case (short)PubConst.eProtocolType.NORMAL:
+                case (short)ProtocolID.DCON:
                 case (short)PubConst.eProtocolType.NORMAL_ASCII:
                     if (io.module.moduleType == PubConst.MODULE_TYPE_AI)
                     {
@@ -939,14 +939,14 @@ namespace LANNOTRA
                             if (idx < 0)
                                 Err = PubConst.RET_PROTOCOL_1_OFFINE_CMD_LIST_ITEM_NO_FOUND;
                             else
-                                Err = PubConst.RET_OK;
+                                Err = Var.LANNOTRA_SUCCESS;
                         }
                         if (!io.isOffline)
                         {
                             Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref edtChain, ref reponseTime);
                         }
 
-                        if (Err == PubConst.RET_OK)
+                        if (Err == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = reponseTime;
                             p.rec = edtChain;
@@ -958,9 +958,9 @@ namespace LANNOTRA
                     }
                     break;
 
-                case (short)PubConst.eProtocolType.MODBUS_RTU:
-                case (short)PubConst.eProtocolType.MODBUS_ASCII:
-                case (short)PubConst.eProtocolType.MODBUS_TCPIP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
                     ushort RegAddr = 0;
                     ushort RegType = 0;
                     string idStr = string.Empty;
@@ -1007,7 +1007,7 @@ namespace LANNOTRA
         /// </summary>
         public static short SetGASAlarmLimit(CIO io, ref CmdDebug p, short chIndex, short HiLo, float limit)
         {
-            short Err = PubConst.RET_OK;
+            short Err = Var.LANNOTRA_SUCCESS;
             short retryTimes = 0;
             short reponseTime = 0;
 
@@ -1018,7 +1018,7 @@ namespace LANNOTRA
 
             switch (io.useProtocol)
             {
-                case (short)PubConst.eProtocolType.NORMAL:
+                case (short)ProtocolID.DCON:
                 case (short)PubConst.eProtocolType.NORMAL_ASCII:
                     if (io.module.moduleType == PubConst.MODULE_TYPE_AI)
                     {
@@ -1051,14 +1051,14 @@ namespace LANNOTRA
                             if (idx < 0)
                                 Err = PubConst.RET_PROTOCOL_1_OFFINE_CMD_LIST_ITEM_NO_FOUND;
                             else
-                                Err = PubConst.RET_OK;
+                                Err = Var.LANNOTRA_SUCCESS;
                         }
                         if (!io.isOffline)
                         {
                             Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref edtChain, ref reponseTime);
                         }
 
-                        if (Err == PubConst.RET_OK)
+                        if (Err == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = reponseTime;
                             p.rec = edtChain;
@@ -1070,9 +1070,9 @@ namespace LANNOTRA
                     }
                     break;
 
-                case (short)PubConst.eProtocolType.MODBUS_RTU:
-                case (short)PubConst.eProtocolType.MODBUS_ASCII:
-                case (short)PubConst.eProtocolType.MODBUS_TCPIP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
                     ushort RegAddr = 0;
                     ushort RegType = 0;
                     string idStr = string.Empty;
@@ -1106,7 +1106,7 @@ namespace LANNOTRA
         /// </summary>
         public static short GetCH_SensorCnt(CIO io, ref CmdDebug p, int port, ref ushort sensorCnt)
         {
-            short Err = PubConst.RET_OK;
+            short Err = Var.LANNOTRA_SUCCESS;
             short retryTimes = 0;
             short reponseTime = 0;
 
@@ -1118,7 +1118,7 @@ namespace LANNOTRA
 
             // This relies on all ASCII protocol values sorting below MODBUS_RTU in the enum; any
             // other protocol below it is treated as ASCII too, with no invalid-protocol error.
-            if (io.useProtocol < (short)PubConst.eProtocolType.MODBUS_RTU)
+            if (io.useProtocol < (short)ProtocolID.Modbus_RTU)
             {
                 string cmdLST1 = string.Empty;
                 string recLST1 = string.Empty;
@@ -1131,14 +1131,14 @@ namespace LANNOTRA
 
                 if (io.hasOfflineCmdList && !io.module.remote8K)
                 {
-                    Err = PubConst.RET_OK;
+                    Err = Var.LANNOTRA_SUCCESS;
                 }
                 if (!io.isOffline)
                 {
                     Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recLST1, ref reponseTime);
                 }
 
-                if (Err == PubConst.RET_OK)
+                if (Err == Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = reponseTime;
                     p.rec = recLST1;
@@ -1147,7 +1147,7 @@ namespace LANNOTRA
                     if (recLST1[0] == '!')
                     {
                         sensorCnt = System.Convert.ToUInt16(recLST1.Substring(3, 2), 16);
-                        Err = PubConst.RET_OK;
+                        Err = Var.LANNOTRA_SUCCESS;
                     }
                     else Err = PubConst.RET_PROTOCOL_1_RESPONSE_DATA_IS_NOT_CORRECT;
                 }
@@ -1160,7 +1160,7 @@ namespace LANNOTRA
                 ushort RegAddr = (ushort)(port + 80);
 
                 Err = ModFun.modReadInt(io, ref p, RegType, RegAddr, ref RegStatus);
-                if (Err == PubConst.RET_OK)
+                if (Err == Var.LANNOTRA_SUCCESS)
                 {
                     sensorCnt = RegStatus;
                     io.UpdateDescr(ref io, p.cmdName, sensorCnt.ToString());
@@ -1179,12 +1179,12 @@ namespace LANNOTRA
         /// </summary>
         public static short ReScanCH_Sensor(CIO io, ref CmdDebug p, int port)
         {
-            short Err = PubConst.RET_OK;
+            short Err = Var.LANNOTRA_SUCCESS;
             short retryTimes = 0;
             short reponseTime = 0;
 
             p.cmdType = CMD_TYPE_WRITE;
-            if (io.useProtocol < (short)PubConst.eProtocolType.MODBUS_RTU)
+            if (io.useProtocol < (short)ProtocolID.Modbus_RTU)
             {
                 string cmdLST1 = string.Empty;
                 string recLST1 = string.Empty;
@@ -1200,13 +1200,13 @@ namespace LANNOTRA
                     Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recLST1, ref reponseTime);
                 }
 
-                if (Err == PubConst.RET_OK)
+                if (Err == Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = reponseTime;
                     p.rec = recLST1;
                     if (recLST1[0] == '!')
                     {
-                        Err = PubConst.RET_OK;
+                        Err = Var.LANNOTRA_SUCCESS;
                     }
                     else Err = PubConst.RET_PROTOCOL_1_RESPONSE_DATA_IS_NOT_CORRECT;
                 }

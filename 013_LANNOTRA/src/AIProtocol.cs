@@ -447,7 +447,7 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case (int)Var.CMDMODE.AUTO:
-                case (int)Var.CMDMODE.ASCII:
+                case (int)ProtocolID.DCON:
                     // The inner check repeats this condition, so the slot-format branch below
                     // never runs, and slot-based modules send nothing.
                     if (io.module.moduleType == -1)
@@ -504,9 +504,9 @@ namespace LANNOTRA
                     }
                     break;
 
-                case (int)Var.CMDMODE.MODBUS_MUTLI_REG:
-                case (int)Var.CMDMODE.MODBUS_SINGLE_REG:
-                case (int)Var.CMDMODE.MODBUS_RESERVED_REG:
+                case (int)ProtocolID.Modbus_RTU:
+                case (int)ProtocolID.Modbus_TCP:
+                case (int)ProtocolID.Modbus_ASCII:
                     ushort no = 5;
                     ushort txStart = 276;
                     ushort[] res_Value = new ushort[14];
@@ -699,7 +699,7 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case (int)Var.CMDMODE.AUTO:
-                case (int)Var.CMDMODE.ASCII:
+                case (int)ProtocolID.DCON:
                     string cmd = String.Empty;
                     string cmdHex = String.Empty;
 
@@ -739,9 +739,9 @@ namespace LANNOTRA
                             code = 12;
                     }
                     break;
-                case (int)Var.CMDMODE.MODBUS_MUTLI_REG:
-                case (int)Var.CMDMODE.MODBUS_SINGLE_REG:
-                case (int)Var.CMDMODE.MODBUS_RESERVED_REG:
+                case (int)ProtocolID.Modbus_RTU:
+                case (int)ProtocolID.Modbus_TCP:
+                case (int)ProtocolID.Modbus_ASCII:
                     ushort no = 70;
 
                     //Modbus Command
@@ -911,7 +911,7 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case (int)Var.CMDMODE.AUTO:
-                case (int)Var.CMDMODE.ASCII:
+                case (int)ProtocolID.DCON:
                     string cmd = string.Empty;
                     string res = string.Empty;
                     string cmdHex = string.Empty;
@@ -999,9 +999,9 @@ namespace LANNOTRA
                             code = 12;
                     }
                     break;
-                case (int)Var.CMDMODE.MODBUS_MUTLI_REG:
-                case (int)Var.CMDMODE.MODBUS_SINGLE_REG:
-                case (int)Var.CMDMODE.MODBUS_RESERVED_REG:
+                case (int)ProtocolID.Modbus_RTU:
+                case (int)ProtocolID.Modbus_TCP:
+                case (int)ProtocolID.Modbus_ASCII:
                     short sTemp = 0;
                     ushort no = 70;
                     ushort txStart = 0;

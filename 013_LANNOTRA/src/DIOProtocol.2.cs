@@ -124,7 +124,7 @@ namespace LANNOTRA
                 // count, data.
                 if (ModbusTool.GetModbusCmd(io, ref p, -1, 1, ref coilAddr, ref coilLen) == false)
                 {
-                    Melteren.Utility.Document.TLog(io.module.ID, p.cmdName + " not supported");
+                    Document.TLog(io.module.ID, p.cmdName + " not supported");
                     coilAddr = 0x0F; coilLen = 0x80;
 
                     cmdRsp = string.Empty;
@@ -343,7 +343,7 @@ namespace LANNOTRA
                 ushort coilAddr = 0, coilLen = 0;
                 if (ModbusTool.GetModbusCmd(io, ref p, -1, 1, ref coilAddr, ref coilLen) == false)
                 {
-                    Melteren.Utility.Document.TLog(io.module.ID, p.cmdName + " not supported");
+                    Document.TLog(io.module.ID, p.cmdName + " not supported");
                     // This fallback uses function 01 (read coils) starting at coil 0x80, with doCh
                     // coils. The data begins at byte 3 of the reply, after the address, function
                     // and byte count, and is read low byte first.
@@ -540,7 +540,7 @@ namespace LANNOTRA
                 ushort coilAddr = 0, coilLen = 0;
                 if (ModbusTool.GetModbusCmd(io, ref p, -1, 1, ref coilAddr, ref coilLen) == false)
                 {
-                    Melteren.Utility.Document.TLog(io.module.ID, p.cmdName + " not supported");
+                    Document.TLog(io.module.ID, p.cmdName + " not supported");
                     // This fallback uses function 02 (read discrete inputs) with diCh inputs.
                     // Modules whose ID matches these patterns start at input 0x20, and all others
                     // start at 0.
@@ -675,7 +675,7 @@ namespace LANNOTRA
                 string cmd = string.Empty;
                 if (ModbusTool.GetModbusCmd(io, ref p, (short)chIndex, 1, ref coilAddr, ref coilLen) == false)
                 {
-                    Melteren.Utility.Document.TLog(io.module.ID, p.cmdName + " not supported");
+                    Document.TLog(io.module.ID, p.cmdName + " not supported");
                     // This fallback reads holding registers (function 03), or input registers (04)
                     // in the last branch below. The register number depends on the module. One
                     // register gives a 16-bit count. XV, 2026 and the other listed IDs read two
@@ -936,7 +936,7 @@ namespace LANNOTRA
                 string cmd = string.Empty;
                 if (ModbusTool.GetModbusCmd(io, ref p, (short)chIndex, 1, ref coilAddr, ref coilLen) == false)
                 {
-                    Melteren.Utility.Document.TLog(io.module.ID, p.cmdName + " not supported");
+                    Document.TLog(io.module.ID, p.cmdName + " not supported");
                     // This fallback uses function 05 (write single coil) with the value FF00,
                     // which switches the coil on. The coil number depends on the module: 0x200 or
                     // 0x300 plus the channel, or the fixed coil 0x109.

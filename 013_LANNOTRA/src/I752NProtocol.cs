@@ -1515,7 +1515,7 @@ namespace LANNOTRA
                             {
                                 sCmdN = sCmdN + message.Substring(i * 2, 2) + " ";
                             }
-                            modbusAddr = Modbus.ModbusStrToByte(sCmdN);
+                            modbusAddr = Protocol.ModbusStrToByte(sCmdN);
                             p.cmd = cmdstr;
                         }
                         catch (Exception ex)
@@ -1539,7 +1539,7 @@ namespace LANNOTRA
                             // In RTU mode the caller's string is passed straight to
                             // ModbusStrToByte without stripping a leading character.
                             sCmdN = cmdstr;
-                            modbusAddr = Modbus.ModbusStrToByte(sCmdN);
+                            modbusAddr = Protocol.ModbusStrToByte(sCmdN);
                             p.cmd = cmdstr;
                         }
                         catch (Exception ex)
