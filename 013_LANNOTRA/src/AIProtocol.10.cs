@@ -16,13 +16,13 @@ namespace LANNOTRA
             Int16 resp = 0, sleepTime = 0;
             Int16 m_error = 0;
 
-            p.cmdType = (int)Var.CMD_TYPE.SET;
+            p.cmdType = (int)Var.dType.analog_set;
             p.cmdName = "BUZZER_STATUS";
 
             switch (io.useProtocol)
             {
                 case (short)Var.TYPE.AUTO:
-                case (short)Var.PROTOCOL.DCON:
+                case (short)ProtocolID.DCON:
 
                     if (io.module.moduleType == (int)Var.TYPE.AI)
                     {
@@ -85,9 +85,9 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case (short)Var.TYPE.M_TCPIP:
-                case (short)Var.TYPE.M_RTU:
-                case (short)Var.TYPE.M_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
                     UInt16 addr = 0, num = 15;
                     byte[] dout = new byte[2];
                     string cmd = string.Empty;
@@ -135,13 +135,13 @@ namespace LANNOTRA
             string offlineCmd = string.Empty;
             string cmd = string.Empty;
 
-            p.cmdType = (int)Var.CMD_TYPE.GET;
+            p.cmdType = (int)Var.dType.analog_get;
             p.cmdName = "BUZZER_STATUS";
 
             switch (io.useProtocol)
             {
                 case (short)Var.TYPE.AUTO:
-                case (short)Var.PROTOCOL.DCON:
+                case (short)ProtocolID.DCON:
 
                     if (io.module.moduleType == (int)Var.TYPE.AI)
                     {
@@ -236,9 +236,9 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case (short)Var.TYPE.M_TCPIP:
-                case (short)Var.TYPE.M_RTU:
-                case (short)Var.TYPE.M_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
                     UInt16 start_addr = 0;
                     // This buffer holds 7 bytes, which is enough for 56 channels. A larger byte
                     // count from toByte would overrun it inside modReadCoils.
@@ -286,13 +286,13 @@ namespace LANNOTRA
             Int16 resp = 0, sleepTime = 0;
             Int16 m_error = 0;
 
-            p.cmdType = (int)Var.CMD_TYPE.SET;
+            p.cmdType = (int)Var.dType.analog_set;
             p.cmdName = "AUTO_BASELINE";
 
             switch (io.useProtocol)
             {
                 case (short)Var.TYPE.AUTO:
-                case (short)Var.PROTOCOL.DCON:
+                case (short)ProtocolID.DCON:
 
                     if (io.module.moduleType == (int)Var.TYPE.AI)
                     {
@@ -342,9 +342,9 @@ namespace LANNOTRA
                     }
                     break;
 
-                case (short)Var.TYPE.M_TCPIP:
-                case (short)Var.TYPE.M_RTU:
-                case (short)Var.TYPE.M_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
                     UInt16 addr = 0, num = 6;
                     string cmd = string.Empty;
 
@@ -385,13 +385,13 @@ namespace LANNOTRA
             string cmd = string.Empty;
             string descr = string.Empty;
 
-            p.cmdType = (int)Var.CMD_TYPE.GET;
+            p.cmdType = (int)Var.dType.analog_get;
             p.cmdName = "AUTO_BASELINE";
 
             switch (io.useProtocol)
             {
                 case (short)Var.TYPE.AUTO:
-                case (short)Var.PROTOCOL.DCON:
+                case (short)ProtocolID.DCON:
 
                     if (io.module.moduleType == (int)Var.TYPE.AI)
                     {
@@ -472,9 +472,9 @@ namespace LANNOTRA
                     }
                     break;
 
-                case (short)Var.TYPE.M_TCPIP:
-                case (short)Var.TYPE.M_RTU:
-                case (short)Var.TYPE.M_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
                     // addr is passed by ref as the count or function argument of GetModbusCmd and
                     // then handed to modReadInt, so the table can override the default of 3.
                     UInt16 start_addr = 0, addr = 3;
@@ -524,13 +524,13 @@ namespace LANNOTRA
             Int16 resp = 0, sleepTime = 0;
             Int16 m_error = 0;
 
-            p.cmdType = (int)Var.CMD_TYPE.SET;
+            p.cmdType = (int)Var.dType.analog_set;
             p.cmdName = "BACK_LIGHT";
 
             switch (io.useProtocol)
             {
                 case (short)Var.TYPE.AUTO:
-                case (short)Var.PROTOCOL.DCON:
+                case (short)ProtocolID.DCON:
 
                     if (io.module.moduleType == (int)Var.TYPE.AI)
                     {
@@ -576,9 +576,9 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case (short)Var.TYPE.M_TCPIP:
-                case (short)Var.TYPE.M_RTU:
-                case (short)Var.TYPE.M_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
                     UInt16 addr = 0, num = 6;
                     string cmd = string.Empty;
 
@@ -617,13 +617,13 @@ namespace LANNOTRA
             string offlineCmd = string.Empty;
             string cmd = string.Empty;
 
-            p.cmdType = (int)Var.CMD_TYPE.GET;
+            p.cmdType = (int)Var.dType.analog_get;
             p.cmdName = "BACK_LIGHT";
 
             switch (io.useProtocol)
             {
                 case (short)Var.TYPE.AUTO:
-                case (short)Var.PROTOCOL.DCON:
+                case (short)ProtocolID.DCON:
 
                     if (io.module.moduleType == (int)Var.TYPE.AI)
                     {
@@ -689,9 +689,9 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case (short)Var.TYPE.M_TCPIP:
-                case (short)Var.TYPE.M_RTU:
-                case (short)Var.TYPE.M_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
                     UInt16 start_addr = 0, addr = 3;
                     string st = string.Empty;
 
@@ -735,13 +735,13 @@ namespace LANNOTRA
             string offlineCmd = string.Empty;
             string cmd = string.Empty;
 
-            p.cmdType = (int)Var.CMD_TYPE.GET;
+            p.cmdType = (int)Var.dType.analog_get;
             p.cmdName = "SENSOR_HUMIDITY_OFFSET";
 
             switch (io.useProtocol)
             {
                 case (short)Var.TYPE.AUTO:
-                case (short)Var.PROTOCOL.DCON:
+                case (short)ProtocolID.DCON:
 
                     if (io.module.moduleType == (int)Var.TYPE.AI)
                     {
@@ -808,9 +808,9 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case (short)Var.TYPE.M_TCPIP:
-                case (short)Var.TYPE.M_RTU:
-                case (short)Var.TYPE.M_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
                     UInt16 start_addr = 0, addr = 3;
                     string st = string.Empty;
 
@@ -851,13 +851,13 @@ namespace LANNOTRA
             Int16 resp = 0, sleepTime = 0;
             Int16 m_error = 0;
 
-            p.cmdType = (int)Var.CMD_TYPE.SET;
+            p.cmdType = (int)Var.dType.analog_set;
             p.cmdName = "SENSOR_HUMIDITY_OFFSET";
 
             switch (io.useProtocol)
             {
                 case (short)Var.TYPE.AUTO:
-                case (short)Var.PROTOCOL.DCON:
+                case (short)ProtocolID.DCON:
 
                     if (io.module.moduleType == (int)Var.TYPE.AI)
                     {
@@ -910,9 +910,9 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case (short)Var.TYPE.M_TCPIP:
-                case (short)Var.TYPE.M_RTU:
-                case (short)Var.TYPE.M_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
                     UInt16 addr = 0, num = 6;
                     UInt16[] enBits = new UInt16[1];
                     string cmd = string.Empty;
@@ -956,13 +956,13 @@ namespace LANNOTRA
             string offlineCmd = string.Empty;
             string cmd = string.Empty;
 
-            p.cmdType = (int)Var.CMD_TYPE.GET;
+            p.cmdType = (int)Var.dType.analog_get;
             p.cmdName = "SENSOR_TEMPERATURE_OFFSET";
 
             switch (io.useProtocol)
             {
                 case (short)Var.TYPE.AUTO:
-                case (short)Var.PROTOCOL.DCON:
+                case (short)ProtocolID.DCON:
 
                     if (io.module.moduleType == (int)Var.TYPE.AI)
                     {
@@ -1026,9 +1026,9 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case (short)Var.TYPE.M_TCPIP:
-                case (short)Var.TYPE.M_RTU:
-                case (short)Var.TYPE.M_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
                     UInt16 start_addr = 0, addr = 3;
                     string st = string.Empty;
 
@@ -1069,13 +1069,13 @@ namespace LANNOTRA
             Int16 resp = 0, sleepTime = 0;
             Int16 m_error = 0;
 
-            p.cmdType = (int)Var.CMD_TYPE.SET;
+            p.cmdType = (int)Var.dType.analog_set;
             p.cmdName = "SENSOR_TEMPERATURE_OFFSET";
 
             switch (io.useProtocol)
             {
                 case (short)Var.TYPE.AUTO:
-                case (short)Var.PROTOCOL.DCON:
+                case (short)ProtocolID.DCON:
 
                     if (io.module.moduleType == (int)Var.TYPE.AI)
                     {
@@ -1126,9 +1126,9 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case (short)Var.TYPE.M_TCPIP:
-                case (short)Var.TYPE.M_RTU:
-                case (short)Var.TYPE.M_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
                     UInt16 addr = 0, num = 6;
                     string cmd = string.Empty;
 
@@ -1169,7 +1169,7 @@ namespace LANNOTRA
             Int16 m_error = 0;
 
             string val = string.Empty;
-            p.cmdType = (int)Var.CMD_TYPE.GET;
+            p.cmdType = (int)Var.dType.analog_get;
 
             Int32 ch = -1;
             string offlineCmd = string.Empty;
@@ -1191,7 +1191,7 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case (short)Var.TYPE.AUTO:
-                case (short)Var.PROTOCOL.DCON:
+                case (short)ProtocolID.DCON:
 
                     if (io.module.moduleType == (int)Var.TYPE.AI)
                     {
@@ -1317,9 +1317,9 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case (short)Var.TYPE.M_TCPIP:
-                case (short)Var.TYPE.M_RTU:
-                case (short)Var.TYPE.M_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
                     UInt16 addr = 0, num = 3;
                     string st = string.Empty;
 

@@ -36,9 +36,9 @@ namespace LANNOTRA
 
             // cmdName doubles as the key passed to io.UpdateDescr in the Modbus branch, so its
             // text must stay stable.
-            p.cmdType = Var.GETCMD;
+            p.cmdType = (short)Var.dType.analog_get;
             p.cmdName = "PORT_" + port.ToString() + "SENSORINDEX_" + sensorIndex.ToString() + "_SERIALNUMBER";
-            if (io.useProtocol < Var.MODBUSMODE)
+            if (io.useProtocol < (short)ProtocolID.Modbus_RTU)
             {
                 #region DCON read
                 string cmd = string.Empty;
@@ -132,7 +132,7 @@ namespace LANNOTRA
             // gives the same cmdName.
             p.cmdName = Var.CHStr(sensorIndex) + "SENSOR_AI";
 
-            if (io.useProtocol < Var.MODBUSMODE)
+            if (io.useProtocol < (short)ProtocolID.Modbus_RTU)
             {
                 #region DCON read
                 string cmd = string.Empty;
@@ -146,7 +146,7 @@ namespace LANNOTRA
                 // With an offline command list, err is preset to OK. If the module is also offline
                 // this leads to ai = 0 below.
                 if (io.hasOfflineCmdList && !io.module.remote8K)
-                { err = Var.PROTO_OK; } // check response
+                { err = Var.LANNOTRA_SUCCESS; } // check response
                 if (!io.isOffline)
                     err = IOAPI.doDCONCmd(io, p, ref huart, p.cmd, ref rec, ref responseTime);
                 if (err == 0)
@@ -169,7 +169,7 @@ namespace LANNOTRA
                             // The text after '>' is parsed with Var.provider so the decimal
                             // separator does not depend on the machine culture.
                             ai = Convert.ToSingle(rec.Substring(1), Var.provider);
-                            err = Var.PROTO_OK;
+                            err = Var.LANNOTRA_SUCCESS;
                         }
                         else
                             err = Var.PROTO_CMDT;
@@ -223,9 +223,9 @@ namespace LANNOTRA
             string AddrChar = string.Empty;
             string cmdChar = string.Empty;
 
-            p.cmdType = Var.GETCMD;
+            p.cmdType = (short)Var.dType.analog_get;
             p.cmdName = "PORT_" + port.ToString() + "_NEWSENSOR_COUNT";
-            if (io.useProtocol < Var.MODBUSMODE)
+            if (io.useProtocol < (short)ProtocolID.Modbus_RTU)
             {
                 #region DCON read
                 string cmd = string.Empty;
@@ -300,9 +300,9 @@ namespace LANNOTRA
             string AddrChar = string.Empty;
             string cmdChar = string.Empty;
 
-            p.cmdType = Var.GETCMD;
+            p.cmdType = (short)Var.dType.analog_get;
             p.cmdName = "PORT_" + port.ToString() + "_NEW_SENSORINDEX_" + sensorIndex.ToString() + "_SERIALNUMBER";
-            if (io.useProtocol < Var.MODBUSMODE)
+            if (io.useProtocol < (short)ProtocolID.Modbus_RTU)
             {
                 #region DCON read
                 string cmd = string.Empty;
@@ -367,9 +367,9 @@ namespace LANNOTRA
             short huart = 0;
             short responseTime = 0;
             short err = 0;
-            p.cmdType = Var.SETCMD;
+            p.cmdType = (short)Var.dType.analog_set;
             p.cmdName = "PORT_" + port.ToString() + "_ASSIGNED_NEW_SENSORINDEX_" + sensorIndex.ToString();
-            if (io.useProtocol < Var.MODBUSMODE)
+            if (io.useProtocol < (short)ProtocolID.Modbus_RTU)
             {
                 #region DCON set
                 string cmd = string.Empty;
@@ -435,9 +435,9 @@ namespace LANNOTRA
             string AddrChar = string.Empty;
             string cmdChar = string.Empty;
 
-            p.cmdType = Var.GETCMD;
+            p.cmdType = (short)Var.dType.analog_get;
             p.cmdName = "PORT_" + port.ToString() + "_REMOVED_SENSOR_COUNT";
-            if (io.useProtocol < Var.MODBUSMODE)
+            if (io.useProtocol < (short)ProtocolID.Modbus_RTU)
             {
                 #region DCON read
                 string cmd = string.Empty;
@@ -511,9 +511,9 @@ namespace LANNOTRA
             string AddrChar = string.Empty;
             string cmdChar = string.Empty;
 
-            p.cmdType = Var.GETCMD;
+            p.cmdType = (short)Var.dType.analog_get;
             p.cmdName = "PORT_" + port.ToString() + "_REMOVED_SENSOR_SERIALNUMBER_INDEX_" + sensorIndex.ToString();
-            if (io.useProtocol < Var.MODBUSMODE)
+            if (io.useProtocol < (short)ProtocolID.Modbus_RTU)
             {
                 #region DCON read
                 string cmd = string.Empty;
@@ -581,9 +581,9 @@ namespace LANNOTRA
             short huart = 0;
             short responseTime = 0;
             short err = 0;
-            p.cmdType = Var.SETCMD;
+            p.cmdType = (short)Var.dType.analog_set;
             p.cmdName = "PORT_" + port.ToString() + "_REMOVE_SENSOR_INDEX_" + sensorIndex.ToString();
-            if (io.useProtocol < Var.MODBUSMODE)
+            if (io.useProtocol < (short)ProtocolID.Modbus_RTU)
             {
                 #region DCON set
                 string cmd = string.Empty;
@@ -642,12 +642,12 @@ namespace LANNOTRA
             string cmdChar = string.Empty;
             string rec = string.Empty;
 
-            p.cmdType = Var.SETCMD;
+            p.cmdType = (short)Var.dType.analog_set;
             p.cmdName = "SC_RELAY_PROTECT_TIME";
             switch (io.useProtocol)
             {
                 case Var.AUTOMODE:       // Auto detect
-                case Var.ASCIIMODE:     // ASCII mode, 7-bit dataBits even parity
+                case (short)ProtocolID.DCON:     // ASCII mode, 7-bit dataBits even parity
                     {
                         // Make cmd
                         if (io.module.moduleType == Var.nModuleType_87K)
@@ -688,9 +688,9 @@ namespace LANNOTRA
                         }
                         break;
                     }
-                case Var.RTUMODE:      // RTU mode, 8-bit dataBits no parity
-                case Var.EVENMODE:
-                case Var.ODDMODE:
+                case (short)ProtocolID.Modbus_RTU:      // RTU mode, 8-bit dataBits no parity
+                case (short)ProtocolID.Modbus_TCP:
+                case (short)ProtocolID.Modbus_ASCII:
                     #region Modbus set
                     {
                         // Prepare access to I/O
@@ -738,9 +738,9 @@ namespace LANNOTRA
             string cmdChar = string.Empty;
             string descr = string.Empty;
 
-            p.cmdType = Var.GETCMD;
+            p.cmdType = (short)Var.dType.analog_get;
             p.cmdName = "SC_RELAY_PROTECT_TIME";
-            if (io.useProtocol < Var.MODBUSMODE)
+            if (io.useProtocol < (short)ProtocolID.Modbus_RTU)
             {
                 #region DCON read
                 string cmd = string.Empty;
@@ -808,7 +808,7 @@ namespace LANNOTRA
             {
                 #region Modbus read
                 // Prepare access to I/O
-                p.cmdType = Var.GETCMD;
+                p.cmdType = (short)Var.dType.analog_get;
                 p.cmdName = "SC_RELAY_PROTECT_TIME";
                 ushort HiAddr = 0;
                 ushort LoAddr = 3;
@@ -853,12 +853,12 @@ namespace LANNOTRA
             string cmdChar = string.Empty;
             string rec = string.Empty;
             
-            p.cmdType = Var.SETCMD;
+            p.cmdType = (short)Var.dType.analog_set;
             p.cmdName = "SC_TEMPERATURE_" + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
             switch (io.useProtocol)
             {
                 case Var.AUTOMODE:       // Auto detect
-                case Var.ASCIIMODE:     // ASCII mode, 7-bit dataBits even parity
+                case (short)ProtocolID.DCON:     // ASCII mode, 7-bit dataBits even parity
                     {
                         if (io.module.moduleType == Var.nModuleType_87K)
                         {
@@ -906,9 +906,9 @@ namespace LANNOTRA
                         }
                         break;
                     }
-                case Var.RTUMODE:      // RTU mode, 8-bit dataBits no parity
-                case Var.EVENMODE:
-                case Var.ODDMODE:
+                case (short)ProtocolID.Modbus_RTU:      // RTU mode, 8-bit dataBits no parity
+                case (short)ProtocolID.Modbus_TCP:
+                case (short)ProtocolID.Modbus_ASCII:
                     #region Modbus set
                     {
                         // Prepare access to I/O
@@ -988,9 +988,9 @@ namespace LANNOTRA
             string cmdChar =string.Empty;
             string descr = string.Empty;
             
-            p.cmdType = Var.GETCMD;
+            p.cmdType = (short)Var.dType.analog_get;
             p.cmdName = "SC_TEMPERATURE_" + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
-            if (io.useProtocol < Var.MODBUSMODE)
+            if (io.useProtocol < (short)ProtocolID.Modbus_RTU)
             {
                 #region DCON read
                 string cmd = string.Empty;
@@ -1066,7 +1066,7 @@ namespace LANNOTRA
             {
                 #region Modbus read
                 // Prepare access to I/O
-                p.cmdType = Var.GETCMD;
+                p.cmdType = (short)Var.dType.analog_get;
                 p.cmdName = "SC_TEMPERATURE_" + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
                 ushort HiAddr = 0;
                 ushort LoAddr = 3;
@@ -1109,12 +1109,12 @@ namespace LANNOTRA
             string cmdChar = string.Empty;
             string rec = string.Empty;
 
-            p.cmdType = Var.SETCMD;
+            p.cmdType = (short)Var.dType.analog_set;
             p.cmdName = "SC_TEMPERATURE_ALARM_RANGE";
             switch (io.useProtocol)
             {
                 case Var.AUTOMODE:       // Auto detect
-                case Var.ASCIIMODE:     // ASCII mode, 7-bit dataBits even parity
+                case (short)ProtocolID.DCON:     // ASCII mode, 7-bit dataBits even parity
                     {
                         // Make cmd
                         if (io.module.moduleType == Var.nModuleType_87K)
@@ -1149,9 +1149,9 @@ namespace LANNOTRA
                         }
                         break;
                     }
-                case Var.RTUMODE:      // RTU mode, 8-bit dataBits no parity
-                case Var.EVENMODE:
-                case Var.ODDMODE:
+                case (short)ProtocolID.Modbus_RTU:      // RTU mode, 8-bit dataBits no parity
+                case (short)ProtocolID.Modbus_TCP:
+                case (short)ProtocolID.Modbus_ASCII:
                     #region Modbus set
                     {
                         // Prepare access to I/O
@@ -1196,9 +1196,9 @@ namespace LANNOTRA
             string cmdChar = string.Empty;
             string descr = string.Empty;
 
-            p.cmdType = Var.GETCMD;
+            p.cmdType = (short)Var.dType.analog_get;
             p.cmdName = "SC_TEMPERATURE_ALARM_RANGE";
-            if (io.useProtocol < Var.MODBUSMODE)
+            if (io.useProtocol < (short)ProtocolID.Modbus_RTU)
             {
                 #region DCON read
                 string cmd = string.Empty;
@@ -1260,7 +1260,7 @@ namespace LANNOTRA
             {
                 #region Modbus read
                 // Prepare access to I/O
-                p.cmdType = Var.GETCMD;
+                p.cmdType = (short)Var.dType.analog_get;
                 p.cmdName = "SC_TEMPERATURE_ALARM_RANGE";
                 ushort HiAddr = 0;
                 ushort LoAddr = 3;
