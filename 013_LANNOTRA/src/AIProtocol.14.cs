@@ -19,7 +19,7 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case (int)UseProtocol.PASCII:
-                case (int)UseProtocol.ASCII:
+                case (int)ProtocolID.DCON:
                     if (io.module.moduleType == (int)ModuleType.DCON)
                     {
                         string cmd = string.Empty;
@@ -64,9 +64,9 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case (int)UseProtocol.RTU:
-                case (int)UseProtocol.ASCII_FOR_MODBUS:
-                case (int)UseProtocol.RTU_FOR_MODBUS:
+                case (int)ProtocolID.Modbus_RTU:
+                case (int)ProtocolID.Modbus_ASCII:
+                case (int)ProtocolID.Modbus_TCP:
                     ushort addr = 0;
                     // regNum is passed by ref so that GetModbusCmd may replace it. The actual read
                     // uses whatever value comes back.
@@ -117,7 +117,7 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case (int)UseProtocol.PASCII:
-                case (int)UseProtocol.ASCII:
+                case (int)ProtocolID.DCON:
                     if (io.module.moduleType == (int)ModuleType.DCON)
                     {
                         string strCmd="", res1="", recPara="", recPara2="", resp="";
@@ -149,7 +149,7 @@ namespace LANNOTRA
                                 // character, the address as two hex digits, then the payload.
                                 // Address 1 with payload "2" gives lead + "01" + "2".
                                 res1 = string.Format("{0}{1:X2}{2}", recPara2, io.netAddress, recPara);
-                                err = (int)Definition.NoErr;
+                                err = (int)Var.LANNOTRA_SUCCESS;
                             }
 
                         }
@@ -196,14 +196,14 @@ namespace LANNOTRA
                                     resp = modeStr[mode];
                                     io.UpdateDescr(ref io, cmds, resp);
                                 }
-                                err = (int)Definition.NoErr;
+                                err = (int)Var.LANNOTRA_SUCCESS;
                             }
                         }
                     }
                     break;
-                case (int)UseProtocol.RTU:
-                case (int)UseProtocol.ASCII_FOR_MODBUS:
-                case (int)UseProtocol.RTU_FOR_MODBUS:
+                case (int)ProtocolID.Modbus_RTU:
+                case (int)ProtocolID.Modbus_ASCII:
+                case (int)ProtocolID.Modbus_TCP:
                     ushort regAddr = 0x36B;
                     ushort num = 0x3;
                     ushort[] values = new ushort[6];
@@ -218,7 +218,7 @@ namespace LANNOTRA
                         // UpdateDescr stores the readable form under the command name so the list
                         // shows it beside the value.
                         io.UpdateDescr(ref io, p.cmdName, res);
-                        err = (int)Definition.NoErr;
+                        err = (int)Var.LANNOTRA_SUCCESS;
                     }
                     break;
                 default:
@@ -240,7 +240,7 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case (int)UseProtocol.PASCII:
-                case (int)UseProtocol.ASCII:
+                case (int)ProtocolID.DCON:
                     if (io.module.moduleType == (int)ModuleType.DCON)
                     {
                         string cmd = string.Empty;
@@ -268,7 +268,7 @@ namespace LANNOTRA
                             // A negative index means SetCmd found no entry to store into, and that
                             // is reported as error 15.
                             if (ind < 0) err = 15;
-                            else err = (int)Definition.NoErr;
+                            else err = (int)Var.LANNOTRA_SUCCESS;
                         }
 
                         if (io.isOffline == false)
@@ -287,14 +287,14 @@ namespace LANNOTRA
                             }
                             else
                             {
-                                err = (int)Definition.NoErr;
+                                err = (int)Var.LANNOTRA_SUCCESS;
                             }
                         }
                     }
                     break;
-                case (int)UseProtocol.RTU:
-                case (int)UseProtocol.ASCII_FOR_MODBUS:
-                case (int)UseProtocol.RTU_FOR_MODBUS:
+                case (int)ProtocolID.Modbus_RTU:
+                case (int)ProtocolID.Modbus_ASCII:
+                case (int)ProtocolID.Modbus_TCP:
                     ushort addr = 0;
                     ushort regNum = 0x10;
 
@@ -314,7 +314,7 @@ namespace LANNOTRA
                     err = ModFun.modWriteRegisters(io, ref p, addr, 1, values);
                     if (err == 0)
                     {
-                        err = (int)Definition.NoErr;
+                        err = (int)Var.LANNOTRA_SUCCESS;
                     }
                     break;
                 default:
@@ -341,7 +341,7 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case (int)UseProtocol.PASCII:
-                case (int)UseProtocol.ASCII:
+                case (int)ProtocolID.DCON:
                     if (io.module.moduleType == (int)ModuleType.DCON)
                     {
                         string strCmd="", res1="", recPara="", recPara2="", resp="";
@@ -366,7 +366,7 @@ namespace LANNOTRA
                                 recPara2 = Convert.ToChar(Convert.ToByte(strCmd.Substring(strCmd.Length - 3, 2), 16)).ToString();
                                 recPara = strCmd.Substring(5, 1);
                                 res1 = string.Format("{0}{1:X2}{2}", recPara2, io.netAddress, recPara);
-                                err = (int)Definition.NoErr;
+                                err = (int)Var.LANNOTRA_SUCCESS;
                             }
                         }
 
@@ -403,14 +403,14 @@ namespace LANNOTRA
                                     io.UpdateDescr(ref io, cmds, resp);
                                 }
 
-                                err = (int)Definition.NoErr;
+                                err = (int)Var.LANNOTRA_SUCCESS;
                             }
                         }
                     }
                     break;
-                case (int)UseProtocol.RTU:
-                case (int)UseProtocol.ASCII_FOR_MODBUS:
-                case (int)UseProtocol.RTU_FOR_MODBUS:
+                case (int)ProtocolID.Modbus_RTU:
+                case (int)ProtocolID.Modbus_ASCII:
+                case (int)ProtocolID.Modbus_TCP:
                     ushort regAddr = 0x36C;
                     ushort num = 0x3;
                     ushort[] values = new ushort[6];
@@ -422,7 +422,7 @@ namespace LANNOTRA
                         overwrite = (short)values[0];
                         res = overwrite.ToString();
                         io.UpdateDescr(ref io, p.cmdName, res);
-                        err = (int)Definition.NoErr;
+                        err = (int)Var.LANNOTRA_SUCCESS;
                     }
                     break;
                 default:
@@ -444,7 +444,7 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case (int)UseProtocol.PASCII:
-                case (int)UseProtocol.ASCII:
+                case (int)ProtocolID.DCON:
                     if (io.module.moduleType == (int)ModuleType.DCON)
                     {
                         string cmd = string.Empty;
@@ -464,7 +464,7 @@ namespace LANNOTRA
                             string cmds = "LOG_OVERWRITE";
                             io.SetCmd(ref ind, string.Format("{0:X2}", Convert.ToByte(cmd[0])), cmds, recPara, ref rec);
                             if (ind < 0) err = 15;
-                            else err = (int)Definition.NoErr;
+                            else err = (int)Var.LANNOTRA_SUCCESS;
                         }
 
                         if (io.isOffline == false)
@@ -482,14 +482,14 @@ namespace LANNOTRA
                             }
                             else
                             {
-                                err = (int)Definition.NoErr;
+                                err = (int)Var.LANNOTRA_SUCCESS;
                             }
                         }
                     }
                     break;
-                case (int)UseProtocol.RTU:
-                case (int)UseProtocol.ASCII_FOR_MODBUS:
-                case (int)UseProtocol.RTU_FOR_MODBUS:
+                case (int)ProtocolID.Modbus_RTU:
+                case (int)ProtocolID.Modbus_ASCII:
+                case (int)ProtocolID.Modbus_TCP:
                     ushort addr = 0x36C;
                     ushort regNum = 0x10;
 
@@ -500,7 +500,7 @@ namespace LANNOTRA
                     err = ModFun.modWriteRegisters(io, ref p, addr, 1, values);
                     if (err == 0)
                     {
-                        err = (int)Definition.NoErr;
+                        err = (int)Var.LANNOTRA_SUCCESS;
                     }
                     break;
                 default:
@@ -526,7 +526,7 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case (int)UseProtocol.PASCII:
-                case (int)UseProtocol.ASCII:
+                case (int)ProtocolID.DCON:
                     if (io.module.moduleType == (int)ModuleType.DCON)
                     {
                         string strCmd="", res1="", recPara="", recPara2="", resp="";
@@ -548,7 +548,7 @@ namespace LANNOTRA
                                 // The period payload is six characters, HHMMSS.
                                 recPara = strCmd.Substring(5, 6);
                                 res1 = string.Format("{0}{1:X2}{2}", recPara2, io.netAddress, recPara);
-                                err = (int)Definition.NoErr;
+                                err = (int)Var.LANNOTRA_SUCCESS;
                             }
                         }
 
@@ -588,14 +588,14 @@ namespace LANNOTRA
                                     io.UpdateDescr(ref io, cmds, resp);
                                 }
 
-                                err = (int)Definition.NoErr;
+                                err = (int)Var.LANNOTRA_SUCCESS;
                             }
                         }
                     }
                     break;
-                case (int)UseProtocol.RTU:
-                case (int)UseProtocol.ASCII_FOR_MODBUS:
-                case (int)UseProtocol.RTU_FOR_MODBUS:
+                case (int)ProtocolID.Modbus_RTU:
+                case (int)ProtocolID.Modbus_ASCII:
+                case (int)ProtocolID.Modbus_TCP:
                     ushort regAddr = 0x36D;
                     ushort num = 0x3;
                     ushort[] values = new ushort[6];
@@ -613,7 +613,7 @@ namespace LANNOTRA
 
                         res = string.Format("{0} hour {1} minute {2} second", hour, minute, second);
                         io.UpdateDescr(ref io, p.cmdName, res);
-                        err = (int)Definition.NoErr;
+                        err = (int)Var.LANNOTRA_SUCCESS;
                     }
                     break;
                 default:
@@ -635,7 +635,7 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case (int)UseProtocol.PASCII:
-                case (int)UseProtocol.ASCII:
+                case (int)ProtocolID.DCON:
                     if (io.module.moduleType == (int)ModuleType.DCON)
                     {
                         string cmd = string.Empty;
@@ -657,7 +657,7 @@ namespace LANNOTRA
                             string cmds = "LOG_SAMPLE_PERIOD";
                             io.SetCmd(ref ind, string.Format("{0:X2}", Convert.ToByte(cmd[0])), cmds, recPara, ref rec);
                             if (ind < 0) err = 15;
-                            else err = (int)Definition.NoErr;
+                            else err = (int)Var.LANNOTRA_SUCCESS;
                         }
 
                         if (io.isOffline == false)
@@ -674,14 +674,14 @@ namespace LANNOTRA
                             }
                             else
                             {
-                                err = (int)Definition.NoErr;
+                                err = (int)Var.LANNOTRA_SUCCESS;
                             }
                         }
                     }
                     break;
-                case (int)UseProtocol.RTU:
-                case (int)UseProtocol.ASCII_FOR_MODBUS:
-                case (int)UseProtocol.RTU_FOR_MODBUS:
+                case (int)ProtocolID.Modbus_RTU:
+                case (int)ProtocolID.Modbus_ASCII:
+                case (int)ProtocolID.Modbus_TCP:
                     ushort addr = 0;
                     ushort regNum = 0x10;
                     ushort[] values = new ushort[6];
@@ -697,7 +697,7 @@ namespace LANNOTRA
                     err = ModFun.modWriteRegisters(io, ref p, addr, 3, values);
                     if (err == 0)
                     {
-                        err = (int)Definition.NoErr;
+                        err = (int)Var.LANNOTRA_SUCCESS;
                     }
                     break;
                 default:
@@ -723,7 +723,7 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case (int)UseProtocol.PASCII:
-                case (int)UseProtocol.ASCII:
+                case (int)ProtocolID.DCON:
                     if (io.module.moduleType == (int)ModuleType.DCON)
                     {
                         string strCmd="", res1="", recPara="", recPara2="", resp="";
@@ -745,7 +745,7 @@ namespace LANNOTRA
                                 // The time payload is 14 characters, YYYYMMDDhhmmss.
                                 recPara = strCmd.Substring(5, 14);
                                 res1 = string.Format("{0}{1:X2}{2}", recPara2, io.netAddress, recPara);
-                                err = (int)Definition.NoErr;
+                                err = (int)Var.LANNOTRA_SUCCESS;
                             }
                         }
 
@@ -787,14 +787,14 @@ namespace LANNOTRA
                                     io.UpdateDescr(ref io, cmds, resp);
                                 }
 
-                                err = (int)Definition.NoErr;
+                                err = (int)Var.LANNOTRA_SUCCESS;
                             }
                         }
                     }
                     break;
-                case (int)UseProtocol.RTU:
-                case (int)UseProtocol.ASCII_FOR_MODBUS:
-                case (int)UseProtocol.RTU_FOR_MODBUS:
+                case (int)ProtocolID.Modbus_RTU:
+                case (int)ProtocolID.Modbus_ASCII:
+                case (int)ProtocolID.Modbus_TCP:
                     ushort regAddr = 0x370;
                     ushort num = 0x3;
                     ushort[] values = new ushort[6];
@@ -815,7 +815,7 @@ namespace LANNOTRA
 
                         res = string.Format("{0:D4}/{1:D2}/{2:D2} {3:D2}:{4:D2}:{5:D2}", year, month, day, hour, minute, second);
                         io.UpdateDescr(ref io, p.cmdName, res);
-                        err = (int)Definition.NoErr;
+                        err = (int)Var.LANNOTRA_SUCCESS;
                     }
                     break;
                 default:
@@ -837,7 +837,7 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case (int)UseProtocol.PASCII:
-                case (int)UseProtocol.ASCII:
+                case (int)ProtocolID.DCON:
                     if (io.module.moduleType == (int)ModuleType.DCON)
                     {
                         string cmd = string.Empty;
@@ -858,7 +858,7 @@ namespace LANNOTRA
                             string cmds = "LOG_START_TIME";
                             io.SetCmd(ref ind, string.Format("{0:X2}", Convert.ToByte(cmd[0])), cmds, recPara, ref rec);
                             if (ind < 0) err = 15;
-                            else err = (int)Definition.NoErr;
+                            else err = (int)Var.LANNOTRA_SUCCESS;
                         }
 
                         if (io.isOffline == false)
@@ -875,14 +875,14 @@ namespace LANNOTRA
                             }
                             else
                             {
-                                err = (int)Definition.NoErr;
+                                err = (int)Var.LANNOTRA_SUCCESS;
                             }
                         }
                     }
                     break;
-                case (int)UseProtocol.RTU:
-                case (int)UseProtocol.ASCII_FOR_MODBUS:
-                case (int)UseProtocol.RTU_FOR_MODBUS:
+                case (int)ProtocolID.Modbus_RTU:
+                case (int)ProtocolID.Modbus_ASCII:
+                case (int)ProtocolID.Modbus_TCP:
                     ushort addr = 0;
                     ushort regNum = 0x10;
                     ushort[] values = new ushort[6];
@@ -900,7 +900,7 @@ namespace LANNOTRA
                     err = ModFun.modWriteRegisters(io, ref p, addr, 6, values);
                     if (err == 0)
                     {
-                        err = (int)Definition.NoErr;
+                        err = (int)Var.LANNOTRA_SUCCESS;
                     }
                     break;
                 default:
@@ -926,7 +926,7 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case (int)UseProtocol.PASCII:
-                case (int)UseProtocol.ASCII:
+                case (int)ProtocolID.DCON:
                     if (io.module.moduleType == (int)ModuleType.DCON)
                     {
                         string strCmd="", res1="", recPara="", recPara2="", resp="";
@@ -949,7 +949,7 @@ namespace LANNOTRA
                                 // time.
                                 recPara = strCmd.Substring(5, 14);
                                 res1 = string.Format("{0}{1:X2}{2}", recPara2, io.netAddress, recPara);
-                                err = (int)Definition.NoErr;
+                                err = (int)Var.LANNOTRA_SUCCESS;
                             }
 
                         }
@@ -989,14 +989,14 @@ namespace LANNOTRA
                                     io.UpdateDescr(ref io, cmds, resp);
                                 }
 
-                                err = (int)Definition.NoErr;
+                                err = (int)Var.LANNOTRA_SUCCESS;
                             }
                         }
                     }
                     break;
-                case (int)UseProtocol.RTU:
-                case (int)UseProtocol.ASCII_FOR_MODBUS:
-                case (int)UseProtocol.RTU_FOR_MODBUS:
+                case (int)ProtocolID.Modbus_RTU:
+                case (int)ProtocolID.Modbus_ASCII:
+                case (int)ProtocolID.Modbus_TCP:
                     ushort regAddr = 0x376;
                     ushort num = 0x3;
                     ushort[] values = new ushort[6];
@@ -1015,7 +1015,7 @@ namespace LANNOTRA
 
                         res = string.Format("{0:D4}/{1:D2}/{2:D2} {3:D2}:{4:D2}:{5:D2}", year, month, day, hour, minute, second);
                         io.UpdateDescr(ref io, p.cmdName, res);
-                        err = (int)Definition.NoErr;
+                        err = (int)Var.LANNOTRA_SUCCESS;
                     }
                     break;
                 default:
@@ -1037,7 +1037,7 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case (int)UseProtocol.PASCII:
-                case (int)UseProtocol.ASCII:
+                case (int)ProtocolID.DCON:
                     if (io.module.moduleType == (int)ModuleType.DCON)
                     {
                         string cmd = string.Empty;
@@ -1058,7 +1058,7 @@ namespace LANNOTRA
                             string cmds = "LOG_END_TIME";
                             io.SetCmd(ref ind, string.Format("{0:X2}", Convert.ToByte(cmd[0])), cmds, recPara, ref rec);
                             if (ind < 0) err = 15;
-                            else err = (int)Definition.NoErr;
+                            else err = (int)Var.LANNOTRA_SUCCESS;
                         }
 
                         if (io.isOffline == false)
@@ -1075,14 +1075,14 @@ namespace LANNOTRA
                             }
                             else
                             {
-                                err = (int)Definition.NoErr;
+                                err = (int)Var.LANNOTRA_SUCCESS;
                             }
                         }
                     }
                     break;
-                case (int)UseProtocol.RTU:
-                case (int)UseProtocol.ASCII_FOR_MODBUS:
-                case (int)UseProtocol.RTU_FOR_MODBUS:
+                case (int)ProtocolID.Modbus_RTU:
+                case (int)ProtocolID.Modbus_ASCII:
+                case (int)ProtocolID.Modbus_TCP:
                     ushort addr = 0;
                     ushort regNum = 0x10;
                     ushort[] values = new ushort[6];
@@ -1100,7 +1100,7 @@ namespace LANNOTRA
                     err = ModFun.modWriteRegisters(io, ref p, addr, 6, values);
                     if (err == 0)
                     {
-                        err = (int)Definition.NoErr;
+                        err = (int)Var.LANNOTRA_SUCCESS;
                     }
                     break;
                 default:
