@@ -23,11 +23,11 @@ namespace LANNOTRA
             string _str1 = string.Empty;
             p.cmdType = 10;
             p.cmdName = "DO_POWER_ON_SAFE_VALUE";
-            if (io.useProtocol < (short)Var.ModbusProtocol.ModbusRTU)//DCON
+            if (io.useProtocol < (short)ProtocolID.Modbus_RTU)//DCON
             {
                 string tsCmd = string.Empty;
                 string recDCON = string.Empty;
-                if (io.module.moduleType == (int)Var.ModuleType.SlotIO)
+                if (io.module.moduleType == (int)ModuleType.SlotIO)
                 {
                     tsCmd = string.Format("~{0:X2}4", io.netAddress);
                 }
@@ -38,7 +38,7 @@ namespace LANNOTRA
                 {
                     whichCmd = -1;
                     _str1 = io.GetCmd("DO_POWER_ON_SAFE_VALUE", ref whichCmd);
-                    if (_str1 == string.Empty || whichCmd < 0) err = (short)Var.ErrCode.ID_NOT_FOUND;
+                    if (_str1 == string.Empty || whichCmd < 0) err = (short)ErrCode.ID_NOT_FOUND;
                     else
                     {
                         // The stored entry keeps the reply delimiter as two hex digits three
@@ -52,7 +52,7 @@ namespace LANNOTRA
                         string _str2 = _str1.Substring(3, 4);
                         recDCON = string.Format("{0}{1:X2}{2}", _str, io.netAddress, _str2);
 
-                        err = (short)Var.ErrCode.NO_ERROR;
+                        err = (short)Var.LANNOTRA_SUCCESS;
                     }
                 }
                 // When online, the live reply overwrites the offline one, and err is reset by the
@@ -63,7 +63,7 @@ namespace LANNOTRA
                     err = IOAPI.doDCONCmd(io, p, ref totalOk, p.cmd, ref recDCON,
                                                                         ref responseTime);
                 }
-                if (err == (short)Var.ErrCode.NO_ERROR)
+                if (err == (short)Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = responseTime;
                     p.rec = recDCON;
@@ -91,9 +91,9 @@ namespace LANNOTRA
                             io.module.doPattern.SafeValue = (ushort)SA;
                             io.module.doPattern.PowerOnValue = (ushort)PO;
                         }
-                        err = (short)Var.ErrCode.NO_ERROR;
+                        err = (short)Var.LANNOTRA_SUCCESS;
                     }
-                    else err = (short)Var.ErrCode.INCORRECT_FORMAT;
+                    else err = (short)ErrCode.INCORRECT_FORMAT;
                 }
             }
             else //Modbus
@@ -139,7 +139,7 @@ namespace LANNOTRA
                             byte[] r = new byte[1024];
                             err = IOAPI.doModbusCmd(io, p, (short)cmdByte.Length, cmdByte, ref totalOk, r, ref responseTime);
 
-                            if (err == (short)Var.ErrCode.NO_ERROR)
+                            if (err == (short)Var.LANNOTRA_SUCCESS)
                             {
                                 // In a read-coils reply the data starts at byte 3, after the
                                 // address, function and byte count, so only the first 8 coils are
@@ -147,7 +147,7 @@ namespace LANNOTRA
                                 SA = r[3];
                                 p.responseTime = responseTime;
                                 p.rec = Protocol.ModbusByteToStr(r, totalOk);
-                                err = (short)Var.ErrCode.NO_ERROR;
+                                err = (short)Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {
@@ -163,11 +163,11 @@ namespace LANNOTRA
                             short count = (short)io.module.doCh;
                             err = ModFun.modReadCoils(io, ref p, addr, regs, count, 1, modbusValues);
 
-                            if (err == (short)Var.ErrCode.NO_ERROR)
+                            if (err == (short)Var.LANNOTRA_SUCCESS)
                             {
                                 SA = (ushort)modbusValues[0];
 
-                                err = (short)Var.ErrCode.NO_ERROR;
+                                err = (short)Var.LANNOTRA_SUCCESS;
                             }
                         }
                         // This runs even when the read failed, so on error it stores whatever SA
@@ -204,13 +204,13 @@ namespace LANNOTRA
                     byte[] r = new byte[1024];
                     err = IOAPI.doModbusCmd(io, p, (short)cmdByte.Length, cmdByte, ref totalOk, r, ref responseTime);
 
-                    if (err == (short)Var.ErrCode.NO_ERROR)
+                    if (err == (short)Var.LANNOTRA_SUCCESS)
                     {
                         PO = r[3];
 
                         p.responseTime = responseTime;
                         p.rec = Protocol.ModbusByteToStr(r, totalOk);
-                        err = (short)Var.ErrCode.NO_ERROR;
+                        err = (short)Var.LANNOTRA_SUCCESS;
                     }
                     else
                     {
@@ -224,11 +224,11 @@ namespace LANNOTRA
                     short count = (short)io.module.doCh;
                     err = ModFun.modReadCoils(io, ref p, addr, regs, count, 1, modbusValues);
 
-                    if (err == (short)Var.ErrCode.NO_ERROR)
+                    if (err == (short)Var.LANNOTRA_SUCCESS)
                     {
                         PO = (ushort)modbusValues[0];
 
-                        err = (short)Var.ErrCode.NO_ERROR;
+                        err = (short)Var.LANNOTRA_SUCCESS;
                     }
                 }
                 
@@ -259,10 +259,10 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case -1:
-                case (short)Var.ModbusProtocol.DCON:
+                case (short)ProtocolID.DCON:
                     string tsCmd = string.Empty;
                     string _str = string.Empty;
-                    if (io.module.moduleType == (int)Var.ModuleType.SlotIO)
+                    if (io.module.moduleType == (int)ModuleType.SlotIO)
                     {
                         tsCmd = string.Format("@{0:X2}RAO", io.netAddress);
                     }
@@ -271,14 +271,14 @@ namespace LANNOTRA
                     if (io.hasOfflineCmdList && !io.module.remote8K)
                     {
                         _str = "!010000";
-                        err = (short)Var.ErrCode.NO_ERROR;
+                        err = (short)Var.LANNOTRA_SUCCESS;
                     }
                     if (!io.isOffline)
                     {
                         err = IOAPI.doDCONCmd(io, p, ref totalOk, tsCmd,
                                                                              ref _str, ref responseTime);
                     }
-                    if (err == (short)Var.ErrCode.NO_ERROR)
+                    if (err == (short)Var.LANNOTRA_SUCCESS)
                     {
                         p.responseTime = responseTime;
                         p.rec = _str;
@@ -287,15 +287,15 @@ namespace LANNOTRA
                             // The reply layout is delimiter, two address characters, then two hex
                             // digits. For example, "!0101" gives alarmON=1.
                             alarmON = Convert.ToInt16(_str.Substring(3, 2), 16);
-                            err = (short)Var.ErrCode.NO_ERROR;
+                            err = (short)Var.LANNOTRA_SUCCESS;
                         }
-                        else err = (short)Var.ErrCode.INCORRECT_FORMAT;
+                        else err = (short)ErrCode.INCORRECT_FORMAT;
                     }
                     break;
 
-                case (short)Var.ModbusProtocol.ModbusRTU:
-                case (short)Var.ModbusProtocol.ModbusASCII:
-                case (short)Var.ModbusProtocol.ModbusTCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
                     short h_err = 0;
                     p = new CmdDebug("");
                     p.cmdType = -1;
@@ -315,7 +315,7 @@ namespace LANNOTRA
 
                     err = ModFun.modReadCoils(io, ref p, addr, regs, (short)1, 1, tmp);
 
-                    if (err == (short)Var.ErrCode.NO_ERROR)
+                    if (err == (short)Var.LANNOTRA_SUCCESS)
                     {
 
                         // Only the first coil's bit is meaningful because the count is 1, but the
@@ -350,8 +350,8 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case -1:
-                case (short)Var.ModbusProtocol.DCON:
-                    if (io.module.moduleType == (int)Var.ModuleType.SlotIO)
+                case (short)ProtocolID.DCON:
+                    if (io.module.moduleType == (int)ModuleType.SlotIO)
                     {
                         string tsCmd = string.Empty;
                         string _str = string.Empty;
@@ -364,7 +364,7 @@ namespace LANNOTRA
                             io.module.ID.IndexOf("PIR231") >= 0)
                             chIndex = 0;
 
-                        if (io.module.moduleType == (int)Var.ModuleType.SlotIO)
+                        if (io.module.moduleType == (int)ModuleType.SlotIO)
                         {
                             if (chIndex == -1)
                             {
@@ -397,31 +397,31 @@ namespace LANNOTRA
                         if (io.isOffline)
                         {
                             _str = "!01";
-                            err = (short)Var.ErrCode.NO_ERROR;
+                            err = (short)Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
                             err = IOAPI.doDCONCmd(io, p, ref totalOk, tsCmd,
                                                                                  ref _str, ref responseTime);
 
-                            if (err == (short)Var.ErrCode.NO_ERROR)
+                            if (err == (short)Var.LANNOTRA_SUCCESS)
                             {
                                 p.responseTime = responseTime;
                                 p.rec = _str;
                                 if (_str[0] == (char)Var.Delimiter.DCNormalDelimiter)
                                 {
-                                    err = (short)Var.ErrCode.NO_ERROR;
+                                    err = (short)Var.LANNOTRA_SUCCESS;
                                 }
-                                else err = (short)Var.ErrCode.INCORRECT_FORMAT;
+                                else err = (short)ErrCode.INCORRECT_FORMAT;
                             }
                         }
                     }
 
                     break;
 
-                case (short)Var.ModbusProtocol.ModbusRTU:
-                case (short)Var.ModbusProtocol.ModbusASCII:
-                case (short)Var.ModbusProtocol.ModbusTCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
                     ushort func = (ushort)Var.ModbusFunctionCode.ForceSingleCoil;
                     ushort sAddress = 0;
                     string ___str = string.Empty;
@@ -505,14 +505,14 @@ namespace LANNOTRA
             else
                 p.cmdName = Var.CHStr(chIndex) + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
 
-            if (io.useProtocol < (short)Var.ModbusProtocol.ModbusRTU)//DCON
+            if (io.useProtocol < (short)ProtocolID.Modbus_RTU)//DCON
             {
                 // 0xFF marks a range with no table entry, so only real range codes index gTypeMin
                 // and gTypeMax. The low limit is raised to the range minimum and the high limit is
                 // lowered to the range maximum. Limits on the other side are not checked.
                 if (rangeCode != 0xFF)
                 {
-                    if (io.useProtocol < (short)Var.ModbusProtocol.ModbusRTU)
+                    if (io.useProtocol < (short)ProtocolID.Modbus_RTU)
                     {
                         if (HiLo == (short)Var.alarmHiLo.Low/*0*/)
                         {
@@ -640,13 +640,13 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case -1:
-                case (short)Var.ModbusProtocol.DCON:
-                    if (io.module.moduleType == (int)Var.ModuleType.SlotIO)
+                case (short)ProtocolID.DCON:
+                    if (io.module.moduleType == (int)ModuleType.SlotIO)
                     {
                         string tsCmd = string.Empty;
                         string recDCON = string.Empty;
 
-                        if (io.module.moduleType == (int)Var.ModuleType.SlotIO)
+                        if (io.module.moduleType == (int)ModuleType.SlotIO)
                         {
                             // For each case the two Float2Str arguments are integer digits and
                             // decimal digits, and together they make five digits. For example,
@@ -696,11 +696,11 @@ namespace LANNOTRA
                                 default:
                                     // An unknown format returns at once, before p.cmd is set or
                                     // anything is sent.
-                                    return (short)Var.ErrCode.OTHER_ERROR;
+                                    return (short)ErrCode.OTHER_ERROR;
                             }
                         }
 
-                        if (io.module.moduleType == (int)Var.ModuleType.SlotIO)
+                        if (io.module.moduleType == (int)ModuleType.SlotIO)
                         {
                             if (chIndex == -1)
                             {
@@ -756,8 +756,8 @@ namespace LANNOTRA
                             // example, "@01HI+012.30" is stored as "HI+012.30".
                             io.SetCmd(ref whichCmd, string.Format("{0:X2}", Convert.ToByte(tsCmd[0])), _str, updateValue, ref recDCON);
 
-                            if (whichCmd < 0) err = (short)Var.ErrCode.ID_NOT_FOUND;
-                            else err = (short)Var.ErrCode.NO_ERROR;
+                            if (whichCmd < 0) err = (short)ErrCode.ID_NOT_FOUND;
+                            else err = (short)Var.LANNOTRA_SUCCESS;
                         }
 
                         if (!io.isOffline)
@@ -769,22 +769,22 @@ namespace LANNOTRA
                                                                                  ref responseTime);
                         }
 
-                        if (err == (short)Var.ErrCode.NO_ERROR)
+                        if (err == (short)Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = recDCON;
                             if (recDCON[0] == (char)Var.Delimiter.DCNormalDelimiter)
                             {
-                                err = (short)Var.ErrCode.NO_ERROR;
+                                err = (short)Var.LANNOTRA_SUCCESS;
                             }
-                            else err = (short)Var.ErrCode.INCORRECT_FORMAT;
+                            else err = (short)ErrCode.INCORRECT_FORMAT;
                         }
                     }
                     break;
 
-                case (short)Var.ModbusProtocol.ModbusRTU:
-                case (short)Var.ModbusProtocol.ModbusASCII:
-                case (short)Var.ModbusProtocol.ModbusTCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
                     ushort func = 0;
                     ushort sAddress = 0;
                     string __str = string.Empty;
@@ -845,11 +845,11 @@ namespace LANNOTRA
             else
                 p.cmdName = Var.CHStr(chIndex) + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
 
-            if (io.useProtocol < (short)Var.ModbusProtocol.ModbusRTU)//DCON
+            if (io.useProtocol < (short)ProtocolID.Modbus_RTU)//DCON
             {
                 string tsCmd = string.Empty;
                 string recDCON = string.Empty;
-                if (io.module.moduleType == (int)Var.ModuleType.SlotIO)
+                if (io.module.moduleType == (int)ModuleType.SlotIO)
                 {
                     if (chIndex == -1)
                     {
@@ -903,7 +903,7 @@ namespace LANNOTRA
                             _str = "CH" + chIndex + "_HIGH_ALARM_LIMIT";
                     }
                     _str1 = io.GetCmd(_str, ref whichCmd);
-                    if (_str1 == string.Empty || whichCmd < 0) err = (short)Var.ErrCode.ID_NOT_FOUND;
+                    if (_str1 == string.Empty || whichCmd < 0) err = (short)ErrCode.ID_NOT_FOUND;
                     else
                     {
                         // The delimiter is rebuilt from the last three characters, as in the
@@ -913,7 +913,7 @@ namespace LANNOTRA
                         string _str3 = _str1.Substring(4, 7);
                         recDCON = string.Format("{0}{1:X2}{2}", _str2, io.netAddress, _str3);
 
-                        err = (short)Var.ErrCode.NO_ERROR;
+                        err = (short)Var.LANNOTRA_SUCCESS;
                     }
                 }
                 if (!io.isOffline)
@@ -921,7 +921,7 @@ namespace LANNOTRA
                     err = IOAPI.doDCONCmd(io, p, ref totalOk, p.cmd, ref recDCON,
                                                                             ref responseTime);
                 }
-                if (err == (short)Var.ErrCode.NO_ERROR)
+                if (err == (short)Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = responseTime;
                     p.rec = recDCON;
@@ -1017,9 +1017,9 @@ namespace LANNOTRA
                             msg = limit.ToString();
                             io.UpdateDescr(ref io, _str, msg);
                         }
-                        err = (short)Var.ErrCode.NO_ERROR;
+                        err = (short)Var.LANNOTRA_SUCCESS;
                     }
-                    else err = (short)Var.ErrCode.INCORRECT_FORMAT;
+                    else err = (short)ErrCode.INCORRECT_FORMAT;
                 }
             }
             else //Modbus
@@ -1060,12 +1060,12 @@ namespace LANNOTRA
 
                 ushort value = 0;
                 err = ModFun.modReadInt(io, ref p, regs, addr, ref value);
-                if (err == (short)Var.ErrCode.NO_ERROR)
+                if (err == (short)Var.LANNOTRA_SUCCESS)
                 {
                     // The register is read as signed 16-bit, so 0xFFF6 becomes -10. Decimals are
                     // not restored.
                     limit = (short)value;
-                    err = (short)Var.ErrCode.NO_ERROR;
+                    err = (short)Var.LANNOTRA_SUCCESS;
                 }
 
                 // This runs even on a failed read, and then shows the caller's incoming limit
@@ -1094,12 +1094,12 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case -1:
-                case (short)Var.ModbusProtocol.DCON:
-                    if (io.module.moduleType == (int)Var.ModuleType.SlotIO)
+                case (short)ProtocolID.DCON:
+                    if (io.module.moduleType == (int)ModuleType.SlotIO)
                     {
                         string tsCmd = string.Empty;
                         string _str = string.Empty;
-                        if (io.module.moduleType == (int)Var.ModuleType.SlotIO)
+                        if (io.module.moduleType == (int)ModuleType.SlotIO)
                         {
                             tsCmd = string.Format("@{0:X2}EA{1}", io.netAddress, alarmType);
                         }
@@ -1112,8 +1112,8 @@ namespace LANNOTRA
                             string updateValue = tsCmd.Substring(3);
                             io.SetCmd(ref whichCmd, string.Format("{0:X2}", Convert.ToByte(tsCmd[0])),
                                                            "SET_ALARM_STATUS", updateValue, ref _str);
-                            if (whichCmd < 0) err = (short)Var.ErrCode.ID_NOT_FOUND;
-                            else err = (short)Var.ErrCode.NO_ERROR;
+                            if (whichCmd < 0) err = (short)ErrCode.ID_NOT_FOUND;
+                            else err = (short)Var.LANNOTRA_SUCCESS;
                             // In offline-list mode the debug name is changed to match the stored
                             // entry "ALARM_STATUS". The command itself is not changed.
                             p.cmdName = "ALARM_STATUS";
@@ -1125,23 +1125,23 @@ namespace LANNOTRA
                                                                                  ref responseTime);
                         }
 
-                        if (err == (short)Var.ErrCode.NO_ERROR)
+                        if (err == (short)Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = _str;
                             if (_str[0] == (char)Var.Delimiter.DCNormalDelimiter)
                             {
-                                err = (short)Var.ErrCode.NO_ERROR;
+                                err = (short)Var.LANNOTRA_SUCCESS;
                             }
-                            else err = (short)Var.ErrCode.INCORRECT_FORMAT;
+                            else err = (short)ErrCode.INCORRECT_FORMAT;
                         }
                     }
 
                     break;
 
-                case (short)Var.ModbusProtocol.ModbusRTU:
-                case (short)Var.ModbusProtocol.ModbusASCII:
-                case (short)Var.ModbusProtocol.ModbusTCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
                     ushort func = (ushort)Var.ModbusFunctionCode.ForceMultipleCoil;
                     ushort sAddress = 0x105;
                     string _str1 = string.Empty;
@@ -1159,11 +1159,11 @@ namespace LANNOTRA
                         byte[] cmdByte = Protocol.ModbusStrToByte(p.cmd);
                         byte[] r = new byte[1024];
                         err = IOAPI.doModbusCmd(io, p, (short)cmdByte.Length, cmdByte, ref totalOk, r, ref responseTime);
-                        if (err == (short)Var.ErrCode.NO_ERROR)
+                        if (err == (short)Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = Protocol.ModbusByteToStr(r, totalOk);
-                            err = (short)Var.ErrCode.NO_ERROR;
+                            err = (short)Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -1181,9 +1181,9 @@ namespace LANNOTRA
 
                         err = ModFun.modWriteCoils(io, ref p, sAddress, 2, 1, modbusValues);
 
-                        if (err == (short)Var.ErrCode.NO_ERROR)
+                        if (err == (short)Var.LANNOTRA_SUCCESS)
                         {
-                            err = (short)Var.ErrCode.NO_ERROR;
+                            err = (short)Var.LANNOTRA_SUCCESS;
                         }
                     }
                     break;
