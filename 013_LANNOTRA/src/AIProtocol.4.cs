@@ -30,7 +30,7 @@ namespace LANNOTRA
             // display.
             short respondLen = 0;
             short responseTime = 0;
-            short returnValue = ERROR.NoError;
+            short returnValue = Var.LANNOTRA_SUCCESS;
             int iCmdIndex = -1;
             string txt = string.Empty;
             string cmd = string.Empty;
@@ -42,12 +42,12 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case ConnectType.NULL:
-                case ConnectType.COM:
+                case (short)ProtocolID.DCON:
                     {
                         string net, offNet;
                         net = string.Empty;
                         offNet = string.Empty;
-                        if (io.module.moduleType == ModuleType.DCONIO)
+                        if (io.module.moduleType == (int)ModuleType.DCONIO)
                         {
                             if (io.module.ID.Substring(0, 4) == "7014")     // i-7014D, i-7014FD, i-7014PD
                             {
@@ -100,7 +100,7 @@ namespace LANNOTRA
                                     // Parsing later reads the values at offsets 3 and 10, so both
                                     // pieces must stay exactly 7 characters wide.
                                     offNet = string.Format("{0}{1:X2}{2}", svhi, io.netAddress, tv);
-                                    returnValue = ERROR.NoError;
+                                    returnValue = Var.LANNOTRA_SUCCESS;
                                 }
 
                                 // Get Source Linear Map HI Value 
@@ -117,7 +117,7 @@ namespace LANNOTRA
                                     // The high value is appended after the low value so that the
                                     // reply matches the two-value live layout.
                                     offNet += sv;
-                                    returnValue = ERROR.NoError;
+                                    returnValue = Var.LANNOTRA_SUCCESS;
                                 }
                             }
                             else if (io.module.ID.Substring(0, 4) == "7016")     // i-7015D, i-7016D
@@ -135,7 +135,7 @@ namespace LANNOTRA
                                     // the low and high values together.
                                     tv = CMDg.Substring(3, 14);
                                     offNet = string.Format("{0}{1:X2}{2}", svhi, io.netAddress, tv);
-                                    returnValue = ERROR.NoError;
+                                    returnValue = Var.LANNOTRA_SUCCESS;
                                 }
                             }
                             else if (io.module.ID.Substring(0, 4) == "7014")     // i-7014D, i-7014FD, i-7014PD
@@ -150,7 +150,7 @@ namespace LANNOTRA
                                     svhi = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
                                     tv = CMDg.Substring(3, 14);
                                     offNet = string.Format("{0}{1:X2}{2}", svhi, io.netAddress, tv);
-                                    returnValue = ERROR.NoError;
+                                    returnValue = Var.LANNOTRA_SUCCESS;
                                 }
                             }
                         }
@@ -163,7 +163,7 @@ namespace LANNOTRA
                             returnValue = IOAPI.doDCONCmd(io, p, ref respondLen, p.cmd, ref offNet, ref responseTime);
                         }
 
-                        if (returnValue == ERROR.NoError)
+                        if (returnValue == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = offNet;
@@ -248,14 +248,14 @@ namespace LANNOTRA
                                     }
                                 }
 
-                                returnValue = ERROR.NoError;
+                                returnValue = Var.LANNOTRA_SUCCESS;
                             }
                             else
                                 returnValue = ERROR.CommandFail;
                         }
 
                         // Target
-                        if (io.module.moduleType == ModuleType.DCONIO)
+                        if (io.module.moduleType == (int)ModuleType.DCONIO)
                         {
                             if (io.module.ID.Substring(0, 4) == "7014")     // i-7014D, i-7014FD, i-7014PD
                             {
@@ -299,7 +299,7 @@ namespace LANNOTRA
                                     // and at index 3 for combined entries, with the '!' lead taken
                                     // from the "21" tail.
                                     offNet = string.Format("{0}{1:X2}{2}", tvhi, io.netAddress, tv);
-                                    returnValue = ERROR.NoError;
+                                    returnValue = Var.LANNOTRA_SUCCESS;
                                 }
 
                                 // Get Target Linear Map HI Value 
@@ -314,7 +314,7 @@ namespace LANNOTRA
                                     tvhi = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
                                     tv = CMDg.Substring(6, 7);
                                     offNet += tv;
-                                    returnValue = ERROR.NoError;
+                                    returnValue = Var.LANNOTRA_SUCCESS;
                                 }
                             }
                             else if (io.module.ID.Substring(0, 4) == "7016")     // i-7015D, i-7016D
@@ -329,7 +329,7 @@ namespace LANNOTRA
                                     tvhi = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
                                     tv = CMDg.Substring(3, 14);
                                     offNet = string.Format("{0}{1:X2}{2}", tvhi, io.netAddress, tv);
-                                    returnValue = ERROR.NoError;
+                                    returnValue = Var.LANNOTRA_SUCCESS;
                                 }
                             }
                             else if (io.module.ID.Substring(0, 4) == "7014")     // i-7014D, i-7014FD, i-7014PD
@@ -344,7 +344,7 @@ namespace LANNOTRA
                                     tvhi = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
                                     tv = CMDg.Substring(3, 14);
                                     offNet = string.Format("{0}{1:X2}{2}", tvhi, io.netAddress, tv);
-                                    returnValue = ERROR.NoError;
+                                    returnValue = Var.LANNOTRA_SUCCESS;
                                 }
                             }
                         }
@@ -354,7 +354,7 @@ namespace LANNOTRA
                             returnValue = IOAPI.doDCONCmd(io, p, ref respondLen, p.cmd, ref offNet, ref responseTime);
                         }
 
-                        if (returnValue == ERROR.NoError)
+                        if (returnValue == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = offNet;
@@ -424,7 +424,7 @@ namespace LANNOTRA
                                     }
                                 }
 
-                                returnValue = ERROR.NoError;
+                                returnValue = Var.LANNOTRA_SUCCESS;
                             }
                             else
                                 returnValue = ERROR.CommandFail;
@@ -432,9 +432,9 @@ namespace LANNOTRA
                     }
                     break;
 
-                case ConnectType.MODBUS_TCPIP:
-                case ConnectType.MODBUS_RTU:
-                case ConnectType.MODBUS_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
                 default:
                     {
                         //-------------------------------------------------
@@ -460,7 +460,7 @@ namespace LANNOTRA
                             byte[] sendByte = Protocol.ModbusStrToByte(p.cmd);
                             byte[] respondByte = new byte[1024];
                             returnValue = IOAPI.doModbusCmd(io, p, (short)sendByte.Length, sendByte, ref respondLen, respondByte, ref responseTime);
-                            if (returnValue == ERROR.NoError)
+                            if (returnValue == Var.LANNOTRA_SUCCESS)
                             {
                                 // Each register arrives big-endian after the address, function and
                                 // byte-count bytes. The cast to short makes the value signed, so
@@ -472,7 +472,7 @@ namespace LANNOTRA
 
                                 p.responseTime = responseTime;
                                 p.rec = Protocol.ModbusByteToStr(respondByte, respondLen);
-                                returnValue = ERROR.NoError;
+                                returnValue = Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {
@@ -484,7 +484,7 @@ namespace LANNOTRA
                         {
                             ushort[] sBitValue = new ushort[14];
                             returnValue = ModFun.modReadRegisters(io, ref p, offset, modbusAddr, 4, sBitValue);
-                            if (returnValue == ERROR.NoError)
+                            if (returnValue == Var.LANNOTRA_SUCCESS)
                             {
                                 // Registers are reinterpreted as signed 16-bit values, so 65436
                                 // reads as -100. Only four of the fourteen slots are filled.
@@ -520,7 +520,7 @@ namespace LANNOTRA
         {
             short respondLen = 0;
             short responseTime = 0;
-            short returnValue = ERROR.NoError;
+            short returnValue = Var.LANNOTRA_SUCCESS;
 
             p.cmdType = (short)Var.dType.analog_set;
             p.cmdName = "LINEAR_MODE_ENABLE_STATUS";
@@ -528,14 +528,14 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case ConnectType.NULL:
-                case ConnectType.COM:
+                case (short)ProtocolID.DCON:
                     {
-                        if (io.module.moduleType == ModuleType.DCONIO)
+                        if (io.module.moduleType == (int)ModuleType.DCONIO)
                         {
                             string net = string.Empty;
                             string txt = string.Empty;
 
-                            if (io.module.moduleType == ModuleType.DCONIO)
+                            if (io.module.moduleType == (int)ModuleType.DCONIO)
                             {
                                 if (io.module.ID.Substring(0, 4) == "7014")     // i-7014D, i-7014FD, i-7014PD
                                 {
@@ -565,7 +565,7 @@ namespace LANNOTRA
                                 if (iCmdIndex < 0)
                                     returnValue = ERROR.OfflineEmpty;
                                 else
-                                    returnValue = ERROR.NoError;
+                                    returnValue = Var.LANNOTRA_SUCCESS;
                             }
 
                             if (io.isOffline == false)
@@ -573,7 +573,7 @@ namespace LANNOTRA
                                 returnValue = IOAPI.doDCONCmd(io, p, ref respondLen, p.cmd, ref txt, ref responseTime);
                             }
 
-                            if (returnValue == ERROR.NoError)
+                            if (returnValue == Var.LANNOTRA_SUCCESS)
                             {
                                 // Any reply not led by '!' counts as a failure even when the
                                 // transport succeeded.
@@ -588,9 +588,9 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case ConnectType.MODBUS_TCPIP:
-                case ConnectType.MODBUS_RTU:
-                case ConnectType.MODBUS_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
                     {
                         //-------------------------------------------------
                         // Write Linear Mode
@@ -616,11 +616,11 @@ namespace LANNOTRA
                             byte[] sendByte = Protocol.ModbusStrToByte(p.cmd);
                             byte[] respondByte = new byte[1024];
                             returnValue = IOAPI.doModbusCmd(io, p, (short)sendByte.Length, sendByte, ref respondLen, respondByte, ref responseTime);
-                            if (returnValue == ERROR.NoError)
+                            if (returnValue == Var.LANNOTRA_SUCCESS)
                             {
                                 p.responseTime = responseTime;
                                 p.rec = Protocol.ModbusByteToStr(respondByte, respondLen);
-                                returnValue = ERROR.NoError;
+                                returnValue = Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {
@@ -657,7 +657,7 @@ namespace LANNOTRA
         {
             short respondLen = 0;
             short responseTime = 0;
-            short returnValue = ERROR.NoError;
+            short returnValue = Var.LANNOTRA_SUCCESS;
             int iCmdIndex = -1;
             string txt = string.Empty;
             string CMDg = string.Empty;
@@ -668,14 +668,14 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case ConnectType.NULL:
-                case ConnectType.COM:
+                case (short)ProtocolID.DCON:
                     {
                         string DataStr;
                         string command = string.Empty;
                         string net = string.Empty;
                         string value = string.Empty;
 
-                        if (io.module.moduleType == ModuleType.DCONIO)
+                        if (io.module.moduleType == (int)ModuleType.DCONIO)
                         {
                             if (io.module.ID.Substring(0, 4) == "7014")     // i-7014D, i-7014FD, i-7014PD
                             {
@@ -714,7 +714,7 @@ namespace LANNOTRA
                                 DataStr = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
                                 value = CMDg.Substring(3, 1);
                                 net = string.Format("{0}{1:X2}{2}", DataStr, io.netAddress, value);
-                                returnValue = ERROR.NoError;
+                                returnValue = Var.LANNOTRA_SUCCESS;
                             }
                         }
 
@@ -723,7 +723,7 @@ namespace LANNOTRA
                             returnValue = IOAPI.doDCONCmd(io, p, ref respondLen, p.cmd, ref net, ref responseTime);
                         }
 
-                        if (returnValue == ERROR.NoError)
+                        if (returnValue == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = net;
@@ -767,7 +767,7 @@ namespace LANNOTRA
                                     io.UpdateDescr(ref io, cmd1, txt1);
                                 }
 
-                                returnValue = ERROR.NoError;
+                                returnValue = Var.LANNOTRA_SUCCESS;
                             }
                             else
                                 returnValue = ERROR.CommandFail;
@@ -775,9 +775,9 @@ namespace LANNOTRA
                     }
                     break;
 
-                case ConnectType.MODBUS_TCPIP:
-                case ConnectType.MODBUS_RTU:
-                case ConnectType.MODBUS_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
                 default:
                     {
                         //-------------------------------------------------
@@ -798,14 +798,14 @@ namespace LANNOTRA
                             byte[] sendByte = Protocol.ModbusStrToByte(p.cmd);
                             byte[] respondByte = new byte[1024];
                             returnValue = IOAPI.doModbusCmd(io, p, (short)sendByte.Length, sendByte, ref respondLen, respondByte, ref responseTime);
-                            if (returnValue == ERROR.NoError)
+                            if (returnValue == Var.LANNOTRA_SUCCESS)
                             {
                                 // Byte 3 is the first data byte of a read-coils reply. The coil is
                                 // its lowest bit, and the whole byte is taken as the mode.
                                 LinearMode = respondByte[3];
                                 p.responseTime = responseTime;
                                 p.rec = Protocol.ModbusByteToStr(respondByte, respondLen);
-                                returnValue = ERROR.NoError;
+                                returnValue = Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {
@@ -817,7 +817,7 @@ namespace LANNOTRA
                         {
                             byte[] DISCRETE_VALUE = new byte[1];
                             returnValue = ModFun.modReadCoils(io, ref p, offset, modbusAddr, 1, 1, DISCRETE_VALUE);
-                            if (returnValue == ERROR.NoError)
+                            if (returnValue == Var.LANNOTRA_SUCCESS)
                             {
                                 LinearMode = DISCRETE_VALUE[0];
                             }
@@ -839,7 +839,7 @@ namespace LANNOTRA
         {
             short respondLen = 0;
             short responseTime = 0;
-            short returnValue = ERROR.NoError;
+            short returnValue = Var.LANNOTRA_SUCCESS;
             short backSlash = 0;
             string txt = string.Empty;
             float flimit;
@@ -873,10 +873,10 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case ConnectType.NULL:
-                case ConnectType.COM:
+                case (short)ProtocolID.DCON:
                     {
 
-                        if (io.module.moduleType == ModuleType.DCONIO)
+                        if (io.module.moduleType == (int)ModuleType.DCONIO)
                         {
                             switch (backSlash)
                             {
@@ -952,7 +952,7 @@ namespace LANNOTRA
                             if (iCmdIndex < 0)
                                 returnValue = ERROR.OfflineEmpty;
                             else
-                                returnValue = ERROR.NoError;
+                                returnValue = Var.LANNOTRA_SUCCESS;
                         }
 
                         if (io.isOffline == false)
@@ -960,7 +960,7 @@ namespace LANNOTRA
                             returnValue = IOAPI.doDCONCmd(io, p, ref respondLen, p.cmd, ref txtg, ref responseTime);
                         }
 
-                        if (returnValue == ERROR.NoError)
+                        if (returnValue == Var.LANNOTRA_SUCCESS)
                         {
                             if (txtg[0] != '!')
                             {
@@ -972,9 +972,9 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case ConnectType.MODBUS_TCPIP:
-                case ConnectType.MODBUS_RTU:
-                case ConnectType.MODBUS_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
                     {
                         //-------------------------------------------------
                         // Set Alarm Limit Low or High
@@ -1009,11 +1009,11 @@ namespace LANNOTRA
                             byte[] sendByte = Protocol.ModbusStrToByte(p.cmd);
                             byte[] respondByte = new byte[1024];
                             returnValue = IOAPI.doModbusCmd(io, p, (short)sendByte.Length, sendByte, ref respondLen, respondByte, ref responseTime);
-                            if (returnValue == ERROR.NoError)
+                            if (returnValue == Var.LANNOTRA_SUCCESS)
                             {
                                 p.responseTime = responseTime;
                                 p.rec = Protocol.ModbusByteToStr(respondByte, respondLen);
-                                returnValue = ERROR.NoError;
+                                returnValue = Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {
@@ -1040,7 +1040,7 @@ namespace LANNOTRA
         {
             short respondLen = 0;
             short responseTime = 0;
-            short returnValue = ERROR.NoError;
+            short returnValue = Var.LANNOTRA_SUCCESS;
 
             p.cmdType = (short)Var.dType.analog_set;
             p.cmdName = "DO_POWER_ON_SAFE_VALUE";
@@ -1048,14 +1048,14 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case ConnectType.NULL:
-                case ConnectType.COM:
+                case (short)ProtocolID.DCON:
                     {
-                        if (io.module.moduleType == ModuleType.DCONIO)
+                        if (io.module.moduleType == (int)ModuleType.DCONIO)
                         {
                             string net = string.Empty;
                             string txt = string.Empty;
 
-                            if (io.module.moduleType == ModuleType.DCONIO)
+                            if (io.module.moduleType == (int)ModuleType.DCONIO)
                             {
                                 // The command is "~", the address, "5", then the power-on and safe
                                 // values, each as two hex digits. For example, PO 1 and SA 0 at
@@ -1074,7 +1074,7 @@ namespace LANNOTRA
                                 if (iCmdIndex < 0)
                                     returnValue = ERROR.OfflineEmpty;
                                 else
-                                    returnValue = ERROR.NoError;
+                                    returnValue = Var.LANNOTRA_SUCCESS;
                             }
 
                             if (io.isOffline == false)
@@ -1082,7 +1082,7 @@ namespace LANNOTRA
                                 returnValue = IOAPI.doDCONCmd(io, p, ref respondLen, p.cmd, ref txt, ref responseTime);
                             }
 
-                            if (returnValue == ERROR.NoError)
+                            if (returnValue == Var.LANNOTRA_SUCCESS)
                             {
                                 if (txt[0] != '!')
                                 {
@@ -1099,9 +1099,9 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case ConnectType.MODBUS_TCPIP:
-                case ConnectType.MODBUS_RTU:
-                case ConnectType.MODBUS_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
                     {
                         //-----------------------------------------------------------------
                         // set power on safe value
@@ -1147,11 +1147,11 @@ namespace LANNOTRA
                                 byte[] sendByte = Protocol.ModbusStrToByte(p.cmd);
                                 byte[] respondByte = new byte[1024];
                                 returnValue = IOAPI.doModbusCmd(io, p, (short)sendByte.Length, sendByte, ref respondLen, respondByte, ref responseTime);
-                                if (returnValue == ERROR.NoError)
+                                if (returnValue == Var.LANNOTRA_SUCCESS)
                                 {
                                     p.responseTime = responseTime;
                                     p.rec = Protocol.ModbusByteToStr(respondByte, respondLen);
-                                    returnValue = ERROR.NoError;
+                                    returnValue = Var.LANNOTRA_SUCCESS;
                                 }
                                 else
                                 {
@@ -1201,11 +1201,11 @@ namespace LANNOTRA
                             byte[] sendByte = Protocol.ModbusStrToByte(p.cmd);
                             byte[] respondByte = new byte[1024];
                             returnValue = IOAPI.doModbusCmd(io, p, (short)sendByte.Length, sendByte, ref respondLen, respondByte, ref responseTime);
-                            if (returnValue == ERROR.NoError)
+                            if (returnValue == Var.LANNOTRA_SUCCESS)
                             {
                                 p.responseTime = responseTime;
                                 p.rec = Protocol.ModbusByteToStr(respondByte, respondLen);
-                                returnValue = ERROR.NoError;
+                                returnValue = Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {

@@ -20,12 +20,12 @@ namespace LANNOTRA
             {
        
                 case ProtocalType.None:
-                case ProtocalType.TCDAS:
+                case (short)ProtocolID.DCON:
                     {
                         string strCmd = string.Empty;
                         string strResp = string.Empty;
                         p.cmdName = "USER_DEFINE_TYPE_A";
-                        if (io.module.moduleType == ModuleType.I7000)
+                        if (io.module.moduleType == (int)ModuleType.I7000)
                             strCmd = string.Format("@{0:X2}SAT{1:X2}C{2}", io.netAddress, (Byte)tt, hexA);
                         p.cmd = strCmd;
                         int n;
@@ -40,7 +40,7 @@ namespace LANNOTRA
                             // The first character of the command ('@') is stored as its two-digit
                             // hex code, "40".
                             io.SetCmd(ref n, string.Format("{0:X2}", Convert.ToByte(strCmd[0])), str, s, ref strResp);
-                            if (n >= 0) res = Res.SUCCESS;
+                            if (n >= 0) res = Var.LANNOTRA_SUCCESS;
                             else res = Res.CMD_NOT_EXIST;
                         }
                         // When the module is online, the live exchange replaces the result taken
@@ -50,7 +50,7 @@ namespace LANNOTRA
                         {
                             res = IOAPI.doDCONCmd(io, p, ref resLen, p.cmd, ref strResp, ref responseTime);
                         }
-                        if (res == Res.SUCCESS)
+                        if (res == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = strResp;
@@ -63,7 +63,7 @@ namespace LANNOTRA
 
                         }
 
-                        if (io.module.moduleType == ModuleType.I7000)
+                        if (io.module.moduleType == (int)ModuleType.I7000)
                             strCmd = string.Format("@{0:X2}SBT{1:X2}C{2}", io.netAddress, (Byte)tt, hexB);
                         p.cmd = strCmd;
                         p.cmdName = "USER_DEFINE_TYPE_B";
@@ -73,14 +73,14 @@ namespace LANNOTRA
                             s = strCmd.Substring(3);
                             str = string.Format("T{0:X2}_USER_DEFINE_VALUE_B", tt);
                             io.SetCmd(ref n, string.Format("{0:X2}", Convert.ToByte(strCmd[0])), str, s, ref strResp);
-                            if (n >= 0) res = Res.SUCCESS;
+                            if (n >= 0) res = Var.LANNOTRA_SUCCESS;
                             else res = Res.CMD_NOT_EXIST;
                         }
                         if (!io.isOffline)
                         {
                             res = IOAPI.doDCONCmd(io, p, ref resLen, p.cmd, ref strResp, ref responseTime);
                         }
-                        if (res == Res.SUCCESS)
+                        if (res == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = strResp;
@@ -92,7 +92,7 @@ namespace LANNOTRA
                         }
 
                         p.cmdName = "USER_DEFINE_TYPE_C";
-                        if (io.module.moduleType == ModuleType.I7000)
+                        if (io.module.moduleType == (int)ModuleType.I7000)
                             strCmd = string.Format("@{0:X2}SCT{1:X2}C{2}", io.netAddress, (Byte)tt, hexC);
                         p.cmd = strCmd;
                         if (io.hasOfflineCmdList && !io.module.remote8K)
@@ -101,7 +101,7 @@ namespace LANNOTRA
                             s = strCmd.Substring(3);
                             str = string.Format("T{0:X2}_USER_DEFINE_VALUE_C", tt);
                             io.SetCmd(ref n, string.Format("{0:X2}", Convert.ToByte(strCmd[0])), str, s, ref strResp);
-                            if (n >= 0) res = Res.SUCCESS;
+                            if (n >= 0) res = Var.LANNOTRA_SUCCESS;
                             else res = Res.CMD_NOT_EXIST;
                         }
                         if (!io.isOffline)
@@ -110,7 +110,7 @@ namespace LANNOTRA
                             // only the C exchange. Failures in A or B are not carried forward.
                             res = IOAPI.doDCONCmd(io, p, ref resLen, p.cmd, ref strResp, ref responseTime);
                         }
-                        if (res == Res.SUCCESS)
+                        if (res == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = strResp;
@@ -122,7 +122,7 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case ProtocalType.TCP:
+                case (short)ProtocolID.Modbus_TCP:
                 case ProtocalType.UDP:
                 case ProtocalType.TCPRTU:
                     {
@@ -180,11 +180,11 @@ namespace LANNOTRA
                             sendPacket = Protocol.ModbusStrToByte(p.cmd);
                             recPacket = new byte[1024];
                             res = IOAPI.doModbusCmd(io, p, (short)sendPacket.Length, sendPacket, ref resLen, recPacket, ref responseTime);
-                            if (res == Res.SUCCESS)
+                            if (res == Var.LANNOTRA_SUCCESS)
                             {
                                 p.responseTime = responseTime;
                                 p.rec = Protocol.ModbusByteToStr(recPacket, resLen);
-                                res = Res.SUCCESS;
+                                res = Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {
@@ -232,11 +232,11 @@ namespace LANNOTRA
                             sendPacket = Protocol.ModbusStrToByte(p.cmd);
                             recPacket = new byte[1024];
                             res = IOAPI.doModbusCmd(io, p, (short)sendPacket.Length, sendPacket, ref resLen, recPacket, ref responseTime);
-                            if (res == Res.SUCCESS)
+                            if (res == Var.LANNOTRA_SUCCESS)
                             {
                                 p.responseTime = responseTime;
                                 p.rec = Protocol.ModbusByteToStr(recPacket, resLen);
-                                res = Res.SUCCESS;
+                                res = Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {
@@ -282,11 +282,11 @@ namespace LANNOTRA
                             sendPacket = Protocol.ModbusStrToByte(p.cmd);
                             recPacket = new byte[1024];
                             res = IOAPI.doModbusCmd(io, p, (short)sendPacket.Length, sendPacket, ref resLen, recPacket, ref responseTime);
-                            if (res == Res.SUCCESS)
+                            if (res == Var.LANNOTRA_SUCCESS)
                             {
                                 p.responseTime = responseTime;
                                 p.rec = Protocol.ModbusByteToStr(recPacket, resLen);
-                                res = Res.SUCCESS;
+                                res = Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {
@@ -330,12 +330,12 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case ProtocalType.None:
-                case ProtocalType.TCDAS:
+                case (short)ProtocolID.DCON:
                     {
                         string strCmd = string.Empty;
                         string strResp = string.Empty;
                         p.cmdName = "USER_DEFINE_TYPE_A";
-                        if (io.module.moduleType == ModuleType.I7000)
+                        if (io.module.moduleType == (int)ModuleType.I7000)
                             strCmd = string.Format("@{0:X2}GAT{1:X2}", io.netAddress, (Byte)tt);
                         p.cmd = strCmd;
                         if (io.hasOfflineCmdList && !io.module.remote8K)
@@ -356,12 +356,12 @@ namespace LANNOTRA
                                 // all) leaves the 8-digit value.
                                 string ss = str2.Substring(8, 8);
                                 strResp= string.Format("{0}{1:X2}{2}", s, io.netAddress, ss);
-                                res = Res.SUCCESS;
+                                res = Var.LANNOTRA_SUCCESS;
                             }
                         }
                         if (!io.isOffline)
                             res = IOAPI.doDCONCmd(io, p, ref resLen, p.cmd, ref strResp, ref responseTime);
-                        if (res == Res.SUCCESS)
+                        if (res == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = strResp;
@@ -394,7 +394,7 @@ namespace LANNOTRA
                         }
 
                         p.cmdName = "USER_DEFINE_TYPE_B";
-                        if (io.module.moduleType == ModuleType.I7000)
+                        if (io.module.moduleType == (int)ModuleType.I7000)
                             strCmd = string.Format("@{0:X2}GBT{1:X2}", io.netAddress, (Byte)tt);
                         p.cmd = strCmd;
                         if (io.hasOfflineCmdList && !io.module.remote8K)
@@ -408,12 +408,12 @@ namespace LANNOTRA
                                 string s = Convert.ToChar(Convert.ToByte(str2.Substring(str2.Length - 3, 2), 16)).ToString();
                                 string ss = str2.Substring(8, 8);
                                 strResp = string.Format("{0}{1:X2}{2}", s, io.netAddress, ss);
-                                res = Res.SUCCESS;
+                                res = Var.LANNOTRA_SUCCESS;
                             }
                         }
                         if (!io.isOffline)
                             res = IOAPI.doDCONCmd(io, p, ref resLen, p.cmd, ref strResp, ref responseTime);
-                        if (res == Res.SUCCESS)
+                        if (res == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = strResp;
@@ -439,7 +439,7 @@ namespace LANNOTRA
 
                         }
                         p.cmdName = "USER_DEFINE_TYPE_C";
-                        if (io.module.moduleType == ModuleType.I7000)
+                        if (io.module.moduleType == (int)ModuleType.I7000)
                             strCmd = string.Format("@{0:X2}GCT{1:X2}", io.netAddress, (Byte)tt);
                         p.cmd = strCmd;
                         if (io.hasOfflineCmdList && !io.module.remote8K)
@@ -453,12 +453,12 @@ namespace LANNOTRA
                                 string s = Convert.ToChar(Convert.ToByte(str2.Substring(str2.Length - 3, 2), 16)).ToString();
                                 string ss = str2.Substring(8, 8);
                                 strResp = string.Format("{0}{1:X2}{2}", s, io.netAddress, ss);
-                                res = Res.SUCCESS;
+                                res = Var.LANNOTRA_SUCCESS;
                             }
                         }
                         if (!io.isOffline)
                             res = IOAPI.doDCONCmd(io, p, ref resLen, p.cmd, ref strResp, ref responseTime);
-                        if (res == Res.SUCCESS)
+                        if (res == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = strResp;
@@ -483,7 +483,7 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case ProtocalType.TCP:
+                case (short)ProtocolID.Modbus_TCP:
                 case ProtocalType.UDP:
                 case ProtocalType.TCPRTU:
                     {
@@ -507,7 +507,7 @@ namespace LANNOTRA
                             byte[] recPacket = new byte[1024];
                             res = IOAPI.doModbusCmd(io, p, (short)sendPacket.Length,
                                 sendPacket, ref resLen, recPacket, ref responseTime);
-                            if (res == Res.SUCCESS)
+                            if (res == Var.LANNOTRA_SUCCESS)
                             {
                                 // In the reply, bytes 0..2 are the address, the function and the
                                 // byte count, so the data occupies bytes 3..6. tTH8 returns the
@@ -522,7 +522,7 @@ namespace LANNOTRA
 
                                 p.responseTime = responseTime;
                                 p.rec = Protocol.ModbusByteToStr(recPacket, resLen);
-                                res = Res.SUCCESS;
+                                res = Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {
@@ -540,7 +540,7 @@ namespace LANNOTRA
                                 res = ModFun.modReadLong(io, ref p, startReg, registerCount, ref dataValue, false);
                             else
                                 res = ModFun.modReadLong(io, ref p, startReg, registerCount, ref dataValue, true);
-                            if (res == Res.SUCCESS) hexA = string.Format("{0:X8}", dataValue);
+                            if (res == Var.LANNOTRA_SUCCESS) hexA = string.Format("{0:X8}", dataValue);
                         }
                         // The description is updated even when the read failed. In that case it
                         // shows whatever hexA held on entry.
@@ -562,7 +562,7 @@ namespace LANNOTRA
                             byte[] recPacket = new byte[1024];
                             res = IOAPI.doModbusCmd(io, p, (short)sendPacket.Length,
                                 sendPacket, ref resLen, recPacket, ref responseTime);
-                            if (res == Res.SUCCESS)
+                            if (res == Var.LANNOTRA_SUCCESS)
                             {
                                 if (io.module.ID == "tTH8")
                                     hexB = string.Format("{0:X2}{1:X2}{2:X2}{3:X2}",
@@ -572,7 +572,7 @@ namespace LANNOTRA
                                         recPacket[3], recPacket[4], recPacket[5], recPacket[6]);
                                 p.responseTime = responseTime;
                                 p.rec = Protocol.ModbusByteToStr(recPacket, resLen);
-                                res = Res.SUCCESS;
+                                res = Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {
@@ -586,7 +586,7 @@ namespace LANNOTRA
                                 res = ModFun.modReadLong(io, ref p, startReg, registerCount, ref dataValue, false);
                             else
                                 res = ModFun.modReadLong(io, ref p, startReg, registerCount, ref dataValue, true);
-                            if (res == Res.SUCCESS) hexB = string.Format("{0:X8}", dataValue);
+                            if (res == Var.LANNOTRA_SUCCESS) hexB = string.Format("{0:X8}", dataValue);
                         }
                         io.UpdateDescr(ref io, p.cmdName, "[" + tt.ToString("X2") + "h]" + hexB + "h");
 
@@ -604,7 +604,7 @@ namespace LANNOTRA
                             byte[] recPacket = new byte[1024];
                             res = IOAPI.doModbusCmd(io, p, (short)sendPacket.Length,
                                 sendPacket, ref resLen, recPacket, ref responseTime);
-                            if (res == Res.SUCCESS)
+                            if (res == Var.LANNOTRA_SUCCESS)
                             {
                                 if (io.module.ID == "tTH8")
                                     hexC = string.Format("{0:X2}{1:X2}{2:X2}{3:X2}",
@@ -614,7 +614,7 @@ namespace LANNOTRA
                                         recPacket[3], recPacket[4], recPacket[5], recPacket[6]);
                                 p.responseTime = responseTime;
                                 p.rec = Protocol.ModbusByteToStr(recPacket, resLen);
-                                res = Res.SUCCESS;
+                                res = Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {
@@ -628,7 +628,7 @@ namespace LANNOTRA
                                 res = ModFun.modReadLong(io, ref p, startReg, registerCount, ref dataValue, false);
                             else
                                 res = ModFun.modReadLong(io, ref p, startReg, registerCount, ref dataValue, true);
-                            if (res == Res.SUCCESS) hexC = string.Format("{0:X8}", dataValue);
+                            if (res == Var.LANNOTRA_SUCCESS) hexC = string.Format("{0:X8}", dataValue);
                         }
                         
                         io.UpdateDescr(ref io, p.cmdName,"[" + tt.ToString("X2") + "h]" + hexC + "h");
@@ -658,12 +658,12 @@ namespace LANNOTRA
             {
                 
                 case ProtocalType.None:
-                case ProtocalType.TCDAS:
-                    if (io.module.moduleType == ModuleType.I7000)
+                case (short)ProtocolID.DCON:
+                    if (io.module.moduleType == (int)ModuleType.I7000)
                     {
                         string strCmd = string.Empty;
                         string strResp = string.Empty;
-                         if (io.module.moduleType == ModuleType.I7000)
+                         if (io.module.moduleType == (int)ModuleType.I7000)
                              strCmd = string.Format("@{0:X2}BA{1:X2}", io.netAddress, Interval);
                         p.cmd = strCmd;
 
@@ -676,14 +676,14 @@ namespace LANNOTRA
                             s = strCmd.Substring(3);
                             string str = "BUZZER_INTERVAL";
                             io.SetCmd(ref n, string.Format("{0:X2}", Convert.ToByte(strCmd[0])), str, s, ref strResp);
-                            if (n >= 0) res = Res.SUCCESS;
+                            if (n >= 0) res = Var.LANNOTRA_SUCCESS;
                             else res = Res.CMD_NOT_EXIST;
                         }
                         if (!io.isOffline)
                         {
                             res = IOAPI.doDCONCmd(io, p, ref resLen, p.cmd, ref strResp, ref responseTime);
                         }
-                        if (res == Res.SUCCESS)
+                        if (res == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = strResp;
@@ -695,7 +695,7 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case ProtocalType.TCP:
+                case (short)ProtocolID.Modbus_TCP:
                 case ProtocalType.UDP:
                 case ProtocalType.TCPRTU:
                     {
@@ -704,9 +704,9 @@ namespace LANNOTRA
                         // Holding register 496 holds the buzzer interval.
                         startReg = 496;
                         res = ModFun.modWriteInt(io,ref p, startReg, Interval);
-                        if (res == Res.SUCCESS)
+                        if (res == Var.LANNOTRA_SUCCESS)
                         {
-                        res = Res.SUCCESS;
+                        res = Var.LANNOTRA_SUCCESS;
                         }
 
                     }
@@ -736,12 +736,12 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case ProtocalType.None:
-                case ProtocalType.TCDAS:
-                    if (io.module.moduleType == ModuleType.I7000)
+                case (short)ProtocolID.DCON:
+                    if (io.module.moduleType == (int)ModuleType.I7000)
                     {
                         string strCmd = string.Empty;
                         string strResp = string.Empty;
-                         if (io.module.moduleType == ModuleType.I7000)
+                         if (io.module.moduleType == (int)ModuleType.I7000)
                         strCmd = string.Format("@{0:X2}BA", io.netAddress);
                         p.cmd = strCmd;
                         n = -1;
@@ -757,14 +757,14 @@ namespace LANNOTRA
                                 // digits.
                                 string ss = str2.Substring(4, 2);
                                 strResp = string.Format("{0}{1:X2}{2}", s, io.netAddress, ss);
-                                res = Res.SUCCESS;
+                                res = Var.LANNOTRA_SUCCESS;
                             }
                         }
                         if (!io.isOffline)
                         {
                             res = IOAPI.doDCONCmd(io, p, ref resLen, p.cmd, ref strResp, ref responseTime);
                         }
-                        if (res == Res.SUCCESS)
+                        if (res == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = strResp;
@@ -798,7 +798,7 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case ProtocalType.TCP:
+                case (short)ProtocolID.Modbus_TCP:
                 case ProtocalType.UDP:
                 case ProtocalType.TCPRTU:
                     {
@@ -808,7 +808,7 @@ namespace LANNOTRA
                         // The arguments are passed as registerCount, then startReg. This is the
                         // reverse of the order used for modWriteInt in the setter.
                         res = ModFun.modReadInt(io, ref p, registerCount, startReg, ref temp);
-                        if (res == Res.SUCCESS)
+                        if (res == Var.LANNOTRA_SUCCESS)
                         {
                             // The unsigned register value is reinterpreted as Int16, so register
                             // values from 0x8000 upward come back negative.
