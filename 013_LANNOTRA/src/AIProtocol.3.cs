@@ -49,7 +49,7 @@ namespace LANNOTRA
                             if (index < 0)
                                 err = Define.Err_HasNoOfflineCmd;
                             else
-                                err = Define.Err_OK;
+                                err = Var.LANNOTRA_SUCCESS;
                         }
 
                         // When the device is online, the live reply replaces the offline-list
@@ -59,7 +59,7 @@ namespace LANNOTRA
                             err = IOAPI.doDCONCmd(io, p, ref err1, p.cmd, ref rec0, ref err2);
                         }
 
-                        if (err == Define.Err_OK)
+                        if (err == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = err2;
                             p.rec = rec0;
@@ -74,15 +74,15 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case Standard.protModbus:
-                case Standard.protModbusASCII:
-                case Standard.protModbusTCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
                     // These are the defaults used when GetModbusCmd finds no mapping. 489 is
                     // 0x1E9, which matches the "1 E9" bytes in the fallback frame.
                     UInt16 addr = 6;
                     UInt16 val = 489;
                     string cmd = string.Empty;
-                    if (!ModbusTool.ModbusTool.GetModbusCmd(io, ref p, -1, 1, ref addr, ref val))
+                    if (!ModbusTool.GetModbusCmd(io, ref p, -1, 1, ref addr, ref val))
                     {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
 
@@ -92,14 +92,14 @@ namespace LANNOTRA
                         byte[] srccmd = Protocol.ModbusStrToByte(p.cmd);
                         Byte[] rec = new Byte[1024];
                         err = IOAPI.doModbusCmd(io, p, (Int16)srccmd.Length, srccmd, ref err1, rec, ref err2);
-                        if (err == Define.Err_OK)
+                        if (err == Var.LANNOTRA_SUCCESS)
                         {
 
                             p.responseTime = err2;
                             // err1 holds the reply length, so only that many bytes of rec are
                             // turned into text. This happens whether or not the call succeeded.
                             p.rec = Protocol.ModbusByteToStr(rec, err1);
-                            err = Define.Err_OK;
+                            err = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -112,8 +112,8 @@ namespace LANNOTRA
                         // When a mapping is found, val as returned by GetModbusCmd is written
                         // instead of the fallback frame.
                         err = ModFun.modWriteInt(io, ref p, (ushort)val, 2);
-                        if (err == Define.Err_OK)
-                            err = Define.Err_OK;
+                        if (err == Var.LANNOTRA_SUCCESS)
+                            err = Var.LANNOTRA_SUCCESS;
                     }
 
                     break;
@@ -176,7 +176,7 @@ namespace LANNOTRA
                             // address plus value. With address 0x05 that is "!053A", so the
                             // parsing below works for both paths.
                             rec0 = string.Format("{0}{1:X2}{2}", flag, io.netAddress, data);
-                            err = Define.Err_OK;
+                            err = Var.LANNOTRA_SUCCESS;
                         }
                     }
 
@@ -185,7 +185,7 @@ namespace LANNOTRA
                         err = IOAPI.doDCONCmd(io, p, ref err1, p.cmd, ref rec0, ref err2);
                     }
 
-                    if (err == Define.Err_OK)
+                    if (err == Var.LANNOTRA_SUCCESS)
                     {
                         p.responseTime = err2;
                         p.rec = rec0;
@@ -209,7 +209,7 @@ namespace LANNOTRA
                                 string update1 = string.Format("{0:X2}h", BridgeVal);
                                 io.UpdateDescr(ref io, "HALF_BRIGDE", update1);
                             }
-                            err = Define.Err_OK;
+                            err = Var.LANNOTRA_SUCCESS;
                         }
                         else
                             err = Define.Err_InvalidActionResponse;
@@ -261,7 +261,7 @@ namespace LANNOTRA
                             if (index < 0)
                                 err = Define.Err_HasNoOfflineCmd;
                             else
-                                err = Define.Err_OK;
+                                err = Var.LANNOTRA_SUCCESS;
                         }
 
                         if (!io.isOffline)
@@ -269,7 +269,7 @@ namespace LANNOTRA
                             err = IOAPI.doDCONCmd(io, p, ref err1, p.cmd, ref rec0, ref err2);
                         }
 
-                        if (err == Define.Err_OK)
+                        if (err == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = err2;
                             p.rec = rec0;
@@ -349,7 +349,7 @@ namespace LANNOTRA
                         if (index < 0)
                             err = Define.Err_HasNoOfflineCmd;
                         else
-                            err = Define.Err_OK;
+                            err = Var.LANNOTRA_SUCCESS;
                     }
 
                     // An online reply replaces the offline-list result in err.
@@ -358,7 +358,7 @@ namespace LANNOTRA
                         err = IOAPI.doDCONCmd(io, p, ref err1, p.cmd, ref rec0, ref err2);
                     }
 
-                    if (err == Define.Err_OK)
+                    if (err == Var.LANNOTRA_SUCCESS)
                     {
                         p.responseTime = err2;
                         p.rec = rec0;
@@ -691,7 +691,7 @@ namespace LANNOTRA
                                 if (index < 0)
                                     err = Define.Err_HasNoOfflineCmd;
                                 else
-                                    err = Define.Err_OK;
+                                    err = Var.LANNOTRA_SUCCESS;
 
                                 index = -1;
                                 data1 = string.Format("6C{0:X1}H{1}", chIndex, strHigh);
@@ -703,7 +703,7 @@ namespace LANNOTRA
                                 if (index < 0)
                                     err = Define.Err_HasNoOfflineCmd;
                                 else
-                                    err = Define.Err_OK;
+                                    err = Var.LANNOTRA_SUCCESS;
                             }
                             else if (io.module.ID.Substring(0,4) == Var.Module7016)
                             {
@@ -718,7 +718,7 @@ namespace LANNOTRA
                                 if (index < 0)
                                     err = Define.Err_HasNoOfflineCmd;
                                 else
-                                    err = Define.Err_OK;
+                                    err = Var.LANNOTRA_SUCCESS;
                             }
                             else if (io.module.ID.Substring(0, 4) == Var.Module7014)
                             {
@@ -731,7 +731,7 @@ namespace LANNOTRA
                                 if (index < 0)
                                     err = Define.Err_HasNoOfflineCmd;
                                 else
-                                    err = Define.Err_OK;
+                                    err = Var.LANNOTRA_SUCCESS;
                             }
                         }
 
@@ -743,7 +743,7 @@ namespace LANNOTRA
                             err = IOAPI.doDCONCmd(io, p, ref err1, p.cmd, ref rec0, ref err2);
                         }
 
-                        if (err == Define.Err_OK)
+                        if (err == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = err2;
                             p.rec = rec0;
@@ -790,7 +790,7 @@ namespace LANNOTRA
                                 if (index < 0)
                                     err = Define.Err_HasNoOfflineCmd;
                                 else
-                                    err = Define.Err_OK;
+                                    err = Var.LANNOTRA_SUCCESS;
 
                                 index = -1;
                                 data1 = string.Format("7C{0:X1}H{1}", chIndex, himTarget);
@@ -802,7 +802,7 @@ namespace LANNOTRA
                                 if (index < 0)
                                     err = Define.Err_HasNoOfflineCmd;
                                 else
-                                    err = Define.Err_OK;
+                                    err = Var.LANNOTRA_SUCCESS;
                             }
                             else if (io.module.ID.Substring(0, 4) == Var.Module7016)
                             {
@@ -815,7 +815,7 @@ namespace LANNOTRA
                                 if (index < 0)
                                     err = Define.Err_HasNoOfflineCmd;
                                 else
-                                    err = Define.Err_OK;
+                                    err = Var.LANNOTRA_SUCCESS;
                             }
                             else if (io.module.ID.Substring(0, 4) == Var.Module7014)
                             {
@@ -828,7 +828,7 @@ namespace LANNOTRA
                                 if (index < 0)
                                     err = Define.Err_HasNoOfflineCmd;
                                 else
-                                    err = Define.Err_OK;
+                                    err = Var.LANNOTRA_SUCCESS;
                             }
                         }
 
@@ -837,7 +837,7 @@ namespace LANNOTRA
                             err = IOAPI.doDCONCmd(io, p, ref err1, p.cmd, ref rec0, ref err2);
                         }
 
-                        if (err == Define.Err_OK)
+                        if (err == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = err2;
                             p.rec = rec0;
@@ -849,16 +849,16 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case Standard.protModbus:
-                case Standard.protModbusASCII:
-                case Standard.protModbusTCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
                     // These are the defaults used when GetModbusCmd finds no mapping for this
                     // channel. In both branches four registers are written, starting at val.
                     UInt16 addr = 16;
                     UInt16 val = 160;
                     string cmd = string.Empty;
 
-                    if (!ModbusTool.ModbusTool.GetModbusCmd(io, ref p, chIndex, 1, ref addr, ref val))
+                    if (!ModbusTool.GetModbusCmd(io, ref p, chIndex, 1, ref addr, ref val))
                     {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
                         UInt16[] datasend = new UInt16[4];

@@ -24,7 +24,7 @@ namespace LANNOTRA
             short respTime = 0;
             short ret = 0;
 
-            p.cmdType = Var.SET_SETTING;
+            p.cmdType = (short)Var.dType.analog_set;
             // HiLo is also used as an index into Var.HiLoStr, so it must be a valid index there or
             // this line throws before anything is sent.
             p.cmdName = "CH" + AIChIndex.ToString() + "_MULTI_AI_" + Var.HiLoStr[HiLo] + "ALARM_CONFIG";
@@ -46,7 +46,7 @@ namespace LANNOTRA
 
             switch (io.useProtocol)
             {
-                case Var.COM_DCON:
+                case (short)ProtocolID.DCON:
                 case Var.COM_AUTO:
                     // For any module type other than analog input nothing is sent and ret stays 0,
                     // so the result depends on what that value means.
@@ -184,7 +184,7 @@ namespace LANNOTRA
                             // matches the key in the list.
                             p.cmdName = CmdName;
                             if (ch < 0) ret = Var.READ_MODULE_ANALOG_SETTING_FAIL_OFFLINE;
-                            else ret = Var.SUCCESS;
+                            else ret = Var.LANNOTRA_SUCCESS;
                         }
 
                         // When the module is online, the sent command overrides the offline
@@ -195,7 +195,7 @@ namespace LANNOTRA
                             ret = IOAPI.doDCONCmd(io, p, ref dataLen, p.cmd, ref SRec3, ref respTime);
                         }
 
-                        if (ret == Var.SUCCESS)
+                        if (ret == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = respTime;
                             p.rec = SRec3;
@@ -210,9 +210,9 @@ namespace LANNOTRA
                     }
                     break;
 
-                case Var.COM_MODBUS_RTU:
-                case Var.COM_MODBUS_ASC:
-                case Var.COM_MODBUS_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
                     // funCode and RAddr are in/out values. The module's Modbus table can replace
                     // them, and the hard-coded values below are used only when the table has no
                     // entry.
@@ -222,7 +222,7 @@ namespace LANNOTRA
                     // only sees the record of the last write (DO channel). Any earlier failure is
                     // overwritten too.
                     p = new CmdDebug("");
-                    p.cmdType = Var.SET_SETTING;
+                    p.cmdType = (short)Var.dType.analog_set;
                     p.cmdName =  "CH" + AIChIndex.ToString() + "_ENABLE_MULTI_AI_" + Var.HiLoStr[HiLo] + "ALARM";
                     string test0 = string.Empty;
                     if (!ModbusTool.GetModbusCmd(io, ref p, -1, 1, ref funCode, ref RAddr))
@@ -270,12 +270,12 @@ namespace LANNOTRA
 
                         // do modbus cmd
                         ret = IOAPI.doModbusCmd(io, p, (short)_bCmd.Length, _bCmd, ref dataLen, _bRec, ref respTime);
-                        if (ret == Var.SUCCESS)
+                        if (ret == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = respTime;
                             p.rec = Protocol.ModbusByteToStr(_bRec, dataLen);
 
-                            ret = Var.SUCCESS;
+                            ret = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -289,14 +289,14 @@ namespace LANNOTRA
 
                         // Writing true enables the alarm through the address from the table.
                         ret = ModFun.modWriteSingleCoil(io, ref p, RAddr, true);
-                        if (ret == Var.SUCCESS)
+                        if (ret == Var.LANNOTRA_SUCCESS)
                         {
-                            ret = Var.SUCCESS;
+                            ret = Var.LANNOTRA_SUCCESS;
                         }
                     }
 
                     p = new CmdDebug("");
-                    p.cmdType = Var.SET_SETTING;
+                    p.cmdType = (short)Var.dType.analog_set;
                     p.cmdName =  "CH" + AIChIndex.ToString() + "_MULTI_AI_" + Var.HiLoStr[HiLo] + "ALARM_MODE";
                     if (!ModbusTool.GetModbusCmd(io, ref p, -1, 1, ref funCode, ref RAddr))
                     {
@@ -372,12 +372,12 @@ namespace LANNOTRA
 
                         // do modbus cmd
                         ret = IOAPI.doModbusCmd(io, p, (short)_bCmd.Length, _bCmd, ref dataLen, _bRec, ref respTime);
-                        if (ret == Var.SUCCESS)
+                        if (ret == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = respTime;
                             p.rec = Protocol.ModbusByteToStr(_bRec, dataLen);
 
-                            ret = Var.SUCCESS;
+                            ret = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -392,14 +392,14 @@ namespace LANNOTRA
                         // any other mode sets it true.
                         if (ModeStr == "M") ret = ModFun.modWriteSingleCoil(io, ref p, RAddr, false);
                         else ret = ModFun.modWriteSingleCoil(io, ref p, RAddr, true);
-                        if (ret == Var.SUCCESS)
+                        if (ret == Var.LANNOTRA_SUCCESS)
                         {
-                            ret = Var.SUCCESS;
+                            ret = Var.LANNOTRA_SUCCESS;
                         }
                     }
 
                     p = new CmdDebug("");
-                    p.cmdType = Var.SET_SETTING;
+                    p.cmdType = (short)Var.dType.analog_set;
                     p.cmdName =  "CH" + AIChIndex.ToString() + "_MULTI_AI_" + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
 
                     // Alarm Limit
@@ -447,12 +447,12 @@ namespace LANNOTRA
 
                         // do modbus cmd
                         ret = IOAPI.doModbusCmd(io, p, (short)_bCmd.Length, _bCmd, ref dataLen, _bRec, ref respTime);
-                        if (ret == Var.SUCCESS)
+                        if (ret == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = respTime;
                             p.rec = Protocol.ModbusByteToStr(_bRec, dataLen);
 
-                            ret = Var.SUCCESS;
+                            ret = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -466,14 +466,14 @@ namespace LANNOTRA
                         // fraction truncated, which differs from the unsigned split used in the
                         // fallback.
                         ret = ModFun.modWriteInt(io, ref p, RAddr, (short)limit);
-                        if (ret == Var.SUCCESS)
+                        if (ret == Var.LANNOTRA_SUCCESS)
                         {
-                            ret = Var.SUCCESS;
+                            ret = Var.LANNOTRA_SUCCESS;
                         }
                     }
 
                     p = new CmdDebug("");
-                    p.cmdType = Var.SET_SETTING;
+                    p.cmdType = (short)Var.dType.analog_set;
                     p.cmdName =  "CH" + AIChIndex.ToString() + "_MULTI_AI_" + Var.HiLoStr[HiLo] + "ALARM_DOCH";
 
                     // Alarm DOCH
@@ -503,12 +503,12 @@ namespace LANNOTRA
 
                         // do modbus cmd
                         ret = IOAPI.doModbusCmd(io, p, (short)_bCmd.Length, _bCmd, ref dataLen, _bRec, ref respTime);
-                        if (ret == Var.SUCCESS)
+                        if (ret == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = respTime;
                             p.rec = Protocol.ModbusByteToStr(_bRec, dataLen);
 
-                            ret = Var.SUCCESS;
+                            ret = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -519,9 +519,9 @@ namespace LANNOTRA
                     else
                     {
                         ret = ModFun.modWriteInt(io, ref p, RAddr, DOChIndex);
-                        if (ret == Var.SUCCESS)
+                        if (ret == Var.LANNOTRA_SUCCESS)
                         {
-                            ret = Var.SUCCESS;
+                            ret = Var.LANNOTRA_SUCCESS;
                         }
                     }
                     break;
@@ -555,13 +555,13 @@ namespace LANNOTRA
 
 
             // 命令類別 = 11 此命令只能 Set 或 Reset
-            p.cmdType = Var.SET_SETTING;
+            p.cmdType = (short)Var.dType.analog_set;
             // 命令名稱
             p.cmdName = "TEMPERATURE_DISPLAY_FORMAT";
 
             switch (io.useProtocol)
             {
-                case Var.COM_DCON:
+                case (short)ProtocolID.DCON:
                 case Var.COM_AUTO:
 
                     if (io.module.moduleType == Var.ANALOG_INPUT)
@@ -589,7 +589,7 @@ namespace LANNOTRA
                             string v = sCmd1.Substring(3);
                             io.SetCmd(ref ch, string.Format("{0:X2}", Convert.ToByte(sCmd1[0])), "TEMPERATURE_FORMAT", v, ref SRec3);
                             if (ch < 0) ret = Var.READ_MODULE_ANALOG_SETTING_FAIL_OFFLINE;
-                            else ret = Var.SUCCESS;
+                            else ret = Var.LANNOTRA_SUCCESS;
                         }
 
                         if (!io.isOffline)
@@ -597,7 +597,7 @@ namespace LANNOTRA
                             ret = IOAPI.doDCONCmd(io, p, ref dataLen, p.cmd, ref SRec3, ref respTime);
                         }
 
-                        if (ret == Var.SUCCESS)
+                        if (ret == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = respTime;
                             p.rec = SRec3;
@@ -611,9 +611,9 @@ namespace LANNOTRA
                     }
                     break;
 
-                case Var.COM_MODBUS_RTU:
-                case Var.COM_MODBUS_ASC:
-                case Var.COM_MODBUS_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
 
                     // Coil 0x10A is the default. The table lookup may replace both the address and
                     // the function code, and if it fails the default coil is still written.
@@ -646,9 +646,9 @@ namespace LANNOTRA
                             ret = ModFun.modWriteSingleCoil(io, ref p, RAddr, false);
                     }
 
-                    if (ret == Var.SUCCESS)
+                    if (ret == Var.LANNOTRA_SUCCESS)
                     {
-                        ret = Var.SUCCESS;
+                        ret = Var.LANNOTRA_SUCCESS;
                     }
                     break;
                 default:
@@ -680,11 +680,11 @@ namespace LANNOTRA
             string SRec = string.Empty; // Response 資訊
             string strCmd = string.Empty;
 
-            p.cmdType = Var.GET_SETTING;
+            p.cmdType = (short)Var.dType.analog_get;
             p.cmdName = "TEMPERATURE_DISPLAY_FORMAT";
 
-            // This relies on every DCON protocol code being lower than COM_MODBUS_RTU.
-            if (io.useProtocol < Var.COM_MODBUS_RTU)
+            // This relies on every DCON protocol code being lower than ProtocolID.Modbus_RTU.
+            if (io.useProtocol < (short)ProtocolID.Modbus_RTU)
             {
                 //
                 // DCON command
@@ -721,7 +721,7 @@ namespace LANNOTRA
                         // for C, 1 for F), so the offline path is parsed exactly like a live
                         // reply.
                         v = string.Format("{0}{1:X2}{2}", sAddr, io.netAddress, sValue1);
-                        ret = Var.SUCCESS;
+                        ret = Var.LANNOTRA_SUCCESS;
                     }
                 }
 
@@ -730,7 +730,7 @@ namespace LANNOTRA
                     ret = IOAPI.doDCONCmd(io, p, ref dataLen, p.cmd, ref v, ref respTime);
                 }
 
-                if (ret == Var.SUCCESS)
+                if (ret == Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = respTime;
                     p.rec = v;
@@ -762,7 +762,7 @@ namespace LANNOTRA
                             string s = io.UpdateCmd(ref ch, "TEMPERATURE_FORMAT", strCmd);
                         }
 
-                        ret = Var.SUCCESS;
+                        ret = Var.LANNOTRA_SUCCESS;
                     }
                     else ret = Var.RESPONSE_FORMAT_WRONG;
                 }
@@ -792,7 +792,7 @@ namespace LANNOTRA
 
                     // do modbus cmd
                     ret = IOAPI.doModbusCmd(io, p, (short)_bCmd.Length, _bCmd, ref dataLen, _bRec, ref respTime);
-                    if (ret == Var.SUCCESS)
+                    if (ret == Var.LANNOTRA_SUCCESS)
                     {
                         // In the reply, byte 3 is the first data byte after address, function and
                         // byte count, so bit 0 holds the coil.
@@ -801,7 +801,7 @@ namespace LANNOTRA
                         p.responseTime = respTime;
                         p.rec = Protocol.ModbusByteToStr(_bRec, dataLen);
 
-                        ret = Var.SUCCESS;
+                        ret = Var.LANNOTRA_SUCCESS;
                     }
                     else
                     {
@@ -813,7 +813,7 @@ namespace LANNOTRA
                 else
                 {
                     ret = ModFun.modReadCoils(io, ref p, RectLen, RAddr, 1, 1, Result);
-                    if (ret == Var.SUCCESS) CF = Result[0];
+                    if (ret == Var.LANNOTRA_SUCCESS) CF = Result[0];
                 }
 
                 // Update rec in UI_Parameter
@@ -847,7 +847,7 @@ namespace LANNOTRA
             //
             // DCON command
             //
-            p.cmdType = Var.GET_SETTING;
+            p.cmdType = (short)Var.dType.analog_get;
             p.cmdName = "AI_SAMPLE_RATE";
 
             // 1Byte : 0 : 60Hz : 1 : 50Hz
@@ -868,7 +868,7 @@ namespace LANNOTRA
                     // Unlike the temperature unit, the sample-rate byte takes two hex digits.
                     string sValue1 = strCmd.Substring(3, 2);
                     AI_Sample = string.Format("{0}{1:X2}{2}", sAddr, io.netAddress, sValue1);
-                    ret = Var.SUCCESS;
+                    ret = Var.LANNOTRA_SUCCESS;
                 }
             }
 
@@ -877,7 +877,7 @@ namespace LANNOTRA
                 ret = IOAPI.doDCONCmd(io, p, ref dataLen, p.cmd, ref AI_Sample, ref respTime);
             }
 
-            if (ret == Var.SUCCESS)
+            if (ret == Var.LANNOTRA_SUCCESS)
             {
                 p.responseTime = respTime;
                 p.rec = AI_Sample;
@@ -905,7 +905,7 @@ namespace LANNOTRA
                         string ss = hz.ToString() + "Hz";
                         io.UpdateDescr(ref io, "MODULE_SAMPLERATE", ss);
                     }
-                    return Var.SUCCESS;
+                    return Var.LANNOTRA_SUCCESS;
                 }
                 else return Var.RESPONSE_FORMAT_WRONG;
             }
@@ -925,7 +925,7 @@ namespace LANNOTRA
             string sCmd = string.Empty;
             string SRec = string.Empty;
 
-            p.cmdType = Var.SET_SETTING;
+            p.cmdType = (short)Var.dType.analog_set;
             p.cmdName = "AI_SAMPLE_RATE";
             // For a module that is not analog input, sCmd stays empty, and with an offline list in
             // use Substring(3) throws.
@@ -946,7 +946,7 @@ namespace LANNOTRA
                 string v = sCmd.Substring(3);
                 io.SetCmd(ref ch, string.Format("{0:X2}", Convert.ToByte(sCmd[0])), "MODULE_SAMPLERATE", v, ref SRec);
                 if (ch < 0) ret = Var.READ_MODULE_ANALOG_SETTING_FAIL_OFFLINE;
-                else ret = Var.SUCCESS;
+                else ret = Var.LANNOTRA_SUCCESS;
             }
 
             if (!io.isOffline)
@@ -954,7 +954,7 @@ namespace LANNOTRA
                 ret = IOAPI.doDCONCmd(io, p, ref dataLen, p.cmd, ref SRec, ref respTime);
             }
 
-            if (ret == Var.SUCCESS)
+            if (ret == Var.LANNOTRA_SUCCESS)
             {
                 p.responseTime = respTime;
                 p.rec = SRec;

@@ -84,7 +84,7 @@ namespace LANNOTRA
                         // address digits, value. The parse below reads it the same way as a live
                         // reply.
                         recTemp = string.Format("{0}{1:X2}{2}", tmp2, io.netAddress, tmp3);
-                        err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                        err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                     }
                 }
 
@@ -95,7 +95,7 @@ namespace LANNOTRA
                     err = LANNOTRA.IOAPI.doDCONCmd(io, p, ref cntByte, p.cmd, ref recTemp, ref responseTime);
                 }
 
-                if (err == LANNOTRA.ErrMsg.ERR_NO_ERROR)
+                if (err == LANNOTRA.Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = responseTime;
                     p.rec = recTemp;
@@ -130,7 +130,7 @@ namespace LANNOTRA
                             io.UpdateDescr(ref io, str2, strDescr);
                         }
 
-                        err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                        err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                     }
                     else
                         err = 12;
@@ -157,7 +157,7 @@ namespace LANNOTRA
                     byte[] bStr = Protocol.ModbusStrToByte(p.cmd);
                     byte[] bRec = new byte[1024];
                     err = LANNOTRA.IOAPI.doModbusCmd(io, p, (short)bStr.Length, bStr, ref cntByte, bRec, ref responseTime);
-                    if (err == LANNOTRA.ErrMsg.ERR_NO_ERROR)
+                    if (err == LANNOTRA.Var.LANNOTRA_SUCCESS)
                     {
                         // Reply bytes 3 and 4 are the register value big-endian, scaled by 10;
                         // e.g. 0x01 0xF4 = 500 gives 50.0.
@@ -165,7 +165,7 @@ namespace LANNOTRA
                             bRec[4]) / 10.0f;
                         p.responseTime = responseTime;
                         p.rec = Protocol.ModbusByteToStr(bRec, cntByte);
-                        err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                        err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                     }
                     else
                     {
@@ -177,7 +177,7 @@ namespace LANNOTRA
                 {
 					ushort retVal = 0x0000;
                     err = LANNOTRA.ModFun.modReadInt(io, ref p, modAddr, cnt, ref retVal);
-                    if (err == LANNOTRA.ErrMsg.ERR_NO_ERROR)
+                    if (err == LANNOTRA.Var.LANNOTRA_SUCCESS)
                     {
                         // The register is treated as signed before scaling, so 0xFFF6 gives -1.0
                         // rather than 6553.4.
@@ -241,7 +241,7 @@ namespace LANNOTRA
                         if (cmdOffsetID < 0)
                             err = 15;
                         else
-                            err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                            err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                     }
 
                     if (io.isOffline == false)
@@ -251,7 +251,7 @@ namespace LANNOTRA
                         err = LANNOTRA.IOAPI.doDCONCmd(io, p, ref cntByte, p.cmd, ref strDescr, ref responseTime);
                     }
 
-                    if (err == LANNOTRA.ErrMsg.ERR_NO_ERROR)
+                    if (err == LANNOTRA.Var.LANNOTRA_SUCCESS)
                     {
                         p.responseTime = responseTime;
                         p.rec = strDescr;
@@ -337,7 +337,7 @@ namespace LANNOTRA
                         // period value.
                         string tmp3 = cmdOffset.Substring(6, 6);
                         recTemp = string.Format("{0}{1:X2}{2}", tmp2, io.netAddress, tmp3);
-                        err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                        err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                     }
                 }
 
@@ -346,7 +346,7 @@ namespace LANNOTRA
                     err = LANNOTRA.IOAPI.doDCONCmd(io, p, ref cntByte, p.cmd, ref recTemp, ref responseTime);
                 }
 
-                if (err == LANNOTRA.ErrMsg.ERR_NO_ERROR)
+                if (err == LANNOTRA.Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = responseTime;
                     p.rec = recTemp;
@@ -375,7 +375,7 @@ namespace LANNOTRA
                         string strDescr = period.ToString() + "ms";
                         io.UpdateDescr(ref io, str2, strDescr);
 
-                        err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                        err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                     }
                     else
                         err = 12;
@@ -447,7 +447,7 @@ namespace LANNOTRA
                             if (cmdOffsetID < 0)
                                 err = 15;
                             else
-                                err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                                err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                         }
 
                         if (io.isOffline == false)
@@ -455,7 +455,7 @@ namespace LANNOTRA
                             err = LANNOTRA.IOAPI.doDCONCmd(io, p, ref cntByte, p.cmd, ref strDescr, ref responseTime);
                         }
 
-                        if (err == LANNOTRA.ErrMsg.ERR_NO_ERROR)
+                        if (err == LANNOTRA.Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = strDescr;
@@ -496,11 +496,11 @@ namespace LANNOTRA
                             byte[] bStr = Protocol.ModbusStrToByte(p.cmd);
                             byte[] bRec = new byte[1024];
                             err = LANNOTRA.IOAPI.doModbusCmd(io, p, (short)bStr.Length, bStr, ref cntByte, bRec, ref responseTime);                            
-                            if (err == LANNOTRA.ErrMsg.ERR_NO_ERROR)
+                            if (err == LANNOTRA.Var.LANNOTRA_SUCCESS)
                             {
                                 p.responseTime = responseTime;
                                 p.rec = Protocol.ModbusByteToStr(bRec, cntByte);
-                                err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                                err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {
@@ -566,7 +566,7 @@ namespace LANNOTRA
                         // "X1" command format above.
                         string tmp3 = cmdOffset.Substring(5, 6);
                         recTemp = string.Format("{0}{1:X2}{2}", tmp2, io.netAddress, tmp3);
-                        err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                        err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                     }
                 }
 
@@ -575,7 +575,7 @@ namespace LANNOTRA
                     err = LANNOTRA.IOAPI.doDCONCmd(io, p, ref cntByte, p.cmd, ref recTemp, ref responseTime);
                 }
 
-                if (err == LANNOTRA.ErrMsg.ERR_NO_ERROR)
+                if (err == LANNOTRA.Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = responseTime;
                     p.rec = recTemp;
@@ -599,7 +599,7 @@ namespace LANNOTRA
                             io.UpdateDescr(ref io, str2, strDescr);
                         }
 
-                        err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                        err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                     }
                     else
                         err = 12;
@@ -622,7 +622,7 @@ namespace LANNOTRA
                     byte[] bStr = Protocol.ModbusStrToByte(p.cmd);
                     byte[] bRec = new byte[1024];
                     err = LANNOTRA.IOAPI.doModbusCmd(io, p, (short)bStr.Length, bStr, ref cntByte, bRec, ref responseTime);
-                    if (err == LANNOTRA.ErrMsg.ERR_NO_ERROR)
+                    if (err == LANNOTRA.Var.LANNOTRA_SUCCESS)
                     {
                         // The low word comes first: bytes 3–4 are the low 16 bits and bytes 5–6
                         // the high 16 bits, e.g. 11 70 00 01 gives 70000.
@@ -632,7 +632,7 @@ namespace LANNOTRA
                             (bRec[6] * 65536));
                         p.responseTime = responseTime;
                         p.rec = Protocol.ModbusByteToStr(bRec, cntByte);
-                        err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                        err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                     }
                     else
                     {
@@ -644,7 +644,7 @@ namespace LANNOTRA
                 {
                     uint retVal = 0x00000000;
                     err = LANNOTRA.ModFun.modReadLong(io, ref p, modAddr, cnt, ref retVal);
-                    if (err == LANNOTRA.ErrMsg.ERR_NO_ERROR)
+                    if (err == LANNOTRA.Var.LANNOTRA_SUCCESS)
                     {
                         freq = retVal;
                     }
@@ -699,7 +699,7 @@ namespace LANNOTRA
                             if (cmdOffsetID < 0)
                                 err = 15;
                             else
-                                err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                                err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                         }
 
                         if (io.isOffline == false)
@@ -707,7 +707,7 @@ namespace LANNOTRA
                             err = LANNOTRA.IOAPI.doDCONCmd(io, p, ref cntByte, p.cmd, ref strDescr, ref responseTime);
                         }
 
-                        if (err == LANNOTRA.ErrMsg.ERR_NO_ERROR)
+                        if (err == LANNOTRA.Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = strDescr;
@@ -742,11 +742,11 @@ namespace LANNOTRA
                             byte[] bStr = Protocol.ModbusStrToByte(p.cmd);
                             byte[] bRec = new byte[1024];
                             err = LANNOTRA.IOAPI.doModbusCmd(io, p, (short)bStr.Length, bStr, ref cntByte, bRec, ref responseTime);
-                            if (err == LANNOTRA.ErrMsg.ERR_NO_ERROR)
+                            if (err == LANNOTRA.Var.LANNOTRA_SUCCESS)
                             {
                                 p.responseTime = responseTime;
                                 p.rec = Protocol.ModbusByteToStr(bRec, cntByte);
-                                err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                                err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {
@@ -820,7 +820,7 @@ namespace LANNOTRA
                         // and "M".
                         string tmp3 = cmdOffset.Substring(5, 1);
                         recTemp = string.Format("{0}{1:X2}{2}", tmp2, io.netAddress, tmp3);
-                        err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                        err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                     }
                 }
 
@@ -829,7 +829,7 @@ namespace LANNOTRA
                     err = LANNOTRA.IOAPI.doDCONCmd(io, p, ref cntByte, p.cmd, ref recTemp, ref responseTime);
                 }
 
-                if (err == LANNOTRA.ErrMsg.ERR_NO_ERROR)
+                if (err == LANNOTRA.Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = responseTime;
                     p.rec = recTemp;
@@ -856,7 +856,7 @@ namespace LANNOTRA
                             io.UpdateDescr(ref io, str2, str3);
                         }
 
-                        err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                        err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                     }
                     else
                         err = 12;
@@ -878,14 +878,14 @@ namespace LANNOTRA
                     byte[] bStr = Protocol.ModbusStrToByte(p.cmd);
                     byte[] bRec = new byte[1024];
                     err = LANNOTRA.IOAPI.doModbusCmd(io, p, (short)bStr.Length, bStr, ref cntByte, bRec, ref responseTime);
-                    if (err == LANNOTRA.ErrMsg.ERR_NO_ERROR)
+                    if (err == LANNOTRA.Var.LANNOTRA_SUCCESS)
                     {
                         // Byte 3 is the first coil-status byte; only bit 0 is this channel, but
                         // the whole byte is taken.
                         mode = bRec[3];
                         p.responseTime = responseTime;
                         p.rec = Protocol.ModbusByteToStr(bRec, cntByte);
-                        err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                        err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                     }
                     else
                     {
@@ -898,7 +898,7 @@ namespace LANNOTRA
                     byte[] retVal = { 0x00 };
                     short regLenth = 1;
                     err = LANNOTRA.ModFun.modReadCoils(io, ref p, modAddr, cnt, regLenth, (short)1, retVal);
-                    if (err == LANNOTRA.ErrMsg.ERR_NO_ERROR)
+                    if (err == LANNOTRA.Var.LANNOTRA_SUCCESS)
                     {
                         mode = retVal[0];
                     }
@@ -955,7 +955,7 @@ namespace LANNOTRA
                             if (cmdOffsetID < 0)
                                 err = 15;
                             else
-                                err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                                err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                         }
 
                         if (io.isOffline == false)
@@ -963,7 +963,7 @@ namespace LANNOTRA
                             err = LANNOTRA.IOAPI.doDCONCmd(io, p, ref cntByte, p.cmd, ref strDescr, ref responseTime);
                         }
 
-                        if (err == LANNOTRA.ErrMsg.ERR_NO_ERROR)
+                        if (err == LANNOTRA.Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = strDescr;
@@ -1000,11 +1000,11 @@ namespace LANNOTRA
                             byte[] bStr = Protocol.ModbusStrToByte(p.cmd);
                             byte[] bRec = new byte[1024];
                             err = LANNOTRA.IOAPI.doModbusCmd(io, p, (short)bStr.Length, bStr, ref cntByte, bRec, ref responseTime);
-                            if (err == LANNOTRA.ErrMsg.ERR_NO_ERROR)
+                            if (err == LANNOTRA.Var.LANNOTRA_SUCCESS)
                             {
                                 p.responseTime = responseTime;
                                 p.rec = Protocol.ModbusByteToStr(bRec, cntByte);
-                                err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                                err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {
@@ -1081,7 +1081,7 @@ namespace LANNOTRA
                         else
                             tmp3 = cmdOffset.Substring(5, 4);
                         recTemp = string.Format("{0}{1:X2}{2}", tmp2, io.netAddress, tmp3);
-                        err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                        err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                     }
                 }
 
@@ -1090,7 +1090,7 @@ namespace LANNOTRA
                     err = LANNOTRA.IOAPI.doDCONCmd(io, p, ref cntByte, p.cmd, ref recTemp, ref responseTime);
                 }
 
-                if (err == LANNOTRA.ErrMsg.ERR_NO_ERROR)
+                if (err == LANNOTRA.Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = responseTime;
                     p.rec = recTemp;
@@ -1119,7 +1119,7 @@ namespace LANNOTRA
                             io.UpdateDescr(ref io, str2, strDescr);
                         }
 
-                        err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                        err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                     }
                     else
                         err = 12;
@@ -1142,7 +1142,7 @@ namespace LANNOTRA
                     byte[] bStr = Protocol.ModbusStrToByte(p.cmd);
                     byte[] bRec = new byte[1024];
                     err = LANNOTRA.IOAPI.doModbusCmd(io, p, (short)bStr.Length, bStr, ref cntByte, bRec, ref responseTime);
-                    if (err == LANNOTRA.ErrMsg.ERR_NO_ERROR)
+                    if (err == LANNOTRA.Var.LANNOTRA_SUCCESS)
                     {
                         // Unsigned big-endian: FF FF gives 65535 here, whereas the mapped path
                         // below sign-extends the same bits to -1.
@@ -1150,7 +1150,7 @@ namespace LANNOTRA
                             bRec[4];
                         p.responseTime = responseTime;
                         p.rec = Protocol.ModbusByteToStr(bRec, cntByte);
-                        err = LANNOTRA.ErrMsg.ERR_NO_ERROR;
+                        err = LANNOTRA.Var.LANNOTRA_SUCCESS;
                     }
                     else
                     {
@@ -1162,7 +1162,7 @@ namespace LANNOTRA
                 {
                     ushort retVal = 0x0000;
                     err = LANNOTRA.ModFun.modReadInt(io, ref p, modAddr, cntR, ref retVal);
-                    if (err == LANNOTRA.ErrMsg.ERR_NO_ERROR)
+                    if (err == LANNOTRA.Var.LANNOTRA_SUCCESS)
                     {
                         cnt = (short)retVal;
                     }
