@@ -18,7 +18,7 @@ namespace LANNOTRA
             // p is replaced with a fresh CmdDebug, so the caller's object is not changed by this
             // call.
             p = new CmdDebug("");
-            p.cmdType = Var.READCMD;
+            p.cmdType = (short)Var.dType.analog_get;
             // chIndex -1 selects the module-wide value. Every other value is taken as a channel
             // number in both the command text and the list key.
             if (chIndex == -1)
@@ -89,7 +89,7 @@ namespace LANNOTRA
                         // The current address is written into the rebuilt reply, so a stored entry
                         // still parses after the module's address has changed.
                         strRspn = string.Format("{0}{1:X2}{2}", prefix, io.netAddress, strMAC);
-                        status = Var.OK;
+                        status = Var.LANNOTRA_SUCCESS;
                     }
                 }
                 // When online, the live reply replaces both the rebuilt reply and the status from
@@ -98,7 +98,7 @@ namespace LANNOTRA
                 {
                     status = IOAPI.doDCONCmd(io, p, ref readLen, p.cmd, ref strRspn, ref respTime);
                 }
-                if (status == Var.OK)
+                if (status == Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = respTime;
                     p.rec = strRspn;
@@ -181,7 +181,7 @@ namespace LANNOTRA
                         }
                         // A reply that starts with "!" but has a sign other than + or - still
                         // returns OK, and CJCOffset keeps its incoming value.
-                        status = Var.OK;
+                        status = Var.LANNOTRA_SUCCESS;
                     }
                     else
                         status = Var.IO_RESPONSE_INVALID;
@@ -203,7 +203,7 @@ namespace LANNOTRA
                 byte[] revByte = new byte[1024];
                 status = IOAPI.doModbusCmd(io, p, (Int16)cmdStr.Length, cmdStr, ref readLen, revByte, ref respTime);
 
-                if (status == Var.OK)
+                if (status == Var.LANNOTRA_SUCCESS)
                 {
                     Int16 num = 0;
                     if (chIndex == -1)
@@ -237,7 +237,7 @@ namespace LANNOTRA
                     // The raw reply is always recorded in p.rec, whether the read succeeds or
                     // fails, so it can be shown for debugging.
                     p.rec = Protocol.ModbusByteToStr(revByte, readLen);
-                    status = Var.OK;
+                    status = Var.LANNOTRA_SUCCESS;
                 }
                 else
                 {
@@ -278,12 +278,12 @@ namespace LANNOTRA
                 if (io.isOffline)
                 {
                     CJCTemp = 0;
-                    status = Var.OK;
+                    status = Var.LANNOTRA_SUCCESS;
                 }
                 else
                 {
                     status = IOAPI.doDCONCmd(io, p, ref readLen, strCmd, ref strRspn, ref respTime);
-                    if (status == Var.OK)
+                    if (status == Var.LANNOTRA_SUCCESS)
                     {
                         p.responseTime = respTime;
                         p.rec = strRspn;
@@ -292,7 +292,7 @@ namespace LANNOTRA
                             // Seven characters after ">" are parsed with Var.provider, so the
                             // decimal separator does not depend on the machine's culture.
                             CJCTemp = Convert.ToSingle(strRspn.Substring(1, 7), Var.provider);
-                            status = Var.OK;
+                            status = Var.LANNOTRA_SUCCESS;
                         }
                         else
                             status = Var.IO_RESPONSE_INVALID;
@@ -315,7 +315,7 @@ namespace LANNOTRA
                 UInt16 hold = 0;
                 status = ModFun.modReadInt(io, ref p, addr, attr, ref hold);
 
-                if (status == Var.OK)
+                if (status == Var.LANNOTRA_SUCCESS)
                 {
                     // The register is cast to Int16 before scaling, so 0xFF9C gives -100, which is
                     // -1.00.
@@ -336,7 +336,7 @@ namespace LANNOTRA
         public static Int16 SetTemperatureOffset(CIO io, ref CmdDebug p, Int16 chIndex, Int16 Offset)//#AACiT(data) -> OK
         {
             Int16 readLen = 0, respTime = 0, status = 0;
-            p.cmdType = Var.SET_CMD;
+            p.cmdType = (short)Var.dType.analog_set;
             p.cmdName = Var.CHStr(chIndex) + "TEMPERATURE_OFFSET";
             switch (io.useProtocol)
             {
@@ -373,13 +373,13 @@ namespace LANNOTRA
                             if (ab < 0)
                                 status = Var.CMD_LOST;
                             else
-                                status = Var.OK;
+                                status = Var.LANNOTRA_SUCCESS;
                         }
                         if (!io.isOffline)
                         {
                             status = IOAPI.doDCONCmd(io, p, ref readLen, p.cmd, ref strRspn, ref respTime);//#AACiT(data) -> OK
                         }
-                        if (status == Var.OK)
+                        if (status == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = respTime;
                             p.rec = strRspn;
@@ -431,11 +431,11 @@ namespace LANNOTRA
 
                         status = IOAPI.doModbusCmd(io, p, (Int16)cmdStr.Length, cmdStr, ref readLen, revByte, ref respTime);
 
-                        if (status == Var.OK)
+                        if (status == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = respTime;
                             p.rec = Protocol.ModbusByteToStr(revByte, readLen);
-                            status = Var.OK;
+                            status = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -475,7 +475,7 @@ namespace LANNOTRA
             string cmdPrefix = string.Empty;
             Int32 revIdx = -1;
             string hexAddr = string.Empty, cmd = string.Empty;
-            p.cmdType = Var.READCMD;
+            p.cmdType = (short)Var.dType.analog_get;
             p.cmdName = Var.CHStr(chIndex) + "TEMPERATURE_OFFSET";
             if (io.useProtocol < 1)
             {
@@ -505,7 +505,7 @@ namespace LANNOTRA
                         // onward.
                         string strMAC = sb.Substring(7, 2);
                         strRspn = string.Format("{0}{1:X2}{2}", prefix, io.netAddress, strMAC);
-                        status = Var.OK;
+                        status = Var.LANNOTRA_SUCCESS;
                     }
 
                 }
@@ -513,7 +513,7 @@ namespace LANNOTRA
                 {
                     status = IOAPI.doDCONCmd(io, p, ref readLen, p.cmd, ref strRspn, ref respTime);//#AAC(data) -> !AAC(data)
                 }
-                if (status == Var.OK)
+                if (status == Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = respTime;
                     p.rec = strRspn;
@@ -539,7 +539,7 @@ namespace LANNOTRA
                             io.UpdateDescr(ref io, tKey, Offset.ToString());
                         }
 
-                        status = Var.OK;
+                        status = Var.LANNOTRA_SUCCESS;
                     }
                     else
                         status = Var.IO_RESPONSE_INVALID;
@@ -577,13 +577,13 @@ namespace LANNOTRA
 
                     status = IOAPI.doModbusCmd(io, p, (Int16)cmdStr.Length, cmdStr, ref readLen, revByte, ref respTime);
 
-                    if (status == Var.OK)
+                    if (status == Var.LANNOTRA_SUCCESS)
                     {
                         // Only the low data byte is read, as a signed value: 0xF6 gives -1.0.
                         Offset = (sbyte)revByte[4] / 10.0F;
                         p.responseTime = respTime;
                         p.rec = Protocol.ModbusByteToStr(revByte, readLen);
-                        status = Var.OK;
+                        status = Var.LANNOTRA_SUCCESS;
                     }
                     else
                     {
@@ -596,12 +596,12 @@ namespace LANNOTRA
                     UInt16 hold = 0;
                     status = ModFun.modReadInt(io, ref p, addr, attr, ref hold);
 
-                    if (status == Var.OK)
+                    if (status == Var.LANNOTRA_SUCCESS)
                     {
                         // The low byte of the register is used as a signed value, so 0x00F6 and
                         // 0xFFF6 both give -1.0.
                         Offset = (sbyte)(hold & 0xFF) / 10.0F;
-                        status = Var.OK;
+                        status = Var.LANNOTRA_SUCCESS;
                     }
                 }
 
@@ -624,7 +624,7 @@ namespace LANNOTRA
             string hexAddr = string.Empty, nextCmd = string.Empty, key = string.Empty, detail = string.Empty;
 
             p.cmdName = "ENABLE_THERMOCOUPLE_OPEN_DETECTION";
-            p.cmdType = Var.READCMD;
+            p.cmdType = (short)Var.dType.analog_get;
 
             switch (io.useProtocol)
             {
@@ -656,14 +656,14 @@ namespace LANNOTRA
                                 // entry.
                                 string strMAC = s.Substring(4, 1);
                                 strRspn = string.Format("{0}{1:X2}{2}", prefix, io.netAddress, strMAC);
-                                status = Var.OK;
+                                status = Var.LANNOTRA_SUCCESS;
                             }
                         }
                         if (!io.isOffline)
                         {
                             status = IOAPI.doDCONCmd(io, p, ref readLen, p.cmd, ref strRspn, ref respTime);//$AA8
                         }
-                        if (status == Var.OK)
+                        if (status == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = respTime;
                             p.rec = strRspn;
@@ -691,7 +691,7 @@ namespace LANNOTRA
                                     resultXO = Var.checksumStr[(int)enStatus];
                                     io.UpdateDescr(ref io, key, resultXO);
                                 }
-                                status = Var.OK;
+                                status = Var.LANNOTRA_SUCCESS;
                             }
                             else
                                 status = Var.IO_RESPONSE_INVALID;
@@ -706,7 +706,7 @@ namespace LANNOTRA
                         //I-7016 Ch 0~7					
                         //AI_THERMOCOUPLE_OPEN ModBus equ = 00 ,Address = 276h,0X(00277h)							
                         //I-7016 Ch 8~15
-                        p.cmdType = Var.READCMD;
+                        p.cmdType = (short)Var.dType.analog_get;
                         p.cmdName = "ENABLE_THERMOCOUPLE_OPEN_DETECTION";
                         UInt16 addr = 0x113, attr = 01;
                         string detailStatus = string.Empty;
@@ -719,7 +719,7 @@ namespace LANNOTRA
 
                         status = ModFun.modReadCoils(io, ref p, attr, addr, 1, 1, data);
 
-                        if (status == Var.OK)
+                        if (status == Var.LANNOTRA_SUCCESS)
                         {
                             // The first coil byte is used as a whole, so any other bits set in it
                             // change the index used below.
@@ -727,7 +727,7 @@ namespace LANNOTRA
                             detailStatus = Var.checksumStr[(int)enStatus];
 
                             io.UpdateDescr(ref io, p.cmdName, detailStatus);
-                            status = Var.OK;
+                            status = Var.LANNOTRA_SUCCESS;
                         }
                         break;
                     }
@@ -741,7 +741,7 @@ namespace LANNOTRA
         {
             Int16 readLen = 0, respTime = 0, status = 0;
 
-            p.cmdType = Var.SET_CMD;
+            p.cmdType = (short)Var.dType.analog_set;
 
             p.cmdName = "ENABLE_THERMOCOUPLE_OPEN_DETECTION";
             switch (io.useProtocol)
@@ -770,14 +770,14 @@ namespace LANNOTRA
                                 if (ab < 0)
                                     status = Var.CMD_LOST;
                                 else
-                                    status = Var.OK;
+                                    status = Var.LANNOTRA_SUCCESS;
                             }
 
                             if (!io.isOffline)
                             {
                                 status = IOAPI.doDCONCmd(io, p, ref readLen, p.cmd, ref strRspn, ref respTime);//$AA8OE -> !AA8
                             }
-                            if (status == Var.OK)
+                            if (status == Var.LANNOTRA_SUCCESS)
                             {
                                 p.responseTime = respTime;
                                 p.rec = strRspn;
@@ -815,9 +815,9 @@ namespace LANNOTRA
                     else
                         status = ModFun.modWriteSingleCoil(io, ref p, attr, false);
 
-                    if (status == Var.OK)
+                    if (status == Var.LANNOTRA_SUCCESS)
                     {
-                        status = Var.OK;
+                        status = Var.LANNOTRA_SUCCESS;
                     }
 
                     break;
@@ -834,7 +834,7 @@ namespace LANNOTRA
         public static Int16 SetAI_DOOutput(CIO io, ref CmdDebug p, Int16 chIndex, Int16 DOut)//$AA2i(data) -> OK
         {
             Int16 readLen = 0, respTime = 0, status = 0;
-            p.cmdType = Var.DO_OUTPUT;
+            p.cmdType = (short)Var.dType.digital_out;
             if (chIndex >= 0)
                 p.cmdName = Var.CHStr(chIndex) + "MFDO";
             else
@@ -864,10 +864,10 @@ namespace LANNOTRA
                         }
                         else
                         {
-                            status = Var.OK;
+                            status = Var.LANNOTRA_SUCCESS;
                             rec = "!01";
                         }
-                        if (status == Var.OK)
+                        if (status == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = respTime;
                             p.rec = rec;
@@ -927,7 +927,7 @@ namespace LANNOTRA
 
                             status = IOAPI.doModbusCmd(io, p, (Int16)cmdStr.Length, cmdStr, ref readLen, revByte, ref respTime);
 
-                            if (status == Var.OK)
+                            if (status == Var.LANNOTRA_SUCCESS)
                             {
                                 p.responseTime = respTime;
                                 p.rec = Protocol.ModbusByteToStr(revByte, readLen);
@@ -939,7 +939,7 @@ namespace LANNOTRA
                                     if (io.wdtTimeout)
                                         EventCenter.OnIOConfigEvent(io, Var.ERR_IO_WDT, "Host WDT Timeout", "Module Enter Safe Value,Clear WDT Status Before Output");
                                 }
-                                status = Var.OK;
+                                status = Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {
@@ -960,9 +960,9 @@ namespace LANNOTRA
                             else
                                 status = ModFun.modWriteSingleCoil(io, ref p, attr, false);
 
-                            if (status == Var.OK)
+                            if (status == Var.LANNOTRA_SUCCESS)
                             {
-                                status = Var.OK;
+                                status = Var.LANNOTRA_SUCCESS;
                             }
                         }
                         break;
@@ -984,7 +984,7 @@ namespace LANNOTRA
         public static Int16 Set7016ChannelSelect(CIO io, ref CmdDebug p, Int16 SelCh)//#AA3i(data) -> OK
         {
             Int16 readLen = 0, respTime = 0, status = 0;
-            p.cmdType = Var.SET_CMD;
+            p.cmdType = (short)Var.dType.analog_set;
             p.cmdName = "7016_CHANNEL_SELECT";
 
             switch (io.useProtocol)
@@ -1013,13 +1013,13 @@ namespace LANNOTRA
                             if (ab < 0)
                                 status = Var.CMD_LOST;
                             else
-                                status = Var.OK;
+                                status = Var.LANNOTRA_SUCCESS;
                         }
                         if (!io.isOffline)
                         {
                             status = IOAPI.doDCONCmd(io, p, ref readLen, p.cmd, ref strRspn, ref respTime);//#AA3i(data) -> OK
                         }
-                        if (status == Var.OK)
+                        if (status == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = respTime;
                             p.rec = strRspn;
@@ -1049,11 +1049,11 @@ namespace LANNOTRA
 
                             status = IOAPI.doModbusCmd(io, p, (Int16)cmdStr.Length, cmdStr, ref readLen, revByte, ref respTime);
 
-                            if (status == Var.OK)
+                            if (status == Var.LANNOTRA_SUCCESS)
                             {
                                 p.responseTime = respTime;
                                 p.rec = Protocol.ModbusByteToStr(revByte, readLen);
-                                status = Var.OK;
+                                status = Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {
@@ -1064,9 +1064,9 @@ namespace LANNOTRA
                         else
                         {
                             status = ModFun.modWriteInt(io, ref p, attr, SelCh);
-                            if (status == Var.OK)
+                            if (status == Var.LANNOTRA_SUCCESS)
                             {
-                                status = Var.OK;
+                                status = Var.LANNOTRA_SUCCESS;
                             }
                         }
                         break;
@@ -1087,7 +1087,7 @@ namespace LANNOTRA
             Int16 readLen = 0, respTime = 0, status = 0;
             Int32 revIdx = -1;
             string hexAddr = string.Empty, cmd = string.Empty;
-            p.cmdType = Var.READCMD;
+            p.cmdType = (short)Var.dType.analog_get;
             p.cmdName = "7016_CHANNEL_SELECT";
             if (io.useProtocol < 1)
             {
@@ -1117,14 +1117,14 @@ namespace LANNOTRA
                             string prefix = Convert.ToChar(Convert.ToByte(s.Substring(s.Length - 3, 2), 16)).ToString();
                             string strMAC = s.Substring(3, 1);
                             strRspn = string.Format("{0}{1:X2}{2}", prefix, io.netAddress, strMAC);
-                            status = Var.OK;
+                            status = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
                             string prefix = Convert.ToChar(Convert.ToByte(s.Substring(s.Length - 3, 2), 16)).ToString();
                             string strMAC = s.Substring(4, 1);
                             strRspn = string.Format("{0}{1:X2}{2}", prefix, io.netAddress, strMAC);
-                            status = Var.OK;
+                            status = Var.LANNOTRA_SUCCESS;
                         }
                     }
                 }
@@ -1132,7 +1132,7 @@ namespace LANNOTRA
                 {
                     status = IOAPI.doDCONCmd(io, p, ref readLen, p.cmd, ref strRspn, ref respTime);//#AA4(data) -> !AA4(data)
                 }
-                if (status == Var.OK)
+                if (status == Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = respTime;
                     p.rec = strRspn;
@@ -1140,7 +1140,7 @@ namespace LANNOTRA
                     {
                         // Only one hex digit is read, so channels 0 to 15 can be returned.
                         SelCh = Convert.ToInt16(strRspn.Substring(3, 1), 16);
-                        status = Var.OK;
+                        status = Var.LANNOTRA_SUCCESS;
                     }
                     else
                         status = Var.IO_RESPONSE_INVALID;
@@ -1182,13 +1182,13 @@ namespace LANNOTRA
 
                     status = IOAPI.doModbusCmd(io, p, (Int16)cmdStr.Length, cmdStr, ref readLen, revByte, ref respTime);
 
-                    if (status == Var.OK)
+                    if (status == Var.LANNOTRA_SUCCESS)
                     {
                         // Only the low data byte is returned as the channel.
                         SelCh = (Int16)revByte[4];
                         p.responseTime = respTime;
                         p.rec = Protocol.ModbusByteToStr(revByte, readLen);
-                        status = Var.OK;
+                        status = Var.LANNOTRA_SUCCESS;
                     }
                     else
                     {
@@ -1201,7 +1201,7 @@ namespace LANNOTRA
                     UInt16 hold = 0;
                     status = ModFun.modReadInt(io, ref p, addr, attr, ref hold);
 
-                    if (status == Var.OK)
+                    if (status == Var.LANNOTRA_SUCCESS)
                     {
                         SelCh = (Int16)hold;
                         string detail = SelCh.ToString();

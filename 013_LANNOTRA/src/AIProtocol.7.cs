@@ -23,13 +23,13 @@ namespace LANNOTRA
             short result = 0;
 
             p = new CmdDebug("");
-            p.cmdType = (int)Type.W;
+            p.cmdType = (int)Var.dType.analog_set;
             p.cmdName = Var.CHStr(chIndex) + "ALARM_MODE";
             switch (io.useProtocol)
             {
                 #region DCON
                 case (short)Type.Protocol.AUTO:
-                case (short)Type.Protocol.DCON:
+                case (short)ProtocolID.DCON:
                     // Only the DEUROTECH module type builds a DCON command here; for any other
                     // module type nothing is sent and the result stays 0.
                     if (io.module.moduleType == E_MODULE.DEUROTECH)
@@ -60,7 +60,7 @@ namespace LANNOTRA
                             // A negative index after SetCmd means the offline list has no entry
                             // for this key.
                             if (index < 0) result = Protocol.ERROR_OFFLINE_NOT_SUPPORT;
-                            else result = Protocol.ERROR_SUCCESS;
+                            else result = Var.LANNOTRA_SUCCESS;
                         }
 
                         // When online, the device reply replaces the offline result, so a live
@@ -70,7 +70,7 @@ namespace LANNOTRA
                             result = IOAPI.doDCONCmd(io, p, ref wAddr, p.cmd, ref rec, ref responseTime);
                         }
 
-                        if (result == Protocol.ERROR_SUCCESS)
+                        if (result == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = rec;
@@ -85,9 +85,9 @@ namespace LANNOTRA
                     break;
                 #endregion
                 #region Modbus
-                case (short)Type.Protocol.MODBUS_RTU:
-                case (short)Type.Protocol.MODBUS_ASCII:
-                case (short)Type.Protocol.MODBUS_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
                     // Enable AI Alarm
                     ushort quantity = 0;
                     // Default coil address for the per-channel alarm enable, 0x0140 plus channel,
@@ -95,7 +95,7 @@ namespace LANNOTRA
                     ushort startAddress = (ushort)(0x0140 + chIndex);
 
                     p = new CmdDebug("");
-                    p.cmdType = (int)Type.W;
+                    p.cmdType = (int)Var.dType.analog_set;
                     p.cmdName = Var.CHStr(chIndex) + "ENABLE_AI_ALARM";
                     // GetModbusCmd may overwrite startAddress from the module's map; on failure
                     // the address is reset to the default, since the call may have changed it.
@@ -110,7 +110,7 @@ namespace LANNOTRA
 
                     // Enable HIGH/LOW Alarm
                     p = new CmdDebug("");
-                    p.cmdType = (int)Type.W;
+                    p.cmdType = (int)Var.dType.analog_set;
                     p.cmdName = Var.CHStr(chIndex) + "AI_ALARM_MODE";
                     // This lookup runs with startAddress still holding the enable-coil address; on
                     // failure the mode-coil default 0x0150 plus channel replaces it.
@@ -153,14 +153,14 @@ namespace LANNOTRA
             string cmd = String.Empty;
 
             p = new CmdDebug("");
-            p.cmdType = (int)Type.R;
+            p.cmdType = (int)Var.dType.analog_get;
             p.cmdName = Var.CHStr(chIndex) + "ALARM_MODE";
 
             switch (io.useProtocol)
             {
                 #region DCON
                 case (short)Type.Protocol.AUTO:
-                case (short)Type.Protocol.DCON:
+                case (short)ProtocolID.DCON:
                     string cmdStr = string.Empty;
                     string recStr = string.Empty;
 
@@ -190,7 +190,7 @@ namespace LANNOTRA
                             if (cmd.Substring(2, 1) == "D") recStr = "!010";
                             else if (cmd.IndexOf("M") >= 0) recStr = "!011";
                             else if (cmd.IndexOf("L") >= 0) recStr = "!012";
-                            result = Protocol.ERROR_SUCCESS;
+                            result = Var.LANNOTRA_SUCCESS;
                         }
                     }
                     // When online, the live reply replaces any reply built from the offline list.
@@ -199,7 +199,7 @@ namespace LANNOTRA
                         result = IOAPI.doDCONCmd(io, p, ref wAddr, cmdStr, ref recStr, ref responseTime);
                     }
 
-                    if (result == Protocol.ERROR_SUCCESS)
+                    if (result == Var.LANNOTRA_SUCCESS)
                     {
                         p.responseTime = responseTime;
                         p.rec = recStr;
@@ -223,21 +223,21 @@ namespace LANNOTRA
                                 string oldCmd = io.UpdateCmd(ref index, descr, cmd);
                                 str = s[AlarmMode];
                                 io.UpdateDescr(ref io, descr, str);
-                                result = Protocol.ERROR_SUCCESS;
+                                result = Var.LANNOTRA_SUCCESS;
                             }
-                            result = Protocol.ERROR_SUCCESS;
+                            result = Var.LANNOTRA_SUCCESS;
                         }
                         else result = Protocol.ERROR_RECEIVE_FORMAT;
                     }
                     break;
                 #endregion
                 #region Modbus
-                case (short)Type.Protocol.MODBUS_RTU:
-                case (short)Type.Protocol.MODBUS_ASCII:
-                case (short)Type.Protocol.MODBUS_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
                     byte alarmEnable = 0;
                     p = new CmdDebug("");
-                    p.cmdType = (int)Type.R;
+                    p.cmdType = (int)Var.dType.analog_get;
                     p.cmdName = Var.CHStr(chIndex) + "AI_ALARM_ENABLE_STATUS";
 
                     ushort quantity = 1;
@@ -251,7 +251,7 @@ namespace LANNOTRA
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
                     }
                     result = ModFun.modReadCoils(io, ref p, quantity, startAddress, 1, 1, data);
-                    if (result == Protocol.ERROR_SUCCESS)
+                    if (result == Var.LANNOTRA_SUCCESS)
                     {
                         alarmEnable = data[0];
                     }
@@ -264,7 +264,7 @@ namespace LANNOTRA
                     else
                     {
                         p = new CmdDebug("");
-                        p.cmdType = (int)Type.R;
+                        p.cmdType = (int)Var.dType.analog_get;
                         p.cmdName = Var.CHStr(chIndex) + "AI_ALARM_MODE";
                         quantity = 1;
                         startAddress = (ushort)(0x0150 + chIndex);
@@ -277,7 +277,7 @@ namespace LANNOTRA
                         // (momentary) or 2 (latch); the read result is discarded and success is
                         // always returned.
                         AlarmMode = (short)(data[0]+1);
-                        result = Protocol.ERROR_SUCCESS;
+                        result = Var.LANNOTRA_SUCCESS;
                     }
                     str = String.Format("{0}", s[AlarmMode]);
                     io.UpdateDescr(ref io, p.cmdName, str);
@@ -308,7 +308,7 @@ namespace LANNOTRA
 
             // Unlike the other methods, p is not recreated here, so the caller must pass an
             // existing CmdDebug.
-            p.cmdType = (int)Type.W;
+            p.cmdType = (int)Var.dType.analog_set;
             // hilo -1 means both limits; 0 and 1 index HiLoStr, so other values would fail.
             if (hilo == -1)
             {
@@ -323,7 +323,7 @@ namespace LANNOTRA
             {
                 #region DCON
                 case (short)Type.Protocol.AUTO:
-                case (short)Type.Protocol.DCON:
+                case (short)ProtocolID.DCON:
                     if (io.module.moduleType == E_MODULE.DEUROTECH)
                     {
                         //Eurotech
@@ -380,7 +380,7 @@ namespace LANNOTRA
                                 p.cmdName = tmpCmd;
                             }
                             if (index < 0) result = Protocol.ERROR_OFFLINE_NOT_SUPPORT;
-                            else result = Protocol.ERROR_SUCCESS;
+                            else result = Var.LANNOTRA_SUCCESS;
                         }
 
                         if (!io.isOffline)
@@ -388,7 +388,7 @@ namespace LANNOTRA
                             result = IOAPI.doDCONCmd(io, p, ref wAddr, p.cmd, ref rec, ref responseTime);
                         }
 
-                        if (result == Protocol.ERROR_SUCCESS)
+                        if (result == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = rec;
@@ -401,9 +401,9 @@ namespace LANNOTRA
                     break;
                 #endregion
                 #region Modbus
-                case (short)Type.Protocol.MODBUS_RTU:
-                case (short)Type.Protocol.MODBUS_ASCII:
-                case (short)Type.Protocol.MODBUS_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
                     // The function code 5 (write single coil) is passed through the quantity slot,
                     // so a map hit may replace it.
                     ushort offset = 5;
@@ -436,11 +436,11 @@ namespace LANNOTRA
                         byte[] sndData = Protocol.ModbusStrToByte(p.cmd);
                         byte[] rcvData = new byte[1024];
                         result = IOAPI.doModbusCmd(io, p, (short)sndData.Length, sndData, ref wAddr, rcvData, ref responseTime);
-                        if (result == Protocol.ERROR_SUCCESS)
+                        if (result == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = Protocol.ModbusByteToStr(rcvData, wAddr);
-                            result = Protocol.ERROR_SUCCESS;
+                            result = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -453,9 +453,9 @@ namespace LANNOTRA
                         // When a map entry exists, the mapped coil is written off without checking
                         // hilo.
                         result = ModFun.modWriteSingleCoil(io, ref p, startAddress, false);
-                        if (result == Protocol.ERROR_SUCCESS)
+                        if (result == Var.LANNOTRA_SUCCESS)
                         {
-                            result = Protocol.ERROR_SUCCESS;
+                            result = Var.LANNOTRA_SUCCESS;
                         }
                     }
                     break;
@@ -491,14 +491,14 @@ namespace LANNOTRA
             string[] s = new string[] { "Disable", "Momentary", "Latch" };
 
 
-            p.cmdType = (int)Type.R;
+            p.cmdType = (int)Var.dType.analog_get;
             p.cmdName = "CH" + chIndex.ToString() + "_" + Var.HiLoStr[HiLo] + "ALARM_CONFIG";
 
             switch (io.useProtocol)
             {
                 #region DCON
                 case (short)Type.Protocol.AUTO:
-                case (short)Type.Protocol.DCON:
+                case (short)ProtocolID.DCON:
                     string cmdStr = string.Empty;
                     string rec = string.Empty;
 
@@ -550,7 +550,7 @@ namespace LANNOTRA
                                 else if (cmd.Substring(13, 1) == "L") tmp = cmd.Substring(4, 7) + "2O" + cmd.Substring(15, 1);
                             }
                             rec = String.Format("{0}{1:X2}{2}", chCmd, io.netAddress, tmp);
-                            result = Protocol.ERROR_SUCCESS;
+                            result = Var.LANNOTRA_SUCCESS;
                         }
                     }
 
@@ -559,7 +559,7 @@ namespace LANNOTRA
                         result = IOAPI.doDCONCmd(io, p, ref wAddr, p.cmd, ref rec, ref responseTime);
                     }
 
-                    if (result == Protocol.ERROR_SUCCESS)
+                    if (result == Var.LANNOTRA_SUCCESS)
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
@@ -618,23 +618,23 @@ namespace LANNOTRA
                                 str = String.Format("Alarm limit {0}, Alarm Mode {1}, DO Ch {2}", limit, s[alarmMode], alarmDOCh);
                                 io.UpdateDescr(ref io, descr, str);
                             }
-                            result = Protocol.ERROR_SUCCESS;
+                            result = Var.LANNOTRA_SUCCESS;
                         }
                         else result = Protocol.ERROR_RECEIVE_FORMAT;
                     }
                     break;
                 #endregion
                 #region Modbus
-                case (short)Type.Protocol.MODBUS_RTU:
-                case (short)Type.Protocol.MODBUS_ASCII:
-                case (short)Type.Protocol.MODBUS_TCP:
+                case (short)ProtocolID.Modbus_RTU:
+                case (short)ProtocolID.Modbus_ASCII:
+                case (short)ProtocolID.Modbus_TCP:
                     // HIGH/LOW Alarm Enable/Disable Status
                     ushort quantity = 0;
                     ushort startAddress = 0;
 
                     byte alarmEnable = 0;
                     p = new CmdDebug("");
-                    p.cmdType = (int)Type.R;
+                    p.cmdType = (int)Var.dType.analog_get;
                     p.cmdName = Var.CHStr(chIndex) + Var.HiLoStr[HiLo] + "ALARM_ENABLE_STATUS";
                     quantity = 1;
 
@@ -661,7 +661,7 @@ namespace LANNOTRA
                         byte[] sndData = Protocol.ModbusStrToByte(p.cmd);
                         byte[] rcvData = new byte[1024];
                         result = IOAPI.doModbusCmd(io, p, (short)sndData.Length, sndData, ref wAddr, rcvData, ref responseTime);
-                        if (result == Protocol.ERROR_SUCCESS)
+                        if (result == Var.LANNOTRA_SUCCESS)
                         {
                             // rcvData[3] is the first data byte after address, function and byte
                             // count; only bit patterns 0 or 1 are expected, since the value
@@ -669,7 +669,7 @@ namespace LANNOTRA
                             alarmEnable = rcvData[3];
                             p.responseTime = responseTime;
                             p.rec = Protocol.ModbusByteToStr(rcvData, wAddr);
-                            result = Protocol.ERROR_SUCCESS;
+                            result = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -681,10 +681,10 @@ namespace LANNOTRA
                     {
                         byte[] data = new byte[1];
                         result = ModFun.modReadCoils(io, ref p, quantity, startAddress, 1, 1, data);
-                        if (result == Protocol.ERROR_SUCCESS)
+                        if (result == Var.LANNOTRA_SUCCESS)
                         {
                             alarmEnable = data[0];
-                            result = Protocol.ERROR_SUCCESS;
+                            result = Var.LANNOTRA_SUCCESS;
                         }
                     }
                     // If the read failed, alarmEnable is still 0 and the alarm is reported as
@@ -699,7 +699,7 @@ namespace LANNOTRA
                     else
                     {
                         p = new CmdDebug("");
-                        p.cmdType = (int)Type.R;
+                        p.cmdType = (int)Var.dType.analog_get;
                         p.cmdName = Var.CHStr(chIndex) + Var.HiLoStr[HiLo] + "ALARM_MODE";
                         // The lookup reuses quantity and startAddress from the enable read, and
                         // the fallback resets both.
@@ -721,14 +721,14 @@ namespace LANNOTRA
                             byte[] sndData = Protocol.ModbusStrToByte(p.cmd);
                             byte[] rcvData = new byte[1024];
                             result = IOAPI.doModbusCmd(io, p, (short)sndData.Length, sndData, ref wAddr, rcvData, ref responseTime);
-                            if (result == Protocol.ERROR_SUCCESS)
+                            if (result == Var.LANNOTRA_SUCCESS)
                             {
                                 // The raw mode byte is shifted by one to match the table, giving 1
                                 // for momentary and 2 for latch.
                                 alarmMode = (short)(rcvData[3] + 1);
                                 p.responseTime = responseTime;
                                 p.rec = Protocol.ModbusByteToStr(rcvData, wAddr);
-                                result = Protocol.ERROR_SUCCESS;
+                                result = Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {
@@ -740,10 +740,10 @@ namespace LANNOTRA
                         {
                             byte[] data = new byte[1];
                             result = ModFun.modReadCoils(io, ref p, quantity, startAddress, 1, 1, data);
-                            if (result == Protocol.ERROR_SUCCESS)
+                            if (result == Var.LANNOTRA_SUCCESS)
                             {
                                 alarmMode = (short)(data[0] + 1);
-                                result = Protocol.ERROR_SUCCESS;
+                                result = Var.LANNOTRA_SUCCESS;
                             }
                         }
                     }
@@ -754,7 +754,7 @@ namespace LANNOTRA
 
                     // HIGH/LOW Alarm Limit
                     p = new CmdDebug("");
-                    p.cmdType = (int)Type.R;
+                    p.cmdType = (int)Var.dType.analog_get;
                     p.cmdName = Var.CHStr(chIndex) + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
                     if (!ModbusTool.GetModbusCmd(io, ref p, chIndex, 1, ref quantity, ref startAddress))
                     {
@@ -775,7 +775,7 @@ namespace LANNOTRA
                         byte[] sndData = Protocol.ModbusStrToByte(p.cmd);
                         byte[] rcvData = new byte[1024];
                         result = IOAPI.doModbusCmd(io, p, (short)sndData.Length, sndData, ref wAddr, rcvData, ref responseTime);
-                        if (result == Protocol.ERROR_SUCCESS)
+                        if (result == Var.LANNOTRA_SUCCESS)
                         {
                             // Two big-endian bytes become a signed 16-bit limit, so 0xFF 0xF6
                             // gives -10; on this path the limit is a raw integer and not the
@@ -783,7 +783,7 @@ namespace LANNOTRA
                             limit = (short)(rcvData[3] * 256 + rcvData[4]);
                             p.responseTime = responseTime;
                             p.rec = Protocol.ModbusByteToStr(rcvData, wAddr);
-                            result = Protocol.ERROR_SUCCESS;
+                            result = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -795,7 +795,7 @@ namespace LANNOTRA
                     {
                         ushort us = 0;
                         result = ModFun.modReadInt(io, ref p, quantity, startAddress, ref us);
-                        if (result == Protocol.ERROR_SUCCESS)
+                        if (result == Var.LANNOTRA_SUCCESS)
                         {
                             limit = (short)us;
                         }
@@ -805,7 +805,7 @@ namespace LANNOTRA
 
                     // HIGH/LOW Alarm DO Channel
                     p = new CmdDebug("");
-                    p.cmdType = (int)Type.R;
+                    p.cmdType = (int)Var.dType.analog_get;
                     p.cmdName = Var.CHStr(chIndex) + Var.HiLoStr[HiLo] + "ALARM_DOCH";
                     if (!ModbusTool.GetModbusCmd(io, ref p, chIndex, 1, ref quantity, ref startAddress))
                     {
@@ -820,12 +820,12 @@ namespace LANNOTRA
                         byte[] sndData = Protocol.ModbusStrToByte(p.cmd);
                         byte[] rcvData = new byte[1024];
                         result = IOAPI.doModbusCmd(io, p, (short)sndData.Length, sndData, ref wAddr, rcvData, ref responseTime);
-                        if (result == Protocol.ERROR_SUCCESS)
+                        if (result == Var.LANNOTRA_SUCCESS)
                         {
                             alarmDOCh = rcvData[4];
                             p.responseTime = responseTime;
                             p.rec = Protocol.ModbusByteToStr(rcvData, wAddr);
-                            result = Protocol.ERROR_SUCCESS;
+                            result = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -837,10 +837,10 @@ namespace LANNOTRA
                     {
                         ushort us = 0;
                         result = ModFun.modReadInt(io, ref p, quantity, startAddress, ref us);
-                        if (result == Protocol.ERROR_SUCCESS)
+                        if (result == Var.LANNOTRA_SUCCESS)
                         {
                             alarmDOCh = (short)us;
-                            result = Protocol.ERROR_SUCCESS;
+                            result = Var.LANNOTRA_SUCCESS;
                         }
                     }
                     str = String.Format("{0}", alarmDOCh);

@@ -22,7 +22,7 @@ namespace LANNOTRA
 						periodTime=0;
 						// Protocol values below Modbus_TCP take the ASCII command path; Modbus_TCP
 						// and above read registers instead.
-						if( io.useProtocol < (int)sellaviaProtoType.Modbus_TCP)
+						if( io.useProtocol < (int)ProtocolID.Modbus_TCP)
 						{
 								string pro="";
 								string returnStr="";
@@ -93,7 +93,7 @@ namespace LANNOTRA
 
 						levelTime = 0;
 
-						if( io.useProtocol < (int)sellaviaProtoType.Modbus_TCP)
+						if( io.useProtocol < (int)ProtocolID.Modbus_TCP)
 						{
 								string pro="";
 								string returnStr="";
@@ -161,7 +161,7 @@ namespace LANNOTRA
 						// pass an existing record.
 						p.cmdType=-1;	
 						p.cmdName = Var.CHStr(chIndex) +"DI_PULSE_DUTY";
-						if( io.useProtocol < (int)sellaviaProtoType.Modbus_TCP)
+						if( io.useProtocol < (int)ProtocolID.Modbus_TCP)
 						{
 
 								string  NLrec = string.Empty;

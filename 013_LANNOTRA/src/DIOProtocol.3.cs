@@ -44,7 +44,7 @@ namespace LANNOTRA
           num3 = IOAPI.doDCONCmd(io, p, ref responseTime, str1, ref rec, ref error);
           if (num3 == (short) 0)
           {
-            p.responseTime = (long) error;
+            p.responseTime = (short) error;
             p.rec = rec;
             if (rec[0] == '!')
             {
@@ -81,12 +81,12 @@ namespace LANNOTRA
           for (int index = 0; index < (int) num1; ++index)
             latchValue += (uint) receive[3 + index] << index * 8;
           Protocol.toBinary(latchValue, io.module.diCh, latchBitArr);
-          p.responseTime = (long) error;
+          p.responseTime = (short) error;
           p.rec = Protocol.ModbusByteToStr(receive, responseTime);
         }
         else
         {
-          p.responseTime = (long) error;
+          p.responseTime = (short) error;
           p.rec = Protocol.ModbusByteToStr(receive, responseTime);
         }
       }
@@ -132,7 +132,7 @@ namespace LANNOTRA
           num1 = IOAPI.doDCONCmd(io, p, ref responseTime, str1, ref rec, ref error);
           if (num1 == (short) 0)
           {
-            p.responseTime = (long) error;
+            p.responseTime = (short) error;
             p.rec = rec;
             if (rec[0] != '!')
               num1 = (short) 12;
@@ -154,12 +154,12 @@ namespace LANNOTRA
         num1 = IOAPI.doModbusCmd(io, p, (short) cmd.Length, cmd, ref responseTime, receive, ref error);
         if (num1 == (short) 0)
         {
-          p.responseTime = (long) error;
+          p.responseTime = (short) error;
           p.rec = Protocol.ModbusByteToStr(receive, responseTime);
         }
         else
         {
-          p.responseTime = (long) error;
+          p.responseTime = (short) error;
           p.rec = Protocol.ModbusByteToStr(receive, responseTime);
         }
       }
@@ -186,7 +186,7 @@ namespace LANNOTRA
       num = IOAPI.doDCONCmd(io, p, ref responseTime, p.cmd, ref rec, ref error);
       if (num == (short) 0)
       {
-        p.responseTime = (long) error;
+        p.responseTime = (short) error;
         p.rec = rec;
         if (rec[0] == '!')
         {
@@ -252,7 +252,7 @@ namespace LANNOTRA
       short num3 = IOAPI.doDCONCmd(io, p, ref num1, p.cmd, ref rec, ref error);
       if (num3 == (short) 0)
       {
-        p.responseTime = (long) error;
+        p.responseTime = (short) error;
         p.rec = rec;
         if (rec[0] == '!')
           num3 = (short) 0;
@@ -277,7 +277,7 @@ namespace LANNOTRA
       short num3 = IOAPI.doDCONCmd(io, p, ref num1, p.cmd, ref rec, ref error);
       if (num3 == (short) 0)
       {
-        p.responseTime = (long) error;
+        p.responseTime = (short) error;
         p.rec = rec;
         if (rec[0] == '!')
           num3 = (short) 0;
@@ -301,7 +301,7 @@ namespace LANNOTRA
       short num3 = IOAPI.doDCONCmd(io, p, ref num1, p.cmd, ref rec, ref error);
       if (num3 == (short) 0)
       {
-        p.responseTime = (long) error;
+        p.responseTime = (short) error;
         p.rec = rec;
         if (rec[0] == '!')
           num3 = (short) 0;
@@ -324,7 +324,7 @@ namespace LANNOTRA
       num = IOAPI.doDCONCmd(io, p, ref responseTime, p.cmd, ref str2, ref error);
       if (num == (short) 0)
       {
-        p.responseTime = (long) error;
+        p.responseTime = (short) error;
         p.rec = str2;
         if (str2[0] == '!')
         {
@@ -381,7 +381,7 @@ namespace LANNOTRA
           num = IOAPI.doDCONCmd(io, p, ref responseTime, p.cmd, ref str2, ref error);
         if (num == (short) 0)
         {
-          p.responseTime = (long) error;
+          p.responseTime = (short) error;
           p.rec = str2;
           if (str2[0] != '!')
             return 12;
@@ -413,12 +413,12 @@ namespace LANNOTRA
           num = IOAPI.doModbusCmd(io, p, (short) cmd.Length, cmd, ref responseTime, receive, ref error);
           if (num == (short) 0)
           {
-            p.responseTime = (long) error;
+            p.responseTime = (short) error;
             p.rec = Protocol.ModbusByteToStr(receive, responseTime);
           }
           else
           {
-            p.responseTime = (long) error;
+            p.responseTime = (short) error;
             p.rec = Protocol.ModbusByteToStr(receive, responseTime);
           }
         }
@@ -440,11 +440,11 @@ namespace LANNOTRA
           num = IOAPI.doModbusCmd(io, p, (short) cmd.Length, cmd, ref responseTime, receive, ref error);
           if (num == (short) 0)
           {
-            p.responseTime = (long) error;
+            p.responseTime = (short) error;
             p.rec = Protocol.ModbusByteToStr(receive, responseTime);
             return (short) 0;
           }
-          p.responseTime = (long) error;
+          p.responseTime = (short) error;
           p.rec = Protocol.ModbusByteToStr(receive, responseTime);
           return num;
         }
@@ -507,7 +507,7 @@ namespace LANNOTRA
           num1 = IOAPI.doDCONCmd(io, p, ref responseTime, p.cmd, ref str2, ref error);
         if (num1 == (short) 0)
         {
-          p.responseTime = (long) error;
+          p.responseTime = (short) error;
           p.rec = str2;
           if (str2[0] == '!')
           {
@@ -612,12 +612,12 @@ namespace LANNOTRA
             // The register arrives big-endian at bytes 3 and 4 of the raw reply. 0x01 then 0x2C
             // gives 300.
             wdtTime = (short) (((int) responseCmd1[3] << 8) + (int) responseCmd1[4]);
-            p.responseTime = (long) error;
+            p.responseTime = (short) error;
             p.rec = Protocol.ModbusByteToStr(responseCmd1, responseTime);
           }
           else
           {
-            p.responseTime = (long) error;
+            p.responseTime = (short) error;
             p.rec = Protocol.ModbusByteToStr(responseCmd1, responseTime);
           }
         }
@@ -643,12 +643,12 @@ namespace LANNOTRA
           if (num1 == (short) 0)
           {
             wdtEnable = (short) responseCmd2[3];
-            p.responseTime = (long) error;
+            p.responseTime = (short) error;
             p.rec = Protocol.ModbusByteToStr(responseCmd2, responseTime);
           }
           else
           {
-            p.responseTime = (long) error;
+            p.responseTime = (short) error;
             p.rec = Protocol.ModbusByteToStr(responseCmd2, responseTime);
           }
         }
@@ -778,7 +778,7 @@ namespace LANNOTRA
           num = IOAPI.doDCONCmd(io, p, ref responseTime, str2, ref rec, ref error);
         if (num == (short) 0)
         {
-          p.responseTime = (long) error;
+          p.responseTime = (short) error;
           p.rec = rec;
           if (rec[0] == '!')
           {
@@ -805,12 +805,12 @@ namespace LANNOTRA
         {
           // Any non-zero first data byte counts as an active watchdog alarm.
           wdtStatus = (int) receive[3] > 0;
-          p.responseTime = (long) error;
+          p.responseTime = (short) error;
           p.rec = Protocol.ModbusByteToStr(receive, responseTime);
         }
         else
         {
-          p.responseTime = (long) error;
+          p.responseTime = (short) error;
           p.rec = Protocol.ModbusByteToStr(receive, responseTime);
         }
       }
@@ -848,7 +848,7 @@ namespace LANNOTRA
           num1 = IOAPI.doDCONCmd(io, p, ref responseTime, str2, ref rec, ref error);
         if (num1 == (short) 0)
         {
-          p.responseTime = (long) error;
+          p.responseTime = (short) error;
           p.rec = rec;
           if (rec[0] != '!')
             num1 = (short) 12;
@@ -867,12 +867,12 @@ namespace LANNOTRA
         num1 = IOAPI.doModbusCmd(io, p, (short) cmd.Length, cmd, ref responseTime, receive, ref error);
         if (num1 == (short) 0)
         {
-          p.responseTime = (long) error;
+          p.responseTime = (short) error;
           p.rec = Protocol.ModbusByteToStr(receive, responseTime);
         }
         else
         {
-          p.responseTime = (long) error;
+          p.responseTime = (short) error;
           p.rec = Protocol.ModbusByteToStr(receive, responseTime);
         }
       }
@@ -913,7 +913,7 @@ namespace LANNOTRA
         num1 = IOAPI.doDCONCmd(io, p, ref responseTime, p.cmd, ref str2, ref error);
       if (num1 == (short) 0)
       {
-        p.responseTime = (long) error;
+        p.responseTime = (short) error;
         p.rec = str2;
         if (str2[0] != '!')
           num1 = (short) 12;

@@ -701,7 +701,7 @@ namespace LANNOTRA
             //~DIOCommand
             switch (io.useProtocol) {
                 case (int)ProtocolType.CP_INIT:
-                case (int)ProtocolType.CP_DCON:
+                case (int)ProtocolID.DCON:
                     if (io.module.moduleType == -1) {
                         string cmdStr = string.Empty;
                         string recStr = string.Empty;
@@ -724,9 +724,9 @@ namespace LANNOTRA
                         return res;
                     }
 					break;
-				case (int)ProtocolType.CP_MODBUS_FLOAT: 
-				case (int)ProtocolType.CP_MODBUS_LITTLE:	// 讀：[03]，寫：[16]
-				case (int)ProtocolType.CP_MODBUS_BIG:		// 讀：[03]，寫：[16]
+				case (int)ProtocolID.Modbus_RTU: 
+				case (int)ProtocolID.Modbus_TCP:	// 讀：[03]，寫：[16]
+				case (int)ProtocolID.Modbus_ASCII:		// 讀：[03]，寫：[16]
 					res = 13;
 					break;
 				default:
@@ -750,7 +750,7 @@ namespace LANNOTRA
 
             switch (io.useProtocol) {
                 case (int)ProtocolType.CP_INIT:
-                case (int)ProtocolType.CP_DCON:
+                case (int)ProtocolID.DCON:
 					string cmdStr = string.Empty;
 					string strRecv = string.Empty;
 
@@ -776,9 +776,9 @@ namespace LANNOTRA
 							res = 12;
 					}
 					break;
-				case (int)ProtocolType.CP_MODBUS_FLOAT: 
-				case (int)ProtocolType.CP_MODBUS_LITTLE:	// 讀：[03]，寫：[16]
-				case (int)ProtocolType.CP_MODBUS_BIG:		// 讀：[03]，寫：[16]
+				case (int)ProtocolID.Modbus_RTU: 
+				case (int)ProtocolID.Modbus_TCP:	// 讀：[03]，寫：[16]
+				case (int)ProtocolID.Modbus_ASCII:		// 讀：[03]，寫：[16]
 					break;
 				default:
 					break;
@@ -799,7 +799,7 @@ namespace LANNOTRA
 
             switch (io.useProtocol) {
                 case (int)ProtocolType.CP_INIT:
-                case (int)ProtocolType.CP_DCON: // ~**LC0<OP Option>
+                case (int)ProtocolID.DCON: // ~**LC0<OP Option>
                     string cmdStr = string.Empty;
                     string recStr = string.Empty;
 
@@ -831,9 +831,9 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case (int)ProtocolType.CP_MODBUS_FLOAT:
-				case (int)ProtocolType.CP_MODBUS_LITTLE:	// 讀：[03]，寫：[16]
-				case (int)ProtocolType.CP_MODBUS_BIG:	    // 讀：[03]，寫：[16]
+                case (int)ProtocolID.Modbus_RTU:
+				case (int)ProtocolID.Modbus_TCP:	// 讀：[03]，寫：[16]
+				case (int)ProtocolID.Modbus_ASCII:	    // 讀：[03]，寫：[16]
                     ushort addr = 0x0111;
                     ushort[] data = new ushort[14];
 					ushort datacnt = 0;
@@ -881,7 +881,7 @@ namespace LANNOTRA
 
             switch (io.useProtocol) { 
                 case (int)ProtocolType.CP_INIT:
-                case (int)ProtocolType.CP_DCON:
+                case (int)ProtocolID.DCON:
 					string cmdStr = string.Empty;
 					string recsStr = string.Empty;
 
@@ -936,9 +936,9 @@ namespace LANNOTRA
 						}
 					}
 					break;
-				case (int)ProtocolType.CP_MODBUS_FLOAT:
-				case (int)ProtocolType.CP_MODBUS_LITTLE:	// 讀：[03]，寫：[16]
-				case (int)ProtocolType.CP_MODBUS_BIG:		// 讀：[03]，寫：[16]
+				case (int)ProtocolID.Modbus_RTU:
+				case (int)ProtocolID.Modbus_TCP:	// 讀：[03]，寫：[16]
+				case (int)ProtocolID.Modbus_ASCII:		// 讀：[03]，寫：[16]
 					ushort cmdAddr = 0x0003;
 					ushort sAddr = 0x0111;
 					string strCmd = string.Empty;
@@ -1022,7 +1022,7 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 case (int)ProtocolType.CP_INIT:
-                case (int)ProtocolType.CP_DCON:
+                case (int)ProtocolID.DCON:
                     string cmdStr = string.Empty;
                     string recStr = string.Empty;
 
@@ -1032,7 +1032,7 @@ namespace LANNOTRA
                         {
                             // PIR130 units with firmware 305 or lower get no command, so cmdStr
                             // stays empty.
-                            if (io.module.ID == "PIR130" && Utility.ToFirmware(io.module.Firmware) <= 305)
+                            if (io.module.ID == "PIR130" && DCONDatabase.ToFirmware(io.module.Firmware) <= 305)
                             {
                                 // hardware designs not support
                             }
@@ -1071,9 +1071,9 @@ namespace LANNOTRA
                         }
                     }
                     break;
-                case (int)ProtocolType.CP_MODBUS_FLOAT:
-                case (int)ProtocolType.CP_MODBUS_LITTLE:	// 讀：[03]，寫：[16]
-				case (int)ProtocolType.CP_MODBUS_BIG:		// 讀：[03]，寫：[16]
+                case (int)ProtocolID.Modbus_RTU:
+                case (int)ProtocolID.Modbus_TCP:	// 讀：[03]，寫：[16]
+				case (int)ProtocolID.Modbus_ASCII:		// 讀：[03]，寫：[16]
                     ushort addr = 0x0203;
                     ushort[] data = new ushort[14];
 					ushort datacnt = 0;

@@ -13,7 +13,7 @@ namespace LANNOTRA
             string valStr = string.Empty;
             string str = string.Empty;
             string resCmd = string.Empty;
-            p.cmdType = CMDTYPE_POI.GET;
+            p.cmdType = (short)Var.dType.analog_get;
             p.cmdName = "POWERON_DELAY_TIME";
 
             switch (io.useProtocol)
@@ -146,7 +146,7 @@ namespace LANNOTRA
             short tryTimes = 0;
             short responseTime = 0;
             short err = 0;
-            p.cmdType = CMDTYPE_POI.SET;
+            p.cmdType = (short)Var.dType.analog_set;
             p.cmdName = "PIR_LUMINANCE";
 
             switch (io.useProtocol)
@@ -237,7 +237,7 @@ namespace LANNOTRA
             string valStr = string.Empty;
             string str = string.Empty;
             string resCmd = string.Empty;
-            p.cmdType = CMDTYPE_POI.GET;
+            p.cmdType = (short)Var.dType.analog_get;
             p.cmdName = "PIR_LUMINANCE";
 
             switch (io.useProtocol)
@@ -346,7 +346,7 @@ namespace LANNOTRA
             short tryTimes = 0;
             short responseTime = 0;
             short err = 0;
-            p.cmdType = CMDTYPE_POI.SET;
+            p.cmdType = (short)Var.dType.analog_set;
             p.cmdName = "PIR_ON_DELAY_TIME";
 
             switch (io.useProtocol)
@@ -428,7 +428,7 @@ namespace LANNOTRA
             string valStr = string.Empty;
             string str = string.Empty;
             string resCmd = string.Empty;
-            p.cmdType = CMDTYPE_POI.GET;
+            p.cmdType = (short)Var.dType.analog_get;
             p.cmdName = "PIR_ON_DELAY_TIME";
 
             switch (io.useProtocol)
@@ -538,7 +538,7 @@ namespace LANNOTRA
             short tryTimes = 0;
             short responseTime = 0;
             short err = 0;
-            p.cmdType = CMDTYPE_POI.SET;
+            p.cmdType = (short)Var.dType.analog_set;
             p.cmdName = "PIR_BUZZER_MODE";
 
             switch (io.useProtocol)
@@ -635,7 +635,7 @@ namespace LANNOTRA
             string valStr = string.Empty;
             string str = string.Empty;
             string resCmd = string.Empty;
-            p.cmdType = CMDTYPE_POI.GET;
+            p.cmdType = (short)Var.dType.analog_get;
             p.cmdName = "PIR_BUZZER_MODE";
 
             switch (io.useProtocol)
@@ -792,7 +792,7 @@ namespace LANNOTRA
             short tryTimes = 0;
             short responseTime = 0;
             short err = 0;
-            p.cmdType = CMDTYPE_POI.SET;
+            p.cmdType = (short)Var.dType.analog_set;
             p.cmdName = "PIR_SENSITIVITY";
 
             switch (io.useProtocol)
@@ -875,7 +875,7 @@ namespace LANNOTRA
             string valStr = string.Empty;
             string str = string.Empty;
             string resCmd = string.Empty;
-            p.cmdType = CMDTYPE_POI.GET;
+            p.cmdType = (short)Var.dType.analog_get;
             p.cmdName = "PIR_SENSITIVITY";
 
             switch (io.useProtocol)
@@ -1026,7 +1026,7 @@ namespace LANNOTRA
             short tryTimes = 0;
             string cmd = string.Empty;
             string rec = string.Empty;
-            p.cmdType = CMDTYPE_POI.GET;
+            p.cmdType = (short)Var.dType.analog_get;
             // Only DCON is handled. Other protocols return -1.
             switch (io.useProtocol)
             {
@@ -1076,7 +1076,7 @@ namespace LANNOTRA
             short tryTimes = 0;
             string cmd = string.Empty;
             string rec = string.Empty;
-            p.cmdType = CMDTYPE_POI.SET;
+            p.cmdType = (short)Var.dType.analog_set;
             // This runs regardless of useProtocol. Only the module type decides whether the
             // command is sent.
             if (io.module.moduleType == -1)
@@ -1120,7 +1120,7 @@ namespace LANNOTRA
             short tryTimes = 0;
             string cmd = string.Empty;
             string rec = string.Empty;
-            p.cmdType = CMDTYPE_POI.GET;
+            p.cmdType = (short)Var.dType.analog_get;
             if (io.module.moduleType == -1)
             {
                 return 13;
@@ -1157,7 +1157,7 @@ namespace LANNOTRA
             short tryTimes = 0;
 
             //check if has cmd
-            p.cmdType = CMDTYPE_POI.GET;
+            p.cmdType = (short)Var.dType.analog_get;
             int index = -1;
             string str = string.Empty;
             string resCmd = string.Empty;
@@ -1280,7 +1280,7 @@ namespace LANNOTRA
             short tryTimes = 0;
             short responseTime = 0;
             short err = 0;
-            p.cmdType = CMDTYPE_POI.SET;
+            p.cmdType = (short)Var.dType.analog_set;
             p.cmdName = "DI_SHORT_CIRCUIT_ALARM_CONFIG";
 
 

@@ -9,7 +9,7 @@ namespace LANNOTRA
         {
             // Writes every digital output at once from doValue, bit 0 being channel 0. It uses the
             // ASCII command set when useProtocol is below 1 and Modbus otherwise. It returns 0 or
-            // Var.ERR_CARD_NO_ERR on success, 12 when the module answers with an unexpected lead
+            // Var.LANNOTRA_SUCCESS on success, 12 when the module answers with an unexpected lead
             // character, or the code passed up from the transport call.
             short RecLen = 0;
             short responseTime = 0;
@@ -132,7 +132,7 @@ namespace LANNOTRA
                     byte[] cmd = Protocol.ModbusStrToByte(p.cmd);
                     byte[] rec = new byte[1024];
                     ret = IOAPI.doModbusCmd(io, p, (short)cmd.Length, cmd, ref RecLen, rec, ref responseTime);
-                    if (ret == Var.NO_ERR)
+                    if (ret == Var.LANNOTRA_SUCCESS)
                     {
                         p.responseTime = responseTime;
                         p.rec = Protocol.ModbusByteToStr(rec, RecLen);
@@ -143,7 +143,7 @@ namespace LANNOTRA
                             if (io.wdtTimeout)
                                 EventCenter.OnIOConfigEvent(io, 1, "Host WDT Timeout", "Module Enter Safe Value,Clear WDT Status Before Output");
                         }
-                        ret = Var.ERR_CARD_NO_ERR;
+                        ret = Var.LANNOTRA_SUCCESS;
                     }
                     else
                     {
@@ -171,14 +171,14 @@ namespace LANNOTRA
                     // quantity, while doByteCh is the data byte count.
                     short doByteCount= io.module.doCh;
                     ret = ModFun.modWriteCoils(io, ref p, offVal, doByteCount, doByteCh, w_doValue);
-                    if (ret == Var.ERR_CARD_NO_ERR)
+                    if (ret == Var.LANNOTRA_SUCCESS)
                     {
                         if (io.quit == false)
                         {
                             if (io.wdtTimeout)
                                 EventCenter.OnIOConfigEvent(io, 1, "Host WDT Timeout", "Module Enter Safe Value,Clear WDT Status Before Output");
                         }
-                        ret = Var.ERR_CARD_NO_ERR;
+                        ret = Var.LANNOTRA_SUCCESS;
                     }
                 }
             }
@@ -270,7 +270,7 @@ namespace LANNOTRA
                     ret = IOAPI.doModbusCmd(io, p, (short)cmd.Length, cmd, ref RecLen, rec, ref responseTime);
                     string info = string.Empty;
                     info = string.Format("WDO cmd {0} , rec {1}", p.cmd, p.rec);
-                    if (ret == Var.NO_ERR)
+                    if (ret == Var.LANNOTRA_SUCCESS)
                     {
                         if (io.quit == false)
                         {
@@ -281,7 +281,7 @@ namespace LANNOTRA
                         p.rec = Protocol.ModbusByteToStr(rec, RecLen);
                         // Returns at once on success. The failure branch falls through and returns
                         // the transport code.
-                        return Var.NO_ERR;
+                        return Var.LANNOTRA_SUCCESS;
                     }
                     else
                     {
@@ -362,7 +362,7 @@ namespace LANNOTRA
                         string t1=Convert.ToChar(Convert.ToByte(offlineCmd.Substring(offlineCmd.Length - 3, 2), 16)).ToString();
                         string t2 = offlineCmd.Substring(2, offlineCmd.Length - 5);
                         rec = t1 + string.Format("{0:X2}", io.netAddress) + t2;
-                        ret = Var.NO_ERR;
+                        ret = Var.LANNOTRA_SUCCESS;
                     }
                 }
                 
@@ -440,7 +440,7 @@ namespace LANNOTRA
                     byte[] cmd = Protocol.ModbusStrToByte(p.cmd);
                     byte[] rec = new byte[1024];
                     ret = IOAPI.doModbusCmd(io, p, (short)cmd.Length, cmd, ref RecLen, rec, ref responseTime);
-                    if (ret == Var.NO_ERR)
+                    if (ret == Var.LANNOTRA_SUCCESS)
                     {
                         for (short chIndex = 0; chIndex < doByteCh; chIndex++)
                             doValue += ((uint)rec[3 + chIndex] << (chIndex) * 8);
@@ -460,7 +460,7 @@ namespace LANNOTRA
                     byte[] rec = new byte[doByteCh];
                     ret = ModFun.modReadCoils(io, ref p, offLen, offVal, 
                         io.module.doCh, doByteCh, rec);
-                    if (ret == Var.ERR_CARD_NO_ERR)
+                    if (ret == Var.LANNOTRA_SUCCESS)
                     {
                         for (short chIndex = 0; chIndex < doByteCh; chIndex++)
                             doValue += ((uint)rec[chIndex] << (chIndex) * 8);
@@ -587,7 +587,7 @@ namespace LANNOTRA
                     // Only a reply starting with '!' counts as accepted. Other replies yield 12.
                     if (rec.Substring(0, 1) == "!")
                     {
-                        return Var.NO_ERR;
+                        return Var.LANNOTRA_SUCCESS;
                     }
                     else
                         return 12;
@@ -624,9 +624,9 @@ namespace LANNOTRA
                             w_doValue[i] = (byte)((poweron >> 8 * i) & 0xFF);
                         }
                         ret = ModFun.modWriteCoils(io, ref p, offVal, io.module.doCh, doByteCh, w_doValue);
-                        if (ret == Var.NO_ERR)
+                        if (ret == Var.LANNOTRA_SUCCESS)
                         {
-                            return Var.NO_ERR;
+                            return Var.LANNOTRA_SUCCESS;
                         }
                     }
                     else
@@ -648,11 +648,11 @@ namespace LANNOTRA
                         byte[] cmd = Protocol.ModbusStrToByte(p.cmd);
                         byte[] rec = new byte[1024];
                         ret = IOAPI.doModbusCmd(io, p, (short)cmd.Length, cmd, ref RecLen, rec, ref responseTime);
-                        if (ret == Var.NO_ERR)
+                        if (ret == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = Protocol.ModbusByteToStr(rec, RecLen);
-                            ret = Var.NO_ERR;
+                            ret = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -688,11 +688,11 @@ namespace LANNOTRA
                         byte[] cmd = Protocol.ModbusStrToByte(p.cmd);
                         byte[] rec = new byte[1024];
                         ret = IOAPI.doModbusCmd(io, p, (short)cmd.Length, cmd, ref RecLen, rec, ref responseTime);
-                        if (ret == Var.NO_ERR)
+                        if (ret == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = Protocol.ModbusByteToStr(rec, RecLen);
-                            ret = Var.NO_ERR;
+                            ret = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -767,7 +767,7 @@ namespace LANNOTRA
                             rec = "!" + string.Format("{0:X2}{1:X4}", io.netAddress, Convert.ToUInt32(t2, 16));
                         else
                             rec = "!" + string.Format("{0:X2}{1:X8}", io.netAddress, Convert.ToUInt32(t2, 16));
-                        ret = Var.NO_ERR;
+                        ret = Var.LANNOTRA_SUCCESS;
                     }
                 }
                 if(io.isOffline==false)
@@ -860,7 +860,7 @@ namespace LANNOTRA
                         io.UpdateDescr(ref io, "DO_POWER_ON_VALUE", tmp);
                         io.module.doPattern.PowerOnValue = poweron;
                         Protocol.toBinary(poweron, io.module.doCh, bitArr);
-                        return Var.NO_ERR;
+                        return Var.LANNOTRA_SUCCESS;
                     }
                     else{
                         return 12;
@@ -890,14 +890,14 @@ namespace LANNOTRA
                         byte[] rec = new byte[4];
                         ret = ModFun.modReadCoils(io, ref p, offLen, offVal, 
                                         io.module.doCh, doByteCh, rec);
-                        if (ret == Var.NO_ERR)
+                        if (ret == Var.LANNOTRA_SUCCESS)
                         {
                             for (int i = 0; i < doByteCh; i++)
                             {
                                 poweron += (uint)rec[i] << (i) * 8;
                             }
                             Protocol.toBinary(poweron, io.module.doCh, bitArr);
-                            ret = Var.NO_ERR;
+                            ret = Var.LANNOTRA_SUCCESS;
                         }
                     }
                     else
@@ -907,14 +907,14 @@ namespace LANNOTRA
                         byte[] cmd = Protocol.ModbusStrToByte(p.cmd);
                         byte[] rec = new byte[1024];
                         ret = IOAPI.doModbusCmd(io, p, (short)cmd.Length, cmd, ref RecLen, rec, ref responseTime);
-                        if (ret == Var.NO_ERR)
+                        if (ret == Var.LANNOTRA_SUCCESS)
                         {
                             for (short chIndex = 0; chIndex < doByteCh; chIndex++)
                                 poweron = poweron + (((uint)rec[3 + chIndex]) << (chIndex) * 8);
                             Protocol.toBinary(poweron, io.module.doCh, bitArr);
                             p.responseTime = responseTime;
                             p.rec = Protocol.ModbusByteToStr(rec, RecLen);
-                            ret = Var.NO_ERR;
+                            ret = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -951,7 +951,7 @@ namespace LANNOTRA
                         byte[] cmd = Protocol.ModbusStrToByte(p.cmd);
                         byte[] rec = new byte[1024];
                         ret = IOAPI.doModbusCmd(io, p, (short)cmd.Length, cmd, ref RecLen, rec, ref responseTime);
-                        if (ret == Var.NO_ERR)
+                        if (ret == Var.LANNOTRA_SUCCESS)
                         {
                             // The 7045 reply is high byte first: rec[3]=0x12 and rec[4]=0x34 give
                             // 0x1234.
@@ -965,7 +965,7 @@ namespace LANNOTRA
                             Protocol.toBinary(poweron, io.module.doCh, bitArr);
                             p.responseTime = responseTime;
                             p.rec = Protocol.ModbusByteToStr(rec, RecLen);
-                            ret = Var.NO_ERR;
+                            ret = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -978,14 +978,14 @@ namespace LANNOTRA
                         byte[] rec = new byte[4];
                         ret = ModFun.modReadCoils(io, ref p, offLen, offVal,
                                         io.module.doCh, doByteCh, rec);
-                        if (ret == Var.NO_ERR)
+                        if (ret == Var.LANNOTRA_SUCCESS)
                         {
                             for (int i = 0; i < doByteCh; i++)
                             {
                                 poweron += (uint)rec[i] << (i) * 8;
                             }
                             Protocol.toBinary(poweron, io.module.doCh, bitArr);
-                            ret = Var.NO_ERR;
+                            ret = Var.LANNOTRA_SUCCESS;
                         }
                     }
 
