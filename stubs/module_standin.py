@@ -37,12 +37,20 @@ class Module:
         self.do = 0
         self.coils = {}
         self.holding = {}
-        self.wdt = (0, 0)
+        self.wdt = '000'
         self.channels = 8
+        self.ao = {}
+        self.counts = {}
+        self.settings = {}
+        self.started = time.time()
 
     def ai(self, ch):
         """The value of input channel ch."""
         return (ch + 1) * 1.25
+
+    def count_of(self, value):
+        """A reading as a 2's complement count of the module's range (type 08, +-10 V)."""
+        return int(round(value / 10.0 * 32767)) & 0xFFFF
 
     def di(self):
         """Inputs read back the outputs, as if each output were wired to its input."""
@@ -52,6 +60,7 @@ class Module:
     def dcon(self, body):
         aa = '%02X' % self.addr
         lead, rest = body[0], body[3:]
+        hexdigits = all(c in '0123456789ABCDEFabcdef' for c in rest)
         if lead == '$':
             if rest == 'M':
                 return '!' + aa + self.id
@@ -62,26 +71,56 @@ class Module:
                 return '!%s%02X%02X%02X' % (aa, self.type_code, self.baud_code, ff)
             if rest == '6':
                 return '!%02X%02X00' % (self.do, self.di())
+            if rest[:1] == '8' and len(rest) <= 2 and self.kind == 'O':
+                return '!' + aa + '%+07.3f' % self.ao.get(int(rest[1:] or '0', 16), 0.0)
+            if rest[:1] == 'C' and len(rest) == 2:
+                self.counts[int(rest[1], 16)] = time.time()
+                return '!' + aa
+            if rest[:2] == 'VS':
+                if len(rest) == 3:
+                    self.settings['VS'] = rest[2]
+                    return '!' + aa
+                return '!' + aa + self.settings.get('VS', '0')
+            if rest[:1] == 'B' and len(rest) == 2:
+                return '!' + aa + '115200'
         elif lead == '%' and len(rest) == 8:
             new, tt, cc, ff = (int(rest[i:i + 2], 16) for i in (0, 2, 4, 6))
             self.addr, self.type_code, self.baud_code = new, tt, cc
             self.checksum = bool(ff & 0x40)
             return '!%02X' % new
-        elif lead == '#' and rest == '' and self.kind == 'A':
-            return '>' + ''.join('%+07.3f' % self.ai(ch) for ch in range(self.channels))
+        elif lead == '#':
+            if self.kind == 'A' and rest == '':
+                return '>' + ''.join('%+07.3f' % self.ai(ch) for ch in range(self.channels))
+            if self.kind == 'A' and hexdigits and len(rest) in (1, 2):
+                return '>%+07.3f' % self.ai(int(rest, 16))
+            if self.kind == 'O' and len(rest) > 1 and rest[1] in '+-':
+                self.ao[int(rest[0], 16)] = float(rest[1:])
+                return '>'
+            if self.kind in 'CD' and hexdigits and len(rest) == 1:
+                n = self.count(int(rest, 16))
+                return '>%08X' % n if self.kind == 'C' else '!%s%05d' % (aa, n)
         elif lead == '@':
             if rest == '':
                 return '>%02X%02X' % (self.do, self.di())
-            if len(rest) == 2:
+            if hexdigits and len(rest) <= 8:
                 self.do = int(rest, 16)
                 return '>'
         elif lead == '~':
             if rest == '2':
-                return '!%s%d%02X' % (aa, self.wdt[0], self.wdt[1])
-            if rest[:1] == '3' and len(rest) == 4:
-                self.wdt = (int(rest[1]), int(rest[2:], 16))
+                return '!' + aa + self.wdt
+            if rest[:1] == '3' and len(rest) >= 4:
+                self.wdt = rest[1:]
                 return '!' + aa
+            if rest[:2] == 'RC':
+                if len(rest) == 4:
+                    self.settings['RC'] = rest[2:]
+                    return '!' + aa
+                return '!' + aa + self.settings.get('RC', '00')
         return '?' + aa
+
+    def count(self, ch):
+        """A counter counts a pulse every 10 ms since the stand-in started or it was cleared."""
+        return int((time.time() - self.counts.get(ch, self.started)) * 100)
 
     # ---------------- Modbus RTU ----------------
     def modbus(self, fc, data):
@@ -95,7 +134,7 @@ class Module:
                 for i, b in enumerate(bits):
                     out[i // 8] |= b << (i % 8)
                 return bytes([fc, len(out)]) + bytes(out)
-            regs = [self.holding.get(start + i, 0) if fc == 3 else int(self.ai(start + i) * 1000) & 0xFFFF for i in range(count)]
+            regs = [self.holding.get(start + i, 0) if fc == 3 else self.count_of(self.ai(start + i)) for i in range(count)]
             return bytes([fc, 2 * count]) + b''.join(r.to_bytes(2, 'big') for r in regs)
         if fc == 5 and len(data) == 4:
             self.set_coil(words(data)[0], data[2] == 0xFF)

@@ -14,7 +14,7 @@ using Xunit;
 public class StandIn : IDisposable
 {
     public const short Port = 9, UartPort = 8;
-    public const string Modules = "01/7017 02/7017/cs 03/7017/cs/bad 04/7060 05/7017/bad";
+    public const string Modules = "01/7017 02/7017/cs 03/7017/cs/bad 04/7060 05/7017/bad 06/7024 07/87P4 08/7080";
     Process[] socat = new Process[2];
 
     public StandIn()

@@ -124,7 +124,7 @@ namespace LANNOTRA
                     break;
                 case (short)ProtocolID.Modbus_TCP:
                 case ProtocalType.UDP:
-                case ProtocalType.TCPRTU:
+                case (short)ProtocolID.Modbus_RTU:
                     {
            
                         UInt32 dataValue = 0;
@@ -485,7 +485,7 @@ namespace LANNOTRA
                     break;
                 case (short)ProtocolID.Modbus_TCP:
                 case ProtocalType.UDP:
-                case ProtocalType.TCPRTU:
+                case (short)ProtocolID.Modbus_RTU:
                     {
                         p = new CmdDebug("");
                         p.cmdType = (short)Var.dType.analog_get;
@@ -697,7 +697,7 @@ namespace LANNOTRA
                     break;
                 case (short)ProtocolID.Modbus_TCP:
                 case ProtocalType.UDP:
-                case ProtocalType.TCPRTU:
+                case (short)ProtocolID.Modbus_RTU:
                     {
                         UInt16 startReg = 0, registerCount = 3;
                         string str = string.Empty;
@@ -800,7 +800,7 @@ namespace LANNOTRA
                     break;
                 case (short)ProtocolID.Modbus_TCP:
                 case ProtocalType.UDP:
-                case ProtocalType.TCPRTU:
+                case (short)ProtocolID.Modbus_RTU:
                     {
                         UInt16 startReg = 0, registerCount = 3;
                         startReg = 496;

@@ -30,13 +30,12 @@ namespace LANNOTRA
     }
 
     /// <summary>
-    /// CIO.useProtocol values with no ProtocolID: undecided, and the network variants.
+    /// CIO.useProtocol values with no ProtocolID: undecided, and UDP.
     /// </summary>
     public static class ProtocalType
     {
         public const short None = -1;
         public const short UDP = 4;
-        public const short TCPRTU = 5;
     }
 
     /// <summary>

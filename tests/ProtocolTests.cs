@@ -1,0 +1,133 @@
+using LANNOTRA;
+using Xunit;
+
+/// <summary>
+/// The module commands of 013 against the module stand-in, set up as the module windows set
+/// their module up (channel counts, patterns).
+/// </summary>
+public class ProtocolTests : IClassFixture<StandIn>
+{
+    static CIO Dio(short protocol)
+    {
+        CIO io = StandIn.Module("7060", 4, 0);
+        io.module.doCh = 4;
+        io.module.diCh = 4;
+        io.module.piPattern = new PIChPattern[4];
+        io.useProtocol = protocol;
+        return io;
+    }
+
+    [Fact]
+    public void ReadAI_DconAndModbus()
+    {
+        CIO io = StandIn.Module("7017", 1, 0);
+        io.module.aiCh = 8;
+        io.module.aiPattern = new AIChPattern[8];
+        CmdDebug p = new CmdDebug("");
+        float f = 0;
+        short h = 0;
+        Assert.Equal(0, AIProtocol.ReadAI(io, ref p, 2, 0, 8, ref f, ref h));
+        Assert.Equal(3.75f, f);
+        Assert.Equal("#012", p.cmd);
+        io.useProtocol = (short)ProtocolID.Modbus_RTU;
+        Assert.Equal(0, AIProtocol.ReadAI(io, ref p, 2, 1, 8, ref f, ref h));
+        Assert.Equal(3.75f, f, 2);
+    }
+
+    [Theory]
+    [InlineData(ProtocolID.DCON)]
+    [InlineData(ProtocolID.Modbus_RTU)]
+    public void DigitalOutputs_WrittenReadBack_AndInputsFollow(ProtocolID protocol)
+    {
+        CIO io = Dio((short)protocol);
+        CmdDebug p = new CmdDebug("");
+        uint value = 0;
+        byte[] bits = new byte[8];
+        Assert.Equal(0, DIOProtocol.WriteDO(io, ref p, 0x5));
+        Assert.Equal(0, DIOProtocol.ReadDO(io, ref p, ref value, bits));
+        Assert.Equal(5u, value);
+        Assert.Equal(new byte[] { 1, 0, 1, 0 }, new[] { bits[0], bits[1], bits[2], bits[3] });
+        Assert.Equal(0, DIOProtocol.WriteDO(io, ref p, 0xA));
+        Assert.Equal(0, DIOProtocol.ReadDI(io, ref p, ref value, bits));
+        Assert.Equal(0xAu, value);
+    }
+
+    [Fact]
+    public void Counters_CountAndClear_AndWatchdogReadsBack()
+    {
+        CIO io = Dio(0);
+        CmdDebug p = new CmdDebug("");
+        System.Threading.Thread.Sleep(300);
+        uint count = 0;
+        Assert.Equal(0, DIOProtocol.ReadDICnt(io, ref p, 0, ref count));
+        Assert.True(count >= 30);
+        Assert.Equal(0, DIOProtocol.ClearDICnt(io, ref p, 0));
+        Assert.Equal(0, DIOProtocol.ReadDICnt(io, ref p, 0, ref count));
+        Assert.True(count < 30);
+
+        short time = 0, enable = 0;
+        Assert.Equal(0, DIOProtocol.SetWDTTimer(io, ref p, 0x2A, 1));
+        Assert.Equal(0, DIOProtocol.GetWDTTimer(io, ref p, ref time, ref enable));
+        Assert.Equal(new short[] { 0x2A, 1 }, new[] { time, enable });
+    }
+
+    [Fact]
+    public void AnalogOutput_WrittenReadBack()
+    {
+        CIO io = StandIn.Module("7024", 6, 0);
+        io.module.aoCh = 4;
+        io.module.aoPattern = new AOChPattern[4];
+        CmdDebug p = new CmdDebug("");
+        Assert.Equal(0, AOProtocol.Write_AO(io, ref p, 1, 0, 5.5f, 0));
+        float f = 0;
+        int l = 0;
+        Assert.Equal(0, AOProtocol.Read_AO(io, ref p, 1, 0, ref f, ref l));
+        Assert.Equal(5.5f, f);
+    }
+
+    [Fact]
+    public void OneExchangeOfEachOtherProtocol()
+    {
+        CmdDebug p = new CmdDebug("");
+        CIO cf = StandIn.Module("7080", 8, 0);
+        cf.module.cfCh = 2;
+        cf.module.piPattern = new PIChPattern[2];
+        int counter = 0;
+        Assert.Equal(0, CFProtocol.GetCounter_Freq_CF(cf, ref p, 0, 0, ref counter));
+        Assert.True(counter > 0);
+
+        int baud = 0;
+        Assert.Equal(0, I752NProtocol.GetCOMBaud(StandIn.Module("7521", 8, 0), ref p, 1, ref baud));
+        Assert.Equal(115200, baud);
+
+        CIO ru = StandIn.Module("87P4", 7, 0);
+        ru.module.moduleType = (short)ModuleType.RU87P2R;
+        short reset = 0, index = 0;
+        Assert.Equal(0, RU87Protocol.SetHotSwapIOResetTime(ru, ref p, 0x10));
+        Assert.Equal(0, RU87Protocol.GetHotSwapIOResetTime(ru, ref p, ref reset));
+        Assert.Equal(0x10, reset);
+        Assert.Equal(0, VWProtocol.SetVW_FreqIndex(ru, ref p, 3));
+        Assert.Equal(0, VWProtocol.GetVW_FreqIndex(ru, ref p, ref index));
+        Assert.Equal(3, index);
+
+        CIO sl = StandIn.Module("tSL", 1, 0);
+        sl.useProtocol = (short)ProtocolID.Modbus_RTU;
+        short filter = 0;
+        Assert.Equal(0, tSLProtocol.SetStackLightDI_Filter(sl, ref p, 25));
+        Assert.Equal(0, tSLProtocol.GetStackLightDI_Filter(sl, ref p, ref filter));
+        Assert.Equal(25, filter);
+    }
+
+    [Fact]
+    public void Offline_ReadAnswersFromTheOfflineList()
+    {
+        CIO io = StandIn.Module("7060", 0x30, 0);
+        io.module.doCh = 4;
+        io.isOffline = true;
+        io.CheckProtocolSupport(ref io, false);
+        CmdDebug p = new CmdDebug("");
+        short time = 0, enable = 0;
+        Assert.Equal(0, DIOProtocol.GetWDTTimer(io, ref p, ref time, ref enable));
+        Assert.Equal(0, io.dconPool.Count);
+    }
+}
