@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
-using Library;
 
 namespace LANNOTRA
 {
@@ -769,7 +768,7 @@ namespace LANNOTRA
 			{
 				// From Modbus RTU upward the value arrives scaled by 100, e.g. a raw 4567 shows as
 				// 45.67; lower protocols give the value unscaled.
-				if (gIO.useProtocol >= (int)UseProtocol.ModbusRTU)
+				if (gIO.useProtocol >= (int)ProtocolID.Modbus_RTU)
 					txtAIHumid.Text = Utility.Float2Str(aiValue / 100, 3, 2);
 				else
 					txtAIHumid.Text = Utility.Float2Str(aiValue, 3, 2);
@@ -781,7 +780,7 @@ namespace LANNOTRA
 			Ret = AIProtocol.ReadAI(gIO, ref cmdDebug, ChTempC, aiEnable, (Int16)14, ref aiValue, ref aiStatus);
 			if (Ret == 0)
 			{
-				if (gIO.useProtocol >= (int)UseProtocol.ModbusRTU)
+				if (gIO.useProtocol >= (int)ProtocolID.Modbus_RTU)
 					txtAITempC.Text = Utility.Float2Str(aiValue / 100, 3, 2);
 				else
 					txtAITempC.Text = Utility.Float2Str(aiValue, 3, 2);
@@ -793,7 +792,7 @@ namespace LANNOTRA
 			Ret = AIProtocol.ReadAI(gIO, ref cmdDebug, ChTempF, aiEnable, (Int16)14, ref aiValue, ref aiStatus);
 			if (Ret == 0)
 			{
-				if (gIO.useProtocol >= (int)UseProtocol.ModbusRTU)
+				if (gIO.useProtocol >= (int)ProtocolID.Modbus_RTU)
 					txtAITempF.Text = Utility.Float2Str(aiValue / 100, 3, 2);
 				else
 					txtAITempF.Text = Utility.Float2Str(aiValue, 3, 2);
@@ -810,7 +809,7 @@ namespace LANNOTRA
 				Ret = AIProtocol.ReadAI(gIO, ref cmdDebug, ChDewC, aiEnable, (Int16)14, ref aiValue, ref aiStatus);
 				if (Ret == 0)
 				{
-					if (gIO.useProtocol >= (int)UseProtocol.ModbusRTU)
+					if (gIO.useProtocol >= (int)ProtocolID.Modbus_RTU)
 						txtAIDewC.Text = Utility.Float2Str(aiValue / 100, 3, 2);
 					else
 						txtAIDewC.Text = Utility.Float2Str(aiValue, 3, 2);
@@ -822,7 +821,7 @@ namespace LANNOTRA
 				Ret = AIProtocol.ReadAI(gIO, ref cmdDebug, ChDewF, aiEnable, (Int16)14, ref aiValue, ref aiStatus);
 				if (Ret == 0)
 				{
-					if (gIO.useProtocol >= (int)UseProtocol.ModbusRTU)
+					if (gIO.useProtocol >= (int)ProtocolID.Modbus_RTU)
 						txtAIDewF.Text = Utility.Float2Str(aiValue / 100, 3, 2);
 					else
 						txtAIDewF.Text = Utility.Float2Str(aiValue, 3, 2);
@@ -923,7 +922,7 @@ namespace LANNOTRA
 			if (gIO.operateMode == (int)OperateMode.LoadFromIO)
 			{
 				lstIO.Items.Clear();
-				if (gIO.useProtocol < (int)UseProtocol.ModbusRTU)
+				if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU)
 				{
 					if (gIO.offlineTitleList.Count > 0)
 					{
@@ -967,7 +966,7 @@ namespace LANNOTRA
 					lstIO.Items.Add(msgIO);
 				}
 
-				if (gIO.useProtocol < (int)UseProtocol.ModbusRTU)
+				if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU)
 				{
 					int nutOff = 0;
 					string titleOff = string.Empty;
@@ -1064,7 +1063,7 @@ namespace LANNOTRA
 		/// </summary>
 		public void SaveOffCmd()
 		{
-			if (gIO.useProtocol < (int)UseProtocol.ModbusRTU)
+			if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU)
 			{
 				//暫存路徑
 				string fPath = Document.searchResultPath;
@@ -1521,7 +1520,7 @@ namespace LANNOTRA
 				runFlag = false;
 				if (Utility.Debug)
 				{
-					if (gIO.useProtocol >= (int)UseProtocol.ModbusRTU)
+					if (gIO.useProtocol >= (int)ProtocolID.Modbus_RTU)
 					{
 						if (!gIO.hasModbusTable)
 						{
@@ -1532,7 +1531,7 @@ namespace LANNOTRA
 							gIO.SaveModbusPool(true, false);
 						}
 					}
-					if (gIO.useProtocol < (int)UseProtocol.ModbusRTU)
+					if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU)
 					{
 						gIO.SaveDCONPool(true, false);
 					}
@@ -1571,7 +1570,7 @@ namespace LANNOTRA
 				runFlag = false;
 				if (Utility.Debug)
 				{
-					if (gIO.useProtocol >= (int)UseProtocol.ModbusRTU)
+					if (gIO.useProtocol >= (int)ProtocolID.Modbus_RTU)
 					{
 						if (!gIO.hasModbusTable)
 						{
@@ -1582,7 +1581,7 @@ namespace LANNOTRA
 							gIO.SaveModbusPool(true, false);
 						}
 					}
-					if (gIO.useProtocol < (int)UseProtocol.ModbusRTU)
+					if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU)
 					{
 						gIO.SaveDCONPool(true, false);
 					}
@@ -1603,7 +1602,7 @@ namespace LANNOTRA
 		private void btnShowCmd_Click(object sender, System.EventArgs e)
 		{
 			lstEvent.Items.Clear();
-			if (gIO.useProtocol < (int)UseProtocol.ModbusRTU)
+			if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU)
 			{
 				List<DCONReg> results = gIO.ShowDCONTable();
 				if (results.Count > 0)
