@@ -9,14 +9,21 @@ Usage: module_standin.py AA/ID[/cs][/bad] ...
   cs   the module starts with its DCON checksum enabled
   bad  the module spoils the checksum or CRC of every reply (a faulty line)
 """
+import math
 import os
 import select
 import sys
 import time
 
 
+SENSOR_SETTINGS = {'TO': '+000.00', 'HO': '+000.00'}
+
+
 def kind(mid):
-    """'A' analog input, 'O' analog output, 'D' digital I/O, 'C' counter, by the model name."""
+    """'A' analog input, 'O' analog output, 'D' digital I/O, 'C' counter, 'S' a sensor or data
+    logger (humidity, temperature, ...), by the model name."""
+    if mid.startswith(('DL', 'CL', 'iSN', 'PIR')):
+        return 'S'
     digits = ''.join(c for c in mid.split('-')[-1].lstrip('M') if c.isdigit())
     if digits[:2] in ('87', '97'):
         digits = digits[1:]
@@ -45,8 +52,15 @@ class Module:
         self.started = time.time()
 
     def ai(self, ch):
-        """The value of input channel ch."""
-        return (ch + 1) * 1.25
+        """The value of input channel ch. A sensor's channels are humidity (%), temperature (C
+        and F) and dew point (C and F): 45.5 % and 25.2 C moved by the module's offsets."""
+        if self.kind != 'S':
+            return (ch + 1) * 1.25
+        rh = 45.5 + float(self.settings.get('HO', '0'))
+        t = 25.2 + float(self.settings.get('TO', '0'))
+        g = math.log(rh / 100) + 17.62 * t / (243.12 + t)
+        dew = 243.12 * g / (17.62 - g)
+        return [rh, t, t * 1.8 + 32, dew, dew * 1.8 + 32][ch % 5]
 
     def count_of(self, value):
         """A reading as a 2's complement count of the module's range (type 08, +-10 V)."""
@@ -88,7 +102,15 @@ class Module:
             self.addr, self.type_code, self.baud_code = new, tt, cc
             self.checksum = bool(ff & 0x40)
             return '!%02X' % new
+        elif lead == '@' and self.kind == 'S':
+            if rest[:2] in SENSOR_SETTINGS:
+                if len(rest) > 2:
+                    self.settings[rest[:2]] = rest[2:]
+                    return '!' + aa
+                return '!' + aa + self.settings.get(rest[:2], SENSOR_SETTINGS[rest[:2]])
         elif lead == '#':
+            if self.kind == 'S' and hexdigits and len(rest) == 1:
+                return '>%+07.2f' % self.ai(int(rest, 16))
             if self.kind == 'A' and rest == '':
                 return '>' + ''.join('%+07.3f' % self.ai(ch) for ch in range(self.channels))
             if self.kind == 'A' and hexdigits and len(rest) in (1, 2):
@@ -152,6 +174,9 @@ class Module:
             for i, r in enumerate(words(data[5:5 + 2 * count])):
                 self.holding[start + i] = r
             return bytes([fc]) + data[:4]
+        if fc == 0x46 and data[:1] in (b'\x00', b'\x07'):
+            text = self.id if data[0] == 0 else self.firmware
+            return bytes([fc, data[0]]) + text.encode('ascii') + b'\x00'
         return bytes([fc | 0x80, 1])
 
     def coil(self, n):

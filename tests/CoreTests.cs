@@ -73,7 +73,7 @@ public class CoreTests
         CIO r = back.fileIOList[0];
         Assert.Equal(new object[] { (short)3, 0x12, 7, (short)1, (short)2, (short)1 },
             new object[] { r.usePort, (int)r.netAddress, r.useBaudrate, r.useChecksum, r.parityIndex, r.useProtocol });
-        Assert.StartsWith("7017", r.module.ID);
+        Assert.Equal("7017", r.module.ID);
         Assert.False(new SearchInfo().Save(path));
         Assert.False(new SearchInfo().Load(path + ".none"));
     }

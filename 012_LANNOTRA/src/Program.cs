@@ -5,13 +5,18 @@ namespace LANNOTRA
 {
     static class Program
     {
+        /// <summary>
+        /// The start: the machine's COM ports (with the LANNOTRA_PORTS setting), the search
+        /// options kept per port, then the main window.
+        /// </summary>
         [STAThread]
         static void Main()
         {
             Application.EnableVisualStyles();
             IOAPI.LoadPacPortList();
             Platform.LoadPortSetting();
-            Application.Run(new Form { Text = IOModule.assemName + " " + IOModule.assemVer });
+            SearchOptionHelper.Init();
+            Application.Run(new frmMain());
         }
     }
 }

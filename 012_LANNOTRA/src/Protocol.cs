@@ -57,7 +57,8 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Asks the module its firmware: DCON $AAF, Modbus function 46h sub-function 07h.
+        /// Asks the module its firmware: DCON $AAF, Modbus function 46h sub-function 07h (the
+        /// reply's text).
         /// </summary>
         public static short GetFirmware(CIO io, ref string firmware)
         {
@@ -91,10 +92,12 @@ namespace LANNOTRA
             byte[] reply = new byte[256];
             p.cmd = ModbusByteToStr(cmd, cmd.Length);
             short code = IOAPI.doModbusCmd(io, p, (short)cmd.Length, cmd, ref readCnt, reply, ref wT);
-            if (code == Var.LANNOTRA_SUCCESS && readCnt > 5)
+            if (code == Var.LANNOTRA_SUCCESS)
             {
-                if (subCode == 0) answer = string.Format("{0:X2}{1:X2}", reply[3], reply[4]) + (reply[5] != 0 ? ((char)reply[5]).ToString() : "");
-                else answer = string.Format("{0:X1}.{1:X1}{2:X1}", reply[3], reply[4], reply[5]);
+                // The reply carries the text after the sub-function, ended by a 0 byte.
+                StringBuilder text = new StringBuilder();
+                for (int i = 3; i < readCnt - 2 && reply[i] != 0; i++) text.Append((char)reply[i]);
+                answer = text.ToString();
             }
             return code;
         }

@@ -24,4 +24,14 @@ namespace LANNOTRA
         cmSetConfig = 11,
         cmClearData = 20
     }
+
+    /// <summary>
+    /// What a module window's summary lists compare: the module's values, or those of a loaded
+    /// configuration file beside the module's.
+    /// </summary>
+    public enum OperateMode
+    {
+        LoadFromIO = 0,
+        LoadFromFile = 1
+    }
 }

@@ -36,7 +36,7 @@ namespace LANNOTRA
                 {
                     string s = file.ReadLine();
                     ioInfoList.Add(s);
-                    // Fields by index: 0 port, 1 model, 2 slot or address, 3 baud rate, 4
+                    // Fields by index: 0 port, 1 model (its ID, then ':' and the channel counts), 2 slot or address, 3 baud rate, 4
                     // checksum, 5 data format, 7 protocol and description. A line with fewer than
                     // eight fields throws here or below.
                     string[] s1 = s.Split(';');
@@ -44,7 +44,7 @@ namespace LANNOTRA
                     ioRecord.isRemote = false;
                     // Skips the first three characters of the port field, so "COM3" gives port 3.
                     ioRecord.usePort = Convert.ToInt16(s1[0].Substring(3));
-                    string name = s1[1];
+                    string name = s1[1].Split(':')[0];
                     // A leading dash marks a card plugged into a carrier; the dash and the
                     // trailing type tag are cut from the ID.
                     if (name.StartsWith("-", StringComparison.Ordinal))

@@ -68,6 +68,38 @@ namespace LANNOTRA
         }
 
         /// <summary>
+        /// A module and its line settings as a file name: "DL10_A01_BA_C0_N81_P0" is a DL10 at
+        /// address 01, baud code A, checksum off, N,8,1, DCON.
+        /// </summary>
+        public static string ToIOParameter(CIO io)
+        {
+            return string.Format("{0}_A{1:X2}_B{2:X1}_C{3}_{4}_P{5}", io.module.ID, io.netAddress, io.useBaudrate, io.useChecksum, Var.parityFormatStr[io.parityIndex], io.useProtocol);
+        }
+
+        /// <summary>
+        /// Opens a module's window: the plugin class that io.module names (moduleNameSpace,
+        /// moduleClass) is made from this program, and Execute runs it for the module, offline
+        /// when io.isOffline. path names the plugin's file; all plugins are in this program.
+        /// The plugin goes to PluginOpened, so the main window can drive it; null when the class
+        /// is not there.
+        /// </summary>
+        public static IPlugin LoadIO(string path, CIO io, bool show)
+        {
+            Type type = typeof(Utility).Assembly.GetType(io.module.moduleNameSpace + "." + io.module.moduleClass);
+            if (type == null || !typeof(IPlugin).IsAssignableFrom(type))
+            {
+                EventCenter.Raise("No window for " + io.module.ID, path);
+                return null;
+            }
+            IPlugin plugin = (IPlugin)Activator.CreateInstance(type);
+            plugin.Execute(io, io.isOffline, show);
+            if (PluginOpened != null) PluginOpened(plugin);
+            return plugin;
+        }
+
+        public static event Action<IPlugin> PluginOpened;
+
+        /// <summary>
         /// Drops the two CRC bytes from the end of a reply written as spaced hex.
         /// </summary>
         public static string TrimModbusCRC(CIO io, string rec)

@@ -50,6 +50,28 @@ namespace LANNOTRA
         public static readonly string[] parityString = { "None", "Odd", "Even", "Mark", "Space" };
 
         public static string msg_RemoteINIConfigError = "Module configuration error";
+        public static string msg_CommunicationConfigInfo = "The communication settings changed: search the module again.";
+        public static string msg_CommunicationConfigError = "Communication configuration error";
+        public static string msg_ModbusConfigInfo = "Modbus configuration";
+        public static string msg_DetectInitInfo = "The module is in INIT mode";
+        public static string msg_DetectHardwareConfig = "The module's switches set its configuration";
+
+        /// <summary>
+        /// Set by a module window while it sends a setting: the main window then leaves the
+        /// window's polling (Update) alone until it is cleared.
+        /// </summary>
+        public static bool waitFlag = false;
+
+        /// <summary>
+        /// Waits, up to one second, until no exchange holds the line; true when the window may
+        /// send.
+        /// </summary>
+        public static bool waitReady()
+        {
+            for (int i = 0; i < 100 && lockUI; i++)
+                System.Threading.Thread.Sleep(10);
+            return true;
+        }
 
         public const short LANNOTRA_SUCCESS = 0;
 

@@ -64,13 +64,13 @@ namespace LANNOTRA
 				// Humidity offset controls are hidden in the designer and shown only for DL10
 				// firmware 288 or later; UIRefresh reads the humidity offset under the same
 				// threshold.
-				if (Utility.ToFirmware(gIO.module.Firmware) >= 288)
+				if (DCONDatabase.ToFirmware(gIO.module.Firmware) >= 288)
 				{
 					btnHumidityDown.Visible = true;
 					btnHumidityUp.Visible = true;
 					txtHumidityOffset.Visible = true;
 				}
-				if (Utility.ToFirmware(gIO.module.Firmware) >= 304)
+				if (DCONDatabase.ToFirmware(gIO.module.Firmware) >= 304)
 				{
 					lbDew.Visible = true;
 					lbDewF.Visible = true;
@@ -733,7 +733,7 @@ namespace LANNOTRA
 
 		private int Firmware
 		{
-			get { return Utility.ToFirmware(gIO.module.Firmware); }
+			get { return DCONDatabase.ToFirmware(gIO.module.Firmware); }
 		}
 		private string ID
 		{
@@ -804,7 +804,7 @@ namespace LANNOTRA
 
 			// Dew point channels are read only from firmware 304, matching ConfigID, which only
 			// makes the dew point controls visible from that version.
-			if (Utility.ToFirmware( gIO.module.Firmware ) >= 304)
+			if (DCONDatabase.ToFirmware( gIO.module.Firmware ) >= 304)
 			{
 				Ret = AIProtocol.ReadAI(gIO, ref cmdDebug, ChDewC, aiEnable, (Int16)14, ref aiValue, ref aiStatus);
 				if (Ret == 0)
@@ -901,7 +901,7 @@ namespace LANNOTRA
 			ioConfig.GetConfig(ref gIO, ref useTT, ref useFF);
 			LoadConfig(gIO);
 			GetTemperatureOffset();
-			if (Utility.ToFirmware( gIO.module.Firmware ) >= 288)
+			if (DCONDatabase.ToFirmware( gIO.module.Firmware ) >= 288)
 			{
 				GetHumidityOffset();
 			}
@@ -1621,7 +1621,7 @@ namespace LANNOTRA
 				List<ModbusReg> results = gIO.ShowModbusTable();
 				if (results.Count > 0)
 				{
-					foreach (Library.ModbusReg reg in results)
+					foreach (ModbusReg reg in results)
 					{
 						lstEvent.Items.Add(reg.cmdName);
 						lstEvent.Items.Add("cmd = " + reg.cmd);
