@@ -49,7 +49,7 @@ class Module:
         self.ao = {}
         self.counts = {}
         self.settings = {}
-        self.started = time.time()
+        self.started = time.time() - 10
 
     def ai(self, ch):
         """The value of input channel ch. A sensor's channels are humidity (%), temperature (C

@@ -14,7 +14,7 @@ using Xunit;
 public class StandIn : IDisposable
 {
     public const short Port = 9, UartPort = 8;
-    public const string Modules = "01/7017 02/7017/cs 03/7017/cs/bad 04/7060 05/7017/bad 06/7024 07/87P4 08/7080";
+    public const string Modules = "01/7017 02/7017/cs 03/7017/cs/bad 04/7060 05/7017/bad 06/7024 07/87P4 08/7080 0A/DL10";
     Process[] socat = new Process[2];
 
     public StandIn()
@@ -36,6 +36,7 @@ public class StandIn : IDisposable
         Environment.SetEnvironmentVariable("LANNOTRA_PORTS", ports);
         IOAPI.LoadPacPortList();
         Platform.LoadPortSetting();
+        SearchOptionHelper.Init();
         Assert.Equal(0, IOAPI.uart_Open(Port, 115200, 8, 0, 1));
     }
 

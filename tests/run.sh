@@ -5,8 +5,9 @@ cd "$(dirname "$0")/.." || exit 2
 dotnet build tests/LANNOTRA.Tests.csproj -nologo -v q || exit 1
 gcc -shared -fPIC -o stubs/ptyshim.so stubs/ptyshim.c -ldl || exit 1
 runner=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
-xvfb=; [ -z "$DISPLAY" ] && xvfb="xvfb-run -a"
-$xvfb env LD_PRELOAD="$PWD/stubs/ptyshim.so" mono "$runner" tests/bin/Debug/net48/LANNOTRA.Tests.dll 2>&1 | tee /tmp/lannotra-tests.log
+run="env LD_PRELOAD=$PWD/stubs/ptyshim.so mono $runner tests/bin/Debug/net48/LANNOTRA.Tests.dll"
+# Without a display: Xvfb with a window manager, as on a desktop (windows are activated when shown).
+if [ -n "$DISPLAY" ]; then $run; else xvfb-run -a sh -c "openbox & sleep 1; $run"; fi 2>&1 | tee /tmp/lannotra-tests.log
 rc=${PIPESTATUS[0]}
 sum=$(grep -o "Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*" /tmp/lannotra-tests.log | tail -1)
 total=$(echo "$sum" | sed -E 's/Total: ([0-9]*).*/\1/'); failed=$(echo "$sum" | sed -E 's/.*Failed: ([0-9]*)/\1/')

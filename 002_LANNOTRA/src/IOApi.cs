@@ -511,8 +511,9 @@ namespace LANNOTRA
                 ClientInterface mI = IOAPI.GetClient((Int16)InterfaceType.COMPORT, port);
                 if (mI != null)
                 {
-                    // Bytes received with a parity error are replaced by 'F' (0x46).
-                    mI._IOPort.ParityReplace = (byte)'F';
+                    // Bytes received with a parity error are replaced by 'F' (0x46). Mono's
+                    // SerialPort has no ParityReplace and throws for it.
+                    if (Type.GetType("Mono.Runtime") == null) mI._IOPort.ParityReplace = (byte)'F';
                     //--
                     mI._IOPort.DataBits = databit;
                     switch (stopbit)

@@ -1305,6 +1305,16 @@ namespace LANNOTRA
                     io.offlineTitleList.Add("RESPONSE_DELAY_TIME");
                     io.offlineCmdList.Add("7ERD0021F");
                     break;
+                // DL10 has 3 commands: MODULE_CONFIG and its humidity and temperature offsets.
+                case "DL10":
+                    io.hasOfflineCmdList = true;
+                    io.offlineTitleList.Add("MODULE_CONFIG");
+                    io.offlineCmdList.Add("250100060021F");
+                    io.offlineTitleList.Add("SENSOR_HUMIDITY_OFFSET");
+                    io.offlineCmdList.Add("40HO+000.0021F");
+                    io.offlineTitleList.Add("SENSOR_TEMPERATURE_OFFSET");
+                    io.offlineCmdList.Add("40TO+000.0021F");
+                    break;
                 // DL1023 has 56 commands: MODULE_CONFIG, 7 sensor offsets, alarm modes and high
                 // limits for 16 channels (CH0 to CH15), low limits for CH3 to CH7 only, then
                 // logging, buzzer, DO, watchdog and response-delay entries. BACK_LIGHT is added
