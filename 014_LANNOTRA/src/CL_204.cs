@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Utility;
-using CommonTypeDefine;
 
 namespace LANNOTRA
 {

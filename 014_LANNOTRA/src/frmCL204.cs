@@ -2086,7 +2086,7 @@ namespace LANNOTRA
         /// <summary>
         /// Used in the window title, formatted as four hex digits.
         /// </summary>
-        private Int32 Firmware { get { return Utility.ToFirmware(gIO.module.Firmware); } }
+        private Int32 Firmware { get { return DCONDatabase.ToFirmware(gIO.module.Firmware); } }
 
         private String ID { get { return gIO.module.ID; } }
         /// <summary>

@@ -175,7 +175,7 @@ namespace LANNOTRA
 		bool multiTypeCode = false;
         short useDataFormat = 0;
 
-        int Firmware { get { return Utility.ToFirmware(gIO.module.Firmware); } }
+        int Firmware { get { return DCONDatabase.ToFirmware(gIO.module.Firmware); } }
         string ID { get { return gIO.module.ID; } }
         short AICh { get { return gIO.module.aiCh; } }
         short DOCh { get { return gIO.module.doCh; } }
@@ -682,12 +682,12 @@ namespace LANNOTRA
             string txtConfig = "VERSION = " + gIO.module.Firmware;
             string txtFile = "VERSION = " + gIO.module.configFirmware;
 
-            if (gIO.operateMode == Var.MODE_SUMMARY_CONFIG)
+            if (gIO.operateMode == (int)OperateMode.LoadFromIO)
             {
                 lstIO.Items.Clear();                
                 // DCON lists skip entries with an empty description. Modbus lists show every
                 // title. Both use the same running index into cmdDescList.
-                if (gIO.useProtocol < Var.PROTOCOL_MODBUS_RTU)
+                if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU)
                 {
                     if (gIO.offlineTitleList.Count > 0)
                         foreach (string title in gIO.offlineTitleList) { 
@@ -710,7 +710,7 @@ namespace LANNOTRA
                         }
                 }                        
             }
-            else if (gIO.operateMode == Var.MODE_SUMMARY_COMPARE)
+            else if (gIO.operateMode == (int)OperateMode.LoadFromFile)
             {
                 i = 0;
                 lstFile.Items.Clear();
@@ -720,7 +720,7 @@ namespace LANNOTRA
                 {
                     lstIO.Items.Add(txtConfig);
                 }
-                if (gIO.useProtocol < Var.PROTOCOL_MODBUS_RTU)
+                if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU)
                 {
 					int j=0;
                     if (gIO.tempTitleList.Count > 0 &&
@@ -810,7 +810,7 @@ namespace LANNOTRA
 
 		public void SaveOffCmd()
 		{
-			if (gIO.useProtocol < Var.PROTOCOL_MODBUS_RTU)
+			if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU)
 			{
                 string path = Document.searchResultPath;
 				string fn = Utility.ToIOParameter(gIO) + ".ini";
