@@ -4,9 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Resources;
 using Microsoft.Win32;
-using LANNOTRA.LogCtrl;
-using LANNOTRA.Utility;
-using LANNOTRA.IOModule;
 
 namespace LANNOTRA
 {
@@ -71,7 +68,7 @@ namespace LANNOTRA
                 ret = AIProtocol.EnableAI_ChAlarmMode(gIO, ref debug, ChPM, alarmModeString[mode]);
             }
 
-            hLimit = Utility.Utility.Str2Float(txtHLimitPM.Text);
+            hLimit = Utility.Str2Float(txtHLimitPM.Text);
             debug = new CmdDebug("Set_High_AlarmLimit");
             // PM high limit is clamped to 0..400 and written back to the box, so the user sees
             // what was sent. For example, "520" is sent and shown as 400.
@@ -96,7 +93,7 @@ namespace LANNOTRA
                     ret = AIProtocol.EnableAI_ChAlarmMode(gIO, ref debug, ChCO2, alarmModeString[mode]);
                 }
 
-                hLimit = Utility.Utility.Str2Float(txtHLimitCO2.Text);
+                hLimit = Utility.Str2Float(txtHLimitCO2.Text);
                 // CO2 high limit is clamped to 0..9999 before sending.
                 if (hLimit < 0) hLimit = 0;
                 if (hLimit > 9999) hLimit = 9999;
@@ -119,7 +116,7 @@ namespace LANNOTRA
                     ret = AIProtocol.EnableAI_ChAlarmMode(gIO, ref debug, ChCO, alarmModeString[mode]);
                 }
 
-                hLimit = Utility.Utility.Str2Float(txtHLimitCO.Text);
+                hLimit = Utility.Str2Float(txtHLimitCO.Text);
                 // CO high limit is clamped to 0..1000 before sending.
                 if (hLimit < 0) hLimit = 0;
                 if (hLimit > 1000) hLimit = 1000;
@@ -143,10 +140,10 @@ namespace LANNOTRA
 
             // Humidity, temperature and dew limits are sent as parsed, with no clamping. Limit 1
             // is the high limit and limit 0 is the low limit.
-            hLimit = Utility.Utility.Str2Float(txtHLimitHumid.Text);
+            hLimit = Utility.Str2Float(txtHLimitHumid.Text);
             debug = new CmdDebug("Set_High_AlarmLimit");
             ret = AIProtocol.SetDL30xAlarmLimit(gIO, ref debug, ChHumid, 1, hLimit);
-            lLimit = Utility.Utility.Str2Float(txtLLimitHumid.Text);
+            lLimit = Utility.Str2Float(txtLLimitHumid.Text);
             debug = new CmdDebug("Set_Low_AlarmLimit");
             ret = AIProtocol.SetDL30xAlarmLimit(gIO, ref debug, ChHumid, 0, lLimit);
 
@@ -163,10 +160,10 @@ namespace LANNOTRA
                 ret = AIProtocol.EnableAI_ChAlarmMode(gIO, ref debug, ChTempC, alarmModeString[mode]);
             }
 
-            hLimit = Utility.Utility.Str2Float(txtHLimitTempC.Text);
+            hLimit = Utility.Str2Float(txtHLimitTempC.Text);
             debug = new CmdDebug("Set_High_AlarmLimit");
             ret = AIProtocol.SetDL30xAlarmLimit(gIO, ref debug, ChTempC, 1, hLimit);
-            lLimit = Utility.Utility.Str2Float(txtLLimitTempC.Text);
+            lLimit = Utility.Str2Float(txtLLimitTempC.Text);
             debug = new CmdDebug("Set_Low_AlarmLimit");
             ret = AIProtocol.SetDL30xAlarmLimit(gIO, ref debug, ChTempC, 0, lLimit);
 
@@ -183,10 +180,10 @@ namespace LANNOTRA
                 ret = AIProtocol.EnableAI_ChAlarmMode(gIO, ref debug, ChTempF, alarmModeString[mode]);
             }
 
-            hLimit = Utility.Utility.Str2Float(txtHLimitTempF.Text);
+            hLimit = Utility.Str2Float(txtHLimitTempF.Text);
             debug = new CmdDebug("Set_High_AlarmLimit");
             ret = AIProtocol.SetDL30xAlarmLimit(gIO, ref debug, ChTempF, 1, hLimit);
-            lLimit = Utility.Utility.Str2Float(txtLLimitTempF.Text);
+            lLimit = Utility.Str2Float(txtLLimitTempF.Text);
             debug = new CmdDebug("Set_Low_AlarmLimit");
             ret = AIProtocol.SetDL30xAlarmLimit(gIO, ref debug, ChTempF, 0, lLimit);
 
@@ -203,10 +200,10 @@ namespace LANNOTRA
                 ret = AIProtocol.EnableAI_ChAlarmMode(gIO, ref debug, ChDewC, alarmModeString[mode]);
             }
 
-            hLimit = Utility.Utility.Str2Float(txtHLimitDewC.Text);
+            hLimit = Utility.Str2Float(txtHLimitDewC.Text);
             debug = new CmdDebug("Set_High_AlarmLimit");
             ret = AIProtocol.SetDL30xAlarmLimit(gIO, ref debug, ChDewC, 1, hLimit);
-            lLimit = Utility.Utility.Str2Float(txtLLimitDewC.Text);
+            lLimit = Utility.Str2Float(txtLLimitDewC.Text);
             debug = new CmdDebug("Set_Low_AlarmLimit");
             ret = AIProtocol.SetDL30xAlarmLimit(gIO, ref debug, ChDewC, 0, lLimit);
 
@@ -223,10 +220,10 @@ namespace LANNOTRA
                 ret = AIProtocol.EnableAI_ChAlarmMode(gIO, ref debug, ChDewF, alarmModeString[mode]);
             }
 
-            hLimit = Utility.Utility.Str2Float(txtHLimitDewF.Text);
+            hLimit = Utility.Str2Float(txtHLimitDewF.Text);
             debug = new CmdDebug("Set_High_AlarmLimit");
             ret = AIProtocol.SetDL30xAlarmLimit(gIO, ref debug, ChDewF, 1, hLimit);
-            lLimit = Utility.Utility.Str2Float(txtLLimitDewF.Text);
+            lLimit = Utility.Str2Float(txtLLimitDewF.Text);
             debug = new CmdDebug("Set_Low_AlarmLimit");
             ret = AIProtocol.SetDL30xAlarmLimit(gIO, ref debug, ChDewF, 0, lLimit);
 

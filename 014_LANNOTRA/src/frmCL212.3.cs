@@ -3,13 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Utility;
-using IOInterface;
-using OffLineIO;
-using Device;
-using DataTransferInterface;
-using AuxTool;
-using ProgramLog;
 
 namespace LANNOTRA
 {
@@ -64,7 +57,7 @@ namespace LANNOTRA
             {
                 // Humidity and temperature offsets are shown with a third argument of 2; the PM,
                 // CO and CO2 offsets use 0.
-                txtHumidityOffset.Text = Utility.Utility.Double2Str(offset, 3, 2);
+                txtHumidityOffset.Text = Utility.Double2Str(offset, 3, 2);
             }
         }
 
@@ -133,7 +126,7 @@ namespace LANNOTRA
 
             if (err == 0)
             {
-                txtTemperatureOffset.Text = Utility.Utility.Double2Str(offset, 3, 2);
+                txtTemperatureOffset.Text = Utility.Double2Str(offset, 3, 2);
             }
         }
 
@@ -350,7 +343,7 @@ namespace LANNOTRA
             {
                 // PM, CO and CO2 offsets are shown with 0 as the third argument, matching their
                 // whole-number steps.
-                txtPMOffset.Text = Utility.Utility.Double2Str(offset, 3, 0);
+                txtPMOffset.Text = Utility.Double2Str(offset, 3, 0);
             }
         }
 
@@ -404,7 +397,7 @@ namespace LANNOTRA
 
             if (err == 0)
             {
-                txtCO2Offset.Text = Utility.Utility.Double2Str(offset, 3, 0);
+                txtCO2Offset.Text = Utility.Double2Str(offset, 3, 0);
             }
         }
 
@@ -458,7 +451,7 @@ namespace LANNOTRA
 
             if (err == 0)
             {
-                txtCOOffset.Text = Utility.Utility.Double2Str(offset, 3, 0);
+                txtCOOffset.Text = Utility.Double2Str(offset, 3, 0);
             }
         }
 
@@ -514,11 +507,11 @@ namespace LANNOTRA
             m = "VERSION = " + gIO.module.Firmware;
             c = "VERSION = " + gIO.module.configFirmware;
 
-            if (gIO.operateMode == (int)IO.TAG_MONITOR)
+            if (gIO.operateMode == (int)OperateMode.LoadFromIO)
             {
                 lstIO.Items.Clear();
 
-                if (gIO.useProtocol < (int)INTF.MODBUS)
+                if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU)
                 {
                     if (gIO.offlineTitleList.Count > 0)
                     {
@@ -553,7 +546,7 @@ namespace LANNOTRA
                     }
                 }
             }
-            else if (gIO.operateMode == (int)IO.TAG_READ_TABLE)
+            else if (gIO.operateMode == (int)OperateMode.LoadFromFile)
             {
                 i = 0;
 
@@ -566,7 +559,7 @@ namespace LANNOTRA
                     lstIO.Items.Add(m);
                 }
 
-                if (gIO.useProtocol < (int)INTF.MODBUS)
+                if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU)
                 {
                     int idx = 0;
                     if ((gIO.tempTitleList.Count > 0) && (gIO.tempDescList.Count > 0))
@@ -667,10 +660,10 @@ namespace LANNOTRA
         public void SaveOffCmd()
         {
             // Only non-Modbus configurations are written to the file.
-            if (gIO.useProtocol < (int)INTF.MODBUS)
+            if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU)
             {
                 string dir = Document.searchResultPath;
-                string file = Utility.Utility.ToIOParameter(gIO) + ".ini";
+                string file = Utility.ToIOParameter(gIO) + ".ini";
 
                 Log log = new Log(dir, file);
                 log.OpenOverwrite("[SYSTEM]");

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Threading;
-using Utility;
 
 namespace LANNOTRA
 {
@@ -661,7 +660,7 @@ namespace LANNOTRA
         
         private int Firmware
         {
-            get { return Utility.Utility.ToFirmware(gIO.module.Firmware); }
+            get { return DCONDatabase.ToFirmware(gIO.module.Firmware); }
         }
 
         private string ID
@@ -721,8 +720,8 @@ namespace LANNOTRA
             {
                 // Under a nonzero protocol the value arrives scaled by 100, so a raw 4567 is shown
                 // as 45.67; protocol 0 already delivers the engineering value.
-                if (gIO.useProtocol > 0)this.txtAIHumid.Text = Utility.Utility.Float2Str((ohm / 100), 3, 2);
-                else this.txtAIHumid.Text = Utility.Utility.Float2Str(ohm, 3, 2);
+                if (gIO.useProtocol > 0)this.txtAIHumid.Text = Utility.Float2Str((ohm / 100), 3, 2);
+                else this.txtAIHumid.Text = Utility.Float2Str(ohm, 3, 2);
             }
             else
             {
@@ -732,8 +731,8 @@ namespace LANNOTRA
             ret = AIProtocol.ReadAI(this.gIO, ref cmdDebug, (short)ChTempC, dataFormat, 14, ref ohm, ref state);
             if (ret == 0)
             {
-                if (gIO.useProtocol > 0) this.txtAITempC.Text = Utility.Utility.Float2Str((ohm / 100), 3, 2);
-                else this.txtAITempC.Text = Utility.Utility.Float2Str(ohm, 3, 2);
+                if (gIO.useProtocol > 0) this.txtAITempC.Text = Utility.Float2Str((ohm / 100), 3, 2);
+                else this.txtAITempC.Text = Utility.Float2Str(ohm, 3, 2);
             }
             else
             {
@@ -743,8 +742,8 @@ namespace LANNOTRA
             ret = AIProtocol.ReadAI(this.gIO, ref cmdDebug, (short)ChDewC, dataFormat, 14, ref ohm, ref state);
             if (ret == 0)
             {
-                if(gIO.useProtocol > 0) this.txtAIDewC.Text = Utility.Utility.Float2Str((ohm / 100), 3, 2);
-                else this.txtAIDewC.Text = Utility.Utility.Float2Str(ohm, 3, 2);
+                if(gIO.useProtocol > 0) this.txtAIDewC.Text = Utility.Float2Str((ohm / 100), 3, 2);
+                else this.txtAIDewC.Text = Utility.Float2Str(ohm, 3, 2);
             }
             else
             {
@@ -754,8 +753,8 @@ namespace LANNOTRA
             ret = AIProtocol.ReadAI(this.gIO, ref cmdDebug, (short)ChTempF, dataFormat, 14, ref ohm, ref state);
             if (ret == 0)
             {
-                if (gIO.useProtocol > 0) this.txtAITempF.Text = Utility.Utility.Float2Str((ohm / 100), 3, 2);
-                else this.txtAITempF.Text = Utility.Utility.Float2Str(ohm, 3, 2);
+                if (gIO.useProtocol > 0) this.txtAITempF.Text = Utility.Float2Str((ohm / 100), 3, 2);
+                else this.txtAITempF.Text = Utility.Float2Str(ohm, 3, 2);
             }
             else
             {
@@ -765,8 +764,8 @@ namespace LANNOTRA
             ret = AIProtocol.ReadAI(this.gIO, ref cmdDebug, (short)ChDewF, dataFormat, 14, ref ohm, ref state);
             if (ret == 0)
             {
-                if (gIO.useProtocol > 0) this.txtAIDewF.Text = Utility.Utility.Float2Str((ohm / 100), 3, 2);
-                else this.txtAIDewF.Text = Utility.Utility.Float2Str(ohm, 3, 2);
+                if (gIO.useProtocol > 0) this.txtAIDewF.Text = Utility.Float2Str((ohm / 100), 3, 2);
+                else this.txtAIDewF.Text = Utility.Float2Str(ohm, 3, 2);
             }
             else
             {
