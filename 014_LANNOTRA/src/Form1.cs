@@ -1,19 +1,6 @@
 using System;
 using System.Windows.Forms;
 using LANNOTRA;
-using FileIO;
-using Protocol;
-using Serialport;
-using System.Windows.Forms.DataVisualization.Charting;
-using LANNOTRA.M3000.Utility;
-using LANNOTRA.ConfigCtrl;
-using LANNOTRA.WDTCtrl;
-using LANNOTRA.LogCtrl;
-using LANNOTRA.WIFICtrl;
-using LANNOTRA.PIRCtrl;
-using LANNOTRA.IDMIO.Modules.DL302;
-using IniComment;
-using LANNOTRA.DipSWCtrl;
 
 namespace LANNOTRA
 {

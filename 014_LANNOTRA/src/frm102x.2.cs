@@ -162,7 +162,7 @@ namespace LANNOTRA
         #region Push Button control
         private int Firmware
         {
-            get { return Utility.ToFirmware(gIO.module.Firmware); }
+            get { return DCONDatabase.ToFirmware(gIO.module.Firmware); }
         }
         private string ID
         {

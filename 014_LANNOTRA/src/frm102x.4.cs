@@ -406,7 +406,7 @@ namespace LANNOTRA
             string code;
             string titleStr;
 
-            if (gIO.operateMode == Action.Online)
+            if (gIO.operateMode == (int)OperateMode.LoadFromIO)
             {
                 lstIO.Items.Clear();
                 // useProtocol below 1 uses the offline title list. Otherwise the modGET title list
@@ -444,7 +444,7 @@ namespace LANNOTRA
                     }
                 }
             }
-            else if (gIO.operateMode == Action.Offline)
+            else if (gIO.operateMode == (int)OperateMode.LoadFromFile)
             {
                 // Offline mode. The first lstFile line is the configured firmware. When a device
                 // is attached, the first lstIO line is the device firmware.
