@@ -1,14 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Utility;
-using IOModule;
-using ConfigCtrl;
-using WDTCtrl;
-using LogCtrl;
-using wifiCtrl;
-using pirCtrl;
-using iniComment;
-using dipSWCtrl;
 namespace LANNOTRA
 {
 	/// <summary>

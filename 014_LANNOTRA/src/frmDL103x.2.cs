@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using Utility;
-using Protocol;
 using System.Threading;
 
 namespace LANNOTRA

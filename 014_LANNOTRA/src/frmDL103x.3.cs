@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using IOModuleDLL;
-using Protocol;
 using System.Reflection;
 using System.Threading;
 
@@ -252,7 +250,7 @@ namespace LANNOTRA
             {
                 // The status word is cast through ushort to UInt32 so a negative short keeps only
                 // its low 16 bits instead of sign-extending.
-                Protocol.Protocol.toBinary((UInt32)(ushort)sw, DOCh, doBit);// GetDO by result
+                Protocol.toBinary((UInt32)(ushort)sw, DOCh, doBit);// GetDO by result
                 //====================================
                 for (int i = 0; i < DOCh; i++)
                 {
@@ -300,7 +298,7 @@ namespace LANNOTRA
                             // Protocols above ASCII write the single changed bit by its channel
                             // index; ASCII writes the whole output word at once, with -1 as the
                             // channel.
-                            if (gIO.useProtocol > (int)Protocol.Protocol.ASCII)
+                            if (gIO.useProtocol > (int)ProtocolID.DCON)
                                 result = AIProtocol.SetAI_DOOutput(gIO, ref dbgCmd, index, (short)doBit[index]);
                             else
                             {
@@ -479,7 +477,7 @@ namespace LANNOTRA
         private void LoadConfig(CIO io)
         {
             this.gIO = io;
-            int protocol = (int)Protocol.Protocol.ASCII;
+            int protocol = (int)ProtocolID.DCON;
             if (gIO.isRemote)
                 protocol = gIO.wantSetProtocol;
             else
@@ -578,7 +576,7 @@ namespace LANNOTRA
             {
                 // Protocols above ASCII return humidity, temperature and dew point scaled by 100,
                 // so 2345 is shown as 23.45; ASCII returns the value already scaled.
-                if (gIO.useProtocol > (int)Protocol.Protocol.ASCII)
+                if (gIO.useProtocol > (int)ProtocolID.DCON)
                     txtAIHumid.Text = Utility.Float2Str(dataAI / 100, 3, 2);
                 else
                     txtAIHumid.Text = Utility.Float2Str(dataAI, 3, 2);
@@ -591,7 +589,7 @@ namespace LANNOTRA
             result = AIProtocol.ReadAI(gIO, ref dbgCmd, (short)ChTempC, bit, 14, ref dataAI, ref status);
             if (result == 0)
             {
-                if (gIO.useProtocol > (int)Protocol.Protocol.ASCII)
+                if (gIO.useProtocol > (int)ProtocolID.DCON)
                     txtAITempC.Text = Utility.Float2Str(dataAI / 100, 3, 2);
                 else
                     txtAITempC.Text = Utility.Float2Str(dataAI, 3, 2);
@@ -604,7 +602,7 @@ namespace LANNOTRA
             result = AIProtocol.ReadAI(gIO, ref dbgCmd, (short)ChDewC, bit, 14, ref dataAI, ref status);
             if (result == 0)
             {
-                if (gIO.useProtocol > (int)Protocol.Protocol.ASCII)
+                if (gIO.useProtocol > (int)ProtocolID.DCON)
                     txtAIDewC.Text = Utility.Float2Str(dataAI / 100, 3, 2);
                 else
                     txtAIDewC.Text = Utility.Float2Str(dataAI, 3, 2);
@@ -617,7 +615,7 @@ namespace LANNOTRA
             result = AIProtocol.ReadAI(gIO, ref dbgCmd, (short)ChTempF, bit, 14, ref dataAI, ref status);
             if (result == 0)
             {
-                if (gIO.useProtocol > (int)Protocol.Protocol.ASCII)
+                if (gIO.useProtocol > (int)ProtocolID.DCON)
                     txtAITempF.Text = Utility.Float2Str(dataAI / 100, 3, 2);
                 else
                     txtAITempF.Text = Utility.Float2Str(dataAI, 3, 2);
@@ -630,7 +628,7 @@ namespace LANNOTRA
             result = AIProtocol.ReadAI(gIO, ref dbgCmd, (short)ChDewF, bit, 14, ref dataAI, ref status);
             if (result == 0)
             {
-                if (gIO.useProtocol > (int)Protocol.Protocol.ASCII)
+                if (gIO.useProtocol > (int)ProtocolID.DCON)
                     txtAIDewF.Text = Utility.Float2Str(dataAI / 100, 3, 2);
                 else
                     txtAIDewF.Text = Utility.Float2Str(dataAI, 3, 2);

@@ -4,9 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using System.IO.Ports;
-using Utility;
-using IOmodule;
-using Protocol;
 
 namespace LANNOTRA
 {

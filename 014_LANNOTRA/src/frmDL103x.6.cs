@@ -1,6 +1,5 @@
 namespace LANNOTRA
 {
-    using LANNOTRA.Protocol;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -21,12 +20,12 @@ namespace LANNOTRA
             var softFW = string.Concat("VERSION = ", gIO.module.Firmware);
             var fileFW = string.Concat("VERSION = ", gIO.module.configFirmware);
 
-            if (gIO.operateMode == CIO.OperateModeDef.Online) {
+            if (gIO.operateMode == (int)OperateMode.LoadFromIO) {
                 //Online
                 lstIO.Items.Clear();
                 // Protocols ordered before Modbus_RTU use the command-title lists; Modbus_RTU and
                 // everything after it use the Modbus GET titles.
-                if (gIO.useProtocol < CIO.Protocol.Modbus_RTU) {
+                if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU) {
                     if (0 < gIO.offlineTitleList.Count) {
                         foreach (var title in gIO.offlineTitleList) {
                             // cmdDescList is indexed by position in offlineTitleList, so both
@@ -54,7 +53,7 @@ namespace LANNOTRA
                         }
                     }
                 }
-            } else if (gIO.operateMode == CIO.OperateModeDef.Configuration) {
+            } else if (gIO.operateMode == (int)OperateMode.LoadFromFile) {
                 //Configuration
                 q = 0;
                 lstFile.Items.Clear();
@@ -64,7 +63,7 @@ namespace LANNOTRA
 
                 //==================================================================
                 if (!gIO.isOffline) lstIO.Items.Add(softFW);
-                if (gIO.useProtocol < CIO.Protocol.Modbus_RTU) {
+                if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU) {
                     var n = 0;
                     if (0 < gIO.tempTitleList.Count && 0 < gIO.tempDescList.Count) {
                         foreach (var title in gIO.tempTitleList) {
@@ -146,7 +145,7 @@ namespace LANNOTRA
         /// </summary>
         public void SaveOffCmd()
         {
-            if (gIO.useProtocol < CIO.Protocol.Modbus_RTU) {
+            if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU) {
 
                 var fullPath = Document.searchResultPath;
                 var fileName = Utility.ToIOParameter(gIO) + ".ini";
@@ -180,7 +179,7 @@ namespace LANNOTRA
         {
             get
             {
-                return Utility.ToFirmware(gIO.module.Firmware);
+                return DCONDatabase.ToFirmware(gIO.module.Firmware);
             }
         }
         private string ID
@@ -219,14 +218,14 @@ namespace LANNOTRA
                 if (Utility.Debug) {
                     // Both branches make the same call, so the pool is saved whether or not a
                     // Modbus table exists.
-                    if (CIO.Protocol.Modbus_RTU <= gIO.useProtocol) {
+                    if ((int)ProtocolID.Modbus_RTU <= gIO.useProtocol) {
                         if (gIO.hasModbusTable == false) {
                             gIO.SaveModbusPool(true, false);
                         } else {
                             gIO.SaveModbusPool(true, false);
                         }
                     }
-                    if (gIO.useProtocol < CIO.Protocol.Modbus_RTU) {
+                    if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU) {
                         gIO.SaveDCONPool(true, false);
                     }
                 }
@@ -605,14 +604,14 @@ namespace LANNOTRA
                 gIO.quit = true;
                 runFlag = false;
                 if (Utility.Debug) {
-                    if (CIO.Protocol.Modbus_RTU <= gIO.useProtocol) {
+                    if ((int)ProtocolID.Modbus_RTU <= gIO.useProtocol) {
                         if (gIO.hasModbusTable == false) {
                             gIO.SaveModbusPool(true, false);
                         } else {
                             gIO.SaveModbusPool(true, false);
                         }
                     }
-                    if (gIO.useProtocol < CIO.Protocol.Modbus_RTU) {
+                    if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU) {
                         gIO.SaveDCONPool(true, false);
                     }
                 }

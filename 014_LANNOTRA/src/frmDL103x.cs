@@ -1,7 +1,6 @@
 using LANNOTRA;
 using System.Threading;
 using System.Windows.Forms;
-using Protocol;
 
 namespace LANNOTRA
 {
