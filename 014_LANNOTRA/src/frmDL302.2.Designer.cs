@@ -9,16 +9,6 @@ using System.Xml.Serialization;
 
 using System.IO.Ports;
 
-using Utility;
-using IOModule;
-using ConfigCtrl;
-using WDTCtrl;
-using LogCtrl;
-using wifiCtrl;
-using pirCtrl;
-using dipSwitch;
-using iniComment;
-using dipSWCtrl;
 
 
 namespace LANNOTRA

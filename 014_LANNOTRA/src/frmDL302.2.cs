@@ -5,15 +5,6 @@ using System.Net.Sockets;
 using System.Windows;
 using System.Drawing;
 
-using Utility;
-using ConfigCtrl;
-using LogCtrl;
-using WDTCtrl;
-using IOModule;
-using PirCtrl;
-using WifiCtrl;
-using Ini;
-using DipSwCtrl;
 
 namespace LANNOTRA
 {

@@ -2,22 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Reflection;
-using CmdDebugModule;
-using IOModule;
-using DynaModule;
-using AIConfigModule;
-using DLModule;
-using ConfigModule;
-using UtilityModule;
-using WDTModule;
-using LogModule;
-using wifiModule;
-using frmChangeModule;
-using pirModule;
-using iNetModule;
-using iniComment;
-using dipSWPack;
-using DOModule;
 
 
 namespace LANNOTRA
@@ -453,7 +437,7 @@ namespace LANNOTRA
         {
             get
             {
-                return Utility.ToFirmware(gIO.module.Firmware);
+                return DCONDatabase.ToFirmware(gIO.module.Firmware);
             }
         }
 
