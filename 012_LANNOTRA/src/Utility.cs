@@ -60,6 +60,19 @@ namespace LANNOTRA
         }
 
         /// <summary>
+        /// The number typed in a text box, read with '.' as the decimal point: "25.5" gives 25.5;
+        /// blanks around it are ignored, and empty or non-numeric text gives 0, so a limit box
+        /// left blank is sent as 0 instead of stopping the write.
+        /// </summary>
+        public static float Str2Float(string text)
+        {
+            float value;
+            if (text != null && float.TryParse(text.Trim(), NumberStyles.Float, Var.provider, out value))
+                return value;
+            return 0;
+        }
+
+        /// <summary>
         /// The float whose IEEE-754 bits are value.
         /// </summary>
         public static float Hex2Float(UInt32 value)
