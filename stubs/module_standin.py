@@ -11,12 +11,28 @@ Usage: module_standin.py AA/ID[/cs][/bad] ...
 """
 import math
 import os
+import re
 import select
 import sys
 import time
 
 
-SENSOR_SETTINGS = {'TO': '+000.00', 'HO': '+000.00'}
+# A sensor's settings by command code ('@AA' + code [+ value]), with their starting values.
+SENSOR_SETTINGS = {'TO': '+000.00', 'HO': '+000.00', 'C2': '+00000', 'CO': '+00000', 'PO': '+00000',
+                   'P1O': '+00000', 'P10O': '+00000', 'VO': '+00000', 'H2': '+00000', 'NO': '+00000',
+                   'SO': '+00000', 'LO': '+000000', 'ABC': '0', 'BL': '01', 'BA': '0A', 'BE': '00'}
+
+# A sensor's channels by model: humidity (RH), temperature (TC, TF), dew point (DC, DF) and gases
+# or light with a fixed reading.
+LAYOUTS = [('DL10', ['RH', 'TC', 'TF', 'DC', 'DF']),
+           ('DL110', ['RH', 'TC', 'TF', 'DC', 'DF', 'LUX']), ('DL120', ['RH', 'TC', 'TF', 'DC', 'DF', 'LUX']),
+           ('CL204', ['HCHO', 'TVOC', 'RH', 'TC', 'TF', 'DC', 'DF']),
+           ('CL212', ['CO2', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF']),
+           ('DL302', ['CO2', 'RH', 'TC', 'TF', 'DC', 'DF']), ('CL202', ['CO2', 'RH', 'TC', 'TF', 'DC', 'DF']),
+           ('DL1038', ['CO', 'CO2', 'TVOC', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM', 'PM'] + ['CNT'] * 6),
+           ('DL102', ['CO', 'CO2', 'PM', 'PM', 'PM'] + ['CNT'] * 6 + ['RH', 'TC', 'DC', 'TF', 'DF'])]
+FIXED = {'CO': 3, 'CO2': 445, 'TVOC': 120, 'HCHO': 40, 'PM': 12, 'CNT': 1500, 'LUX': 445}
+OFFSET = {'CO': 'CO', 'CO2': 'C2', 'PM': 'PO', 'TVOC': 'VO', 'HCHO': 'H2', 'LUX': 'LO'}
 
 
 def kind(mid):
@@ -49,6 +65,8 @@ class Module:
         self.ao = {}
         self.counts = {}
         self.settings = {}
+        self.alarm_mode = {}
+        self.limits = {}
         self.started = time.time() - 10
 
     def ai(self, ch):
@@ -56,11 +74,15 @@ class Module:
         and F) and dew point (C and F): 45.5 % and 25.2 C moved by the module's offsets."""
         if self.kind != 'S':
             return (ch + 1) * 1.25
+        layout = next((l for prefix, l in LAYOUTS if self.id.startswith(prefix)), LAYOUTS[0][1])
+        what = layout[ch % len(layout)]
+        if what in FIXED:
+            return FIXED[what] + float(self.settings.get(OFFSET.get(what, ''), '0'))
         rh = 45.5 + float(self.settings.get('HO', '0'))
         t = 25.2 + float(self.settings.get('TO', '0'))
         g = math.log(rh / 100) + 17.62 * t / (243.12 + t)
         dew = 243.12 * g / (17.62 - g)
-        return [rh, t, t * 1.8 + 32, dew, dew * 1.8 + 32][ch % 5]
+        return {'RH': rh, 'TC': t, 'TF': t * 1.8 + 32, 'DC': dew, 'DF': dew * 1.8 + 32}[what]
 
     def count_of(self, value):
         """A reading as a 2's complement count of the module's range (type 08, +-10 V)."""
@@ -103,14 +125,18 @@ class Module:
             self.checksum = bool(ff & 0x40)
             return '!%02X' % new
         elif lead == '@' and self.kind == 'S':
-            if rest[:2] in SENSOR_SETTINGS:
-                if len(rest) > 2:
-                    self.settings[rest[:2]] = rest[2:]
-                    return '!' + aa
-                return '!' + aa + self.settings.get(rest[:2], SENSOR_SETTINGS[rest[:2]])
+            return self.sensor(aa, rest)
+        elif lead == '~' and self.kind == 'S' and rest[:1] in '45':
+            if rest == '4':
+                return '!%s%s' % (aa, self.settings.get('PS', '0000'))
+            self.settings['PS'] = rest[1:]
+            return '!' + aa
         elif lead == '#':
-            if self.kind == 'S' and hexdigits and len(rest) == 1:
-                return '>%+07.2f' % self.ai(int(rest, 16))
+            if self.kind == 'S' and hexdigits and len(rest) in (1, 2):
+                ch = int(rest, 16)
+                if self.layout_of(ch) == 'LUX':
+                    return '>%07d' % self.ai(ch)
+                return '>%+07.2f' % self.ai(ch)
             if self.kind == 'A' and rest == '':
                 return '>' + ''.join('%+07.3f' % self.ai(ch) for ch in range(self.channels))
             if self.kind == 'A' and hexdigits and len(rest) in (1, 2):
@@ -138,6 +164,41 @@ class Module:
                     self.settings['RC'] = rest[2:]
                     return '!' + aa
                 return '!' + aa + self.settings.get('RC', '00')
+        return '?' + aa
+
+    def layout_of(self, ch):
+        layout = next((l for prefix, l in LAYOUTS if self.id.startswith(prefix)), LAYOUTS[0][1])
+        return layout[ch % len(layout)]
+
+    def sensor(self, aa, rest):
+        """A sensor's '@AA' commands: settings read back as set, alarms per channel, outputs."""
+        m = re.match(r'^(RAC|RHC|RLC|DAC|EAMC|EALC|CHC|CLC)([0-9A-F]{1,2})$', rest)
+        if m:
+            code, ch = m.group(1), int(m.group(2), 16)
+            if code in ('RAC',):
+                return '!%s%d' % (aa, self.alarm_mode.get(ch, 0))
+            if code in ('RHC', 'RLC'):
+                return '!' + aa + self.limits.get((code[1], ch), '+000.00')
+            if code in ('DAC', 'EAMC', 'EALC'):
+                self.alarm_mode[ch] = {'DAC': 0, 'EAMC': 1, 'EALC': 2}[code]
+            return '!' + aa
+        m = re.match(r'^(HI|LO)([+-][0-9.]+)C([0-9A-F]{1,2})$', rest)
+        if m:
+            self.limits[(m.group(1)[0], int(m.group(3), 16))] = m.group(2)
+            return '!' + aa
+        if rest == 'DI':
+            return '!%s0%02X%02X' % (aa, self.do, self.di())
+        if rest == 'RAO':
+            return '!' + aa + '0000'
+        if rest[:2] == 'DO' and len(rest) == 4:
+            self.do = int(rest[2:], 16)
+            return '!' + aa
+        for code in sorted(SENSOR_SETTINGS, key=len, reverse=True):
+            if rest.startswith(code):
+                if len(rest) > len(code):
+                    self.settings[code] = rest[len(code):]
+                    return '!' + aa
+                return '!' + aa + self.settings.get(code, SENSOR_SETTINGS[code])
         return '?' + aa
 
     def count(self, ch):
