@@ -20,7 +20,9 @@ import time
 # A sensor's settings by command code ('@AA' + code [+ value]), with their starting values.
 SENSOR_SETTINGS = {'TO': '+000.00', 'HO': '+000.00', 'C2': '+00000', 'CO': '+00000', 'PO': '+00000',
                    'P1O': '+00000', 'P10O': '+00000', 'VO': '+00000', 'H2': '+00000', 'NO': '+00000',
-                   'SO': '+00000', 'LO': '+000000', 'ABC': '0', 'BL': '01', 'BA': '0A', 'BE': '00'}
+                   'SO': '+00000', 'LO': '+000000', 'ABC': '0', 'BL': '01', 'BA': '0A',
+                   'DLS': '0', 'DLC': '1', 'DLO': '0', 'DLP': '000100', 'DLB': '20261201120000',
+                   'DLE': '20261231120000', 'RT': '20261213120000'}
 
 # A sensor's channels by model: humidity (RH), temperature (TC, TF), dew point (DC, DF) and gases
 # or light with a fixed reading.
@@ -30,7 +32,7 @@ LAYOUTS = [('DL10', ['RH', 'TC', 'TF', 'DC', 'DF']),
            ('CL212', ['CO2', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF']),
            ('DL302', ['CO2', 'RH', 'TC', 'TF', 'DC', 'DF']), ('CL202', ['CO2', 'RH', 'TC', 'TF', 'DC', 'DF']),
            ('DL1038', ['CO', 'CO2', 'TVOC', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM', 'PM'] + ['CNT'] * 6),
-           ('DL102', ['CO', 'CO2', 'PM', 'PM', 'PM'] + ['CNT'] * 6 + ['RH', 'TC', 'DC', 'TF', 'DF'])]
+           ('DL102', ['CO', 'CO2', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM', 'PM'] + ['CNT'] * 6)]
 FIXED = {'CO': 3, 'CO2': 445, 'TVOC': 120, 'HCHO': 40, 'PM': 12, 'CNT': 1500, 'LUX': 445}
 OFFSET = {'CO': 'CO', 'CO2': 'C2', 'PM': 'PO', 'TVOC': 'VO', 'HCHO': 'H2', 'LUX': 'LO'}
 
@@ -74,8 +76,7 @@ class Module:
         and F) and dew point (C and F): 45.5 % and 25.2 C moved by the module's offsets."""
         if self.kind != 'S':
             return (ch + 1) * 1.25
-        layout = next((l for prefix, l in LAYOUTS if self.id.startswith(prefix)), LAYOUTS[0][1])
-        what = layout[ch % len(layout)]
+        what = self.layout_of(ch)
         if what in FIXED:
             return FIXED[what] + float(self.settings.get(OFFSET.get(what, ''), '0'))
         rh = 45.5 + float(self.settings.get('HO', '0'))
@@ -166,9 +167,12 @@ class Module:
                 return '!' + aa + self.settings.get('RC', '00')
         return '?' + aa
 
+    def layout(self):
+        matches = [(len(prefix), l) for prefix, l in LAYOUTS if self.id.startswith(prefix)]
+        return max(matches)[1] if matches else LAYOUTS[0][1]
+
     def layout_of(self, ch):
-        layout = next((l for prefix, l in LAYOUTS if self.id.startswith(prefix)), LAYOUTS[0][1])
-        return layout[ch % len(layout)]
+        return self.layout()[ch % len(self.layout())]
 
     def sensor(self, aa, rest):
         """A sensor's '@AA' commands: settings read back as set, alarms per channel, outputs."""
@@ -188,8 +192,11 @@ class Module:
             return '!' + aa
         if rest == 'DI':
             return '!%s0%02X%02X' % (aa, self.do, self.di())
+        width = 2 * ((len(self.layout()) + 7) // 8)
         if rest == 'RAO':
-            return '!' + aa + '0000'
+            return '!' + aa + '0' * (2 * width)
+        if rest == 'BE':
+            return '!' + aa + self.settings.get('BE', '0' * width)
         if rest[:2] == 'DO' and len(rest) == 4:
             self.do = int(rest[2:], 16)
             return '!' + aa

@@ -11,7 +11,7 @@ using Xunit;
 /// </summary>
 public class StartTests : IClassFixture<StandIn>
 {
-    static SearchComportOption Options(short start, short end)
+    public static SearchComportOption Options(short start, short end)
     {
         SearchComportOption option = new SearchComportOption();
         option.portNumber = StandIn.Port;

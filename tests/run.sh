@@ -5,7 +5,7 @@ cd "$(dirname "$0")/.." || exit 2
 dotnet build tests/LANNOTRA.Tests.csproj -nologo -v q || exit 1
 gcc -shared -fPIC -o stubs/ptyshim.so stubs/ptyshim.c -ldl || exit 1
 runner=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
-run="env LD_PRELOAD=$PWD/stubs/ptyshim.so mono $runner tests/bin/Debug/net48/LANNOTRA.Tests.dll"
+run="env LD_PRELOAD=$PWD/stubs/ptyshim.so MONO_IOMAP=all mono $runner tests/bin/Debug/net48/LANNOTRA.Tests.dll"
 # Without a display: Xvfb with a window manager, as on a desktop (windows are activated when shown).
 if [ -n "$DISPLAY" ]; then $run; else xvfb-run -a sh -c "openbox & sleep 1; $run"; fi 2>&1 | tee /tmp/lannotra-tests.log
 rc=${PIPESTATUS[0]}

@@ -1156,7 +1156,7 @@ namespace LANNOTRA
             {
                 Process open1 = new Process();
                 open1.StartInfo.FileName = modTablePath;
-                open1.Start();
+                Platform.Start(open1);
             }
             // The INI is deleted after every run, so each ShowModbusTable call rebuilds it from
             // modPool.
@@ -1280,7 +1280,7 @@ namespace LANNOTRA
             {
                 Process open1 = new Process();
                 open1.StartInfo.FileName = DCONTablePath;
-                open1.Start();
+                Platform.Start(open1);
             }
             return sortedDCONList;
         }
@@ -1553,10 +1553,10 @@ namespace LANNOTRA
                         {
                             Process open1 = new Process();
                             open1.StartInfo.FileName = listFile;
-                            open1.Start();
+                            Platform.Start(open1);
                             Process open2 = new Process();
                             open2.StartInfo.FileName = cmdListFile;
-                            open2.Start();
+                            Platform.Start(open2);
                         }
                     }
                     // Resetting to 0 lets the next save run. An exception before this point leaves

@@ -41,9 +41,9 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Fills the module's plugin, channel counts and description from the module table
-        /// (system/modules.ini: "ID=Class,DI,DO,AI,AO,CF,PWM,Description"). False for an ID the
-        /// table does not hold.
+        /// Fills the module's plugin, channel counts (with a pattern for each analog and counter
+        /// channel) and description from the module table (system/modules.ini:
+        /// "ID=Class,DI,DO,AI,AO,CF,PWM,Description"). False for an ID the table does not hold.
         /// </summary>
         public static bool LoadModuleINI(string id, ref CIO io)
         {
@@ -62,6 +62,9 @@ namespace LANNOTRA
                 io.module.cfCh = Convert.ToInt16(f[5]);
                 io.module.pwmCh = Convert.ToInt16(f[6]);
                 io.module.ioDescr = f[7];
+                io.module.aiPattern = new AIChPattern[io.module.aiCh];
+                io.module.aoPattern = new AOChPattern[io.module.aoCh];
+                io.module.piPattern = new PIChPattern[Math.Max(io.module.diCh, io.module.cfCh)];
                 return true;
             }
             return false;

@@ -293,9 +293,11 @@ namespace LANNOTRA
                     io.offlineTitleList.Add("RESPONSE_DELAY_TIME");
                     io.offlineCmdList.Add("7ERD0021F");
                     break;
-                // The iSN201 family has 32 commands: 3 sensor offsets; alarm mode, high limit and
+                // The iSN201 family, and the DL110 with the same light, humidity and temperature
+                // channels, have 32 commands: 3 sensor offsets; alarm mode, high limit and
                 // low limit for CH0 to CH5 (18 entries); then 11 buzzer, DO, logging,
                 // response-delay and watchdog entries.
+                case "DL110":
                 case "iSN201E":
                 case "iSN201":
                 case "iSN201WF":

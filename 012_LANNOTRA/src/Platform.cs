@@ -63,6 +63,21 @@ namespace LANNOTRA
             }
         }
 
+        /// <summary>
+        /// Opens the file a process names with the system's viewer: on Linux through xdg-open
+        /// (the program writes its paths with '\', which the viewer gets as '/').
+        /// </summary>
+        public static void Start(System.Diagnostics.Process process)
+        {
+            if (OSID == (int)LANNOTRA.OSID.LINUX)
+            {
+                process.StartInfo.Arguments = "\"" + process.StartInfo.FileName.Replace('\\', '/').Replace("//", "/") + "\"";
+                process.StartInfo.FileName = "xdg-open";
+                process.StartInfo.UseShellExecute = false;
+            }
+            process.Start();
+        }
+
         public static int OSID
         {
             get

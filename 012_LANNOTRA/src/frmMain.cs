@@ -114,6 +114,7 @@ namespace LANNOTRA
             pollTimer.Interval = 100;
             pollTimer.Tick += delegate { Poll(); };
             pollTimer.Start();
+            FormClosed += delegate { pollTimer.Stop(); };
             if (cboPort.Items.Count > 0) cboPort.SelectedIndex = 0;
         }
 

@@ -1,0 +1,69 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using LANNOTRA;
+using Xunit;
+
+/// <summary>
+/// The data-logger windows of 014, each opened from the main window on the module the stand-in
+/// plays: live readings, a temperature offset sent and read back and kept in the module's command
+/// record, and the offline command file of the window opened from a saved list.
+/// </summary>
+public class DataLoggerTests : IClassFixture<StandIn>
+{
+    [Theory]
+    [InlineData(0x0B, "DL110", typeof(frmDL110))]
+    [InlineData(0x0C, "CL204", typeof(frmCL204))]
+    [InlineData(0x0D, "CL212", typeof(frmCL212))]
+    [InlineData(0x0E, "DL302", typeof(frmDL302))]
+    [InlineData(0x0F, "DL1023", typeof(frm102x))]
+    [InlineData(0x10, "DL1038", typeof(frmDL103x))]
+    public void Window_ShowsReadings_SendsAnOffset_ListsCommands_AndSavesOffline(int address, string id, Type form)
+    {
+        frmMain main = new frmMain(), offline = new frmMain();
+        try
+        {
+            Run(main, offline, address, id, form);
+        }
+        finally
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType() == form).ToArray()) f.Close();
+            StartTests.Pump(main, 5);
+            StartTests.Pump(offline, 5);
+            main.Close();
+            offline.Close();
+        }
+    }
+
+    static void Run(frmMain main, frmMain offline, int address, string id, Type form)
+    {
+        Assert.Equal(1, main.Search(StartTests.Options((short)address, (short)address)));
+        Assert.Equal(id, main.ioList[0].module.ID);
+        Assert.NotNull(main.OpenModule(main.ioList[0]));
+        Form window = Application.OpenForms.Cast<Form>().Last(f => f.GetType() == form);
+        StartTests.Pump(main, 5);
+        Assert.Equal("025.20", StartTests.Find<TextBox>(window, "txtAITempC").Text);
+
+        StartTests.Click(window, "btnTemperatureUp");
+        StartTests.Pump(main, 10);
+        Assert.Equal("001.00", StartTests.Find<TextBox>(window, "txtTemperatureOffset").Text);
+        Assert.Equal("026.20", StartTests.Find<TextBox>(window, "txtAITempC").Text);
+
+        Assert.Contains(main.ioList[0].dconPool.Cast<DCONReg>(), r => r.cmdName == "SET_SENSOR_TEMPERATURE_OFFSET");
+        window.Close();
+        StartTests.Pump(main, 10);
+
+        string path = Path.GetTempFileName();
+        Assert.True(main.SaveList(path));
+        Assert.True(offline.OpenList(path));
+        string file = Path.Combine(Document.searchResultPath, Utility.ToIOParameter(offline.ioList[0]) + ".ini");
+        File.Delete(file);
+        offline.OpenModule(offline.ioList[0]);
+        window = Application.OpenForms.Cast<Form>().Last(f => f.GetType() == form);
+        StartTests.Pump(offline, 10);
+        window.Close();
+        StartTests.Pump(offline, 10);
+        Assert.Contains(File.ReadAllLines(file), l => l.StartsWith("SENSOR_TEMPERATURE_OFFSET="));
+    }
+}
