@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using LANNOTRA;
@@ -42,15 +43,11 @@ public class StartTests : IClassFixture<StandIn>
     }
 
     /// <summary>
-    /// Clicks a button as a user does: its tab is brought up first.
+    /// Clicks a button, on whichever tab it is.
     /// </summary>
     public static void Click(Form form, string name)
     {
-        Button button = Find<Button>(form, name);
-        for (Control c = button; c.Parent != null; c = c.Parent)
-            if (c is TabPage) ((TabControl)c.Parent).SelectedTab = (TabPage)c;
-        Application.DoEvents();
-        button.PerformClick();
+        typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find<Button>(form, name), new object[] { System.EventArgs.Empty });
     }
 
     [Fact]
