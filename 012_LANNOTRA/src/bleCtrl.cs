@@ -12,7 +12,7 @@ namespace LANNOTRA
     /// </summary>
     public class bleCtrl : System.Windows.Forms.UserControl
     {
-        private const int rowHeight = 30, labelWidth = 110, boxWidth = 200;
+        private const int rowHeight = wifiConfig.rowHeight, labelWidth = wifiConfig.labelWidth, boxWidth = wifiConfig.boxWidth;
 
         private CIO gIO;
         private bool offlineFlag = false;
@@ -50,20 +50,7 @@ namespace LANNOTRA
 
         private TextBox AddRow(string text, int row)
         {
-            Label lb = new Label();
-            lb.Name = "lb" + text.Replace(" ", string.Empty);
-            lb.Text = text;
-            lb.Location = new Point(0, row * rowHeight + 3);
-            lb.Size = new Size(labelWidth, 20);
-            this.Controls.Add(lb);
-
-            TextBox txt = new TextBox();
-            txt.Name = "txt" + text.Replace(" ", string.Empty);
-            txt.ReadOnly = true;
-            txt.Location = new Point(labelWidth + 5, row * rowHeight);
-            txt.Size = new Size(boxWidth, 24);
-            this.Controls.Add(txt);
-            return txt;
+            return wifiConfig.AddRow(this, text, row);
         }
         #endregion
 

@@ -17,7 +17,7 @@ namespace LANNOTRA
         public string assemName = string.Empty;
         public string assemVer = string.Empty;
 
-        private const int rowHeight = 30, labelWidth = 110, boxWidth = 200;
+        internal const int rowHeight = 30, labelWidth = 110, boxWidth = 200;
 
         private CIO gIO;
         private bool offlineFlag = false;
@@ -62,19 +62,27 @@ namespace LANNOTRA
 
         private TextBox AddRow(string text, int row)
         {
+            return AddRow(this, text, row);
+        }
+
+        /// <summary>
+        /// A label and a read-only box in row row of parent (bleCtrl lays out its rows so too).
+        /// </summary>
+        internal static TextBox AddRow(Control parent, string text, int row)
+        {
             Label lb = new Label();
             lb.Name = "lb" + text.Replace(" ", string.Empty);
             lb.Text = text;
             lb.Location = new Point(0, row * rowHeight + 3);
             lb.Size = new Size(labelWidth, 20);
-            this.Controls.Add(lb);
+            parent.Controls.Add(lb);
 
             TextBox txt = new TextBox();
             txt.Name = "txt" + text.Replace(" ", string.Empty);
             txt.ReadOnly = true;
             txt.Location = new Point(labelWidth + 5, row * rowHeight);
             txt.Size = new Size(boxWidth, 24);
-            this.Controls.Add(txt);
+            parent.Controls.Add(txt);
             return txt;
         }
         #endregion
