@@ -5,7 +5,7 @@
 cd "$(dirname "$0")" || exit 2
 dotnet build LANNOTRA.csproj -nologo -v q || exit 1
 gcc -shared -fPIC -o stubs/ptyshim.so stubs/ptyshim.c -ldl || exit 1
-line=/tmp/lannotra-com1
+line=/tmp/lannotra-com1-$$
 rm -f $line
 socat pty,raw,echo=0,link=$line EXEC:"python3 $PWD/stubs/module_standin.py ${*:-01/7017 02/7060}" &
 standin=$!

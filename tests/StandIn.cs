@@ -23,7 +23,7 @@ public class StandIn : IDisposable
         string ports = string.Empty;
         foreach (short port in new short[] { Port, UartPort })
         {
-            string line = "/tmp/lannotra-test-com" + port;
+            string line = "/tmp/lannotra-test-" + Process.GetCurrentProcess().Id + "-com" + port;
             File.Delete(line);
             socat[Port - port] = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + line + " EXEC:\"python3 " + stub + " " + Modules + "\"") { UseShellExecute = false });
             for (int i = 0; i < 100 && !File.Exists(line); i++) Thread.Sleep(50);
