@@ -283,14 +283,12 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Reads one or two channels, selected by aiCh (1 or 2) in the naming and parsing below.
-        /// fArr is passed by value and reassigned at the start, so the values stored in it never
-        /// reach the caller.
+        /// Reads one or two channels, selected by aiCh (1 or 2) in the naming and parsing below,
+        /// into fArr, which holds at least aiCh entries.
         /// </summary>
         public static short ReadLCAI(CIO io, ref CmdDebug p, short aiCh, float[] fArr)
         {
             short code = 0, errcode = 0, rspTime = 0;
-            fArr = new float[aiCh];
             p = new CmdDebug("");
             p.cmdType = -1; if (aiCh == 1) p.cmdName = "LC101_AI"; else p.cmdName = "LC102_AI";
 

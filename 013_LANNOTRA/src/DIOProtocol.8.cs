@@ -371,7 +371,7 @@ namespace LANNOTRA
                     {
                         int index = -1;
                         string valStr = String.Format("{0:X2}", (Convert.ToByte(cmd[0]))); //convert ad to hex
-                        string description = "PIR_ON_DELAY";
+                        string description = "PIR_ON_DELAY_TIME";
                         io.SetCmd(ref index, valStr, description, cmd.Substring(3), ref rec);
 
                         if (index < 0) err = 0x0F; else err = 0;
@@ -448,9 +448,8 @@ namespace LANNOTRA
                     if (io.hasOfflineCmdList && !io.module.remote8K)
                     {
                         index = -1;
-                        // The key is "PIR_ON_DELAY", not the cmdName "PIR_ON_DELAY_TIME". It must
-                        // match the key SetPIR_ONDelayTime uses in SetCmd.
-                        str = "PIR_ON_DELAY";
+                        // The key must match the key SetPIR_ONDelayTime uses in SetCmd.
+                        str = "PIR_ON_DELAY_TIME";
                         resCmd = io.GetCmd(str, ref index);
                         if (resCmd == string.Empty || index < 0)
                             err = 0x0F;
@@ -479,11 +478,11 @@ namespace LANNOTRA
                         if (io.hasOfflineCmdList && !io.module.remote8K) // 若有真正連線，就改變命令字串
                         {
                             index = -1;
-                            str = "PIR_ON_DELAY";
+                            str = "PIR_ON_DELAY_TIME";
                             resCmd = io.GetCmd(str, ref index);
                             string getKeyValue = rec.Substring(3);
                             // This is stored under the Set command code LC7, using the same
-                            // "PIR_ON_DELAY" key that SetPIR_ONDelayTime writes.
+                            // "PIR_ON_DELAY_TIME" key that SetPIR_ONDelayTime writes.
                             resCmd = "24LC7C0" + getKeyValue + "21F";
                             string description = io.UpdateCmd(ref index, str, resCmd);
 
@@ -1197,8 +1196,7 @@ namespace LANNOTRA
                         }
                     }
 
-                    // The command is always sent here, even offline, so the rebuilt rec above is
-                    // overwritten by the device reply.
+                    if (!io.isOffline)
                     err = IOAPI.doDCONCmd(io, p, ref tryTimes, cmd, ref rec,
                                                   ref responseTime);
 
