@@ -1,0 +1,57 @@
+using System;
+
+namespace LANNOTRA
+{
+    /// <summary>
+    /// How the module controls of the LC/SC/PIR windows (006) and the AI alarm panels (008) call
+    /// the protocol functions. Many protocol functions index the reply before they check it, so
+    /// an empty or short reply (a silent line, or offline a command the offline command list
+    /// lacks) throws instead of giving a result code; Run turns that into OtherError, and Text
+    /// words a result for the control's status line.
+    /// </summary>
+    public static class CtrlCall
+    {
+        /// <summary>
+        /// Result given when a protocol function throws (Var.ErrorCodeStr[16], "Other Error").
+        /// </summary>
+        public const short OtherError = 16;
+
+        /// <summary>
+        /// Result of the protocol functions offline for a command missing from the offline
+        /// command list (Var.ErrorCodeStr would call it a timeout).
+        /// </summary>
+        public const short OfflineNotFound = 15;
+
+        /// <summary>
+        /// Runs one protocol call. Returns its result, or OtherError when it throws; error is
+        /// then the wording of the failure (the exception's message), empty on success.
+        /// </summary>
+        public static short Run(CIO io, Func<short> call, out string error)
+        {
+            short code;
+            try
+            {
+                code = call();
+            }
+            catch (Exception ex)
+            {
+                error = ex.Message;
+                return OtherError;
+            }
+            error = (code == 0) ? string.Empty : Text(io, code);
+            return code;
+        }
+
+        /// <summary>
+        /// The wording of a result code of the protocol functions.
+        /// </summary>
+        public static string Text(CIO io, short code)
+        {
+            if (code == OfflineNotFound && io.isOffline)
+                return "not in the offline command list";
+            if (code >= 0 && code < Var.ErrorCodeStr.Length)
+                return Var.ErrorCodeStr[code];
+            return "Error " + code;
+        }
+    }
+}
