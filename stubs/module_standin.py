@@ -3,6 +3,8 @@
 serial line (run by socat on a pseudo-terminal; see README). It answers DCON ASCII commands,
 with or without checksum, and Modbus RTU requests from its own state: a written output reads
 back, a set configuration is reported back, an input channel has a value it computes.
+Besides I/O modules and data loggers it plays the LC/SC lighting and smart controllers, the PIR
+motion sensors and the AI alarm panels (87026P), whose alarms switch outputs from the inputs.
 
 Usage: module_standin.py AA/ID[/cs][/bad] ...
   AA   the module's address in hex, ID its model name (7017, 7060, ...)
@@ -33,6 +35,7 @@ LAYOUTS = [('DL10', ['RH', 'TC', 'TF', 'DC', 'DF']),
            ('DL302', ['CO2', 'RH', 'TC', 'TF', 'DC', 'DF']), ('CL202', ['CO2', 'RH', 'TC', 'TF', 'DC', 'DF']),
            ('DL1038', ['CO', 'CO2', 'TVOC', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM', 'PM'] + ['CNT'] * 6),
            ('DL102', ['CO', 'CO2', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM', 'PM'] + ['CNT'] * 6)]
+LAYOUTS.append(('PIR', ['LUX']))  # a motion sensor's one reading: its light level
 FIXED = {'CO': 3, 'CO2': 445, 'TVOC': 120, 'HCHO': 40, 'PM': 12, 'CNT': 1500, 'LUX': 445}
 OFFSET = {'CO': 'CO', 'CO2': 'C2', 'PM': 'PO', 'TVOC': 'VO', 'HCHO': 'H2', 'LUX': 'LO'}
 
@@ -42,6 +45,8 @@ def kind(mid):
     logger (humidity, temperature, ...), by the model name."""
     if mid.startswith(('DL', 'CL', 'iSN', 'PIR')):
         return 'S'
+    if mid.startswith(('LC', 'SC')):  # lighting and smart controllers; the LC22x drive an AO
+        return 'O' if mid.startswith('LC22') else 'D'
     digits = ''.join(c for c in mid.split('-')[-1].lstrip('M') if c.isdigit())
     if digits[:2] in ('87', '97'):
         digits = digits[1:]
@@ -98,6 +103,9 @@ class Module:
         aa = '%02X' % self.addr
         lead, rest = body[0], body[3:]
         hexdigits = all(c in '0123456789ABCDEFabcdef' for c in rest)
+        reply = self.controller(lead, aa, rest)
+        if reply is not None:
+            return reply
         if lead == '$':
             if rest == 'M':
                 return '!' + aa + self.id
@@ -207,6 +215,187 @@ class Module:
                     return '!' + aa
                 return '!' + aa + self.settings.get(code, SENSOR_SETTINGS[code])
         return '?' + aa
+
+    # ---------------- LC/SC controllers, PIR sensors, AI alarm panels ----------------
+    def controller(self, lead, aa, rest):
+        """The commands of the lighting and smart controllers (LC, SC), the motion sensors
+        (PIR) and the AI alarm panels (AO modules with inputs, as the 87026P): settings that
+        read back as written, and alarms computed from the inputs. None for a command it does
+        not play."""
+        if lead == '$' and self.id.startswith(('LC', 'SC', 'PIR')):
+            return self.lc_setting(aa, rest)
+        if lead == '~' and (self.id.startswith(('LC', 'SC')) or self.kind == 'O'):
+            return self.power_on_safe(aa, rest)
+        if lead == '#' and rest == '' and self.id.startswith(('LC101', 'LC102')):
+            # a relay's load current, 1.25 A per channel number while the relay is on
+            loads = 2 if self.id.startswith('LC102') else 1
+            return '>' + ''.join('%+07.3f' % (1.25 * (ch + 1) * ((self.do >> ch) & 1)) for ch in range(loads))
+        if lead == '#' and self.kind == 'O' and '026' in self.id and len(rest) <= 1:
+            chs = [int(rest, 16)] if rest else range(self.channels)
+            return '>' + ''.join('%+07.3f' % self.ai(ch) for ch in chs)
+        if lead == '@' and self.id.startswith('LC13'):
+            return self.di_alarm(aa, rest)
+        if lead == '@' and self.id.startswith(('LC104', 'SC41', 'SC61')):
+            return self.temperature_alarm(aa, rest)
+        if lead == '@' and self.kind == 'O':
+            return self.ai_alarm(aa, rest)
+        return None
+
+    def lc_setting(self, aa, rest):
+        """'$AALC' + code: even codes 0 and 2 set (DI connection, power-on delay), odd codes 1
+        and 3 read them; codes 5, 7, 9 and B set a 'Cn' item (light level, ON delay,
+        buzzer, sensitivity), the next code reads it. Also the DI latches ($AAL0 inputs that
+        went off, $AAL1 inputs that went on, $AAC clears them), kept from the inputs seen."""
+        self.latch_inputs()
+        if rest in ('L0', 'L1'):
+            return '!%02X%02X00' % (self.do, self.latches[int(rest[1])])
+        if rest == 'C':
+            self.latches = [0, 0]
+            return '!' + aa
+        m = re.match(r'^LC([0-9A-F])(.*)$', rest)
+        if not m:
+            return None
+        code, tail = int(m.group(1), 16), m.group(2)
+        if code >= 5:
+            if tail[:1] != 'C' or len(tail) < 2:
+                return None
+            item, value = tail[:2], tail[2:]
+            setting = code if code % 2 else code - 1
+            key, default = 'LC%X%s' % (setting, item), '00'
+            writes = code % 2 == 1
+        else:
+            setting, value = code - code % 2, tail
+            key, default = 'LC%X' % setting, {0: '0', 2: '0BB8'}[setting]
+            writes = code % 2 == 0
+        if writes:
+            self.settings[key] = value
+            return '!' + aa
+        return '!' + aa + self.settings.get(key, default)
+
+    def latch_inputs(self):
+        """Adds the input changes since the last look to the latches: [went off, went on]."""
+        if not hasattr(self, 'latches'):
+            self.latches, self.seen_di = [0, 0], self.di()
+        di = self.di()
+        self.latches[0] |= self.seen_di & ~di
+        self.latches[1] |= di & ~self.seen_di
+        self.seen_di = di
+
+    def power_on_safe(self, aa, rest):
+        """~AA4 / ~AA5PPSS the outputs' power-on and safe values; ~AA4P / ~AA5P the power-on
+        value alone, ~AA5P taking the present outputs."""
+        ps = self.settings.get('PS', '0000')
+        if rest == '4':
+            return '!%s%s' % (aa, ps)
+        if rest[:1] == '5' and len(rest) == 5:
+            self.settings['PS'] = rest[1:]
+            return '!' + aa
+        if rest == '4P':
+            return '!%s%s00' % (aa, ps[:2])
+        if rest == '5P':
+            self.settings['PS'] = '%02X%s' % (self.do & 0xFF, ps[2:])
+            return '!' + aa
+        return None
+
+    def di_alarm(self, aa, rest):
+        """The LC131's input alarms: mode (@AADA, @AAEAM, @AAEAL), the inputs that raise an
+        alarm (@AAAD[hh]) or a short-circuit alarm (@AAAS[hh]), the state (@AADI: mode,
+        short-circuit and alarm bits as two decimal digits each) and @AACA clearing the
+        latch. An enabled input that is on is in alarm; no input is short-circuited."""
+        if rest in ('DA', 'EAM', 'EAL'):
+            self.settings['DIM'] = {'DA': 0, 'EAM': 1, 'EAL': 2}[rest]
+            return '!' + aa
+        if rest[:2] in ('AD', 'AS') and len(rest) in (2, 4):
+            if len(rest) == 4:
+                self.settings[rest[:2]] = rest[2:]
+                return '!' + aa
+            return '!' + aa + self.settings.get(rest[:2], '00')
+        mode = self.settings.get('DIM', 0)
+        now = self.di() & int(self.settings.get('AD', '00'), 16) if mode else 0
+        latched = self.settings.get('DIL', 0) | now if mode == 2 else now
+        if rest == 'CA':
+            self.settings['DIL'] = now
+            return '!' + aa
+        if rest == 'DI':
+            self.settings['DIL'] = latched
+            return '!%s%d%02d%02d' % (aa, mode, 0, latched)
+        return None
+
+    def temperature_alarm(self, aa, rest):
+        """The smart controllers' temperature settings: offset per input (@AAA2CnThh,
+        @AAA3Cn), alarm limits (@AAHI+nnn.nn, @AALO..., read by @AARH, @AARL), alarm range
+        (@AADT[+nnn.nn]) and relay protect time (@AAPT[hh])."""
+        m = re.match(r'^A2C([0-9A-F])T([0-9A-F]{2})$', rest)
+        if m:
+            self.settings['TOF' + m.group(1)] = m.group(2)
+            return '!' + aa
+        m = re.match(r'^A3C([0-9A-F])$', rest)
+        if m:
+            return '!' + aa + self.settings.get('TOF' + m.group(1), '00')
+        m = re.match(r'^(HI|LO|DT|PT)(.*)$', rest)
+        if m and rest not in ('HI', 'LO'):
+            key = m.group(1)
+            if m.group(2):
+                self.settings['SC' + key] = m.group(2)
+                return '!' + aa
+            return '!' + aa + self.settings.get('SC' + key, {'DT': '+000.50', 'PT': '0A'}[key])
+        if rest in ('RH', 'RL'):
+            return '!' + aa + self.settings.get('SC' + {'RH': 'HI', 'RL': 'LO'}[rest], {'RH': '+026.00', 'RL': '+000.00'}[rest])
+        return None
+
+    def ai_alarm(self, aa, rest):
+        """The AI alarm panels: a high and a low alarm per input, each with a mode (0 off, 1
+        momentary, 2 latch), a limit and the output it switches on (@AAHI+lllllllCnMOd or LO,
+        read by @AARHCn / @AARLCn, off by @AADHCn / @AADLCn, latch cleared by @AACHCn /
+        @AACLCn). @AARAO gives the inputs whose high and low alarm is on, @AAROOd the inputs
+        whose alarms switch output d, @AADI the outputs (written or switched by an alarm) and
+        the inputs."""
+        if not hasattr(self, 'alarms'):
+            self.alarms, self.alarm_on = {}, {}
+        m = re.match(r'^(HI|LO)([+-][0-9.]+)C([0-9A-F])([ML])O([0-9A-F])$', rest)
+        if m:
+            side, ch = m.group(1)[0], int(m.group(3), 16)
+            self.alarms[(side, ch)] = ({'M': 1, 'L': 2}[m.group(4)], m.group(2)[:7].ljust(7, '0'), int(m.group(5), 16))
+            self.alarm_on[(side, ch)] = False
+            return '!' + aa
+        m = re.match(r'^([RDC])([HL])C([0-9A-F])$', rest)
+        if m:
+            op, key = m.group(1), (m.group(2), int(m.group(3), 16))
+            mode, limit, out = self.alarms.get(key, (0, '+00.000', 0))
+            if op == 'R':
+                return '!%s%s%dO%X' % (aa, limit, mode, out)
+            if op == 'D':
+                self.alarms[key] = (0, limit, out)
+            self.alarm_on[key] = False
+            return '!' + aa
+        on = self.alarms_on()
+        if rest == 'RAO':
+            return '!%s%02X%02X' % (aa, self.mask(on, 'H'), self.mask(on, 'L'))
+        m = re.match(r'^ROO([0-9A-F])$', rest)
+        if m:
+            out = int(m.group(1), 16)
+            drives = dict((k, v[0] > 0 and v[2] == out) for k, v in self.alarms.items())
+            return '!%s%02X%02X' % (aa, self.mask(drives, 'H'), self.mask(drives, 'L'))
+        if rest == 'DI':
+            switched = 0
+            for key, is_on in on.items():
+                if is_on:
+                    switched |= 1 << self.alarms[key][2]
+            return '!%s%02X%02X' % (aa, (self.do | switched) & 0xFF, self.di())
+        return None
+
+    def alarms_on(self):
+        """Which alarms are on now: an enabled alarm whose input is beyond its limit; a latched
+        one stays on until its latch is cleared."""
+        for key, (mode, limit, out) in self.alarms.items():
+            value = self.ai(key[1])
+            beyond = value > float(limit) if key[0] == 'H' else value < float(limit)
+            self.alarm_on[key] = mode > 0 and (beyond or (mode == 2 and self.alarm_on.get(key, False)))
+        return dict(self.alarm_on)
+
+    @staticmethod
+    def mask(flags, side):
+        return sum(1 << ch for (s, ch), flag in flags.items() if s == side and flag)
 
     def count(self, ch):
         """A counter counts a pulse every 10 ms since the stand-in started or it was cleared."""
