@@ -50,6 +50,8 @@ def kind(mid):
     digits = ''.join(c for c in mid.split('-')[-1].lstrip('M') if c.isdigit())
     if digits[:2] in ('87', '97'):
         digits = digits[1:]
+    if digits[1:4] == '003':  # the 7003: analog inputs with alarm outputs
+        return 'A'
     return {'01': 'A', '03': 'A', '02': 'O', '08': 'C'}.get(digits[1:3], 'D')
 
 

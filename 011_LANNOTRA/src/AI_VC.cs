@@ -1,10 +1,5 @@
 using System;
-using uConvertor;
-using IPluginInterface;
 using System.Windows.Forms;
-using EventAgent;
-using DictionaryPlus;
-using ConfigLibrary;
 
 namespace LANNOTRA
 {

@@ -166,7 +166,7 @@ namespace LANNOTRA
 		#endregion 
 
 		#region "property"
-		public int Firmware { get { return Utility.ToFirmware(gIO.module.Firmware); } }
+		public int Firmware { get { return DCONDatabase.ToFirmware(gIO.module.Firmware); } }
 		public String ID { get { return this.gIO.module.ID; } }
 		public short DOCh { get { return this.gIO.module.doCh; } }
 		public short DICh { get { return this.gIO.module.diCh; } }
@@ -567,14 +567,14 @@ namespace LANNOTRA
 			{
 				if (this.gIO.useProtocol > 0)
 				{
-					if (Utility.ToFirmware(this.gIO.module.Firmware) >= 45569)
+					if (DCONDatabase.ToFirmware(this.gIO.module.Firmware) >= 45569)
 						supportDelay = true;						
 					else
 						supportDelay = false;
 				}
 				else
 				{
-					if (Utility.ToFirmware(this.gIO.module.Firmware) >= 45825)
+					if (DCONDatabase.ToFirmware(this.gIO.module.Firmware) >= 45825)
 						supportDelay = true;
 					else
 						supportDelay = false;
@@ -1049,14 +1049,14 @@ namespace LANNOTRA
 			//socket tcp-232
 		    if (gIO.useProtocol >0)
 		    {
-				if (Utility.ToFirmware(this.gIO.module.Firmware) >= 45569)
+				if (DCONDatabase.ToFirmware(this.gIO.module.Firmware) >= 45569)
 					supportDelay = true;
 				else
 					supportDelay = false;
 		    }
 		    else
 		    { 
-				if (Utility.ToFirmware(this.gIO.module.Firmware) >= 45825)
+				if (DCONDatabase.ToFirmware(this.gIO.module.Firmware) >= 45825)
 					supportDelay = true;
 				else
 					supportDelay = false;
@@ -2185,7 +2185,7 @@ namespace LANNOTRA
 				// added to cboTypeCode must keep this prefix.
 				if (System.Convert.ToByte(str.Substring(1,2),16) == gIO.TT)
 				{
-					useChannelTypeCode[0]= gIO.TT;
+					useChannelTypeCode[0]= (byte)gIO.TT;
 					cboTypeCode.SelectedIndex = i;
 					configured = true;
 					break;
@@ -2466,8 +2466,8 @@ namespace LANNOTRA
 		{
 			lstAbout.Items.Add(assemName+".dll Version :"+assemVer);
 			lstAbout.Items.Add(IOModule.assemName+".dll Version :"+IOModule.assemVer);
-			lstAbout.Items.Add(Utility.assemName+".dll Version :"+Utility.assemVer);
-			lstAbout.Items.Add(Protocol.assemName+".dll Version :"+Protocol.assemVer);
+			lstAbout.Items.Add(IOModule.assemName+".dll Version :"+IOModule.assemVer);
+			lstAbout.Items.Add(IOModule.assemName+".dll Version :"+IOModule.assemVer);
 			lstAbout.Items.Add(ioConfig.assemName+".dll Version :"+ioConfig.assemVer);
 			if (hasAI) lstAbout.Items.Add(ai.assemName+".dll Version :"+ai.assemVer);
 			if (hasWDT){
