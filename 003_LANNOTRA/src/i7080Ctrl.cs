@@ -6,7 +6,6 @@ namespace LANNOTRA
     using System.Reflection;
     using System.Windows.Forms;
     using Microsoft.Win32;
-    using Utility;
     using System.Timers;
 
     /// <summary>
@@ -632,12 +631,12 @@ namespace LANNOTRA
         private void tkVoltage0_ValueChanged(object sender, EventArgs e)
         {
             // The slider works in tenths of a volt over 0..50: a value of 37 becomes 3.7 V.
-            this.txtLevelV0.Text = String.Format("{0}", Utility.Utility.Float2Str(this.tkVoltage0.Value / 10.0f, 1, 1));
+            this.txtLevelV0.Text = String.Format("{0}", Utility.Float2Str(this.tkVoltage0.Value / 10.0f, 1, 1));
         }
 
         private void tkVoltage1_ValueChanged(object sender, EventArgs e)
         {
-            this.txtLevelV1.Text = String.Format("{0}", Utility.Utility.Float2Str(this.tkVoltage1.Value / 10.0f, 1, 1));
+            this.txtLevelV1.Text = String.Format("{0}", Utility.Float2Str(this.tkVoltage1.Value / 10.0f, 1, 1));
         }
 
         private void tkWidth0_ValueChanged(object sender, EventArgs e)
@@ -659,9 +658,9 @@ namespace LANNOTRA
                 CmdDebug mDbg = new CmdDebug("Set High Level Voltage ");
                 // Argument 1 is the high level and 0 the low level, matching the debug texts. What
                 // is sent comes from the text boxes, not the sliders.
-                CFProtocol.SetTriggerLevelVolt_CF(this.gIO, ref mDbg, 1, Utility.Utility.Str2Float(this.txtLevelV1.Text));
+                CFProtocol.SetTriggerLevelVolt_CF(this.gIO, ref mDbg, 1, Utility.Str2Float(this.txtLevelV1.Text));
                 mDbg = new CmdDebug("Set Low Level Voltage ");
-                CFProtocol.SetTriggerLevelVolt_CF(this.gIO, ref mDbg, 0, Utility.Utility.Str2Float(this.txtLevelV0.Text));
+                CFProtocol.SetTriggerLevelVolt_CF(this.gIO, ref mDbg, 0, Utility.Str2Float(this.txtLevelV0.Text));
 
                 // Signal widths are neither written nor read in demo mode (TT 81); only the
                 // voltages are.
@@ -690,7 +689,7 @@ namespace LANNOTRA
 
             CmdDebug mDbg = new CmdDebug("Get Low Level Voltage ");
             CFProtocol.GetTriggerLevelVolt_CF(this.gIO, ref mDbg, 0, ref vl_l);
-            this.txtLevelV0.Text = String.Format("{0}", Utility.Utility.Float2Str(vl_l, 1, 1));
+            this.txtLevelV0.Text = String.Format("{0}", Utility.Float2Str(vl_l, 1, 1));
             // Truncates to tenths: 2.5 V gives 25, while 2.49 V gives 24. A value outside 0..5 V
             // makes the TrackBar throw ArgumentOutOfRangeException. When the value changes,
             // ValueChanged rewrites txtLevelV0 from the slider, replacing the text set just above.
@@ -698,7 +697,7 @@ namespace LANNOTRA
 
             mDbg = new CmdDebug("Get High Level Voltage ");
             CFProtocol.GetTriggerLevelVolt_CF(this.gIO, ref mDbg, 1, ref vl_h);
-            this.txtLevelV1.Text = String.Format("{0}", Utility.Utility.Float2Str(vl_h, 1, 1));
+            this.txtLevelV1.Text = String.Format("{0}", Utility.Float2Str(vl_h, 1, 1));
             this.tkVoltage1.Value = (int)(vl_h * 10.0f);
 
             if (this.gIO.TT != 81)

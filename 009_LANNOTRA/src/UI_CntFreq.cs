@@ -5,13 +5,6 @@ using System.IO.Ports;
 using System.Reflection;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using WDTCtrl;
-using ConfigCtrl;
-using i7080Ctrl;
-using i7080Alarm;
-using iniComment;
-using IOModule;
-using Utility;
 
 namespace LANNOTRA
 {
@@ -54,12 +47,12 @@ namespace LANNOTRA
 
         //Device Server remote
         public CIO gIO;
-        WDTCtrl.WDTCtrl wdt;
+        WDTCtrl wdt;
 
-        ConfigCtrl.ConfigCtrl ioConfig;
-        i7080Ctrl.i7080Ctrl i7080;
-        i7080Alarm.i7080Alarm alarmConfig;
-        iniComment.iniComment iniCtrl;
+        ConfigCtrl ioConfig;
+        i7080Ctrl i7080;
+        i7080Alarm alarmConfig;
+        iniComment iniCtrl;
 
         private TabControl tabCF;
         private TabPage tbConfiguration;
@@ -483,12 +476,12 @@ namespace LANNOTRA
                 // read back as Substring(1, 2) in btnSetting_Click, LoadConfig and
                 // cboTypeCode_SelectedIndexChanged. The "[" + two hex digits prefix must therefore
                 // stay fixed.
-                cboTypeCode.Items.Add("[" + Utility.Utility.Hex(0x50, 2) + "] " + Var.gsRangeCode[0x50]);
-                cboTypeCode.Items.Add("[" + Utility.Utility.Hex(0x51, 2) + "] " + Var.gsRangeCode[0x51]);
+                cboTypeCode.Items.Add("[" + Utility.Hex(0x50, 2) + "] " + Var.gsRangeCode[0x50]);
+                cboTypeCode.Items.Add("[" + Utility.Hex(0x51, 2) + "] " + Var.gsRangeCode[0x51]);
                 // Code 0x52 is offered only when the module ID contains "B", so the combo holds
                 // either two items or three.
                 if (ID.IndexOf("B") >= 0)
-                    cboTypeCode.Items.Add("[" + Utility.Utility.Hex(0x52, 2) + "] " + Var.gsRangeCode[0x52]);
+                    cboTypeCode.Items.Add("[" + Utility.Hex(0x52, 2) + "] " + Var.gsRangeCode[0x52]);
 
                 // Counter values are shown as 4-byte hex, which is 8 hex digits for each of the
                 // cfCh channels.
@@ -512,14 +505,14 @@ namespace LANNOTRA
                 // The child controls are added by tab index: page 0 is Configuration, page 1 is
                 // Counter/Frequency and page 2 is DO/Alarm/LED. This depends on the order used in
                 // InitializeComponent and on page 3 (WDT) not having been removed yet.
-                ioConfig = new ConfigCtrl.ConfigCtrl(gIO, OfflineFlag, supportParity, supportDelay, supportModbusEngineer,supportModuleTypeCode);
+                ioConfig = new ConfigCtrl(gIO, OfflineFlag, supportParity, supportDelay, supportModbusEngineer,supportModuleTypeCode);
                 tabCF.TabPages[0].Controls.Add(this.ioConfig);
 
-                i7080 = new i7080Ctrl.i7080Ctrl(gIO, OfflineFlag);
+                i7080 = new i7080Ctrl(gIO, OfflineFlag);
                 tabCF.TabPages[1].Controls.Add(this.i7080);
                 this.i7080.Location = new System.Drawing.Point(10, 0);
 
-                alarmConfig = new i7080Alarm.i7080Alarm(gIO, OfflineFlag);
+                alarmConfig = new i7080Alarm(gIO, OfflineFlag);
                 tabCF.TabPages[2].Controls.Add(this.alarmConfig);
 
                 // The WDT control is created only when firmware is above 45574; RunMonitor and
@@ -527,7 +520,7 @@ namespace LANNOTRA
                 if (Firmware > 45574)
                 {
                     hasWDT=true;
-                    wdt = new WDTCtrl.WDTCtrl(gIO, OfflineFlag);
+                    wdt = new WDTCtrl(gIO, OfflineFlag);
                     tbWDT.Controls.Add(this.wdt);
                 }
 
@@ -726,7 +719,7 @@ namespace LANNOTRA
         {
             lstAbout.Items.Add(assemName + ".dll Version :" + assemVer);
             lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
-            lstAbout.Items.Add(Utility.Utility.assemName + ".dll Version :" + Utility.Utility.assemVer);
+            lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
             lstAbout.Items.Add(ioConfig.assemName + ".dll Version :" + ioConfig.assemVer);
             lstAbout.Items.Add(this.i7080.assemName + ".dll Version :" + i7080.assemVer);
             lstAbout.Items.Add(this.alarmConfig.assemName + ".dll Version :" + alarmConfig.assemVer);
@@ -786,10 +779,10 @@ namespace LANNOTRA
             moduleVer = "VERSION = " + gIO.module.Firmware;
             configVer = "VERSION = " + gIO.module.configFirmware;
 
-            if (gIO.operateMode == (byte)UIEditingMode.Editing)
+            if (gIO.operateMode == (byte)OperateMode.LoadFromIO)
             {
                 lstIO.Items.Clear();
-                if (gIO.useProtocol < (int)Protocol.Modbus)
+                if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU)
                 {
                     // Titles and descriptions are paired by position, so cmdDescList must be at
                     // least as long as offlineTitleList. Entries with an empty description are
@@ -821,7 +814,7 @@ namespace LANNOTRA
                     }
                 }
             }
-            else if (gIO.operateMode == (byte)UIEditingMode.Searching)
+            else if (gIO.operateMode == (byte)OperateMode.LoadFromFile)
             {                
                 //for LoadConfigFromIO
                 {
@@ -835,7 +828,7 @@ namespace LANNOTRA
                     {
                         lstIO.Items.Add(moduleVer);
                     }
-                    if (gIO.useProtocol < (int)Protocol.Modbus)
+                    if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU)
                     {
                         int docfCount = 0;
                         if (gIO.tempTitleList.Count > 0 && gIO.tempDescList.Count > 0)
@@ -927,10 +920,10 @@ namespace LANNOTRA
         {
             // Offline commands are saved only for protocols below Modbus; for Modbus nothing is
             // written.
-            if (gIO.useProtocol < (int)Protocol.Modbus)
+            if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU)
             {
                 string path = Document.searchResultPath;
-                string file = Utility.Utility.ToIOParameter(gIO)+".ini";
+                string file = Utility.ToIOParameter(gIO)+".ini";
 
                 Log docfiniRB = new Log(path,file);
                 docfiniRB.OpenOverwrite("[SYSTEM]");
@@ -979,7 +972,7 @@ namespace LANNOTRA
                         btnSetting.Location = new System.Drawing.Point(btnExit.Left + btnExit.Width + 10, btnExit.Top);
                         btnSetting.Text = "Write Configurations to I/O Module";
 
-                        iniCtrl = new iniComment.iniComment(gIO);
+                        iniCtrl = new iniComment(gIO);
                         Controls.Add(iniCtrl);
                         iniCtrl.Location = new Point(btnSetting.Left + btnSetting.Width + 10, btnSetting.Top);
                         iniCtrl.Height = btnSetting.Height + 10;
@@ -988,7 +981,7 @@ namespace LANNOTRA
                     {
                         btnSetting.Location = new System.Drawing.Point(tbConfiguration.Width - btnSetting.Width - 30,
                                                                         tbConfiguration.Bottom - btnSetting.Height - 30);
-                        iniCtrl = new iniComment.iniComment(gIO);
+                        iniCtrl = new iniComment(gIO);
                         Controls.Add(iniCtrl);
                         iniCtrl.Location = new Point(btnExit.Left + btnExit.Width + 20, btnExit.Top);
                         iniCtrl.btnSaveAs.Height = btnExit.Height;
@@ -1409,9 +1402,9 @@ namespace LANNOTRA
                 gIO.quit = true;
                 runFlag = false;
 
-                if (Utility.Utility.Debug)
+                if (Utility.Debug)
                 {
-                    if (gIO.useProtocol >= (int)Protocol.Modbus)
+                    if (gIO.useProtocol >= (int)ProtocolID.Modbus_RTU)
                     {
                         if (gIO.hasModbusTable)
                         {
@@ -1420,7 +1413,7 @@ namespace LANNOTRA
                         else
                             gIO.SaveModbusPool(true, false);
                     }
-                    if (gIO.useProtocol < (int)Protocol.Modbus)
+                    if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU)
                     {
                         gIO.SaveDCONPool(true, false);
                     }
@@ -1451,9 +1444,9 @@ namespace LANNOTRA
                 gIO.quit = true;
                 runFlag = false;
 
-                if (Utility.Utility.Debug)
+                if (Utility.Debug)
                 {
-                    if (gIO.useProtocol >= (int)Protocol.Modbus)
+                    if (gIO.useProtocol >= (int)ProtocolID.Modbus_RTU)
                     {
                         if (gIO.hasModbusTable)
                         {
@@ -1462,7 +1455,7 @@ namespace LANNOTRA
                         else
                             gIO.SaveModbusPool(true, false);
                     }
-                    if (gIO.useProtocol < (int)Protocol.Modbus)
+                    if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU)
                     {
                         gIO.SaveDCONPool(true, false);
                     }
@@ -1567,7 +1560,7 @@ namespace LANNOTRA
         {
             get
             {                
-                return Utility.Utility.ToFirmware(gIO.module.Firmware);
+                return DCONDatabase.ToFirmware(gIO.module.Firmware);
             }
         }
 
@@ -1660,7 +1653,7 @@ namespace LANNOTRA
             // The event list is cleared and then refilled with four lines per command: name, cmd,
             // rec and err.
             lstEvent.Items.Clear();
-            if (gIO.useProtocol < (int)Protocol.Modbus)
+            if (gIO.useProtocol < (int)ProtocolID.Modbus_RTU)
             {
                 List<DCONReg> regs = gIO.ShowDCONTable();
                 if (regs.Count > 0)
