@@ -200,7 +200,8 @@ namespace LANNOTRA
         #region public members
         /// <summary>
         /// Reads the configuration. Online over DCON it sends $AA2 (reply !AATTCCFF) and fills
-        /// io.TT and io.FF; over Modbus or offline it takes what the CIO holds. TT and FF return
+        /// io.TT and io.FF; offline it takes TT and FF from the offline list's MODULE_CONFIG entry
+        /// when there is one, else (and over Modbus) what the CIO holds. TT and FF return
         /// the values shown. Returns 0, or the transport's code when the module did not answer
         /// (the CIO values are shown then).
         /// </summary>
@@ -243,6 +244,20 @@ namespace LANNOTRA
                         ff = (byte)(io.FF & 0xFF);
                         EventCenter.Raise("Reply [" + rec + "] to " + p.cmd, "Read module configuration failed");
                     }
+                }
+            }
+            else if (IsOffline)
+            {
+                // Offline the module's type code and FF are those of its offline MODULE_CONFIG
+                // entry ("2501500A0021F": NN 01, TT 50h, CC 0Ah, FF 00h), which UpdateModuleConfig
+                // writes; a CIO opened from a search result holds none itself.
+                int index = -1;
+                string entry = io.GetCmd(configCmdName, ref index);
+                byte cc = 0;
+                if (index >= 0 && entry.Length > 10 && ParseConfigReply("!" + entry.Substring(2, 8), ref tt, ref cc, ref ff))
+                {
+                    io.TT = tt;
+                    io.FF = ff;
                 }
             }
 
