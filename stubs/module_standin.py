@@ -2,7 +2,8 @@
 """Module stand-in, not part of the program: plays RS-485 I/O modules on the far end of a
 serial line (run by socat on a pseudo-terminal; see README). It answers DCON ASCII commands,
 with or without checksum, and Modbus RTU requests from its own state: a written output reads
-back, a set configuration is reported back, an input channel has a value it computes.
+back, a set configuration is reported back, an input channel has a value it computes, a counter
+counts (counter/frequency modules: their counts or frequency, settings and alarms).
 
 Usage: module_standin.py AA/ID[/cs][/bad] ...
   AA   the module's address in hex, ID its model name (7017, 7060, ...)
@@ -97,6 +98,9 @@ class Module:
     def dcon(self, body):
         aa = '%02X' % self.addr
         lead, rest = body[0], body[3:]
+        reply = self.counter_dcon(aa, lead, rest) if self.kind == 'C' else None
+        if reply is not None:
+            return reply
         hexdigits = all(c in '0123456789ABCDEFabcdef' for c in rest)
         if lead == '$':
             if rest == 'M':
@@ -212,8 +216,255 @@ class Module:
         """A counter counts a pulse every 10 ms since the stand-in started or it was cleared."""
         return int((time.time() - self.counts.get(ch, self.started)) * 100)
 
+    # ---------------- counter/frequency modules (7080 family) ----------------
+    def cf(self):
+        """A counter/frequency module's state, made on its first command (type 50, counter
+        mode): per channel a preset, a maximum, whether it counts, the pulses counted until it
+        last started counting, and an alarm limit; the gate mode, input signal, trigger levels
+        (tenths of a volt), minimum widths (us) and filter; the alarm mode and status and the
+        outputs latched by an alarm."""
+        if not hasattr(self, 'cfs'):
+            self.type_code = 0x50
+            self.cfs = {'ff': 0, 'preset': [0, 0], 'max': [0xFFFFFFFF] * 2, 'limit': [0xFFFFFFFF] * 2,
+                        'on': [True, True], 'held': [0, 0], 'since': [self.started] * 2,
+                        'gate': 2, 'signal': 0, 'level': {'L': 8, 'H': 24}, 'width': {'L': 2, 'H': 2},
+                        'filter': 1, 'amode': 0, 'astatus': 0, 'latched': 0}
+        return self.cfs
+
+    def pulses(self, ch):
+        """The pulses channel ch has counted: its input gets 100 pulses a second (as the digital
+        inputs' counters count), counted while the channel is enabled."""
+        s = self.cf()
+        return s['held'][ch] + (int((time.time() - s['since'][ch]) * 100) if s['on'][ch] else 0)
+
+    def set_counting(self, ch, on, clear=False):
+        s = self.cf()
+        s['held'][ch] = 0 if clear else self.pulses(ch)
+        s['since'][ch] = time.time()
+        s['on'][ch] = on
+
+    def cf_value(self, ch):
+        """What channel ch reads: in frequency mode (type 51) its input's 100 Hz, else its count
+        from the preset, starting again from 0 after the maximum."""
+        s = self.cf()
+        if self.type_code == 0x51:
+            return 100
+        return (s['preset'][ch] + self.pulses(ch)) % (s['max'][ch] + 1)
+
+    def cf_outputs(self):
+        """The two outputs. In alarm mode 0 an output whose channel's alarm is enabled is on
+        while the channel reads at or above its limit; in mode 1 with the alarm on, output 0
+        and 1 are on while channel 0 reads at or above the high and the high-high limit,
+        and stay on once reached when the alarm latches (until @AACA). Others are as written."""
+        s = self.cf()
+        out = self.do & 3
+        if s['amode'] == 0:
+            for ch in (0, 1):
+                if s['astatus'] >> ch & 1:
+                    out = out & ~(1 << ch) | int(self.cf_value(ch) >= s['limit'][ch]) << ch
+        elif s['astatus']:
+            v = self.cf_value(0)
+            out = int(v >= s['limit'][0]) | int(v >= s['limit'][1]) << 1
+            if s['astatus'] == 2:
+                s['latched'] |= out
+                out = s['latched']
+        return out
+
+    def set_alarm(self, code, arg):
+        """@AADA/@AAEA: in mode 0 disable or enable channel arg's alarm; in mode 1 disable the
+        alarm, or enable it momentary (M) or latched (L)."""
+        s = self.cf()
+        if s['amode'] == 0 and arg in ('0', '1'):
+            bit = 1 << int(arg)
+            s['astatus'] = s['astatus'] | bit if code == 'E' else s['astatus'] & ~bit
+        elif s['amode'] == 1 and (code, arg) in (('D', ''), ('E', 'M'), ('E', 'L')):
+            s['astatus'] = {'': 0, 'M': 1, 'L': 2}[arg]
+            s['latched'] = 0
+        else:
+            return False
+        return True
+
+    def counter_dcon(self, aa, lead, rest):
+        """A counter/frequency module's DCON commands; None for those every module answers."""
+        s = self.cf()
+        ok = '!' + aa
+        if lead == '#' and rest in ('0', '1'):
+            return '>%08X' % self.cf_value(int(rest))
+        if lead == '%' and len(rest) == 8:
+            s['ff'] = int(rest[6:], 16) & 0xBF  # the gate time (bit 2); the checksum bit is the line's
+            return None
+        if lead == '$':
+            if rest == '2':
+                return '!%s%02X%02X%02X' % (aa, self.type_code, self.baud_code, s['ff'] | (0x40 if self.checksum else 0))
+            m = re.match(r'^([356])([01])([0-9A-F]*)$', rest)
+            if m:
+                code, ch, val = m.group(1), int(m.group(2)), m.group(3)
+                if code == '3' and len(val) in (0, 8):
+                    if val:
+                        s['max'][ch] = int(val, 16)
+                    return ok + ('' if val else '%08X' % s['max'][ch])
+                if code == '5' and len(val) <= 1:
+                    if val:
+                        self.set_counting(ch, val != '0')
+                    return ok + ('' if val else '%d' % s['on'][ch])
+                if code == '6' and val == '':
+                    self.set_counting(ch, s['on'][ch], clear=True)
+                    return ok
+            m = re.match(r'^(A|B|4|1L|1H|0L|0H)([0-9]*)$', rest)
+            if m:
+                code, val = m.groups()
+                key, form = {'A': ('gate', '%d'), 'B': ('signal', '%d'), '4': ('filter', '%d'),
+                             '1': ('level', '%02d'), '0': ('width', '%05d')}[code[0]]
+                width = len(form % 0)
+                if val and len(val) != width:
+                    return None
+                if len(code) == 2:
+                    if val:
+                        s[key][code[1]] = int(val)
+                    return ok + ('' if val else form % s[key][code[1]])
+                if val:
+                    s[key] = int(val)
+                return ok + ('' if val else form % s[key])
+        if lead == '~' and re.match(r'^A[01]?$', rest):
+            if rest == 'A':
+                return ok + '%d' % s['amode']
+            s['amode'], s['astatus'], s['latched'] = int(rest[1]), 0, 0
+            return ok
+        if lead == '@':
+            m = re.match(r'^(G|P)([01])([0-9A-F]{8})?$', rest)
+            if m and (m.group(1) == 'G') == (m.group(3) is None):
+                ch = int(m.group(2))
+                if m.group(3):
+                    s['preset'][ch] = int(m.group(3), 16)
+                    return ok
+                return ok + '%08X' % s['preset'][ch]
+            m = re.match(r'^(PA|SA|RP|RA)([0-9A-F]{8})?$', rest)
+            if m and (m.group(1)[0] == 'R') == (m.group(2) is None):
+                ch = 0 if m.group(1) in ('PA', 'RP') else 1
+                if m.group(2):
+                    s['limit'][ch] = int(m.group(2), 16)
+                    return ok
+                return ok + '%08X' % s['limit'][ch]
+            if re.match(r'^DO[0-9A-F]{2}$', rest):
+                self.do = int(rest[2:], 16)
+                return ok
+            if rest == 'DI':
+                return ok + '%X%02X' % (s['astatus'], self.cf_outputs())
+            if rest[:2] in ('DA', 'EA') and self.set_alarm(rest[0], rest[2:]):
+                return ok
+            if rest == 'CA':
+                s['latched'] = 0
+                return ok
+        return None
+
+    def cf_reg(self, n):
+        """A counter/frequency module's holding register n: the values (0-3), maximums (64-67),
+        presets (96-99) and alarm limits (128-131), low word first; the minimum widths (160,
+        161) and trigger levels (162, 163)."""
+        s = self.cf()
+        if n < 4:
+            return self.cf_value(n // 2) >> 16 * (n % 2) & 0xFFFF
+        for base, key in ((64, 'max'), (96, 'preset'), (128, 'limit')):
+            if base <= n < base + 4:
+                return s[key][(n - base) // 2] >> 16 * (n % 2) & 0xFFFF
+        if 160 <= n < 164:
+            return s['width' if n < 162 else 'level']['LH'[n % 2]]
+        return self.holding.get(n, 0)
+
+    def cf_set_reg(self, n, value):
+        s = self.cf()
+        for base, key in ((64, 'max'), (96, 'preset'), (128, 'limit')):
+            if base <= n < base + 4:
+                ch, shift = (n - base) // 2, 16 * (n % 2)
+                s[key][ch] = s[key][ch] & ~(0xFFFF << shift) | value << shift
+                return
+        if 160 <= n < 164:
+            s['width' if n < 162 else 'level']['LH'[n % 2]] = value
+        else:
+            self.holding[n] = value
+
+    def cf_coil(self, n):
+        """Coil n: the outputs (0, 1), the input signal (128, 129: channel 0, 1 photo), gate mode
+        (130, 131), counting (134, 135), alarm status (136, 137), filter (138), alarm mode
+        (139) and gate time (141)."""
+        s = self.cf()
+        if n < 2:
+            return self.cf_outputs() >> n & 1
+        signal = {0: 0, 1: 3, 2: 2, 3: 1}[s['signal'] & 3]
+        status = {0: 0, 1: 1, 2: 3}.get(s['astatus'], 0) if s['amode'] else s['astatus']
+        bits = {128: signal, 130: s['gate'], 136: status}
+        if n in (129, 131, 137):
+            return bits[n - 1] >> 1 & 1
+        if n in bits:
+            return bits[n] & 1
+        if n in (134, 135):
+            return int(s['on'][n - 134])
+        if n in (138, 139, 141):
+            return {138: s['filter'], 139: s['amode'], 141: s['ff'] >> 2}[n] & 1
+        return self.coil(n)
+
+    def cf_set_coil(self, n, on):
+        s = self.cf()
+        bit = int(bool(on))
+        if n < 2:
+            self.set_coil(n, on)
+        elif n in (128, 129):
+            bits = {0: 0, 1: 3, 2: 2, 3: 1}[s['signal'] & 3] & ~(1 << n - 128) | bit << n - 128
+            s['signal'] = {0: 0, 3: 1, 2: 2, 1: 3}[bits]
+        elif n in (130, 131):
+            s['gate'] = s['gate'] & ~(1 << n - 130) | bit << n - 130
+        elif n in (132, 133) and on:
+            self.set_counting(n - 132, s['on'][n - 132], clear=True)
+        elif n in (134, 135):
+            self.set_counting(n - 134, bool(on))
+        elif n in (136, 137):
+            raw = ({0: 0, 1: 1, 2: 3}.get(s['astatus'], 0) if s['amode'] else s['astatus']) & ~(1 << n - 136) | bit << n - 136
+            s['astatus'] = {0: 0, 1: 1, 3: 2}.get(raw, 1) if s['amode'] else raw
+        elif n == 138:
+            s['filter'] = bit
+        elif n == 139:
+            s['amode'], s['astatus'], s['latched'] = bit, 0, 0
+        elif n == 140 and on:
+            s['latched'] = 0
+        elif n == 141:
+            s['ff'] = s['ff'] & ~4 | bit << 2
+        else:
+            self.set_coil(n, on)
+
+    def counter_modbus(self, fc, data):
+        """A counter/frequency module's Modbus reads and writes of its registers and coils; None
+        for the requests every module answers."""
+        def words(b):
+            return [b[i] << 8 | b[i + 1] for i in range(0, len(b), 2)]
+        if fc in (1, 2, 3) and len(data) == 4:
+            start, count = words(data)
+            if fc == 3:
+                return bytes([fc, 2 * count]) + b''.join(self.cf_reg(start + i).to_bytes(2, 'big') for i in range(count))
+            if fc == 2 and not 128 <= start < 130:
+                return None
+            out = bytearray((count + 7) // 8)
+            for i in range(count):
+                out[i // 8] |= self.cf_coil(start + i) << (i % 8)
+            return bytes([fc, len(out)]) + bytes(out)
+        if fc in (5, 6) and len(data) == 4:
+            n, value = words(data)
+            self.cf_set_coil(n, data[2] == 0xFF) if fc == 5 else self.cf_set_reg(n, value)
+            return bytes([fc]) + data
+        if fc in (15, 16) and len(data) >= 5:
+            start, count = words(data[:4])
+            for i in range(count):
+                if fc == 15:
+                    self.cf_set_coil(start + i, (data[5 + i // 8] >> (i % 8)) & 1)
+                else:
+                    self.cf_set_reg(start + i, words(data[5 + 2 * i:7 + 2 * i])[0])
+            return bytes([fc]) + data[:4]
+        return None
+
     # ---------------- Modbus RTU ----------------
     def modbus(self, fc, data):
+        reply = self.counter_modbus(fc, data) if self.kind == 'C' else None
+        if reply is not None:
+            return reply
         def words(b):
             return [b[i] << 8 | b[i + 1] for i in range(0, len(b), 2)]
         if fc in (1, 2, 3, 4) and len(data) == 4:
