@@ -97,7 +97,7 @@ public class ProtocolTests : IClassFixture<StandIn>
         Assert.True(counter > 0);
 
         int baud = 0;
-        Assert.Equal(0, I752NProtocol.GetCOMBaud(StandIn.Module("7521", 8, 0), ref p, 1, ref baud));
+        Assert.Equal(0, I752NProtocol.GetCOMBaud(StandIn.Module("7521", 0x17, 0), ref p, 1, ref baud));
         Assert.Equal(115200, baud);
 
         CIO ru = StandIn.Module("87P4", 7, 0);
