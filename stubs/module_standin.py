@@ -4,9 +4,8 @@ serial line (run by socat on a pseudo-terminal; see README). It answers DCON ASC
 with or without checksum, and Modbus RTU requests from its own state: a written output reads
 back, a set configuration is reported back, an input channel has a value it computes.
 Besides I/O modules and data loggers it plays the LC/SC lighting and smart controllers, the PIR
-motion sensors and the AI alarm panels (87026P), whose alarms switch outputs from the inputs.
-back, a set configuration is reported back, an input channel has a value it computes, a counter
-counts (counter/frequency modules: their counts or frequency, settings and alarms).
+motion sensors and the AI alarm panels (87026P), whose alarms switch outputs from the inputs,
+and counter/frequency modules: their counts or frequency, settings and alarms.
 
 Usage: module_standin.py AA/ID[/cs][/bad] ...
   AA   the module's address in hex, ID its model name (7017, 7060, ...)
