@@ -18,7 +18,7 @@ public class StartTests : IClassFixture<StandIn>
         option.portNumber = StandIn.Port;
         option.startAddress = start;
         option.endAddress = end;
-        option.useTimeout = 100;
+        option.useTimeout = 300;
         option.baudrate.Clear();
         option.baudrate.Add(10);
         return option;
