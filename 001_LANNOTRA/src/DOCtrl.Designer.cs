@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Utility;
 
 namespace LANNOTRA
 {
@@ -170,7 +169,7 @@ namespace LANNOTRA
                     this.rdo_SA.Visible = false;
                 }
 
-                if (gIO.isOffline == false && gIO.useProtocol > 0 && gIO.module.ID.Substring(0, 2) == "70" &&Utility.ToFirmware(gIO.module.Firmware) < 512)
+                if (gIO.isOffline == false && gIO.useProtocol > 0 && gIO.module.ID.Substring(0, 2) == "70" &&DCONDatabase.ToFirmware(gIO.module.Firmware) < 512)
                 {
                     this.btnSafeValue.Visible = false;
                     this.rdo_SA.Visible = false;

@@ -4,14 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Reflection;
-using DIO;
-using DIO.ConfigCtrl;
-using DIO.DIOWDT;
-using DIO.DIO;
-using DIO.DILatch;
-using DIO.DICount;
-using DIO.Comment;
-using DIO.DIPSW;
 
 namespace LANNOTRA
 {
@@ -686,7 +678,7 @@ namespace LANNOTRA
             string curFmware = "VERSION = " + gIO.module.Firmware + "";
             string cfgFmware = "VERSION = " + gIO.module.configFirmware + "";
 
-            if (gIO.operateMode == LANNOTRA.OpMode.OnlineMode)
+            if (gIO.operateMode == (int)OperateMode.LoadFromIO)
             {
                 lstIO.Items.Clear();
                 if (gIO.useProtocol < 1)    // dcon
@@ -720,7 +712,7 @@ namespace LANNOTRA
                     }
                 }
             }
-            else if (gIO.operateMode == LANNOTRA.OpMode.OfflineMode)//offline - files /io
+            else if (gIO.operateMode == (int)OperateMode.LoadFromFile)//offline - files /io
             {
                 j = 0;  // element in cmdDesc List
                 lstFile.Items.Clear();
@@ -1445,7 +1437,7 @@ namespace LANNOTRA
         {
             get
             {
-                return Utility.ToFirmware(gIO.module.Firmware);
+                return DCONDatabase.ToFirmware(gIO.module.Firmware);
             }
         }
 
@@ -1477,7 +1469,7 @@ namespace LANNOTRA
 		{
 			lstAbout.Items.Add(assemName + ".dll Version :" + assemVer);
 			lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
-			lstAbout.Items.Add(Utility.assemName + ".dll Version :" + Utility.assemVer);
+			lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
 			
 			if (gIO.module.doCh > 0)
 			{

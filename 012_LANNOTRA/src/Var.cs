@@ -53,6 +53,7 @@ namespace LANNOTRA
         public static string msg_CommunicationConfigInfo = "The communication settings changed: search the module again.";
         public static string msg_CommunicationConfigError = "Communication configuration error";
         public static string msg_ModbusConfigInfo = "Modbus configuration";
+        public static string msg_ZTConfigInfo = "ZT configuration";
         public static string msg_DetectInitInfo = "The module is in INIT mode";
         public static string msg_DetectHardwareConfig = "The module's switches set its configuration";
 
