@@ -3,6 +3,10 @@
 serial line (run by socat on a pseudo-terminal; see README). It answers DCON ASCII commands,
 with or without checksum, and Modbus RTU requests from its own state: a written output reads
 back, a set configuration is reported back, an input channel has a value it computes.
+The digital I/O models of DIO_MODELS have their own inputs and outputs: an output is wired to
+the input of its number, the other inputs follow a free-running count; the inputs latch their
+edges (cleared on request), can be reported reversed, and count pulses; the outputs' power-on
+and safe values are taken from the outputs (DCON) or written (Modbus) and read back.
 
 Usage: module_standin.py AA/ID[/cs][/bad] ...
   AA   the module's address in hex, ID its model name (7017, 7060, ...)
@@ -35,6 +39,22 @@ LAYOUTS = [('DL10', ['RH', 'TC', 'TF', 'DC', 'DF']),
            ('DL102', ['CO', 'CO2', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM', 'PM'] + ['CNT'] * 6)]
 FIXED = {'CO': 3, 'CO2': 445, 'TVOC': 120, 'HCHO': 40, 'PM': 12, 'CNT': 1500, 'LUX': 445}
 OFFSET = {'CO': 'CO', 'CO2': 'C2', 'PM': 'PO', 'TVOC': 'VO', 'HCHO': 'H2', 'LUX': 'LO'}
+
+# Digital I/O modules by model: (inputs, outputs). Output i is wired to input i; an input with no
+# output of its number follows a free-running binary count that steps every DIO_TICK seconds (the
+# first such input toggles every DIO_TICK s, the next every 2 * DIO_TICK s, and so on).
+DIO_MODELS = {'7050': (8, 7), '7051': (16, 0), '7060': (4, 4), '7067': (0, 7)}
+DIO_TICK = 0.5
+
+
+def nbytes(bits):
+    """Bytes of a value of that many channels, as the program counts them (DIOProtocol.toByte)."""
+    return 1 if 0 < bits < 7 else (bits + 7) // 8
+
+
+def hexw(value, n):
+    """value as 2 * n hex digits ('' for 0 bytes)."""
+    return '%0*X' % (2 * n, value) if n else ''
 
 
 def kind(mid):
@@ -70,6 +90,8 @@ class Module:
         self.alarm_mode = {}
         self.limits = {}
         self.started = time.time() - 10
+        self.dio = DIO_MODELS.get(self.id) if self.kind == 'D' else None
+        self.dio_init()
 
     def ai(self, ch):
         """The value of input channel ch. A sensor's channels are humidity (%), temperature (C
@@ -91,6 +113,8 @@ class Module:
 
     def di(self):
         """Inputs read back the outputs, as if each output were wired to its input."""
+        if self.dio:
+            return self.dio_inputs()
         return self.do & 0xFF
 
     # ---------------- DCON ----------------
@@ -98,6 +122,9 @@ class Module:
         aa = '%02X' % self.addr
         lead, rest = body[0], body[3:]
         hexdigits = all(c in '0123456789ABCDEFabcdef' for c in rest)
+        reply = self.dio_dcon(aa, lead, rest) if self.dio else None
+        if reply is not None:
+            return reply
         if lead == '$':
             if rest == 'M':
                 return '!' + aa + self.id
@@ -147,7 +174,7 @@ class Module:
                 return '>'
             if self.kind in 'CD' and hexdigits and len(rest) == 1:
                 n = self.count(int(rest, 16))
-                return '>%08X' % n if self.kind == 'C' else '!%s%05d' % (aa, n)
+                return '>%08X' % n if self.kind == 'C' else '!%s%05d' % (aa, n % 65536)
         elif lead == '@':
             if rest == '':
                 return '>%02X%02X' % (self.do, self.di())
@@ -216,6 +243,9 @@ class Module:
     def modbus(self, fc, data):
         def words(b):
             return [b[i] << 8 | b[i + 1] for i in range(0, len(b), 2)]
+        reply = self.dio_modbus(fc, data) if self.dio else None
+        if reply is not None:
+            return reply
         if fc in (1, 2, 3, 4) and len(data) == 4:
             start, count = words(data)
             if fc in (1, 2):
@@ -255,6 +285,158 @@ class Module:
             self.do = (self.do | (1 << n)) if on else (self.do & ~(1 << n))
         else:
             self.coils[n] = int(bool(on))
+
+
+    # ---------------- digital I/O (models of DIO_MODELS) ----------------
+    def dio_init(self):
+        self.latch_hi = self.latch_lo = 0
+        self.power_on = self.safe = 0
+        self.dio_config = 0     # bit 0: inputs reported reversed ('~AAD')
+        self.edge = 0           # a counter's counting edge, by input (Modbus coils 0xC0...)
+        self.seen = self.tick()
+
+    def tick(self):
+        return int((time.time() - self.started) / DIO_TICK)
+
+    def dio_inputs(self):
+        """The inputs as the module reports them: the wired outputs and the free-running count
+        (bit k of the count feeds the k-th input without an output), reversed if so set."""
+        n_in, n_out = self.dio
+        w = min(n_in, n_out)
+        value = (self.do & ((1 << w) - 1)) | ((self.tick() << w) & ((1 << n_in) - 1))
+        return value ^ ((1 << n_in) - 1) if self.dio_config & 1 else value
+
+    def latch(self, rises, falls):
+        """Latches inputs that went high (rises) or low (falls), as the module reports them."""
+        if self.dio_config & 1:
+            rises, falls = falls, rises
+        self.latch_hi |= rises
+        self.latch_lo |= falls
+
+    def dio_sample(self):
+        """Latches the edges the free-running inputs made since the last request."""
+        now = self.tick()
+        n_in, n_out = self.dio
+        w = min(n_in, n_out)
+        rises = falls = 0
+        for k in range(n_in - w):
+            period, half = 2 << k, 1 << k
+            if (now - half) // period > (self.seen - half) // period:
+                rises |= 1 << (w + k)
+            if now // period > self.seen // period:
+                falls |= 1 << (w + k)
+        self.latch(rises, falls)
+        self.seen = now
+
+    def output(self, value):
+        """Sets the outputs; a wired input that changes with them latches its edge."""
+        n_in, n_out = self.dio
+        old, self.do = self.do, value & ((1 << n_out) - 1)
+        wired = (1 << min(n_in, n_out)) - 1
+        self.latch(~old & self.do & wired, old & ~self.do & wired)
+
+    def dio_dcon(self, aa, lead, rest):
+        """The DCON commands of a digital I/O module; None for one that dcon() answers."""
+        n_in, n_out = self.dio
+        hexdigits = rest != '' and all(c in '0123456789ABCDEF' for c in rest.upper())
+        self.dio_sample()
+        if lead == '@' and rest == '':
+            return '>' + hexw(self.do, nbytes(n_out)) + hexw(self.di(), nbytes(n_in))
+        if lead == '@' and hexdigits and len(rest) <= 8:
+            self.output(int(rest, 16))
+            return '>'
+        if lead == '#' and len(rest) == 4 and rest[0] in 'ABCD' and all(c in '0123456789ABCDEF' for c in rest[1:]):
+            bit = 1 << ('ABCD'.index(rest[0]) * 8 + int(rest[1], 16))
+            self.output(self.do | bit if int(rest[2:], 16) else self.do & ~bit)
+            return '>'
+        if lead == '$' and rest in ('L0', 'L1'):
+            latched = self.latch_hi if rest == 'L1' else self.latch_lo
+            return '!' + '00' * nbytes(n_out) + hexw(latched, nbytes(n_in))
+        if lead == '$' and rest == 'C':
+            self.latch_hi = self.latch_lo = 0
+            return '!' + aa
+        if lead == '~' and rest in ('4P', '4S'):
+            return '!' + aa + hexw(self.power_on if rest == '4P' else self.safe, max(1, nbytes(n_out)))
+        if lead == '~' and rest in ('5P', '5S'):
+            if rest == '5P':
+                self.power_on = self.do
+            else:
+                self.safe = self.do
+            return '!' + aa
+        if lead == '~' and rest == 'D':
+            return '!%s%02X' % (aa, self.dio_config)
+        if lead == '~' and rest[:1] == 'D' and len(rest) == 3 and hexdigits:
+            self.dio_config = int(rest[1:], 16)
+            return '!' + aa
+        return None
+
+    def dio_coil(self, fc, n):
+        """Coil (fc 1) or input (fc 2) n of a digital I/O module; None for one modbus() keeps."""
+        if fc == 2:
+            return (self.di() >> n) & 1
+        for base, value in ((0x00, self.do), (0x40, self.latch_hi), (0x60, self.latch_lo),
+                            (0x80, self.safe), (0xA0, self.power_on), (0xC0, self.edge)):
+            if base <= n < base + 0x20:
+                return (value >> (n - base)) & 1
+        return None
+
+    def dio_set(self, n, on):
+        """Writes coil n of a digital I/O module; False for one modbus() keeps."""
+        def put(value, bit):
+            return value | (1 << bit) if on else value & ~(1 << bit)
+        if n < 0x20:
+            self.output(put(self.do, n))
+        elif 0x80 <= n < 0xA0:
+            self.safe = put(self.safe, n - 0x80)
+        elif 0xA0 <= n < 0xC0:
+            self.power_on = put(self.power_on, n - 0xA0)
+        elif 0xC0 <= n < 0xE0:
+            self.edge = put(self.edge, n - 0xC0)
+        elif n == 0x100:
+            if on:
+                self.latch_hi = self.latch_lo = 0
+        elif 0x200 <= n < 0x220:
+            if on:
+                self.counts[n - 0x200] = time.time()
+        else:
+            return False
+        return True
+
+    def dio_modbus(self, fc, data):
+        """The Modbus requests of a digital I/O module; None for one that modbus() answers."""
+        n_in, n_out = self.dio
+        self.dio_sample()
+        if fc in (1, 2, 4) and len(data) == 4:
+            start, count = data[0] << 8 | data[1], data[2] << 8 | data[3]
+            if fc == 4:
+                regs = [self.count(start + i) & 0xFFFF for i in range(count)]
+                return bytes([fc, 2 * count]) + b''.join(r.to_bytes(2, 'big') for r in regs)
+            bits = [self.dio_coil(fc, start + i) for i in range(count)]
+            if None in bits:
+                return None
+            out = bytearray((count + 7) // 8)
+            for i, b in enumerate(bits):
+                out[i // 8] |= b << (i % 8)
+            return bytes([fc, len(out)]) + bytes(out)
+        if fc == 5 and len(data) == 4:
+            return bytes([fc]) + data if self.dio_set(data[0] << 8 | data[1], data[2] == 0xFF) else None
+        if fc == 15 and len(data) >= 5:
+            start, count = data[0] << 8 | data[1], data[2] << 8 | data[3]
+            for i in range(count):
+                if not self.dio_set(start + i, (data[5 + i // 8] >> (i % 8)) & 1):
+                    return None
+            return bytes([fc]) + data[:4]
+        if fc == 0x46 and data[:1] == b'\x27':
+            self.power_on = int.from_bytes(data[1:], 'little') & ((1 << n_out) - 1)
+            return bytes([fc, 0x27])
+        if fc == 0x46 and data[:1] == b'\x28':
+            return bytes([fc, 0x28]) + self.power_on.to_bytes(max(1, nbytes(n_out)), 'little')
+        if fc == 0x46 and data[:1] in (b'\x29', b'\x2a'):
+            if len(data) > 1:
+                self.dio_config = (self.dio_config & ~1) | (data[1] & 1)
+                return bytes([fc, data[0]])
+            return bytes([fc, data[0], self.dio_config & 1])
+        return None
 
 
 def crc16(data):
