@@ -256,10 +256,17 @@ public class DIOTests : IClassFixture<StandIn>
         return Enumerable.Range(0, count).Select(i => (int)StartTests.Find<Label>(window, prefix + i).Tag).ToArray();
     }
 
+    /// <summary>
+    /// Closes the windows and the main window. A frmMain that was never shown keeps its poll
+    /// timer after Close (no FormClosed), and every frmMain takes in every window opened later
+    /// (Utility.PluginOpened), so the timer is stopped here: the main window would otherwise
+    /// poll the windows of the tests that follow.
+    /// </summary>
     static void Close(frmMain main)
     {
         foreach (Form f in Application.OpenForms.OfType<UI_DIO>().ToArray()) f.Close();
         StartTests.Pump(main, 5);
         main.Close();
+        ((Timer)typeof(frmMain).GetField("pollTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).Stop();
     }
 }
