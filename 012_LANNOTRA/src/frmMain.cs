@@ -109,12 +109,13 @@ namespace LANNOTRA
                 else statusBar.Text = msg;
             };
             EventCenter.updateAddressEvent += delegate(CIO io) { ShowRow(io); };
-            Utility.PluginOpened += delegate(IPlugin plugin) { plugins.Add(plugin); };
+            Action<IPlugin> opened = delegate(IPlugin plugin) { plugins.Add(plugin); };
+            Utility.PluginOpened += opened;
 
             pollTimer.Interval = 100;
             pollTimer.Tick += delegate { Poll(); };
             pollTimer.Start();
-            FormClosed += delegate { pollTimer.Stop(); };
+            Disposed += delegate { pollTimer.Stop(); Utility.PluginOpened -= opened; };
             if (cboPort.Items.Count > 0) cboPort.SelectedIndex = 0;
         }
 
