@@ -242,7 +242,7 @@ namespace LANNOTRA
         {
             if (!configRead)
                 ReadConfig();
-            else if (!multiTypeCode)
+            else if (!ChannelTypeAvailable)
                 FollowModuleTypeCode();
 
             if (!IsOffline)
@@ -285,7 +285,7 @@ namespace LANNOTRA
         public void UpdateZTDipswitchConfig(bool isOutput, int hardwareAddress, bool hardwareConfig, int hardwareTypeCode, bool changed)
         {
             this.hardwareConfig = hardwareConfig;
-            if (hardwareConfig && !multiTypeCode)
+            if (hardwareConfig && !ChannelTypeAvailable)
             {
                 for (int i = 0; i < channels; i++)
                     useTypeCode[i] = (byte)hardwareTypeCode;
@@ -365,7 +365,7 @@ namespace LANNOTRA
                     failed = "channel enable: " + ErrorText(ret);
             }
 
-            if (multiTypeCode)
+            if (ChannelTypeAvailable)
             {
                 for (short ch = 0; ch < channels; ch++)
                 {
@@ -381,12 +381,17 @@ namespace LANNOTRA
                 FollowModuleTypeCode();
 
             ShowTypes();
-            lbResult.Text = (failed.Length > 0) ? "Read failed, " + failed : string.Empty;
+            if (failed.Length > 0)
+                lbResult.Text = "Read failed, " + failed;
+            else if (multiTypeCode && !ChannelTypeAvailable)
+                lbResult.Text = "The channels' own type codes can not be read here; the module's type code is shown.";
+            else
+                lbResult.Text = string.Empty;
         }
 
         /// <summary>
-        /// A module with one type code: every channel uses the module's TT (unless the DIP
-        /// switches set it).
+        /// A module with one type code, or whose channels' codes can not be read here: every
+        /// channel shows the module's TT (unless the DIP switches set it).
         /// </summary>
         private void FollowModuleTypeCode()
         {
