@@ -13,6 +13,7 @@ and safe values are taken from the outputs (DCON) or written (Modbus) and read b
 Analog modules keep their data format, channel ranges and enable mask, alarm mode and limits,
 LED display, temperature unit, and for outputs the power-on and safe values and each channel's
 range and slew rate; a thermistor module (7005, 87005, tTH8) reads temperatures.
+The 7003 plays as such an analog input module, its alarms driving outputs 0-3.
 
 Usage: module_standin.py AA/ID[/cs][/bad] ...
   AA   the module's address in hex, ID its model name (7017, 7060, ...)

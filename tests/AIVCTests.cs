@@ -8,7 +8,8 @@ using Xunit;
 /// The voltage/current analog input window (011: plugin AI_VC, window frmAI_VC), opened from the
 /// main window on the 7003 the stand-in plays at 1B (eight inputs with a range each, four alarm
 /// outputs): live readings, a channel's range and an alarm limit sent and read back, and the
-/// offline command file of the window opened from a saved list.
+/// offline command file of the window opened from a saved list; on the 7017 at 01 (one type code
+/// for the module) the type code set from the window's configuration.
 /// </summary>
 public class AIVCTests : IClassFixture<StandIn>
 {
@@ -16,11 +17,16 @@ public class AIVCTests : IClassFixture<StandIn>
 
     static string Dcon(string cmd)
     {
+        return Dcon(cmd, "7003", Address);
+    }
+
+    static string Dcon(string cmd, string id, short address)
+    {
         short readCnt = 0, wT = 0;
         string rec = string.Empty;
         CmdDebug p = new CmdDebug(cmd.Substring(3));
         p.cmd = cmd;
-        Assert.Equal(0, IOAPI.doDCONCmd(StandIn.Module("7003", Address, 0), p, ref readCnt, cmd, ref rec, ref wT));
+        Assert.Equal(0, IOAPI.doDCONCmd(StandIn.Module(id, address, 0), p, ref readCnt, cmd, ref rec, ref wT));
         return rec;
     }
 
@@ -77,6 +83,34 @@ public class AIVCTests : IClassFixture<StandIn>
             PumpUntil(main, () => high.Text == "5");
             Assert.Equal("5", high.Text);
             Assert.StartsWith("[09]", StartTests.Find<ComboBox>(window, "cboType1").Text);
+        }
+        finally
+        {
+            CloseAll(main);
+        }
+    }
+
+    [Fact]
+    public void Window_Of_A7017_SetsTheModulesTypeCode()
+    {
+        frmMain main = new frmMain();
+        try
+        {
+            Assert.Equal(1, main.Search(StartTests.Options(1, 1)));
+            main.OpenModule(main.ioList[0]);
+            Form window = Application.OpenForms.OfType<frmAI_VC>().Last();
+            TextBox ch0 = StartTests.Find<TextBox>(window, "txtValue0");
+            PumpUntil(main, () => ch0.Text == "+1.250");
+            Assert.Equal("+1.250", ch0.Text);
+            ComboBox type = StartTests.Find<ComboBox>(window, "cboTypeCode");
+            Assert.StartsWith("[08]", type.Text);
+
+            type.SelectedIndex = type.Items.Cast<string>().ToList().FindIndex(s => s.StartsWith("[09]"));
+            StartTests.Click(window, "btnSetting");
+            StartTests.Pump(main, 5);
+            Assert.Equal("!01090A00", Dcon("$012", "7017", 1));
+            Assert.StartsWith("[09]", type.Text);
+            Assert.StartsWith("[09]", StartTests.Find<ComboBox>(window, "cboType0").Text);
         }
         finally
         {

@@ -101,5 +101,23 @@ namespace LANNOTRA
             }
             return code;
         }
+
+        /// <summary>
+        /// Asks a module with a D-Sub input connector (7017D, 87017D) whether its cable is in:
+        /// DCON @AADS, reply !AAd with d 1 when the connector is disconnected, 0 when connected.
+        /// No command table of the program holds this reading; over Modbus it is not available.
+        /// </summary>
+        public static short GetDSubConnector(CIO io, ref CmdDebug p, ref byte status)
+        {
+            short readCnt = 0, wT = 0;
+            p.cmdName = "DSUB_CONNECTOR";
+            p.cmdType = (short)Var.dType.analog_get;
+            if (io.useProtocol != (short)ProtocolID.DCON) return (short)Var.ERRCODE.INVALID_PROTOCOL;
+            string rec = string.Empty;
+            p.cmd = string.Format("@{0:X2}DS", io.netAddress);
+            short ret = IOAPI.doDCONCmd(io, p, ref readCnt, p.cmd, ref rec, ref wT);
+            if (ret == Var.LANNOTRA_SUCCESS && rec.Length > 3 && rec[0] == '!') status = Convert.ToByte(rec.Substring(3, 1), 16);
+            return ret;
+        }
     }
 }
