@@ -697,6 +697,32 @@ class Module:
     def counter_modbus(self, fc, data):
         """A counter/frequency module's Modbus reads and writes of its registers and coils; None
         for the requests every module answers."""
+        def words(b):
+            return [b[i] << 8 | b[i + 1] for i in range(0, len(b), 2)]
+        if fc in (1, 2, 3) and len(data) == 4:
+            start, count = words(data)
+            if fc == 3:
+                return bytes([fc, 2 * count]) + b''.join(self.cf_reg(start + i).to_bytes(2, 'big') for i in range(count))
+            if fc == 2 and not 128 <= start < 130:
+                return None
+            out = bytearray((count + 7) // 8)
+            for i in range(count):
+                out[i // 8] |= self.cf_coil(start + i) << (i % 8)
+            return bytes([fc, len(out)]) + bytes(out)
+        if fc in (5, 6) and len(data) == 4:
+            n, value = words(data)
+            self.cf_set_coil(n, data[2] == 0xFF) if fc == 5 else self.cf_set_reg(n, value)
+            return bytes([fc]) + data
+        if fc in (15, 16) and len(data) >= 5:
+            start, count = words(data[:4])
+            for i in range(count):
+                if fc == 15:
+                    self.cf_set_coil(start + i, (data[5 + i // 8] >> (i % 8)) & 1)
+                else:
+                    self.cf_set_reg(start + i, words(data[5 + 2 * i:7 + 2 * i])[0])
+            return bytes([fc]) + data[:4]
+        return None
+
     # ---------------- analog modules ----------------
     def analog_state(self):
         """What an analog module keeps besides its readings and outputs."""
@@ -713,7 +739,7 @@ class Module:
         self.latched = 0
         self.led = [1, '']        # display mode and the host's data
         self.unit = 'C'
-        self.power_on, self.safe = {}, {}
+        self.ao_power_on, self.ao_safe = {}, {}
         self.ao_range = {}        # output channel -> [type code, slew rate]
         self.temps = {ch: 25.0 + 0.5 * ch for ch in range(self.channels)}
 
@@ -828,15 +854,15 @@ class Module:
         if lead == '$' and len(rest) == 2 and rest[0] in '68':
             return '!' + aa + self.formatted(self.ao.get(ch, 0.0), self.out_range(ch))
         if lead == '$' and len(rest) == 2 and rest[0] == '4':
-            self.power_on[ch] = self.ao.get(ch, 0.0)
+            self.ao_power_on[ch] = self.ao.get(ch, 0.0)
             return '!' + aa
         if lead == '$' and len(rest) == 2 and rest[0] == '7':
-            return '!' + aa + self.formatted(self.power_on.get(ch, 0.0), self.out_range(ch))
+            return '!' + aa + self.formatted(self.ao_power_on.get(ch, 0.0), self.out_range(ch))
         if lead == '~' and len(rest) == 2 and rest[0] == '5':
-            self.safe[ch] = self.ao.get(ch, 0.0)
+            self.ao_safe[ch] = self.ao.get(ch, 0.0)
             return '!' + aa
         if lead == '~' and len(rest) == 2 and rest[0] == '4':
-            return '!' + aa + self.formatted(self.safe.get(ch, 0.0), self.out_range(ch))
+            return '!' + aa + self.formatted(self.ao_safe.get(ch, 0.0), self.out_range(ch))
         if lead == '$' and rest[:1] == '9' and hexdigits:
             if len(rest) == 2:
                 tt, slew = self.ao_range.get(ch, [self.type_code, 0])
@@ -844,34 +870,6 @@ class Module:
             if len(rest) in (4, 5):
                 self.ao_range[ch] = [int(rest[2:-1], 16), int(rest[-1], 16)]
                 return '!' + aa
-        return None
-
-    # ---------------- Modbus RTU ----------------
-    def modbus(self, fc, data):
-        def words(b):
-            return [b[i] << 8 | b[i + 1] for i in range(0, len(b), 2)]
-        if fc in (1, 2, 3) and len(data) == 4:
-            start, count = words(data)
-            if fc == 3:
-                return bytes([fc, 2 * count]) + b''.join(self.cf_reg(start + i).to_bytes(2, 'big') for i in range(count))
-            if fc == 2 and not 128 <= start < 130:
-                return None
-            out = bytearray((count + 7) // 8)
-            for i in range(count):
-                out[i // 8] |= self.cf_coil(start + i) << (i % 8)
-            return bytes([fc, len(out)]) + bytes(out)
-        if fc in (5, 6) and len(data) == 4:
-            n, value = words(data)
-            self.cf_set_coil(n, data[2] == 0xFF) if fc == 5 else self.cf_set_reg(n, value)
-            return bytes([fc]) + data
-        if fc in (15, 16) and len(data) >= 5:
-            start, count = words(data[:4])
-            for i in range(count):
-                if fc == 15:
-                    self.cf_set_coil(start + i, (data[5 + i // 8] >> (i % 8)) & 1)
-                else:
-                    self.cf_set_reg(start + i, words(data[5 + 2 * i:7 + 2 * i])[0])
-            return bytes([fc]) + data[:4]
         return None
 
     # ---------------- Modbus RTU ----------------
