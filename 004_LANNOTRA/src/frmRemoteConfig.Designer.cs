@@ -5,12 +5,8 @@ using System.Windows.Forms;
 using System.IO;
 using System.Collections.Generic;
 
-using LANNOTRA.Parser;
 using Microsoft.Win32;
 
-using Utility;
-using CommuIO;
-using ClientPort;
 
 namespace LANNOTRA
 {
@@ -61,7 +57,7 @@ namespace LANNOTRA
 		private RegistryKey start;
 		private pacCOM currCom;
 
-		private ClientPort clientP;
+		private ClientInterface clientP;
 
         /// <summary> 
         /// Clean up any resources being used.
@@ -573,7 +569,7 @@ namespace LANNOTRA
 				foreach(pacCOM p in IOAPI.pacPortList)
 				{
 					cboComport.Items.Add(p.portName);
-					clientP = ClientPool.GetClientPort(p.portNum);
+					clientP = IOAPI.GetClient((Int16)InterfaceType.COMPORT, p.portNum);
 					if(clientP != null)
 					{
 						if(clientP.sOption.activated == true)
@@ -653,9 +649,9 @@ namespace LANNOTRA
 				io.module.ID = cboRemoteID.Text;
 				io.module.Aliases = io.module.ID;
                 io.useProtocol = 1;
-				io.CheckProtocolSupport(ref io, Utility.Utility.Debug);
+				io.CheckProtocolSupport(ref io, Utility.Debug);
                 io.useProtocol = 0;
-				io.CheckProtocolSupport(ref io, Utility.Utility.Debug);
+				io.CheckProtocolSupport(ref io, Utility.Debug);
 
 				if(io.module.ID.Substring(0,2) == "87" || io.module.ID.Substring(0,1) == "Z")
 				{
@@ -690,7 +686,7 @@ namespace LANNOTRA
 					io.module.configFirmware = string.Empty;
 
 					io.module.ID = cboRemoteID.Text;
-					if(Utility.Utility.Debug == true)
+					if(Utility.Debug == true)
 						io.ifDebug = 1;
 					else
 						io.ifDebug = 0;
@@ -718,7 +714,7 @@ namespace LANNOTRA
 
 					io.netAddress = 0;
 					io.wantSetProtocol = 0;
-					Utility.Utility.LoadIO(FileUtil.GetAppPath() + "\\system\\ioLib\\" + io.module.moduleDLL + ".dll", io , true);
+					Utility.LoadIO(FileUtil.GetAppPath() + "\\system\\ioLib\\" + io.module.moduleDLL + ".dll", io , true);
 				}
 				catch(Exception err)
 				{
@@ -755,7 +751,7 @@ namespace LANNOTRA
 					else io.supportedProtocol = 0;
 				}
 			}
-			io.CheckProtocolSupport(ref io, Utility.Utility.Debug);
+			io.CheckProtocolSupport(ref io, Utility.Debug);
 		}
 
 		private void btnByFile_Click(object sender, System.EventArgs e)
@@ -767,12 +763,12 @@ namespace LANNOTRA
 				string s = Document.remoteConfigPath;
 				if(opDlg.ShowDialog() == DialogResult.OK)
 				{
-					string[] f = opDlg.FileName.Split('\\');
+					string[] f = opDlg.FileName.Split(Path.DirectorySeparatorChar);
 					configFile = f[f.Length-1];
 					s = string.Empty;
 					for(int i = 0 ; i < f.Length - 1 ; i ++)
-						s += f[i] + "\\";
-                    Document.remoteConfigPath = s + "\\";
+						s += f[i] + Path.DirectorySeparatorChar;
+                    Document.remoteConfigPath = s + Path.DirectorySeparatorChar;
 					start = Microsoft.Win32.Registry.CurrentUser;
 					programName = start.CreateSubKey(keyPathString);
 					programName.SetValue("Remote", Document.remoteConfigPath);
@@ -785,7 +781,7 @@ namespace LANNOTRA
 					io = ioT;
 					io.usePort = Convert.ToInt16(cboComport.Text.Substring(3));
 
-					if(Utility.Utility.Debug == true)
+					if(Utility.Debug == true)
 						io.ifDebug = 1;
 					else
 						io.ifDebug = 0;
@@ -834,7 +830,7 @@ namespace LANNOTRA
 					System.IO.FileInfo f = new FileInfo(Document.remoteConfigPath + configFile);
 
 					io.isRemote = true;
-					Utility.Utility.LoadIO(FileUtil.GetAppPath() + "\\system\\ioLib\\" + io.module.moduleDLL + ".dll", io , true);
+					Utility.LoadIO(FileUtil.GetAppPath() + "\\system\\ioLib\\" + io.module.moduleDLL + ".dll", io , true);
 				}
 				catch(Exception err)
 				{
@@ -1143,7 +1139,7 @@ namespace LANNOTRA
 		private void LoadVer()
 		{// Load Interface module ver...
 			lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
-			lstAbout.Items.Add(Utility.Utility.assemName + ".dll Version :" + Utility.Utility.assemVer);
+			lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
 			lstAbout.Items.Add(assemName + ".dll Version :" + assemVer);
 		}
 

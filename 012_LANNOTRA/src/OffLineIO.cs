@@ -24,7 +24,8 @@ namespace LANNOTRA
         public static string oldFile = string.Empty;
 
         /// <summary>
-        /// The module a configuration file describes, with its offline command list; null when
+        /// The module a configuration file describes (its window and channels from the module
+        /// table, its command tables), with the file's offline command list; null when
         /// the file is not a module configuration file. result tells what was read.
         /// </summary>
         public static CIO GetOfflineIOFromFile(CIO io, string path, string file, ref string result)
@@ -45,12 +46,15 @@ namespace LANNOTRA
                 io.useChecksum = Convert.ToInt16(name[n - 3].Substring(1));
                 io.parityIndex = (short)Array.IndexOf(Var.parityFormatStr, name[n - 2]);
                 io.useProtocol = Convert.ToInt16(name[n - 1].Substring(1));
+                Document.LoadModuleINI(io.module.ID, ref io);
             }
             catch (FormatException)
             {
                 result = file + " is not a module configuration file";
                 return null;
             }
+            // The model's command tables; its offline commands are then the file's.
+            io.CheckProtocolSupport(ref io, false);
             io.offlineTitleList = new List<string>();
             io.offlineCmdList = new List<string>();
             bool commands = false;
@@ -64,6 +68,16 @@ namespace LANNOTRA
                 }
             }
             io.hasOfflineCmdList = io.offlineCmdList.Count > 0;
+            // One description, reply and status a command, as the offline tables give them.
+            io.cmdDescList.Clear();
+            io.offlineRecList = new List<string>();
+            io.offlineCmdStatus = new List<int>();
+            foreach (string cmd in io.offlineCmdList)
+            {
+                io.cmdDescList.Add("");
+                io.offlineRecList.Add("");
+                io.offlineCmdStatus.Add(-1);
+            }
             result = string.Format("{0}: {1} commands of {2}", file, io.offlineCmdList.Count, io.module.ID);
             return io;
         }
@@ -81,6 +95,7 @@ namespace LANNOTRA
                 else if (line.StartsWith("TOTAL=")) break;
                 else if (inComments) comments.Add(line);
             }
+            INIComment.AddRange(comments);
             return comments;
         }
     }

@@ -73,6 +73,11 @@ namespace LANNOTRA
             btnStop.Click += delegate { stopSearch = true; };
             btnSave.Click += delegate { SaveList(); };
             btnOpen.Click += delegate { OpenList(); };
+            Button btnRemote = new Button();
+            btnRemote.Text = "Remote Config";
+            btnRemote.SetBounds(650, 10, 110, 30);
+            btnRemote.Click += delegate { new RemoteConfig().Execute(new CIO(), false, true); };
+            Controls.Add(btnRemote);
             lvIO.SetBounds(10, 130, 880, 360);
             lvIO.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             lvIO.View = View.Details;

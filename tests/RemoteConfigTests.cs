@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using LANNOTRA;
+using Xunit;
+
+/// <summary>
+/// The remote configuration window (plugin RemoteConfig): a model picked from a family list, or
+/// a module configuration file with its comment, opens the model's window for offline
+/// configuration on the chosen COM port.
+/// </summary>
+public class RemoteConfigTests : IClassFixture<StandIn>
+{
+    /// <summary>
+    /// Runs the plugin as the main window does (a modal window) and acts on it from inside its
+    /// message loop; the window is closed afterwards and a failure is rethrown here.
+    /// </summary>
+    static void RunRemoteConfig(Action<frmRemoteConfig> act)
+    {
+        Exception failure = null;
+        AfterShown(() => Application.OpenForms.OfType<frmRemoteConfig>().SingleOrDefault(), delegate
+        {
+            frmRemoteConfig dlg = Application.OpenForms.OfType<frmRemoteConfig>().Single();
+            try { act(dlg); }
+            catch (Exception e) { failure = e; }
+            finally { StartTests.Click(dlg, "btnExit"); }
+        });
+        new RemoteConfig().Execute(new CIO(), false, true);
+        if (failure != null) throw new Exception(failure.Message, failure);
+    }
+
+    /// <summary>
+    /// Acts from the message loop once the window is shown.
+    /// </summary>
+    static void AfterShown(Func<Form> window, Action act)
+    {
+        Timer timer = new Timer { Interval = 100 };
+        timer.Tick += delegate
+        {
+            Form shown = window();
+            if (shown == null || !shown.Visible) return;
+            timer.Stop();
+            timer.Dispose();
+            act();
+        };
+        timer.Start();
+    }
+
+    /// <summary>
+    /// Presses "Configure I/O by File" and types the file's path into the file dialog.
+    /// </summary>
+    static void ChooseFile(frmRemoteConfig dlg, string path)
+    {
+        BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+        FileDialog files = null;
+        AfterShown(() => (files = (FileDialog)typeof(frmRemoteConfig).GetField("opDlg", hidden).GetValue(dlg)) == null ? null : (Form)typeof(CommonDialog).GetField("form", hidden).GetValue(files), delegate
+        {
+            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", hidden).GetValue(files)).Text = path;
+            typeof(FileDialog).GetMethod("OnClickOpenSaveButton", hidden).Invoke(files, new object[] { null, EventArgs.Empty });
+        });
+        StartTests.Click(dlg, "btnByFile");
+    }
+
+    static void CloseAll(params frmMain[] mains)
+    {
+        foreach (frmDL10 f in Application.OpenForms.OfType<frmDL10>().ToArray()) f.Close();
+        foreach (frmMain main in mains)
+        {
+            StartTests.Pump(main, 5);
+            main.Close();
+        }
+    }
+
+    [Fact]
+    public void PickedSensorModel_OpensItsWindowForTheChosenPort_AtTheInitAddress()
+    {
+        frmMain main = new frmMain();
+        try
+        {
+            string file = Path.Combine(Document.searchResultPath, "DL10_A00_B6_C0_N81_P0.ini");
+            File.Delete(file);
+            RunRemoteConfig(dlg =>
+            {
+                StartTests.Find<ComboBox>(dlg, "cboComport").SelectedItem = "COM" + StandIn.Port;
+                StartTests.Click(dlg, "btnConfig");
+                StartTests.Find<RadioButton>(dlg, "rdoGAS").Checked = true;
+                ComboBox models = StartTests.Find<ComboBox>(dlg, "cboRemoteID");
+                Assert.Subset(new HashSet<string>(models.Items.Cast<string>()), new HashSet<string> { "DL10", "DL110", "CL204", "CL212", "DL302", "DL1023", "DL1038" });
+                Assert.DoesNotContain(models.Items.Cast<string>(), id => id.StartsWith("70"));
+                models.SelectedItem = "DL10";
+
+                frmDL10 window = Application.OpenForms.OfType<frmDL10>().Single();
+                StartTests.Pump(main, 5);
+                CIO io = main.plugins.Single().GetIO();
+                Assert.Equal(new object[] { StandIn.Port, (short)0, true, true }, new object[] { io.usePort, io.netAddress, io.isRemote, io.isOffline });
+                Assert.EndsWith("[Offline Configuration]", window.Text);
+                Assert.Equal("Write Configurations to I/O Module", StartTests.Find<Button>(window, "btnSetting").Text);
+                StartTests.Click(window, "btnTemperatureUp");
+                StartTests.Pump(main, 5);
+                window.Close();
+                StartTests.Pump(main, 10);
+            });
+            Assert.Contains(File.ReadAllLines(file), l => l.StartsWith("SENSOR_TEMPERATURE_OFFSET=40TO+001.00"));
+        }
+        finally
+        {
+            CloseAll(main);
+        }
+    }
+
+    [Fact]
+    public void SavedConfigurationFile_LoadsWithItsComment_AndOpensItsWindow_AnotherFileIsRefused()
+    {
+        frmMain main = new frmMain(), offline = new frmMain();
+        try
+        {
+            main.Search(StartTests.Options(0x0A, 0x0A));
+            // Files in the program's folders, so that the file dialog lists no pictures of /tmp.
+            Directory.CreateDirectory(Document.remoteConfigPath);
+            Directory.CreateDirectory(Document.searchResultPath);
+            string list = Path.Combine(Document.searchResultPath, "remote_config_test_list.txt");
+            Assert.True(main.SaveList(list));
+            Assert.True(offline.OpenList(list));
+            string file = Path.Combine(Document.searchResultPath, Utility.ToIOParameter(offline.ioList[0]) + ".ini");
+            File.Delete(file);
+            offline.OpenModule(offline.ioList[0]);
+            frmDL10 saved = Application.OpenForms.OfType<frmDL10>().Single();
+            StartTests.Pump(offline, 5);
+            StartTests.Click(saved, "btnTemperatureUp");
+            OffLineIO.INIComment = new List<string> { "Logger of the boiler room" };
+            saved.Close();
+            StartTests.Pump(offline, 10);
+
+            RunRemoteConfig(dlg =>
+            {
+                ChooseFile(dlg, list);
+                Assert.Null(dlg.io);
+                Assert.False(StartTests.Find<TextBox>(dlg, "txtComment").Visible);
+
+                ChooseFile(dlg, file);
+                Assert.Equal("Logger of the boiler room\r\n", StartTests.Find<TextBox>(dlg, "txtComment").Text);
+                StartTests.Click(dlg, "btnOK");
+                frmDL10 window = Application.OpenForms.OfType<frmDL10>().Single();
+                StartTests.Pump(offline, 5);
+                Assert.Equal(new object[] { (short)0x0A, true, true }, new object[] { dlg.io.netAddress, dlg.io.isRemote, dlg.io.isOffline });
+                Assert.Equal("001.00", StartTests.Find<TextBox>(window, "txtTemperatureOffset").Text);
+                Assert.Equal(new[] { "Logger of the boiler room" }, OffLineIO.INIComment);
+                window.Close();
+            });
+        }
+        finally
+        {
+            OffLineIO.INIComment = new List<string>();
+            CloseAll(main, offline);
+        }
+    }
+}
