@@ -117,7 +117,10 @@ public class RemoteConfigTests : IClassFixture<StandIn>
         frmMain main = new frmMain(), offline = new frmMain();
         try
         {
-            main.Search(StartTests.Options(0x0A, 0x0A));
+            // The class's stand-in has only just started: give its first answer time.
+            SearchComportOption option = StartTests.Options(0x0A, 0x0A);
+            option.useTimeout = 1000;
+            Assert.Equal(1, main.Search(option));
             // Files in the program's folders, so that the file dialog lists no pictures of /tmp.
             Directory.CreateDirectory(Document.remoteConfigPath);
             Directory.CreateDirectory(Document.searchResultPath);
