@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Forms;
-using DevComponents.DotNetBar;
-using DLL;
-using System.Timers;
 
 namespace LANNOTRA
 {
@@ -15,7 +12,7 @@ namespace LANNOTRA
         /// </summary>
         private UI_AO fio;
 
-        public void Execute(HardWareInterface.CIO io, bool ifOffline, bool show)
+        public void Execute(CIO io, bool ifOffline, bool show)
         {
             // Any failure while constructing or showing the window is not rethrown; it is raised
             // to EventCenter under the module ID, so fio may remain unset or hold the earlier
@@ -67,7 +64,7 @@ namespace LANNOTRA
         {
             fio.OnUpdateMessage(msg);
         }
-        public HardWareInterface.CIO GetIO()
+        public CIO GetIO()
         {
             return fio.gIO;
         }

@@ -1638,7 +1638,7 @@ namespace LANNOTRA
 
                     // Firmware 41221 and later adds type code 7 to the list. The result is
                     // {0,1,2,4,7}; older firmware gets {0,1,2,4}.
-                    if (Utility.ToFirmware(gIO.module.Firmware) >= 41221)
+                    if (DCONDatabase.ToFirmware(gIO.module.Firmware) >= 41221)
                     {
                         supportAoChannelTypeCode = new byte[5];
                         for (int y = 0; y < 3; y++)
@@ -1681,7 +1681,7 @@ namespace LANNOTRA
                             cboDataFormat.Items.Add(Var.formatString[2]);
                             cboDataFormat.Items.Add(Var.formatString[0]);
 
-                            if (Utility.ToFirmware(gIO.module.Firmware) >= 41223)
+                            if (DCONDatabase.ToFirmware(gIO.module.Firmware) >= 41223)
                             {
                                 lbDimCtrl.Visible = true;
                                 cboDimCtrl.Visible = true;
@@ -1782,7 +1782,7 @@ namespace LANNOTRA
                     this.tabAO.TabPages[4].Controls.Add(wdt);
 
 
-                    if (Utility.ToFirmware(gIO.module.Firmware) >= 41221)
+                    if (DCONDatabase.ToFirmware(gIO.module.Firmware) >= 41221)
                     {
                         supportAoChannelTypeCode = new byte[5];
                         for (int y = 0; y < 3; y++)
@@ -2722,8 +2722,8 @@ namespace LANNOTRA
         {
             lstAbout.Items.Add(assemName + ".dll Version :" + assemVer);
             lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
-            lstAbout.Items.Add(Utility.assemName + ".dll Version :" + Utility.assemVer);
-            lstAbout.Items.Add(Protocol.assemName + ".dll Version :" + Protocol.assemVer);
+            lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
+            lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
             lstAbout.Items.Add(ioConfig.assemName  + ".dll Version :" + ioConfig.assemVer);
             if (gIO.module.aiCh > 0) lstAbout.Items.Add(ai.assemName  + ".dll Version :" + ai.assemVer);
             if (hasWDT) 
@@ -2755,7 +2755,7 @@ namespace LANNOTRA
         {
             get
             {
-                return Utility.ToFirmware(gIO.module.Firmware);
+                return DCONDatabase.ToFirmware(gIO.module.Firmware);
             }
             
         }
