@@ -4,7 +4,15 @@ serial line (run by socat on a pseudo-terminal; see README). It answers DCON ASC
 with or without checksum, and Modbus RTU requests from its own state: a written output reads
 back, a set configuration is reported back, an input channel has a value it computes.
 Besides I/O modules and data loggers it plays the LC/SC lighting and smart controllers, the PIR
-motion sensors and the AI alarm panels (87026P), whose alarms switch outputs from the inputs.
+motion sensors and the AI alarm panels (87026P), whose alarms switch outputs from the inputs,
+and counter/frequency modules: their counts or frequency, settings and alarms.
+The digital I/O models of DIO_MODELS have their own inputs and outputs: an output is wired to
+the input of its number, the other inputs follow a free-running count; the inputs latch their
+edges (cleared on request), can be reported reversed, and count pulses; the outputs' power-on
+and safe values are taken from the outputs (DCON) or written (Modbus) and read back.
+Analog modules keep their data format, channel ranges and enable mask, alarm mode and limits,
+LED display, temperature unit, and for outputs the power-on and safe values and each channel's
+range and slew rate; a thermistor module (7005, 87005, tTH8) reads temperatures.
 
 Usage: module_standin.py AA/ID[/cs][/bad] ...
   AA   the module's address in hex, ID its model name (7017, 7060, ...)
@@ -39,6 +47,22 @@ LAYOUTS.append(('PIR', ['LUX']))  # a motion sensor's one reading: its light lev
 FIXED = {'CO': 3, 'CO2': 445, 'TVOC': 120, 'HCHO': 40, 'PM': 12, 'CNT': 1500, 'LUX': 445}
 OFFSET = {'CO': 'CO', 'CO2': 'C2', 'PM': 'PO', 'TVOC': 'VO', 'HCHO': 'H2', 'LUX': 'LO'}
 
+# Digital I/O modules by model: (inputs, outputs). Output i is wired to input i; an input with no
+# output of its number follows a free-running binary count that steps every DIO_TICK seconds (the
+# first such input toggles every DIO_TICK s, the next every 2 * DIO_TICK s, and so on).
+DIO_MODELS = {'7050': (8, 7), '7051': (16, 0), '7060': (4, 4), '7067': (0, 7)}
+DIO_TICK = 0.5
+
+
+def nbytes(bits):
+    """Bytes of a value of that many channels, as the program counts them (DIOProtocol.toByte)."""
+    return 1 if 0 < bits < 7 else (bits + 7) // 8
+
+
+def hexw(value, n):
+    """value as 2 * n hex digits ('' for 0 bytes)."""
+    return '%0*X' % (2 * n, value) if n else ''
+
 
 def kind(mid):
     """'A' analog input, 'O' analog output, 'D' digital I/O, 'C' counter, 'S' a sensor or data
@@ -47,10 +71,51 @@ def kind(mid):
         return 'S'
     if mid.startswith(('LC', 'SC')):  # lighting and smart controllers; the LC22x drive an AO
         return 'O' if mid.startswith('LC22') else 'D'
+    if thermistor(mid):
+        return 'A'
     digits = ''.join(c for c in mid.split('-')[-1].lstrip('M') if c.isdigit())
     if digits[:2] in ('87', '97'):
         digits = digits[1:]
     return {'01': 'A', '03': 'A', '02': 'O', '08': 'C'}.get(digits[1:3], 'D')
+
+
+def thermistor(mid):
+    """A thermistor input module (7005, 87005, tTH8): its channels read temperatures."""
+    return mid.startswith('tTH') or ''.join(c for c in mid if c.isdigit())[-3:] == '005'
+
+
+# Analog ranges by type code (as the program's range table): a reading or output in engineering
+# units maps onto % of FSR and a 2's complement hex count through them. Other codes (e.g. the
+# thermistor codes) count as +-10.
+RANGES = {0x00: (-0.015, 0.015), 0x01: (-0.05, 0.05), 0x02: (-0.1, 0.1), 0x03: (-0.5, 0.5),
+          0x04: (-1, 1), 0x05: (-2.5, 2.5), 0x06: (-20, 20), 0x07: (4, 20), 0x08: (-10, 10),
+          0x09: (-5, 5), 0x0A: (-1, 1), 0x0B: (-0.5, 0.5), 0x0C: (-0.15, 0.15), 0x0D: (-20, 20),
+          0x1A: (0, 20), 0x1B: (-150, 150), 0x1C: (-50, 50), 0x30: (0, 20), 0x31: (4, 20),
+          0x32: (0, 10), 0x33: (-10, 10), 0x34: (0, 5), 0x35: (-5, 5)}
+
+
+def to_count(value, code):
+    """Engineering units to a 2's complement count of the range: a bipolar range maps -min..max
+    onto -32768..32767, a unipolar one min..max onto 0..FFFF."""
+    low, high = RANGES.get(code, (-10, 10))
+    if low < 0:
+        n = max(-32768, min(32767, value / high * 32767 if value >= 0 else value / -low * 32768))
+    else:
+        n = max(0, min(65535, (value - low) / (high - low) * 65535))
+    return int(round(n)) & 0xFFFF
+
+
+def from_count(count, code):
+    low, high = RANGES.get(code, (-10, 10))
+    if low < 0:
+        n = count - 0x10000 if count >= 0x8000 else count
+        return n * high / 32767 if n >= 0 else n * -low / 32768
+    return low + count * (high - low) / 65535
+
+
+def percent(value, code):
+    low, high = RANGES.get(code, (-10, 10))
+    return value / high * 100 if low < 0 else (value - low) / (high - low) * 100
 
 
 class Module:
@@ -75,10 +140,15 @@ class Module:
         self.alarm_mode = {}
         self.limits = {}
         self.started = time.time() - 10
+        self.dio = DIO_MODELS.get(self.id) if self.kind == 'D' else None
+        self.dio_init()
+        self.analog_state()
 
     def ai(self, ch):
         """The value of input channel ch. A sensor's channels are humidity (%), temperature (C
         and F) and dew point (C and F): 45.5 % and 25.2 C moved by the module's offsets."""
+        if self.thermistor:
+            return self.temperature(ch)
         if self.kind != 'S':
             return (ch + 1) * 1.25
         what = self.layout_of(ch)
@@ -96,14 +166,22 @@ class Module:
 
     def di(self):
         """Inputs read back the outputs, as if each output were wired to its input."""
+        if self.dio:
+            return self.dio_inputs()
         return self.do & 0xFF
 
     # ---------------- DCON ----------------
     def dcon(self, body):
         aa = '%02X' % self.addr
         lead, rest = body[0], body[3:]
+        reply = self.counter_dcon(aa, lead, rest) if self.kind == 'C' else None
+        if reply is not None:
+            return reply
         hexdigits = all(c in '0123456789ABCDEFabcdef' for c in rest)
-        reply = self.controller(lead, aa, rest)
+        out = self.analog(aa, lead, rest) if self.kind in 'AO' else None
+        if out:
+            return out
+        reply = self.dio_dcon(aa, lead, rest) if self.dio else self.controller(lead, aa, rest)
         if reply is not None:
             return reply
         if lead == '$':
@@ -112,7 +190,7 @@ class Module:
             if rest == 'F':
                 return '!' + aa + self.firmware
             if rest == '2':
-                ff = 0x40 if self.checksum else 0
+                ff = (self.ff & 0xBF) | (0x40 if self.checksum else 0)
                 return '!%s%02X%02X%02X' % (aa, self.type_code, self.baud_code, ff)
             if rest == '6':
                 return '!%02X%02X00' % (self.do, self.di())
@@ -131,7 +209,7 @@ class Module:
         elif lead == '%' and len(rest) == 8:
             new, tt, cc, ff = (int(rest[i:i + 2], 16) for i in (0, 2, 4, 6))
             self.addr, self.type_code, self.baud_code = new, tt, cc
-            self.checksum = bool(ff & 0x40)
+            self.checksum, self.ff = bool(ff & 0x40), ff
             return '!%02X' % new
         elif lead == '@' and self.kind == 'S':
             return self.sensor(aa, rest)
@@ -155,7 +233,7 @@ class Module:
                 return '>'
             if self.kind in 'CD' and hexdigits and len(rest) == 1:
                 n = self.count(int(rest, 16))
-                return '>%08X' % n if self.kind == 'C' else '!%s%05d' % (aa, n)
+                return '>%08X' % n if self.kind == 'C' else '!%s%05d' % (aa, n % 65536)
         elif lead == '@':
             if rest == '':
                 return '>%02X%02X' % (self.do, self.di())
@@ -401,10 +479,411 @@ class Module:
         """A counter counts a pulse every 10 ms since the stand-in started or it was cleared."""
         return int((time.time() - self.counts.get(ch, self.started)) * 100)
 
+    # ---------------- counter/frequency modules (7080 family) ----------------
+    def cf(self):
+        """A counter/frequency module's state, made on its first command (type 50, counter
+        mode): per channel a preset, a maximum, whether it counts, the pulses counted until it
+        last started counting, and an alarm limit; the gate mode, input signal, trigger levels
+        (tenths of a volt), minimum widths (us) and filter; the alarm mode and status and the
+        outputs latched by an alarm."""
+        if not hasattr(self, 'cfs'):
+            self.type_code = 0x50
+            self.cfs = {'ff': 0, 'preset': [0, 0], 'max': [0xFFFFFFFF] * 2, 'limit': [0xFFFFFFFF] * 2,
+                        'on': [True, True], 'held': [0, 0], 'since': [self.started] * 2,
+                        'gate': 2, 'signal': 0, 'level': {'L': 8, 'H': 24}, 'width': {'L': 2, 'H': 2},
+                        'filter': 1, 'amode': 0, 'astatus': 0, 'latched': 0}
+        return self.cfs
+
+    def pulses(self, ch):
+        """The pulses channel ch has counted: its input gets 100 pulses a second (as the digital
+        inputs' counters count), counted while the channel is enabled."""
+        s = self.cf()
+        return s['held'][ch] + (int((time.time() - s['since'][ch]) * 100) if s['on'][ch] else 0)
+
+    def set_counting(self, ch, on, clear=False):
+        s = self.cf()
+        s['held'][ch] = 0 if clear else self.pulses(ch)
+        s['since'][ch] = time.time()
+        s['on'][ch] = on
+
+    def cf_value(self, ch):
+        """What channel ch reads: in frequency mode (type 51) its input's 100 Hz, else its count
+        from the preset, starting again from 0 after the maximum."""
+        s = self.cf()
+        if self.type_code == 0x51:
+            return 100
+        return (s['preset'][ch] + self.pulses(ch)) % (s['max'][ch] + 1)
+
+    def cf_outputs(self):
+        """The two outputs. In alarm mode 0 an output whose channel's alarm is enabled is on
+        while the channel reads at or above its limit; in mode 1 with the alarm on, output 0
+        and 1 are on while channel 0 reads at or above the high and the high-high limit,
+        and stay on once reached when the alarm latches (until @AACA). Others are as written."""
+        s = self.cf()
+        out = self.do & 3
+        if s['amode'] == 0:
+            for ch in (0, 1):
+                if s['astatus'] >> ch & 1:
+                    out = out & ~(1 << ch) | int(self.cf_value(ch) >= s['limit'][ch]) << ch
+        elif s['astatus']:
+            v = self.cf_value(0)
+            out = int(v >= s['limit'][0]) | int(v >= s['limit'][1]) << 1
+            if s['astatus'] == 2:
+                s['latched'] |= out
+                out = s['latched']
+        return out
+
+    def set_alarm(self, code, arg):
+        """@AADA/@AAEA: in mode 0 disable or enable channel arg's alarm; in mode 1 disable the
+        alarm, or enable it momentary (M) or latched (L)."""
+        s = self.cf()
+        if s['amode'] == 0 and arg in ('0', '1'):
+            bit = 1 << int(arg)
+            s['astatus'] = s['astatus'] | bit if code == 'E' else s['astatus'] & ~bit
+        elif s['amode'] == 1 and (code, arg) in (('D', ''), ('E', 'M'), ('E', 'L')):
+            s['astatus'] = {'': 0, 'M': 1, 'L': 2}[arg]
+            s['latched'] = 0
+        else:
+            return False
+        return True
+
+    def counter_dcon(self, aa, lead, rest):
+        """A counter/frequency module's DCON commands; None for those every module answers."""
+        s = self.cf()
+        ok = '!' + aa
+        if lead == '#' and rest in ('0', '1'):
+            return '>%08X' % self.cf_value(int(rest))
+        if lead == '%' and len(rest) == 8:
+            s['ff'] = int(rest[6:], 16) & 0xBF  # the gate time (bit 2); the checksum bit is the line's
+            return None
+        if lead == '$':
+            if rest == '2':
+                return '!%s%02X%02X%02X' % (aa, self.type_code, self.baud_code, s['ff'] | (0x40 if self.checksum else 0))
+            m = re.match(r'^([356])([01])([0-9A-F]*)$', rest)
+            if m:
+                code, ch, val = m.group(1), int(m.group(2)), m.group(3)
+                if code == '3' and len(val) in (0, 8):
+                    if val:
+                        s['max'][ch] = int(val, 16)
+                    return ok + ('' if val else '%08X' % s['max'][ch])
+                if code == '5' and len(val) <= 1:
+                    if val:
+                        self.set_counting(ch, val != '0')
+                    return ok + ('' if val else '%d' % s['on'][ch])
+                if code == '6' and val == '':
+                    self.set_counting(ch, s['on'][ch], clear=True)
+                    return ok
+            m = re.match(r'^(A|B|4|1L|1H|0L|0H)([0-9]*)$', rest)
+            if m:
+                code, val = m.groups()
+                key, form = {'A': ('gate', '%d'), 'B': ('signal', '%d'), '4': ('filter', '%d'),
+                             '1': ('level', '%02d'), '0': ('width', '%05d')}[code[0]]
+                width = len(form % 0)
+                if val and len(val) != width:
+                    return None
+                if len(code) == 2:
+                    if val:
+                        s[key][code[1]] = int(val)
+                    return ok + ('' if val else form % s[key][code[1]])
+                if val:
+                    s[key] = int(val)
+                return ok + ('' if val else form % s[key])
+        if lead == '~' and re.match(r'^A[01]?$', rest):
+            if rest == 'A':
+                return ok + '%d' % s['amode']
+            s['amode'], s['astatus'], s['latched'] = int(rest[1]), 0, 0
+            return ok
+        if lead == '@':
+            m = re.match(r'^(G|P)([01])([0-9A-F]{8})?$', rest)
+            if m and (m.group(1) == 'G') == (m.group(3) is None):
+                ch = int(m.group(2))
+                if m.group(3):
+                    s['preset'][ch] = int(m.group(3), 16)
+                    return ok
+                return ok + '%08X' % s['preset'][ch]
+            m = re.match(r'^(PA|SA|RP|RA)([0-9A-F]{8})?$', rest)
+            if m and (m.group(1)[0] == 'R') == (m.group(2) is None):
+                ch = 0 if m.group(1) in ('PA', 'RP') else 1
+                if m.group(2):
+                    s['limit'][ch] = int(m.group(2), 16)
+                    return ok
+                return ok + '%08X' % s['limit'][ch]
+            if re.match(r'^DO[0-9A-F]{2}$', rest):
+                self.do = int(rest[2:], 16)
+                return ok
+            if rest == 'DI':
+                return ok + '%X%02X' % (s['astatus'], self.cf_outputs())
+            if rest[:2] in ('DA', 'EA') and self.set_alarm(rest[0], rest[2:]):
+                return ok
+            if rest == 'CA':
+                s['latched'] = 0
+                return ok
+        return None
+
+    def cf_reg(self, n):
+        """A counter/frequency module's holding register n: the values (0-3), maximums (64-67),
+        presets (96-99) and alarm limits (128-131), low word first; the minimum widths (160,
+        161) and trigger levels (162, 163)."""
+        s = self.cf()
+        if n < 4:
+            return self.cf_value(n // 2) >> 16 * (n % 2) & 0xFFFF
+        for base, key in ((64, 'max'), (96, 'preset'), (128, 'limit')):
+            if base <= n < base + 4:
+                return s[key][(n - base) // 2] >> 16 * (n % 2) & 0xFFFF
+        if 160 <= n < 164:
+            return s['width' if n < 162 else 'level']['LH'[n % 2]]
+        return self.holding.get(n, 0)
+
+    def cf_set_reg(self, n, value):
+        s = self.cf()
+        for base, key in ((64, 'max'), (96, 'preset'), (128, 'limit')):
+            if base <= n < base + 4:
+                ch, shift = (n - base) // 2, 16 * (n % 2)
+                s[key][ch] = s[key][ch] & ~(0xFFFF << shift) | value << shift
+                return
+        if 160 <= n < 164:
+            s['width' if n < 162 else 'level']['LH'[n % 2]] = value
+        else:
+            self.holding[n] = value
+
+    def cf_coil(self, n):
+        """Coil n: the outputs (0, 1), the input signal (128, 129: channel 0, 1 photo), gate mode
+        (130, 131), counting (134, 135), alarm status (136, 137), filter (138), alarm mode
+        (139) and gate time (141)."""
+        s = self.cf()
+        if n < 2:
+            return self.cf_outputs() >> n & 1
+        signal = {0: 0, 1: 3, 2: 2, 3: 1}[s['signal'] & 3]
+        status = {0: 0, 1: 1, 2: 3}.get(s['astatus'], 0) if s['amode'] else s['astatus']
+        bits = {128: signal, 130: s['gate'], 136: status}
+        if n in (129, 131, 137):
+            return bits[n - 1] >> 1 & 1
+        if n in bits:
+            return bits[n] & 1
+        if n in (134, 135):
+            return int(s['on'][n - 134])
+        if n in (138, 139, 141):
+            return {138: s['filter'], 139: s['amode'], 141: s['ff'] >> 2}[n] & 1
+        return self.coil(n)
+
+    def cf_set_coil(self, n, on):
+        s = self.cf()
+        bit = int(bool(on))
+        if n < 2:
+            self.set_coil(n, on)
+        elif n in (128, 129):
+            bits = {0: 0, 1: 3, 2: 2, 3: 1}[s['signal'] & 3] & ~(1 << n - 128) | bit << n - 128
+            s['signal'] = {0: 0, 3: 1, 2: 2, 1: 3}[bits]
+        elif n in (130, 131):
+            s['gate'] = s['gate'] & ~(1 << n - 130) | bit << n - 130
+        elif n in (132, 133) and on:
+            self.set_counting(n - 132, s['on'][n - 132], clear=True)
+        elif n in (134, 135):
+            self.set_counting(n - 134, bool(on))
+        elif n in (136, 137):
+            raw = ({0: 0, 1: 1, 2: 3}.get(s['astatus'], 0) if s['amode'] else s['astatus']) & ~(1 << n - 136) | bit << n - 136
+            s['astatus'] = {0: 0, 1: 1, 3: 2}.get(raw, 1) if s['amode'] else raw
+        elif n == 138:
+            s['filter'] = bit
+        elif n == 139:
+            s['amode'], s['astatus'], s['latched'] = bit, 0, 0
+        elif n == 140 and on:
+            s['latched'] = 0
+        elif n == 141:
+            s['ff'] = s['ff'] & ~4 | bit << 2
+        else:
+            self.set_coil(n, on)
+
+    def counter_modbus(self, fc, data):
+        """A counter/frequency module's Modbus reads and writes of its registers and coils; None
+        for the requests every module answers."""
+    # ---------------- analog modules ----------------
+    def analog_state(self):
+        """What an analog module keeps besides its readings and outputs."""
+        self.ff = 0
+        self.thermistor = thermistor(self.id)
+        if self.thermistor:
+            self.type_code = 0x00
+        elif self.kind == 'O':
+            self.type_code = 0x33
+        self.ranges = {}          # input channel -> type code ($AA7CiRrr)
+        self.enabled = (1 << self.channels) - 1
+        self.alarm = 0            # 0 disabled, 1 momentary, 2 latch
+        self.alarm_limits = {}    # ('H' or 'L', channel or -1) -> limit
+        self.latched = 0
+        self.led = [1, '']        # display mode and the host's data
+        self.unit = 'C'
+        self.power_on, self.safe = {}, {}
+        self.ao_range = {}        # output channel -> [type code, slew rate]
+        self.temps = {ch: 25.0 + 0.5 * ch for ch in range(self.channels)}
+
+    def temperature(self, ch):
+        """A thermistor channel's temperature (kept in Celsius) in the unit set with ~AADC/F."""
+        t = self.temps.get(ch, 25.0)
+        return t * 1.8 + 32 if self.unit == 'F' else t
+
+    def range_of(self, ch):
+        return self.ranges.get(ch, 0x60 if self.thermistor else self.type_code)
+
+    def out_range(self, ch):
+        """An output channel's range; $AA9N gives it as the offset in the output ranges (30h)."""
+        code = self.ao_range.get(ch, [self.type_code, 0])[0]
+        return code if code >= 0x30 else 0x30 + code
+
+    def formatted(self, value, code, width='%+07.3f'):
+        """A value in the module's data format (FF bits 1-0): engineering units, % of FSR or
+        hex."""
+        fmt = self.ff & 3
+        if fmt == 2:
+            return '%04X' % to_count(value, code)
+        if fmt == 1:
+            return '%+07.2f' % percent(value, code)
+        return width % value
+
+    def analog(self, aa, lead, rest):
+        """The commands of analog input and output modules; None for any other."""
+        hexdigits = rest != '' and all(c in '0123456789ABCDEF' for c in rest)
+        if self.kind == 'O':
+            return self.analog_output(aa, lead, rest, hexdigits)
+        if lead == '#' and hexdigits and len(rest) in (1, 2):
+            ch = int(rest, 16)
+            return '>' + self.formatted(self.ai(ch), self.range_of(ch), '%+07.2f' if self.thermistor else '%+07.3f')
+        if lead == '$':
+            m = re.match(r'^7C([0-9A-F]{1,2})R([0-9A-F]{2})$', rest)
+            if m:
+                self.ranges[int(m.group(1), 16)] = int(m.group(2), 16)
+                return '!' + aa
+            m = re.match(r'^8C([0-9A-F]{1,2})$', rest)
+            if m:
+                return '!%sC%sR%02X' % (aa, m.group(1), self.range_of(int(m.group(1), 16)))
+            if rest[:1] == '5' and len(rest) >= 3 and hexdigits:
+                self.enabled = int(rest[1:], 16)
+                return '!' + aa
+            if rest == '6':
+                return '!%s%0*X' % (aa, max(2, (self.channels + 3) // 4), self.enabled)
+            if rest == '8':
+                return '!%s%X' % (aa, self.led[0])
+            if rest[:1] == '8' and len(rest) == 2 and hexdigits:
+                self.led[0] = int(rest[1], 16)
+                return '!' + aa
+            if rest[:1] == '9' and len(rest) > 1:
+                self.led[1] = rest[1:]
+                return '!' + aa
+        if lead == '~' and rest[:1] == 'D':
+            if rest in ('DC', 'DF'):
+                self.unit = rest[1]
+                return '!' + aa
+            if rest == 'D':
+                return '!%s%d' % (aa, self.unit == 'F')
+        if lead == '@':
+            return self.analog_alarm(aa, rest)
+        return None
+
+    def analog_alarm(self, aa, rest):
+        """The simple AI alarm: mode, high and low limits (of a channel, or -1 for the module),
+        and the alarm outputs: output n follows input n, on while its reading is above its high
+        or below its low limit (with the module's limits, output 0 is high and 1 low on input
+        0); in latch mode an output stays on until @AACA or @AADA."""
+        if rest in ('EAM', 'EAL', 'DA', 'CA'):
+            if rest != 'CA':
+                self.alarm = {'EAM': 1, 'EAL': 2, 'DA': 0}[rest]
+            self.latched = 0
+            return '!' + aa
+        m = re.match(r'^(HI|LO)([+-][0-9.]+)(?:C([0-9A-F]{1,2}))?$', rest)
+        if m:
+            ch = int(m.group(3), 16) if m.group(3) else -1
+            self.alarm_limits[(m.group(1)[0], ch)] = float(m.group(2))
+            return '!' + aa
+        m = re.match(r'^R(H|L)(?:C([0-9A-F]{1,2}))?$', rest)
+        if m:
+            ch = int(m.group(2), 16) if m.group(2) else -1
+            low, high = RANGES.get(self.range_of(max(ch, 0)), (-10, 10))
+            return '!%s%+07.3f' % (aa, self.alarm_limits.get((m.group(1), ch), high if m.group(1) == 'H' else low))
+        if rest == 'DI':
+            return '!%s%d%02X00' % (aa, self.alarm, self.alarm_outputs())
+        return None
+
+    def alarm_outputs(self):
+        if self.alarm == 0:
+            return 0
+        on = 0
+        for (hl, ch), limit in self.alarm_limits.items():
+            value = self.ai(max(ch, 0))
+            if (hl == 'H' and value > limit) or (hl == 'L' and value < limit):
+                on |= 1 << (ch if ch >= 0 else (0 if hl == 'H' else 1))
+        if self.alarm == 2:
+            self.latched |= on
+            on = self.latched
+        return on & 0xFF
+
+    def analog_output(self, aa, lead, rest, hexdigits):
+        """Outputs: #AAN(data) in the data format, $AA6N the last output and $AA8N the output
+        read back, $AA4N / ~AA5N take the present output as power-on / safe value, $AA7N /
+        ~AA4N read them, $AA9N(TS) a channel's range and slew rate."""
+        ch = int(rest[1], 16) if len(rest) > 1 and rest[1] in '0123456789ABCDEF' else 0
+        if lead == '#' and len(rest) == 5 and hexdigits:
+            ch = int(rest[0], 16)
+            self.ao[ch] = from_count(int(rest[1:], 16), self.out_range(ch))
+            return '>'
+        if lead == '$' and len(rest) == 2 and rest[0] in '68':
+            return '!' + aa + self.formatted(self.ao.get(ch, 0.0), self.out_range(ch))
+        if lead == '$' and len(rest) == 2 and rest[0] == '4':
+            self.power_on[ch] = self.ao.get(ch, 0.0)
+            return '!' + aa
+        if lead == '$' and len(rest) == 2 and rest[0] == '7':
+            return '!' + aa + self.formatted(self.power_on.get(ch, 0.0), self.out_range(ch))
+        if lead == '~' and len(rest) == 2 and rest[0] == '5':
+            self.safe[ch] = self.ao.get(ch, 0.0)
+            return '!' + aa
+        if lead == '~' and len(rest) == 2 and rest[0] == '4':
+            return '!' + aa + self.formatted(self.safe.get(ch, 0.0), self.out_range(ch))
+        if lead == '$' and rest[:1] == '9' and hexdigits:
+            if len(rest) == 2:
+                tt, slew = self.ao_range.get(ch, [self.type_code, 0])
+                return '!%s%X%X' % (aa, tt % 48 & 0xF, slew)
+            if len(rest) in (4, 5):
+                self.ao_range[ch] = [int(rest[2:-1], 16), int(rest[-1], 16)]
+                return '!' + aa
+        return None
+
     # ---------------- Modbus RTU ----------------
     def modbus(self, fc, data):
         def words(b):
             return [b[i] << 8 | b[i + 1] for i in range(0, len(b), 2)]
+        if fc in (1, 2, 3) and len(data) == 4:
+            start, count = words(data)
+            if fc == 3:
+                return bytes([fc, 2 * count]) + b''.join(self.cf_reg(start + i).to_bytes(2, 'big') for i in range(count))
+            if fc == 2 and not 128 <= start < 130:
+                return None
+            out = bytearray((count + 7) // 8)
+            for i in range(count):
+                out[i // 8] |= self.cf_coil(start + i) << (i % 8)
+            return bytes([fc, len(out)]) + bytes(out)
+        if fc in (5, 6) and len(data) == 4:
+            n, value = words(data)
+            self.cf_set_coil(n, data[2] == 0xFF) if fc == 5 else self.cf_set_reg(n, value)
+            return bytes([fc]) + data
+        if fc in (15, 16) and len(data) >= 5:
+            start, count = words(data[:4])
+            for i in range(count):
+                if fc == 15:
+                    self.cf_set_coil(start + i, (data[5 + i // 8] >> (i % 8)) & 1)
+                else:
+                    self.cf_set_reg(start + i, words(data[5 + 2 * i:7 + 2 * i])[0])
+            return bytes([fc]) + data[:4]
+        return None
+
+    # ---------------- Modbus RTU ----------------
+    def modbus(self, fc, data):
+        reply = self.counter_modbus(fc, data) if self.kind == 'C' else None
+        if reply is not None:
+            return reply
+        def words(b):
+            return [b[i] << 8 | b[i + 1] for i in range(0, len(b), 2)]
+        reply = self.dio_modbus(fc, data) if self.dio else None
+        if reply is not None:
+            return reply
         if fc in (1, 2, 3, 4) and len(data) == 4:
             start, count = words(data)
             if fc in (1, 2):
@@ -444,6 +923,158 @@ class Module:
             self.do = (self.do | (1 << n)) if on else (self.do & ~(1 << n))
         else:
             self.coils[n] = int(bool(on))
+
+
+    # ---------------- digital I/O (models of DIO_MODELS) ----------------
+    def dio_init(self):
+        self.latch_hi = self.latch_lo = 0
+        self.power_on = self.safe = 0
+        self.dio_config = 0     # bit 0: inputs reported reversed ('~AAD')
+        self.edge = 0           # a counter's counting edge, by input (Modbus coils 0xC0...)
+        self.seen = self.tick()
+
+    def tick(self):
+        return int((time.time() - self.started) / DIO_TICK)
+
+    def dio_inputs(self):
+        """The inputs as the module reports them: the wired outputs and the free-running count
+        (bit k of the count feeds the k-th input without an output), reversed if so set."""
+        n_in, n_out = self.dio
+        w = min(n_in, n_out)
+        value = (self.do & ((1 << w) - 1)) | ((self.tick() << w) & ((1 << n_in) - 1))
+        return value ^ ((1 << n_in) - 1) if self.dio_config & 1 else value
+
+    def latch(self, rises, falls):
+        """Latches inputs that went high (rises) or low (falls), as the module reports them."""
+        if self.dio_config & 1:
+            rises, falls = falls, rises
+        self.latch_hi |= rises
+        self.latch_lo |= falls
+
+    def dio_sample(self):
+        """Latches the edges the free-running inputs made since the last request."""
+        now = self.tick()
+        n_in, n_out = self.dio
+        w = min(n_in, n_out)
+        rises = falls = 0
+        for k in range(n_in - w):
+            period, half = 2 << k, 1 << k
+            if (now - half) // period > (self.seen - half) // period:
+                rises |= 1 << (w + k)
+            if now // period > self.seen // period:
+                falls |= 1 << (w + k)
+        self.latch(rises, falls)
+        self.seen = now
+
+    def output(self, value):
+        """Sets the outputs; a wired input that changes with them latches its edge."""
+        n_in, n_out = self.dio
+        old, self.do = self.do, value & ((1 << n_out) - 1)
+        wired = (1 << min(n_in, n_out)) - 1
+        self.latch(~old & self.do & wired, old & ~self.do & wired)
+
+    def dio_dcon(self, aa, lead, rest):
+        """The DCON commands of a digital I/O module; None for one that dcon() answers."""
+        n_in, n_out = self.dio
+        hexdigits = rest != '' and all(c in '0123456789ABCDEF' for c in rest.upper())
+        self.dio_sample()
+        if lead == '@' and rest == '':
+            return '>' + hexw(self.do, nbytes(n_out)) + hexw(self.di(), nbytes(n_in))
+        if lead == '@' and hexdigits and len(rest) <= 8:
+            self.output(int(rest, 16))
+            return '>'
+        if lead == '#' and len(rest) == 4 and rest[0] in 'ABCD' and all(c in '0123456789ABCDEF' for c in rest[1:]):
+            bit = 1 << ('ABCD'.index(rest[0]) * 8 + int(rest[1], 16))
+            self.output(self.do | bit if int(rest[2:], 16) else self.do & ~bit)
+            return '>'
+        if lead == '$' and rest in ('L0', 'L1'):
+            latched = self.latch_hi if rest == 'L1' else self.latch_lo
+            return '!' + '00' * nbytes(n_out) + hexw(latched, nbytes(n_in))
+        if lead == '$' and rest == 'C':
+            self.latch_hi = self.latch_lo = 0
+            return '!' + aa
+        if lead == '~' and rest in ('4P', '4S'):
+            return '!' + aa + hexw(self.power_on if rest == '4P' else self.safe, max(1, nbytes(n_out)))
+        if lead == '~' and rest in ('5P', '5S'):
+            if rest == '5P':
+                self.power_on = self.do
+            else:
+                self.safe = self.do
+            return '!' + aa
+        if lead == '~' and rest == 'D':
+            return '!%s%02X' % (aa, self.dio_config)
+        if lead == '~' and rest[:1] == 'D' and len(rest) == 3 and hexdigits:
+            self.dio_config = int(rest[1:], 16)
+            return '!' + aa
+        return None
+
+    def dio_coil(self, fc, n):
+        """Coil (fc 1) or input (fc 2) n of a digital I/O module; None for one modbus() keeps."""
+        if fc == 2:
+            return (self.di() >> n) & 1
+        for base, value in ((0x00, self.do), (0x40, self.latch_hi), (0x60, self.latch_lo),
+                            (0x80, self.safe), (0xA0, self.power_on), (0xC0, self.edge)):
+            if base <= n < base + 0x20:
+                return (value >> (n - base)) & 1
+        return None
+
+    def dio_set(self, n, on):
+        """Writes coil n of a digital I/O module; False for one modbus() keeps."""
+        def put(value, bit):
+            return value | (1 << bit) if on else value & ~(1 << bit)
+        if n < 0x20:
+            self.output(put(self.do, n))
+        elif 0x80 <= n < 0xA0:
+            self.safe = put(self.safe, n - 0x80)
+        elif 0xA0 <= n < 0xC0:
+            self.power_on = put(self.power_on, n - 0xA0)
+        elif 0xC0 <= n < 0xE0:
+            self.edge = put(self.edge, n - 0xC0)
+        elif n == 0x100:
+            if on:
+                self.latch_hi = self.latch_lo = 0
+        elif 0x200 <= n < 0x220:
+            if on:
+                self.counts[n - 0x200] = time.time()
+        else:
+            return False
+        return True
+
+    def dio_modbus(self, fc, data):
+        """The Modbus requests of a digital I/O module; None for one that modbus() answers."""
+        n_in, n_out = self.dio
+        self.dio_sample()
+        if fc in (1, 2, 4) and len(data) == 4:
+            start, count = data[0] << 8 | data[1], data[2] << 8 | data[3]
+            if fc == 4:
+                regs = [self.count(start + i) & 0xFFFF for i in range(count)]
+                return bytes([fc, 2 * count]) + b''.join(r.to_bytes(2, 'big') for r in regs)
+            bits = [self.dio_coil(fc, start + i) for i in range(count)]
+            if None in bits:
+                return None
+            out = bytearray((count + 7) // 8)
+            for i, b in enumerate(bits):
+                out[i // 8] |= b << (i % 8)
+            return bytes([fc, len(out)]) + bytes(out)
+        if fc == 5 and len(data) == 4:
+            return bytes([fc]) + data if self.dio_set(data[0] << 8 | data[1], data[2] == 0xFF) else None
+        if fc == 15 and len(data) >= 5:
+            start, count = data[0] << 8 | data[1], data[2] << 8 | data[3]
+            for i in range(count):
+                if not self.dio_set(start + i, (data[5 + i // 8] >> (i % 8)) & 1):
+                    return None
+            return bytes([fc]) + data[:4]
+        if fc == 0x46 and data[:1] == b'\x27':
+            self.power_on = int.from_bytes(data[1:], 'little') & ((1 << n_out) - 1)
+            return bytes([fc, 0x27])
+        if fc == 0x46 and data[:1] == b'\x28':
+            return bytes([fc, 0x28]) + self.power_on.to_bytes(max(1, nbytes(n_out)), 'little')
+        if fc == 0x46 and data[:1] in (b'\x29', b'\x2a'):
+            if len(data) > 1:
+                self.dio_config = (self.dio_config & ~1) | (data[1] & 1)
+                return bytes([fc, data[0]])
+            return bytes([fc, data[0], self.dio_config & 1])
+        return None
 
 
 def crc16(data):
