@@ -12,7 +12,8 @@ edges (cleared on request), can be reported reversed, and count pulses; the outp
 and safe values are taken from the outputs (DCON) or written (Modbus) and read back.
 Analog modules keep their data format, channel ranges and enable mask, alarm mode and limits,
 LED display, temperature unit, and for outputs the power-on and safe values and each channel's
-range and slew rate; a thermistor module (7005, 87005, tTH8) reads temperatures.
+range and slew rate (an output beyond its range is refused); a thermistor module (7005,
+87005, tTH8) reads temperatures.
 
 Usage: module_standin.py AA/ID[/cs][/bad] ...
   AA   the module's address in hex, ID its model name (7017, 7060, ...)
@@ -229,8 +230,7 @@ class Module:
             if self.kind == 'A' and hexdigits and len(rest) in (1, 2):
                 return '>%+07.3f' % self.ai(int(rest, 16))
             if self.kind == 'O' and len(rest) > 1 and rest[1] in '+-':
-                self.ao[int(rest[0], 16)] = float(rest[1:])
-                return '>'
+                return self.write_output(aa, int(rest[0], 16), float(rest[1:]))
             if self.kind in 'CD' and hexdigits and len(rest) == 1:
                 n = self.count(int(rest, 16))
                 return '>%08X' % n if self.kind == 'C' else '!%s%05d' % (aa, n % 65536)
@@ -713,7 +713,7 @@ class Module:
         self.latched = 0
         self.led = [1, '']        # display mode and the host's data
         self.unit = 'C'
-        self.power_on, self.safe = {}, {}
+        self.ao_power_on, self.ao_safe = {}, {}
         self.ao_range = {}        # output channel -> [type code, slew rate]
         self.temps = {ch: 25.0 + 0.5 * ch for ch in range(self.channels)}
 
@@ -816,6 +816,15 @@ class Module:
             on = self.latched
         return on & 0xFF
 
+    def write_output(self, aa, ch, value):
+        """#AAN(data) in engineering units: a value beyond the channel's range is refused (?AA)
+        and the output stays as it was."""
+        low, high = RANGES.get(self.out_range(ch), (-10, 10))
+        if not low <= value <= high:
+            return '?' + aa
+        self.ao[ch] = value
+        return '>'
+
     def analog_output(self, aa, lead, rest, hexdigits):
         """Outputs: #AAN(data) in the data format, $AA6N the last output and $AA8N the output
         read back, $AA4N / ~AA5N take the present output as power-on / safe value, $AA7N /
@@ -828,15 +837,15 @@ class Module:
         if lead == '$' and len(rest) == 2 and rest[0] in '68':
             return '!' + aa + self.formatted(self.ao.get(ch, 0.0), self.out_range(ch))
         if lead == '$' and len(rest) == 2 and rest[0] == '4':
-            self.power_on[ch] = self.ao.get(ch, 0.0)
+            self.ao_power_on[ch] = self.ao.get(ch, 0.0)
             return '!' + aa
         if lead == '$' and len(rest) == 2 and rest[0] == '7':
-            return '!' + aa + self.formatted(self.power_on.get(ch, 0.0), self.out_range(ch))
+            return '!' + aa + self.formatted(self.ao_power_on.get(ch, 0.0), self.out_range(ch))
         if lead == '~' and len(rest) == 2 and rest[0] == '5':
-            self.safe[ch] = self.ao.get(ch, 0.0)
+            self.ao_safe[ch] = self.ao.get(ch, 0.0)
             return '!' + aa
         if lead == '~' and len(rest) == 2 and rest[0] == '4':
-            return '!' + aa + self.formatted(self.safe.get(ch, 0.0), self.out_range(ch))
+            return '!' + aa + self.formatted(self.ao_safe.get(ch, 0.0), self.out_range(ch))
         if lead == '$' and rest[:1] == '9' and hexdigits:
             if len(rest) == 2:
                 tt, slew = self.ao_range.get(ch, [self.type_code, 0])

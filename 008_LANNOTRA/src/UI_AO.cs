@@ -3024,14 +3024,14 @@ namespace LANNOTRA
                         // 0x32) get the voltage list.
                         if((byte)gIO.TT %0x30 < 2)
                         {
-                            for (int k = 0; k < 16; k++)
+                            for (int k = 0; k < Var.gsSlewRate_Current.Length; k++)
                             {
                                 cboSlewRate.Items.Add(Var.gsSlewRate_Current[k]);
                             }
                         }
                         else
                         {
-                            for (int k = 0; k < 16; k++)
+                            for (int k = 0; k < Var.gsSlewRate_Voltage.Length; k++)
                             {
                                 cboSlewRate.Items.Add(Var.gsSlewRate_Voltage[k]);
                             }

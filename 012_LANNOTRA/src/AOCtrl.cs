@@ -607,10 +607,13 @@ namespace LANNOTRA
             }
         }
 
+        /// <summary>
+        /// A code below 30h is the offset in the output ranges (30h = 0), as AOProtocol names it.
+        /// </summary>
         private static string TypeText(byte code)
         {
             string name = Var.gsRangeCode[code];
-            if (name == "Not Used" && code < 48)
+            if (code < 48)
                 name = Var.gsRangeCode[code + 48];
             return (name == "Not Used") ? string.Format("[{0:X2}]", code) : string.Format("[{0:X2}] {1}", code, name);
         }
