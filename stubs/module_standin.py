@@ -12,8 +12,9 @@ edges (cleared on request), can be reported reversed, and count pulses; the outp
 and safe values are taken from the outputs (DCON) or written (Modbus) and read back.
 Analog modules keep their data format, channel ranges and enable mask, alarm mode and limits,
 LED display, temperature unit, and for outputs the power-on and safe values and each channel's
-range and slew rate; a thermistor module (7005, 87005, tTH8) reads temperatures.
-The 7003 plays as such an analog input module, its alarms driving outputs 0-3.
+range and slew rate (an output beyond its range is refused); a thermistor module (7005,
+87005, tTH8) reads temperatures. The 7003 plays as such an analog input module, its alarms
+driving outputs 0-3.
 
 Usage: module_standin.py AA/ID[/cs][/bad] ...
   AA   the module's address in hex, ID its model name (7017, 7060, ...)
@@ -232,8 +233,7 @@ class Module:
             if self.kind == 'A' and hexdigits and len(rest) in (1, 2):
                 return '>%+07.3f' % self.ai(int(rest, 16))
             if self.kind == 'O' and len(rest) > 1 and rest[1] in '+-':
-                self.ao[int(rest[0], 16)] = float(rest[1:])
-                return '>'
+                return self.write_output(aa, int(rest[0], 16), float(rest[1:]))
             if self.kind in 'CD' and hexdigits and len(rest) == 1:
                 n = self.count(int(rest, 16))
                 return '>%08X' % n if self.kind == 'C' else '!%s%05d' % (aa, n % 65536)
@@ -844,6 +844,15 @@ class Module:
             self.latched |= on
             on = self.latched
         return on & 0xFF
+
+    def write_output(self, aa, ch, value):
+        """#AAN(data) in engineering units: a value beyond the channel's range is refused (?AA)
+        and the output stays as it was."""
+        low, high = RANGES.get(self.out_range(ch), (-10, 10))
+        if not low <= value <= high:
+            return '?' + aa
+        self.ao[ch] = value
+        return '>'
 
     def analog_output(self, aa, lead, rest, hexdigits):
         """Outputs: #AAN(data) in the data format, $AA6N the last output and $AA8N the output
