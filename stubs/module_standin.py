@@ -5,6 +5,7 @@ with or without checksum, and Modbus RTU requests from its own state: a written 
 back, a set configuration is reported back, an input channel has a value it computes.
 Besides I/O modules and data loggers it plays the LC/SC lighting and smart controllers, the PIR
 motion sensors and the AI alarm panels (87026P), whose alarms switch outputs from the inputs.
+It also plays the leakage detectors (LC291, iSN101) and the LC305's five inputs.
 
 Usage: module_standin.py AA/ID[/cs][/bad] ...
   AA   the module's address in hex, ID its model name (7017, 7060, ...)
@@ -38,6 +39,11 @@ LAYOUTS = [('DL10', ['RH', 'TC', 'TF', 'DC', 'DF']),
 LAYOUTS.append(('PIR', ['LUX']))  # a motion sensor's one reading: its light level
 FIXED = {'CO': 3, 'CO2': 445, 'TVOC': 120, 'HCHO': 40, 'PM': 12, 'CNT': 1500, 'LUX': 445}
 OFFSET = {'CO': 'CO', 'CO2': 'C2', 'PM': 'PO', 'TVOC': 'VO', 'HCHO': 'H2', 'LUX': 'LO'}
+# A leakage detector's sensing cable (kOhm, a wet cable) and its thresholds by index (kOhm).
+LEAK_KOHM = 150.5
+LEAK_TABLE = [25.019, 50.005, 75.076, 100.053, 125.3, 150.518, 175.242, 200.789, 225.776, 250.455,
+              276.694, 301.324, 327.684, 352.209, 376.78, 400.651, 427.655, 453.021, 475.529, 500.333,
+              527.802, 550.422, 575.025, 601.884, 631.324]
 
 
 def kind(mid):
@@ -104,6 +110,9 @@ class Module:
         lead, rest = body[0], body[3:]
         hexdigits = all(c in '0123456789ABCDEFabcdef' for c in rest)
         reply = self.controller(lead, aa, rest)
+        if reply is not None:
+            return reply
+        reply = self.leakage_or_monitor(lead, aa, rest)
         if reply is not None:
             return reply
         if lead == '$':
@@ -396,6 +405,73 @@ class Module:
     @staticmethod
     def mask(flags, side):
         return sum(1 << ch for (s, ch), flag in flags.items() if s == side and flag)
+
+    # ---------------- leakage detectors, five-channel monitor ----------------
+    def leakage_or_monitor(self, lead, aa, rest):
+        """The leakage detectors (LC291, iSN101) and the LC305's five inputs; None for a
+        command they do not play here."""
+        if self.id.startswith('LC305') and lead == '#' and len(rest) == 1:
+            return '>%+07.3f' % self.ai(int(rest, 16))
+        if self.id.startswith(('LC291', 'iSN101')):
+            return self.leakage(lead, aa, rest)
+        return None
+
+    def leakage(self, lead, aa, rest):
+        """A leakage detector: its sensing cable reads LEAK_KOHM; a leak is a resistance below
+        the threshold that the threshold index picks from LEAK_TABLE. The leak alarm (channel 0)
+        and the open-wire alarm (channel 1; the cable is never open) have a mode (@AADACn,
+        @AAEAMCn, @AAEALCn, read by @AARACn); an alarm that is on switches the output on, a
+        latched one stays on until @AACLCn. @AALT[hh] the threshold index (@AALTV the one in
+        force, the same), @AABA[hh] the beeper time, @AARAO the alarms that are on (low-alarm
+        byte: bit 0 leak, bit 1 open wire), @AADI the leak alarm mode, the output and the
+        sound-off button (never pressed), @AADOhh the output."""
+        if lead == '#' and rest in ('', '0'):
+            return '>%+07.2f' % LEAK_KOHM
+        if lead != '@':
+            return None
+        on = self.leak_alarms()
+        m = re.match(r'^(RAC|DAC|EAMC|EALC|CLC)([01])$', rest)
+        if m:
+            code, ch = m.group(1), int(m.group(2))
+            if code == 'RAC':
+                return '!%s%d' % (aa, self.alarm_mode.get(ch, 0))
+            if code == 'CLC':
+                self.latched[ch] = False
+            else:
+                self.alarm_mode[ch] = {'DAC': 0, 'EAMC': 1, 'EALC': 2}[code]
+                self.latched[ch] = False
+            self.leak_alarms()
+            return '!' + aa
+        m = re.match(r'^(LT|BA)([0-9A-F]{2})?$', rest)
+        if m:
+            if m.group(2):
+                self.settings[m.group(1)] = m.group(2)
+                self.leak_alarms()
+                return '!' + aa
+            return '!' + aa + self.settings.get(m.group(1), '0A')
+        if rest == 'LTV':
+            return '!' + aa + self.settings.get('LT', '0A')
+        if rest == 'RAO':
+            return '!%s00%02X' % (aa, on[0] | on[1] << 1)
+        if rest == 'DI':
+            return '!%s%d%02X00' % (aa, self.alarm_mode.get(0, 0), (self.do | on[0] | on[1]) & 0xFF)
+        if rest[:2] == 'DO' and len(rest) == 4:
+            self.do = int(rest[2:], 16)
+            return '!' + aa
+        return None
+
+    def leak_alarms(self):
+        """Which of the leak and open-wire alarms are on now: an enabled alarm whose condition
+        holds, or a latched one not yet cleared."""
+        if not hasattr(self, 'latched'):
+            self.latched = [False, False]
+        index = min(int(self.settings.get('LT', '0A'), 16), len(LEAK_TABLE) - 1)
+        now = [LEAK_KOHM < LEAK_TABLE[index], False]
+        for ch in (0, 1):
+            mode = self.alarm_mode.get(ch, 0)
+            self.latched[ch] = mode == 2 and (now[ch] or self.latched[ch])
+            now[ch] = mode > 0 and (now[ch] or self.latched[ch])
+        return [int(x) for x in now]
 
     def count(self, ch):
         """A counter counts a pulse every 10 ms since the stand-in started or it was cleared."""

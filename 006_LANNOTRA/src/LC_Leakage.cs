@@ -10,7 +10,7 @@ namespace LANNOTRA
     {
         private frmLeakage fio;
        
-        public void Execute(IoDevice io, bool ifOffline, bool show)
+        public void Execute(CIO io, bool ifOffline, bool show)
         {
             try
             {
@@ -77,7 +77,7 @@ namespace LANNOTRA
         {
             fio.OnUpdateMessage(msg);
         }
-        public IoDevice GetIO()
+        public CIO GetIO()
         {
             return fio.gIO;
         }

@@ -11,12 +11,12 @@ namespace LANNOTRA{
 		/// This is static, so the tick count is shared by every MainForm instance.
 		/// </summary>
 		static int waitTicks = 0;
-		public IoDevice Device;
+		public CIO Device;
 		public bool updateFinished = true;
         double startLoopTime = 0;
         public bool canShutdown = false;
         bool timerActived = false;
-        public MainForm(IoDevice io,bool ifOffline){
+        public MainForm(CIO io,bool ifOffline){
 			System.Reflection.Assembly selfAssembly = System.Reflection.Assembly.GetExecutingAssembly();
             System.Reflection.AssemblyName aname = selfAssembly.GetName();
             this.assemName = aname.Name;
@@ -58,7 +58,7 @@ namespace LANNOTRA{
         string ID{get{return Device.module.ID;}}
         short AICh { get { return Device.module.aiCh; } }
         short DOCh { get { return Device.module.doCh; } }
-        int Firmware{get{return Utility.ToFirmware(Device.module.Firmware);}}
+        int Firmware{get{return DCONDatabase.ToFirmware(Device.module.Firmware);}}
         /// <summary>
         /// The grade decides the response: 0 and 4 go to the status bar and the optional log, 1, 3,
         /// 5, 7 and 8 show a message box and are always logged, and 2 closes the form. Other grades
@@ -122,8 +122,8 @@ namespace LANNOTRA{
         {
             this.lstAbout.Items.Add(this.assemName + ".dll Version :" + this.assemVer);
             this.lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
-            this.lstAbout.Items.Add(Utility.assemName + ".dll Version :" + Utility.assemVer);
-            this.lstAbout.Items.Add(Protocol.assemName + ".dll Version :" + Protocol.assemVer);
+            this.lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
+            this.lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
             this.lstAbout.Items.Add(ioConfig.assemName + ".dll Version :" + ioConfig.assemVer);
         }                
         private void btnExit_Click(object sender,System.EventArgs e){				
@@ -160,7 +160,7 @@ namespace LANNOTRA{
 	        // fails.
 	        Var.waitFlag = false;
 		}
-        private void LoadConfig(IoDevice io)
+        private void LoadConfig(CIO io)
         {
             Device = io;
             int protocol = 0;
@@ -202,7 +202,7 @@ namespace LANNOTRA{
                 tabAI.TabPages[0].Controls.Add(ioConfig);
                 // The switch panel height reaches from the top of the tab page down to btnSetting,
                 // so btnSetting must already be positioned at this point.
-                dipSW = new DipSwitchPanel(Device, OfflineFlag, (btnSetting.Top - tbConfiguration.Top), 4, System.Drawing.Color.Black,false);
+                dipSW = new dipSwCtrl(Device, OfflineFlag, (btnSetting.Top - tbConfiguration.Top), 4, System.Drawing.Color.Black,false);
                 tbConfiguration.Controls.Add(dipSW);
                 dipSW.Left = btnSetting.Left + btnSetting.Width - dipSW.Width;
                 lbBase.Location = new Point(dipSW.Left - lbBase.Width - 5, dipSW.Height - dipSW.Top - lbBase.Height);                
@@ -1061,7 +1061,7 @@ namespace LANNOTRA{
         #region Designer
         private iniComment iniCtrl;
         private ConfigCtrl ioConfig;
-        private DipSwitchPanel dipSW;
+        private dipSwCtrl dipSW;
         private System.Windows.Forms.TabControl tabAI;
         private System.Windows.Forms.TabPage tbConfiguration;
         private System.Windows.Forms.Button btnSetting;

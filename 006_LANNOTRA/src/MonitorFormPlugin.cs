@@ -1,12 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using Utility;
-using Protocol;
-using CPMain.SNBase;
-using IOModule;
 
-using ConfigCtrl;
 
 namespace LANNOTRA
 {
@@ -14,7 +9,7 @@ namespace LANNOTRA
     {
         private MainForm fio;
 
-        public void Execute(IoDevice io, bool ifOffline, bool show)
+        public void Execute(CIO io, bool ifOffline, bool show)
         {
             try
             {
@@ -76,7 +71,7 @@ namespace LANNOTRA
             fio.OnUpdateMessage(msg);
         }
 
-        public IoDevice GetIO()
+        public CIO GetIO()
         {
             return fio.Device;
         }

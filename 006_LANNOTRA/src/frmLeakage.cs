@@ -61,10 +61,10 @@ namespace LANNOTRA
         private System.Windows.Forms.Button btnClearWiringLatch;
         private System.Windows.Forms.Label lbWiringAlarmStatus;
         private System.Windows.Forms.Label lbStatusWiring;
-        public IoDevice gIO;
+        public CIO gIO;
         private ConfigCtrl ioConfig;
         private WDTCtrl wdt;
-        private DipSwitchPanel dipSW;
+        private dipSwCtrl dipSW;
         private iniComment iniCtrl;
 
         private System.ComponentModel.IContainer components = null;
@@ -110,7 +110,7 @@ namespace LANNOTRA
         public double[] leakTable = new double[25] { 25.019, 50.005, 75.076, 100.053, 125.3, 150.518, 175.242, 200.789, 225.776, 250.455, 
             276.694, 301.324, 327.684, 352.209, 376.78, 400.651, 427.655, 453.021, 475.529, 500.333, 527.802, 550.422, 575.025, 601.884, 631.324 };
 
-        public frmLeakage(IoDevice io, bool ifOffline)
+        public frmLeakage(CIO io, bool ifOffline)
         {
             Assembly a = Assembly.GetExecutingAssembly();
             AssemblyName myAssemName = a.GetName();
@@ -175,7 +175,7 @@ namespace LANNOTRA
                 cboBeepTime.Items.Add("Beep Continuously");
 
                 //init dip switch
-                dipSW = new DipSwitchPanel(gIO, OfflineFlag, btnSetting.Top - tbConfiguration.Top, 4, Color.Black, false);
+                dipSW = new dipSwCtrl(gIO, OfflineFlag, btnSetting.Top - tbConfiguration.Top, 4, Color.Black, false);
                 tbConfiguration.Controls.Add(dipSW);
                 dipSW.Left = btnSetting.Left + btnSetting.Width - dipSW.Width;
 
@@ -194,7 +194,7 @@ namespace LANNOTRA
                 tabAI.TabPages[0].Controls.Add(ioConfig);
 
                 //open wire alarm is only supported by newer firmware
-                if (Utility.ToFirmware(gIO.module.Firmware) >= 0xA103)
+                if (DCONDatabase.ToFirmware(gIO.module.Firmware) >= 0xA103)
                 {
                     lbWiring.Visible = true;
                     cboAlarmWiring.Visible = true;
@@ -294,7 +294,7 @@ namespace LANNOTRA
             Var.waitFlag = false;
         }
 
-        void LoadConfig(IoDevice io)
+        void LoadConfig(CIO io)
         {
             gIO = io;
 
@@ -729,7 +729,7 @@ namespace LANNOTRA
                 GetLeakageIndex();
             }
 
-            if (Utility.ToFirmware(gIO.module.Firmware) >= 0xA103)
+            if (DCONDatabase.ToFirmware(gIO.module.Firmware) >= 0xA103)
             {
                 err = AIProtocol.GetAI_ChAlarmMode(gIO, ref cmd, 1, ref data);
                 if (err == 0)
@@ -839,8 +839,8 @@ namespace LANNOTRA
         {
             lstAbout.Items.Add(assemName + ".dll Version :" + assemVer);
             lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
-            lstAbout.Items.Add(Utility.assemName + ".dll Version :" + Utility.assemVer);
-            lstAbout.Items.Add(Protocol.assemName + ".dll Version :" + Protocol.assemVer);
+            lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
+            lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
             lstAbout.Items.Add(ioConfig.assemName + ".dll Version :" + ioConfig.assemVer);
         }
 
@@ -1640,7 +1640,7 @@ namespace LANNOTRA
 
         #region internal property;
 
-        int Firmware { get { return Utility.ToFirmware(gIO.module.Firmware); } }
+        int Firmware { get { return DCONDatabase.ToFirmware(gIO.module.Firmware); } }
         string ID { get { return (gIO.module.ID); } }
         short AICh { get { return (gIO.module.aiCh); } }
         short DOCh { get { return (gIO.module.doCh); } }

@@ -1,0 +1,130 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using LANNOTRA;
+using Xunit;
+
+/// <summary>
+/// The windows of 006, each opened from the main window on the module the stand-in plays: the
+/// leakage detector (frmLeakage), the five-channel monitor (MainForm) and the lighting and smart
+/// controllers (frm_LC); and each window opened offline from a saved search result.
+/// </summary>
+public class LCTests : IClassFixture<StandIn>
+{
+    const short Leakage = 0x1D, Monitor = 0x1E;
+
+    /// <summary>
+    /// What the stand-in answers to a DCON command, asked past the window.
+    /// </summary>
+    static string Ask(string id, short address, string cmd)
+    {
+        short readCnt = 0, wT = 0;
+        string rec = string.Empty;
+        Assert.Equal(0, IOAPI.doDCONCmd(StandIn.Module(id, address, 0), new CmdDebug("TEST"), ref readCnt, cmd, ref rec, ref wT));
+        return rec;
+    }
+
+    static Form Open(frmMain main, short address, string id, Type form)
+    {
+        Assert.Equal(1, main.Search(StartTests.Options(address, address)));
+        Assert.Equal(id, main.ioList[0].module.ID);
+        Assert.NotNull(main.OpenModule(main.ioList[0]));
+        Form window = Application.OpenForms.Cast<Form>().Last(f => f.GetType() == form);
+        StartTests.Pump(main, 10);
+        return window;
+    }
+
+    static void CloseAll(Type form, params frmMain[] mains)
+    {
+        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType() == form).ToArray()) f.Close();
+        foreach (frmMain main in mains)
+        {
+            StartTests.Pump(main, 5);
+            main.Close();
+        }
+    }
+
+    [Fact]
+    public void LeakageWindow_ShowsTheReading_AndSetsItsAlarm()
+    {
+        frmMain main = new frmMain();
+        try
+        {
+            Form window = Open(main, Leakage, "iSN101", typeof(frmLeakage));
+            Assert.Equal("150.5", StartTests.Find<TextBox>(window, "txtLeakage").Text);
+            Assert.Equal(0, StartTests.Find<ComboBox>(window, "cboAlarmLeak").SelectedIndex);
+            Assert.Equal(Color.White, StartTests.Find<Label>(window, "lbAlarmLeakStatus").BackColor);
+
+            // Momentary: the wet cable (150.5 kOhm, below the threshold of index 10) is a leak.
+            StartTests.Find<ComboBox>(window, "cboAlarmLeak").SelectedIndex = 1;
+            StartTests.Pump(main, 10);
+            Assert.Equal("!1D1", Ask("iSN101", Leakage, "@1DRAC0"));
+            Assert.Equal(1, StartTests.Find<ComboBox>(window, "cboAlarmLeak").SelectedIndex);
+            Assert.Equal(Color.Red, StartTests.Find<Label>(window, "lbAlarmLeakStatus").BackColor);
+            Assert.True(StartTests.Find<CheckBox>(window, "ckDO").Checked);
+            Assert.False(StartTests.Find<CheckBox>(window, "ckDO").Enabled);
+        }
+        finally
+        {
+            Ask("iSN101", Leakage, "@1DDAC0");
+            CloseAll(typeof(frmLeakage), main);
+        }
+    }
+
+    [Fact]
+    public void MonitorWindow_ShowsTheFiveInputsLive()
+    {
+        frmMain main = new frmMain();
+        try
+        {
+            Form window = Open(main, Monitor, "LC305", typeof(MainForm));
+            TextBox[] boxes = Enumerable.Range(0, 5).Select(ch => StartTests.Find<TextBox>(window, "txtAI" + ch)).ToArray();
+            Assert.Equal(new[] { "+01.250", "+02.500", "+03.750", "+05.000", "+06.250" }, boxes.Select(b => b.Text));
+            foreach (TextBox box in boxes) box.Text = "";
+            StartTests.Pump(main, 5);
+            Assert.All(boxes, b => Assert.StartsWith("+0", b.Text));
+        }
+        finally
+        {
+            CloseAll(typeof(MainForm), main);
+        }
+    }
+
+    [Theory]
+    [InlineData(Leakage, "iSN101", typeof(frmLeakage), "cboAlarmLeak", "CH0_ALARM_MODE=40EALC021F")]
+    [InlineData(Monitor, "LC305", typeof(MainForm), null, "RESPONSE_DELAY_TIME=7ERD0021F")]
+    public void Window_OpenedOffline_SavesItsOfflineCommandFile(short address, string id, Type form, string latch, string line)
+    {
+        frmMain main = new frmMain(), offline = new frmMain();
+        try
+        {
+            Assert.Equal(1, main.Search(StartTests.Options(address, address)));
+            string path = Path.GetTempFileName();
+            Assert.True(main.SaveList(path));
+            Assert.True(offline.OpenList(path));
+            Assert.Equal(id, offline.ioList[0].module.ID);
+            string file = Path.Combine(Document.searchResultPath, Utility.ToIOParameter(offline.ioList[0]) + ".ini");
+            File.Delete(file);
+            Assert.NotNull(offline.OpenModule(offline.ioList[0]));
+            Form window = Application.OpenForms.Cast<Form>().Last(f => f.GetType() == form);
+            StartTests.Pump(offline, 10);
+            Assert.Contains("[Offline Configuration]", window.Text);
+            if (latch != null)
+            {
+                // an alarm set to Latch offline is kept in the offline command list
+                StartTests.Find<ComboBox>(window, latch).SelectedIndex = 2;
+                StartTests.Pump(offline, 5);
+                Assert.Equal(2, StartTests.Find<ComboBox>(window, latch).SelectedIndex);
+            }
+            window.Close();
+            StartTests.Pump(offline, 10);
+            Assert.Contains(line, File.ReadAllLines(file));
+        }
+        finally
+        {
+            CloseAll(form, main, offline);
+        }
+    }
+}
