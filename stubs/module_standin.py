@@ -408,10 +408,13 @@ class Module:
 
     # ---------------- leakage detectors, five-channel monitor ----------------
     def leakage_or_monitor(self, lead, aa, rest):
-        """The leakage detectors (LC291, iSN101) and the LC305's five inputs; None for a
-        command they do not play here."""
+        """The leakage detectors (LC291, iSN101), the LC305's five inputs and the smart
+        controllers' (LC104, SC4104, SC6104) temperature; None for a command they do not play
+        here."""
         if self.id.startswith('LC305') and lead == '#' and len(rest) == 1:
             return '>%+07.3f' % self.ai(int(rest, 16))
+        if self.id.startswith(('LC104', 'SC41', 'SC61')):
+            return self.temperature(lead, aa, rest)
         if self.id.startswith(('LC291', 'iSN101')):
             return self.leakage(lead, aa, rest)
         return None
@@ -457,6 +460,23 @@ class Module:
             return '!%s%d%02X00' % (aa, self.alarm_mode.get(0, 0), (self.do | on[0] | on[1]) & 0xFF)
         if rest[:2] == 'DO' and len(rest) == 4:
             self.do = int(rest[2:], 16)
+            return '!' + aa
+        return None
+
+    def temperature(self, lead, aa, rest):
+        """A smart controller's temperature input n (#AAn): 25.2 C moved by its offset (set by
+        @AAA2CnThh in tenths of a degree, one signed byte), in the display format set by ~AADC
+        or ~AADF (read by ~AAD: 0 Celsius, 1 Fahrenheit)."""
+        if lead == '#' and len(rest) == 1 and rest in '0123456789ABCDEF':
+            tenths = int(self.settings.get('TOF' + rest, '00'), 16)
+            t = 25.2 + (tenths - 256 if tenths > 127 else tenths) / 10.0
+            if self.settings.get('DF', 'C') == 'F':
+                t = t * 1.8 + 32
+            return '>%+07.2f' % t
+        if lead == '~' and rest in ('D', 'DC', 'DF'):
+            if rest == 'D':
+                return '!%s%d' % (aa, self.settings.get('DF', 'C') == 'F')
+            self.settings['DF'] = rest[1]
             return '!' + aa
         return None
 

@@ -10,7 +10,7 @@ namespace LANNOTRA
     {
         private frm_LC fio;
 
-        public void Execute(IoDevice io, bool ifOffline, bool show)
+        public void Execute(CIO io, bool ifOffline, bool show)
         {
             try
             {
@@ -73,7 +73,7 @@ namespace LANNOTRA
         {
             fio.OnUpdateMessage(msg);
         }
-        public IoDevice GetIO()
+        public CIO GetIO()
         {
             return fio.gIO;
         }

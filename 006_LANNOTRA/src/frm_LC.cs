@@ -51,7 +51,7 @@ namespace LANNOTRA
 
 		#endregion
 		#region Public property
-		public IoDevice gIO;
+		public CIO gIO;
 		private AOCtrl ao;
 		private AICtrl ai;
 		private ConfigCtrl ioConfig;
@@ -69,7 +69,7 @@ namespace LANNOTRA
 		private SC_TempAlarmCtrl tAlarm;
 		private LCAlarmCtrl lcAlm;
 		private wifiConfig wifi;
-		private DipSwitchPanel dipSW;
+		private dipSwCtrl dipSW;
 		#endregion
 		//======================================================
 		#region Local public property
@@ -551,7 +551,7 @@ namespace LANNOTRA
 		//		Local Code
 		//============================
 		#region Init
-		public frm_LC(IoDevice io, bool ifOffline)
+		public frm_LC(CIO io, bool ifOffline)
 		{
 			//
 			// Required for Windows Form Designer support
@@ -1125,7 +1125,7 @@ namespace LANNOTRA
 					txtOnDelay.Visible=false;
 				}
 
-				if((ID.IndexOf("LC101")>=0 || ID.IndexOf("LC102")>=0) && Utility.ToFirmware(gIO.module.Firmware) >= 0xA100)
+				if((ID.IndexOf("LC101")>=0 || ID.IndexOf("LC102")>=0) && DCONDatabase.ToFirmware(gIO.module.Firmware) >= 0xA100)
 					hasWDT = true;
 				else
 					hasWDT = false;
@@ -1137,14 +1137,14 @@ namespace LANNOTRA
 
 				if(gIO.useProtocol<1){
 					if(ID.IndexOf("LC101")>=0 || ID.IndexOf("LC102")>=0){
-						dipSW = new DipSwitchPanel(gIO,OfflineFlag,lbBase.Top+lbBase.Height,4,Color.Black,false);
+						dipSW = new dipSwCtrl(gIO,OfflineFlag,lbBase.Top+lbBase.Height,4,Color.Black,false);
 						tbConfiguration.Controls.Add(dipSW);
 
 						dipSW.Left = tbConfiguration.Width - dipSW.Width;
 						lbBase.Text = "Base = Rotary + 32";
 					}
 					else{
-						dipSW = new DipSwitchPanel(gIO,OfflineFlag,lbBase.Top+lbBase.Height,4,Color.Red,true);
+						dipSW = new dipSwCtrl(gIO,OfflineFlag,lbBase.Top+lbBase.Height,4,Color.Red,true);
 						tbConfiguration.Controls.Add(dipSW);
 
 						dipSW.Left = tbConfiguration.Width - dipSW.Width;
@@ -1214,7 +1214,7 @@ namespace LANNOTRA
 				supportDelay = true;
 				supportParity = true;
 				if(gIO.useProtocol<1){
-					dipSW = new DipSwitchPanel(gIO,OfflineFlag, btnSetting.Top-tbConfiguration.Top,4,Color.Black,false);
+					dipSW = new dipSwCtrl(gIO,OfflineFlag, btnSetting.Top-tbConfiguration.Top,4,Color.Black,false);
 					tbConfiguration.Controls.Add(dipSW);
 
 					dipSW.Left = tbConfiguration.Width - dipSW.Width;
@@ -1294,7 +1294,7 @@ namespace LANNOTRA
 				supportParity = true;
 				supportModbusEngineer = false;
 				lbBase.Text = "Base = 128";
-				dipSW = new DipSwitchPanel(gIO,OfflineFlag, lbBase.Top+lbBase.Height,4,Color.Red,false);
+				dipSW = new dipSwCtrl(gIO,OfflineFlag, lbBase.Top+lbBase.Height,4,Color.Red,false);
 				tbConfiguration.Controls.Add(dipSW);
 
 				dipSW.Left = tbConfiguration.Width - dipSW.Width;
@@ -1310,7 +1310,7 @@ namespace LANNOTRA
 				// The extended DI link modes, [8] to [19], are offered only on firmware above
 				// 0x100. Because the combo index is sent as the mode number, these entries must
 				// stay in order after the eight fixed ones.
-				if(Utility.ToFirmware(gIO.module.Firmware) > 0x100){
+				if(DCONDatabase.ToFirmware(gIO.module.Firmware) > 0x100){
 					cboDIConnect.Items.Add("[8]T100->T010->T001");
 					cboDIConnect.Items.Add("[9]T100->T010->T001(Retentive)");
 					cboDIConnect.Items.Add("[A]TXXX");
@@ -1353,7 +1353,7 @@ namespace LANNOTRA
 				y=ai.Top+ai.Height+5;
 				#region SC_TempAlarm
 				if(Firmware>=0x0100){
-					tAlarm= new SC_TempAlarmCtrl((IoDevice)gIO,OfflineFlag);
+					tAlarm= new SC_TempAlarmCtrl((CIO)gIO,OfflineFlag);
 					tabAI.TabPages[1].Controls.Add(tAlarm);
 					tAlarm.Top=y;
 					y=tAlarm.Top+tAlarm.Height+5;
@@ -1416,7 +1416,7 @@ namespace LANNOTRA
 					// This is always true inside this else branch, since protocol 2 took the
 					// branch above.
 					if(gIO.useProtocol!=2){
-						dipSW = new DipSwitchPanel(gIO,OfflineFlag, lbBase.Top+lbBase.Height,10,Color.Red);
+						dipSW = new dipSwCtrl(gIO,OfflineFlag, lbBase.Top+lbBase.Height,10,Color.Red);
 						tbConfiguration.Controls.Add(dipSW);
 
 						dipSW.Left = tbConfiguration.Width - dipSW.Width;
@@ -1424,7 +1424,7 @@ namespace LANNOTRA
 						if(gIO.useProtocol>0){
 							// PIR130 with a non-DCON protocol and firmware below 0x0107 hides the
 							// DIP panel and its labels.
-							if(gIO.module.ID.IndexOf("PIR130")>=0 && Utility.ToFirmware(gIO.module.Firmware)<0x0107){
+							if(gIO.module.ID.IndexOf("PIR130")>=0 && DCONDatabase.ToFirmware(gIO.module.Firmware)<0x0107){
 								dipSW.Visible=false;
 								lbBase.Visible=false;
 							}
@@ -1439,7 +1439,7 @@ namespace LANNOTRA
 							lbBit[i].Height=14;
 							lbBit[i].BackColor=Color.White;
 							if(gIO.useProtocol>0){
-								if(gIO.module.ID.IndexOf("PIR130")>=0 && Utility.ToFirmware(gIO.module.Firmware)<0x0107){
+								if(gIO.module.ID.IndexOf("PIR130")>=0 && DCONDatabase.ToFirmware(gIO.module.Firmware)<0x0107){
 									lbBit[i].Visible=false;
 								}
 							}
@@ -1855,8 +1855,8 @@ namespace LANNOTRA
 		{
 			lstAbout.Items.Add(assemName + ".dll Version :" + assemVer);
 			lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
-			lstAbout.Items.Add(Utility.assemName + ".dll Version :" + Utility.assemVer);
-			lstAbout.Items.Add(Protocol.assemName + ".dll Version :" + Protocol.assemVer);
+			lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
+			lstAbout.Items.Add(IOModule.assemName + ".dll Version :" + IOModule.assemVer);
 			if(gIO.useProtocol==2){
 				lstAbout.Items.Add(wifi.assemName + ".dll Version :" + wifi.assemVer);
 			}
@@ -1893,7 +1893,7 @@ namespace LANNOTRA
 		#endregion
 		#region form Properties
 		private int Firmware{
-			get { return (Utility.ToFirmware(gIO.module.Firmware));}
+			get { return (DCONDatabase.ToFirmware(gIO.module.Firmware));}
 		}
 		private string ID{
 			get { return gIO.module.ID;}
