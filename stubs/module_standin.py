@@ -6,6 +6,13 @@ back, a set configuration is reported back, an input channel has a value it comp
 Besides I/O modules and data loggers it plays the LC/SC lighting and smart controllers, the PIR
 motion sensors and the AI alarm panels (87026P), whose alarms switch outputs from the inputs,
 and counter/frequency modules: their counts or frequency, settings and alarms.
+The digital I/O models of DIO_MODELS have their own inputs and outputs: an output is wired to
+the input of its number, the other inputs follow a free-running count; the inputs latch their
+edges (cleared on request), can be reported reversed, and count pulses; the outputs' power-on
+and safe values are taken from the outputs (DCON) or written (Modbus) and read back.
+Analog modules keep their data format, channel ranges and enable mask, alarm mode and limits,
+LED display, temperature unit, and for outputs the power-on and safe values and each channel's
+range and slew rate; a thermistor module (7005, 87005, tTH8) reads temperatures.
 It also plays the leakage detectors (LC291, iSN101) and the LC305's five inputs.
 
 Usage: module_standin.py AA/ID[/cs][/bad] ...
@@ -46,6 +53,22 @@ LEAK_TABLE = [25.019, 50.005, 75.076, 100.053, 125.3, 150.518, 175.242, 200.789,
               276.694, 301.324, 327.684, 352.209, 376.78, 400.651, 427.655, 453.021, 475.529, 500.333,
               527.802, 550.422, 575.025, 601.884, 631.324]
 
+# Digital I/O modules by model: (inputs, outputs). Output i is wired to input i; an input with no
+# output of its number follows a free-running binary count that steps every DIO_TICK seconds (the
+# first such input toggles every DIO_TICK s, the next every 2 * DIO_TICK s, and so on).
+DIO_MODELS = {'7050': (8, 7), '7051': (16, 0), '7060': (4, 4), '7067': (0, 7)}
+DIO_TICK = 0.5
+
+
+def nbytes(bits):
+    """Bytes of a value of that many channels, as the program counts them (DIOProtocol.toByte)."""
+    return 1 if 0 < bits < 7 else (bits + 7) // 8
+
+
+def hexw(value, n):
+    """value as 2 * n hex digits ('' for 0 bytes)."""
+    return '%0*X' % (2 * n, value) if n else ''
+
 
 def kind(mid):
     """'A' analog input, 'O' analog output, 'D' digital I/O, 'C' counter, 'S' a sensor or data
@@ -54,10 +77,51 @@ def kind(mid):
         return 'S'
     if mid.startswith(('LC', 'SC')):  # lighting and smart controllers; the LC22x drive an AO
         return 'O' if mid.startswith('LC22') else 'D'
+    if thermistor(mid):
+        return 'A'
     digits = ''.join(c for c in mid.split('-')[-1].lstrip('M') if c.isdigit())
     if digits[:2] in ('87', '97'):
         digits = digits[1:]
     return {'01': 'A', '03': 'A', '02': 'O', '08': 'C'}.get(digits[1:3], 'D')
+
+
+def thermistor(mid):
+    """A thermistor input module (7005, 87005, tTH8): its channels read temperatures."""
+    return mid.startswith('tTH') or ''.join(c for c in mid if c.isdigit())[-3:] == '005'
+
+
+# Analog ranges by type code (as the program's range table): a reading or output in engineering
+# units maps onto % of FSR and a 2's complement hex count through them. Other codes (e.g. the
+# thermistor codes) count as +-10.
+RANGES = {0x00: (-0.015, 0.015), 0x01: (-0.05, 0.05), 0x02: (-0.1, 0.1), 0x03: (-0.5, 0.5),
+          0x04: (-1, 1), 0x05: (-2.5, 2.5), 0x06: (-20, 20), 0x07: (4, 20), 0x08: (-10, 10),
+          0x09: (-5, 5), 0x0A: (-1, 1), 0x0B: (-0.5, 0.5), 0x0C: (-0.15, 0.15), 0x0D: (-20, 20),
+          0x1A: (0, 20), 0x1B: (-150, 150), 0x1C: (-50, 50), 0x30: (0, 20), 0x31: (4, 20),
+          0x32: (0, 10), 0x33: (-10, 10), 0x34: (0, 5), 0x35: (-5, 5)}
+
+
+def to_count(value, code):
+    """Engineering units to a 2's complement count of the range: a bipolar range maps -min..max
+    onto -32768..32767, a unipolar one min..max onto 0..FFFF."""
+    low, high = RANGES.get(code, (-10, 10))
+    if low < 0:
+        n = max(-32768, min(32767, value / high * 32767 if value >= 0 else value / -low * 32768))
+    else:
+        n = max(0, min(65535, (value - low) / (high - low) * 65535))
+    return int(round(n)) & 0xFFFF
+
+
+def from_count(count, code):
+    low, high = RANGES.get(code, (-10, 10))
+    if low < 0:
+        n = count - 0x10000 if count >= 0x8000 else count
+        return n * high / 32767 if n >= 0 else n * -low / 32768
+    return low + count * (high - low) / 65535
+
+
+def percent(value, code):
+    low, high = RANGES.get(code, (-10, 10))
+    return value / high * 100 if low < 0 else (value - low) / (high - low) * 100
 
 
 class Module:
@@ -82,10 +146,15 @@ class Module:
         self.alarm_mode = {}
         self.limits = {}
         self.started = time.time() - 10
+        self.dio = DIO_MODELS.get(self.id) if self.kind == 'D' else None
+        self.dio_init()
+        self.analog_state()
 
     def ai(self, ch):
         """The value of input channel ch. A sensor's channels are humidity (%), temperature (C
         and F) and dew point (C and F): 45.5 % and 25.2 C moved by the module's offsets."""
+        if self.thermistor:
+            return self.temperature(ch)
         if self.kind != 'S':
             return (ch + 1) * 1.25
         what = self.layout_of(ch)
@@ -103,6 +172,8 @@ class Module:
 
     def di(self):
         """Inputs read back the outputs, as if each output were wired to its input."""
+        if self.dio:
+            return self.dio_inputs()
         return self.do & 0xFF
 
     # ---------------- DCON ----------------
@@ -113,7 +184,10 @@ class Module:
         if reply is not None:
             return reply
         hexdigits = all(c in '0123456789ABCDEFabcdef' for c in rest)
-        reply = self.controller(lead, aa, rest)
+        out = self.analog(aa, lead, rest) if self.kind in 'AO' else None
+        if out:
+            return out
+        reply = self.dio_dcon(aa, lead, rest) if self.dio else self.controller(lead, aa, rest)
         if reply is not None:
             return reply
         reply = self.leakage_or_monitor(lead, aa, rest)
@@ -125,7 +199,7 @@ class Module:
             if rest == 'F':
                 return '!' + aa + self.firmware
             if rest == '2':
-                ff = 0x40 if self.checksum else 0
+                ff = (self.ff & 0xBF) | (0x40 if self.checksum else 0)
                 return '!%s%02X%02X%02X' % (aa, self.type_code, self.baud_code, ff)
             if rest == '6':
                 return '!%02X%02X00' % (self.do, self.di())
@@ -144,7 +218,7 @@ class Module:
         elif lead == '%' and len(rest) == 8:
             new, tt, cc, ff = (int(rest[i:i + 2], 16) for i in (0, 2, 4, 6))
             self.addr, self.type_code, self.baud_code = new, tt, cc
-            self.checksum = bool(ff & 0x40)
+            self.checksum, self.ff = bool(ff & 0x40), ff
             return '!%02X' % new
         elif lead == '@' and self.kind == 'S':
             return self.sensor(aa, rest)
@@ -168,7 +242,7 @@ class Module:
                 return '>'
             if self.kind in 'CD' and hexdigits and len(rest) == 1:
                 n = self.count(int(rest, 16))
-                return '>%08X' % n if self.kind == 'C' else '!%s%05d' % (aa, n)
+                return '>%08X' % n if self.kind == 'C' else '!%s%05d' % (aa, n % 65536)
         elif lead == '@':
             if rest == '':
                 return '>%02X%02X' % (self.do, self.di())
@@ -418,7 +492,7 @@ class Module:
         if self.id.startswith('LC305') and lead == '#' and len(rest) == 1:
             return '>%+07.3f' % self.ai(int(rest, 16))
         if self.id.startswith(('LC104', 'SC41', 'SC61')):
-            return self.temperature(lead, aa, rest)
+            return self.smart_temperature(lead, aa, rest)
         if self.id.startswith(('LC291', 'iSN101')):
             return self.leakage(lead, aa, rest)
         return None
@@ -443,10 +517,10 @@ class Module:
             if code == 'RAC':
                 return '!%s%d' % (aa, self.alarm_mode.get(ch, 0))
             if code == 'CLC':
-                self.latched[ch] = False
+                self.leak_latched[ch] = False
             else:
                 self.alarm_mode[ch] = {'DAC': 0, 'EAMC': 1, 'EALC': 2}[code]
-                self.latched[ch] = False
+                self.leak_latched[ch] = False
             self.leak_alarms()
             return '!' + aa
         m = re.match(r'^(LT|BA)([0-9A-F]{2})?$', rest)
@@ -467,7 +541,7 @@ class Module:
             return '!' + aa
         return None
 
-    def temperature(self, lead, aa, rest):
+    def smart_temperature(self, lead, aa, rest):
         """A smart controller's temperature input n (#AAn): 25.2 C moved by its offset (set by
         @AAA2CnThh in tenths of a degree, one signed byte), in the display format set by ~AADC
         or ~AADF (read by ~AAD: 0 Celsius, 1 Fahrenheit)."""
@@ -487,14 +561,14 @@ class Module:
     def leak_alarms(self):
         """Which of the leak and open-wire alarms are on now: an enabled alarm whose condition
         holds, or a latched one not yet cleared."""
-        if not hasattr(self, 'latched'):
-            self.latched = [False, False]
+        if not hasattr(self, 'leak_latched'):
+            self.leak_latched = [False, False]
         index = min(int(self.settings.get('LT', '0A'), 16), len(LEAK_TABLE) - 1)
         now = [LEAK_KOHM < LEAK_TABLE[index], False]
         for ch in (0, 1):
             mode = self.alarm_mode.get(ch, 0)
-            self.latched[ch] = mode == 2 and (now[ch] or self.latched[ch])
-            now[ch] = mode > 0 and (now[ch] or self.latched[ch])
+            self.leak_latched[ch] = mode == 2 and (now[ch] or self.leak_latched[ch])
+            now[ch] = mode > 0 and (now[ch] or self.leak_latched[ch])
         return [int(x) for x in now]
 
     def count(self, ch):
@@ -745,6 +819,155 @@ class Module:
             return bytes([fc]) + data[:4]
         return None
 
+    # ---------------- analog modules ----------------
+    def analog_state(self):
+        """What an analog module keeps besides its readings and outputs."""
+        self.ff = 0
+        self.thermistor = thermistor(self.id)
+        if self.thermistor:
+            self.type_code = 0x00
+        elif self.kind == 'O':
+            self.type_code = 0x33
+        self.ranges = {}          # input channel -> type code ($AA7CiRrr)
+        self.enabled = (1 << self.channels) - 1
+        self.alarm = 0            # 0 disabled, 1 momentary, 2 latch
+        self.alarm_limits = {}    # ('H' or 'L', channel or -1) -> limit
+        self.latched = 0
+        self.led = [1, '']        # display mode and the host's data
+        self.unit = 'C'
+        self.ao_power_on, self.ao_safe = {}, {}
+        self.ao_range = {}        # output channel -> [type code, slew rate]
+        self.temps = {ch: 25.0 + 0.5 * ch for ch in range(self.channels)}
+
+    def temperature(self, ch):
+        """A thermistor channel's temperature (kept in Celsius) in the unit set with ~AADC/F."""
+        t = self.temps.get(ch, 25.0)
+        return t * 1.8 + 32 if self.unit == 'F' else t
+
+    def range_of(self, ch):
+        return self.ranges.get(ch, 0x60 if self.thermistor else self.type_code)
+
+    def out_range(self, ch):
+        """An output channel's range; $AA9N gives it as the offset in the output ranges (30h)."""
+        code = self.ao_range.get(ch, [self.type_code, 0])[0]
+        return code if code >= 0x30 else 0x30 + code
+
+    def formatted(self, value, code, width='%+07.3f'):
+        """A value in the module's data format (FF bits 1-0): engineering units, % of FSR or
+        hex."""
+        fmt = self.ff & 3
+        if fmt == 2:
+            return '%04X' % to_count(value, code)
+        if fmt == 1:
+            return '%+07.2f' % percent(value, code)
+        return width % value
+
+    def analog(self, aa, lead, rest):
+        """The commands of analog input and output modules; None for any other."""
+        hexdigits = rest != '' and all(c in '0123456789ABCDEF' for c in rest)
+        if self.kind == 'O':
+            return self.analog_output(aa, lead, rest, hexdigits)
+        if lead == '#' and hexdigits and len(rest) in (1, 2):
+            ch = int(rest, 16)
+            return '>' + self.formatted(self.ai(ch), self.range_of(ch), '%+07.2f' if self.thermistor else '%+07.3f')
+        if lead == '$':
+            m = re.match(r'^7C([0-9A-F]{1,2})R([0-9A-F]{2})$', rest)
+            if m:
+                self.ranges[int(m.group(1), 16)] = int(m.group(2), 16)
+                return '!' + aa
+            m = re.match(r'^8C([0-9A-F]{1,2})$', rest)
+            if m:
+                return '!%sC%sR%02X' % (aa, m.group(1), self.range_of(int(m.group(1), 16)))
+            if rest[:1] == '5' and len(rest) >= 3 and hexdigits:
+                self.enabled = int(rest[1:], 16)
+                return '!' + aa
+            if rest == '6':
+                return '!%s%0*X' % (aa, max(2, (self.channels + 3) // 4), self.enabled)
+            if rest == '8':
+                return '!%s%X' % (aa, self.led[0])
+            if rest[:1] == '8' and len(rest) == 2 and hexdigits:
+                self.led[0] = int(rest[1], 16)
+                return '!' + aa
+            if rest[:1] == '9' and len(rest) > 1:
+                self.led[1] = rest[1:]
+                return '!' + aa
+        if lead == '~' and rest[:1] == 'D':
+            if rest in ('DC', 'DF'):
+                self.unit = rest[1]
+                return '!' + aa
+            if rest == 'D':
+                return '!%s%d' % (aa, self.unit == 'F')
+        if lead == '@':
+            return self.analog_alarm(aa, rest)
+        return None
+
+    def analog_alarm(self, aa, rest):
+        """The simple AI alarm: mode, high and low limits (of a channel, or -1 for the module),
+        and the alarm outputs: output n follows input n, on while its reading is above its high
+        or below its low limit (with the module's limits, output 0 is high and 1 low on input
+        0); in latch mode an output stays on until @AACA or @AADA."""
+        if rest in ('EAM', 'EAL', 'DA', 'CA'):
+            if rest != 'CA':
+                self.alarm = {'EAM': 1, 'EAL': 2, 'DA': 0}[rest]
+            self.latched = 0
+            return '!' + aa
+        m = re.match(r'^(HI|LO)([+-][0-9.]+)(?:C([0-9A-F]{1,2}))?$', rest)
+        if m:
+            ch = int(m.group(3), 16) if m.group(3) else -1
+            self.alarm_limits[(m.group(1)[0], ch)] = float(m.group(2))
+            return '!' + aa
+        m = re.match(r'^R(H|L)(?:C([0-9A-F]{1,2}))?$', rest)
+        if m:
+            ch = int(m.group(2), 16) if m.group(2) else -1
+            low, high = RANGES.get(self.range_of(max(ch, 0)), (-10, 10))
+            return '!%s%+07.3f' % (aa, self.alarm_limits.get((m.group(1), ch), high if m.group(1) == 'H' else low))
+        if rest == 'DI':
+            return '!%s%d%02X00' % (aa, self.alarm, self.alarm_outputs())
+        return None
+
+    def alarm_outputs(self):
+        if self.alarm == 0:
+            return 0
+        on = 0
+        for (hl, ch), limit in self.alarm_limits.items():
+            value = self.ai(max(ch, 0))
+            if (hl == 'H' and value > limit) or (hl == 'L' and value < limit):
+                on |= 1 << (ch if ch >= 0 else (0 if hl == 'H' else 1))
+        if self.alarm == 2:
+            self.latched |= on
+            on = self.latched
+        return on & 0xFF
+
+    def analog_output(self, aa, lead, rest, hexdigits):
+        """Outputs: #AAN(data) in the data format, $AA6N the last output and $AA8N the output
+        read back, $AA4N / ~AA5N take the present output as power-on / safe value, $AA7N /
+        ~AA4N read them, $AA9N(TS) a channel's range and slew rate."""
+        ch = int(rest[1], 16) if len(rest) > 1 and rest[1] in '0123456789ABCDEF' else 0
+        if lead == '#' and len(rest) == 5 and hexdigits:
+            ch = int(rest[0], 16)
+            self.ao[ch] = from_count(int(rest[1:], 16), self.out_range(ch))
+            return '>'
+        if lead == '$' and len(rest) == 2 and rest[0] in '68':
+            return '!' + aa + self.formatted(self.ao.get(ch, 0.0), self.out_range(ch))
+        if lead == '$' and len(rest) == 2 and rest[0] == '4':
+            self.ao_power_on[ch] = self.ao.get(ch, 0.0)
+            return '!' + aa
+        if lead == '$' and len(rest) == 2 and rest[0] == '7':
+            return '!' + aa + self.formatted(self.ao_power_on.get(ch, 0.0), self.out_range(ch))
+        if lead == '~' and len(rest) == 2 and rest[0] == '5':
+            self.ao_safe[ch] = self.ao.get(ch, 0.0)
+            return '!' + aa
+        if lead == '~' and len(rest) == 2 and rest[0] == '4':
+            return '!' + aa + self.formatted(self.ao_safe.get(ch, 0.0), self.out_range(ch))
+        if lead == '$' and rest[:1] == '9' and hexdigits:
+            if len(rest) == 2:
+                tt, slew = self.ao_range.get(ch, [self.type_code, 0])
+                return '!%s%X%X' % (aa, tt % 48 & 0xF, slew)
+            if len(rest) in (4, 5):
+                self.ao_range[ch] = [int(rest[2:-1], 16), int(rest[-1], 16)]
+                return '!' + aa
+        return None
+
     # ---------------- Modbus RTU ----------------
     def modbus(self, fc, data):
         reply = self.counter_modbus(fc, data) if self.kind == 'C' else None
@@ -752,6 +975,9 @@ class Module:
             return reply
         def words(b):
             return [b[i] << 8 | b[i + 1] for i in range(0, len(b), 2)]
+        reply = self.dio_modbus(fc, data) if self.dio else None
+        if reply is not None:
+            return reply
         if fc in (1, 2, 3, 4) and len(data) == 4:
             start, count = words(data)
             if fc in (1, 2):
@@ -791,6 +1017,158 @@ class Module:
             self.do = (self.do | (1 << n)) if on else (self.do & ~(1 << n))
         else:
             self.coils[n] = int(bool(on))
+
+
+    # ---------------- digital I/O (models of DIO_MODELS) ----------------
+    def dio_init(self):
+        self.latch_hi = self.latch_lo = 0
+        self.power_on = self.safe = 0
+        self.dio_config = 0     # bit 0: inputs reported reversed ('~AAD')
+        self.edge = 0           # a counter's counting edge, by input (Modbus coils 0xC0...)
+        self.seen = self.tick()
+
+    def tick(self):
+        return int((time.time() - self.started) / DIO_TICK)
+
+    def dio_inputs(self):
+        """The inputs as the module reports them: the wired outputs and the free-running count
+        (bit k of the count feeds the k-th input without an output), reversed if so set."""
+        n_in, n_out = self.dio
+        w = min(n_in, n_out)
+        value = (self.do & ((1 << w) - 1)) | ((self.tick() << w) & ((1 << n_in) - 1))
+        return value ^ ((1 << n_in) - 1) if self.dio_config & 1 else value
+
+    def latch(self, rises, falls):
+        """Latches inputs that went high (rises) or low (falls), as the module reports them."""
+        if self.dio_config & 1:
+            rises, falls = falls, rises
+        self.latch_hi |= rises
+        self.latch_lo |= falls
+
+    def dio_sample(self):
+        """Latches the edges the free-running inputs made since the last request."""
+        now = self.tick()
+        n_in, n_out = self.dio
+        w = min(n_in, n_out)
+        rises = falls = 0
+        for k in range(n_in - w):
+            period, half = 2 << k, 1 << k
+            if (now - half) // period > (self.seen - half) // period:
+                rises |= 1 << (w + k)
+            if now // period > self.seen // period:
+                falls |= 1 << (w + k)
+        self.latch(rises, falls)
+        self.seen = now
+
+    def output(self, value):
+        """Sets the outputs; a wired input that changes with them latches its edge."""
+        n_in, n_out = self.dio
+        old, self.do = self.do, value & ((1 << n_out) - 1)
+        wired = (1 << min(n_in, n_out)) - 1
+        self.latch(~old & self.do & wired, old & ~self.do & wired)
+
+    def dio_dcon(self, aa, lead, rest):
+        """The DCON commands of a digital I/O module; None for one that dcon() answers."""
+        n_in, n_out = self.dio
+        hexdigits = rest != '' and all(c in '0123456789ABCDEF' for c in rest.upper())
+        self.dio_sample()
+        if lead == '@' and rest == '':
+            return '>' + hexw(self.do, nbytes(n_out)) + hexw(self.di(), nbytes(n_in))
+        if lead == '@' and hexdigits and len(rest) <= 8:
+            self.output(int(rest, 16))
+            return '>'
+        if lead == '#' and len(rest) == 4 and rest[0] in 'ABCD' and all(c in '0123456789ABCDEF' for c in rest[1:]):
+            bit = 1 << ('ABCD'.index(rest[0]) * 8 + int(rest[1], 16))
+            self.output(self.do | bit if int(rest[2:], 16) else self.do & ~bit)
+            return '>'
+        if lead == '$' and rest in ('L0', 'L1'):
+            latched = self.latch_hi if rest == 'L1' else self.latch_lo
+            return '!' + '00' * nbytes(n_out) + hexw(latched, nbytes(n_in))
+        if lead == '$' and rest == 'C':
+            self.latch_hi = self.latch_lo = 0
+            return '!' + aa
+        if lead == '~' and rest in ('4P', '4S'):
+            return '!' + aa + hexw(self.power_on if rest == '4P' else self.safe, max(1, nbytes(n_out)))
+        if lead == '~' and rest in ('5P', '5S'):
+            if rest == '5P':
+                self.power_on = self.do
+            else:
+                self.safe = self.do
+            return '!' + aa
+        if lead == '~' and rest == 'D':
+            return '!%s%02X' % (aa, self.dio_config)
+        if lead == '~' and rest[:1] == 'D' and len(rest) == 3 and hexdigits:
+            self.dio_config = int(rest[1:], 16)
+            return '!' + aa
+        return None
+
+    def dio_coil(self, fc, n):
+        """Coil (fc 1) or input (fc 2) n of a digital I/O module; None for one modbus() keeps."""
+        if fc == 2:
+            return (self.di() >> n) & 1
+        for base, value in ((0x00, self.do), (0x40, self.latch_hi), (0x60, self.latch_lo),
+                            (0x80, self.safe), (0xA0, self.power_on), (0xC0, self.edge)):
+            if base <= n < base + 0x20:
+                return (value >> (n - base)) & 1
+        return None
+
+    def dio_set(self, n, on):
+        """Writes coil n of a digital I/O module; False for one modbus() keeps."""
+        def put(value, bit):
+            return value | (1 << bit) if on else value & ~(1 << bit)
+        if n < 0x20:
+            self.output(put(self.do, n))
+        elif 0x80 <= n < 0xA0:
+            self.safe = put(self.safe, n - 0x80)
+        elif 0xA0 <= n < 0xC0:
+            self.power_on = put(self.power_on, n - 0xA0)
+        elif 0xC0 <= n < 0xE0:
+            self.edge = put(self.edge, n - 0xC0)
+        elif n == 0x100:
+            if on:
+                self.latch_hi = self.latch_lo = 0
+        elif 0x200 <= n < 0x220:
+            if on:
+                self.counts[n - 0x200] = time.time()
+        else:
+            return False
+        return True
+
+    def dio_modbus(self, fc, data):
+        """The Modbus requests of a digital I/O module; None for one that modbus() answers."""
+        n_in, n_out = self.dio
+        self.dio_sample()
+        if fc in (1, 2, 4) and len(data) == 4:
+            start, count = data[0] << 8 | data[1], data[2] << 8 | data[3]
+            if fc == 4:
+                regs = [self.count(start + i) & 0xFFFF for i in range(count)]
+                return bytes([fc, 2 * count]) + b''.join(r.to_bytes(2, 'big') for r in regs)
+            bits = [self.dio_coil(fc, start + i) for i in range(count)]
+            if None in bits:
+                return None
+            out = bytearray((count + 7) // 8)
+            for i, b in enumerate(bits):
+                out[i // 8] |= b << (i % 8)
+            return bytes([fc, len(out)]) + bytes(out)
+        if fc == 5 and len(data) == 4:
+            return bytes([fc]) + data if self.dio_set(data[0] << 8 | data[1], data[2] == 0xFF) else None
+        if fc == 15 and len(data) >= 5:
+            start, count = data[0] << 8 | data[1], data[2] << 8 | data[3]
+            for i in range(count):
+                if not self.dio_set(start + i, (data[5 + i // 8] >> (i % 8)) & 1):
+                    return None
+            return bytes([fc]) + data[:4]
+        if fc == 0x46 and data[:1] == b'\x27':
+            self.power_on = int.from_bytes(data[1:], 'little') & ((1 << n_out) - 1)
+            return bytes([fc, 0x27])
+        if fc == 0x46 and data[:1] == b'\x28':
+            return bytes([fc, 0x28]) + self.power_on.to_bytes(max(1, nbytes(n_out)), 'little')
+        if fc == 0x46 and data[:1] in (b'\x29', b'\x2a'):
+            if len(data) > 1:
+                self.dio_config = (self.dio_config & ~1) | (data[1] & 1)
+                return bytes([fc, data[0]])
+            return bytes([fc, data[0], self.dio_config & 1])
+        return None
 
 
 def crc16(data):
