@@ -13,7 +13,8 @@ and safe values are taken from the outputs (DCON) or written (Modbus) and read b
 Analog modules keep their data format, channel ranges and enable mask, alarm mode and limits,
 LED display, temperature unit, and for outputs the power-on and safe values and each channel's
 range and slew rate; a thermistor module (7005, 87005, tTH8) reads temperatures.
-It also plays the leakage detectors (LC291, iSN101) and the LC305's five inputs.
+It also plays the leakage detectors (LC291, iSN101), the LC305's five inputs and the smart
+controllers' (LC104, SC4104, SC6104) temperature.
 
 Usage: module_standin.py AA/ID[/cs][/bad] ...
   AA   the module's address in hex, ID its model name (7017, 7060, ...)
@@ -544,7 +545,9 @@ class Module:
     def smart_temperature(self, lead, aa, rest):
         """A smart controller's temperature input n (#AAn): 25.2 C moved by its offset (set by
         @AAA2CnThh in tenths of a degree, one signed byte), in the display format set by ~AADC
-        or ~AADF (read by ~AAD: 0 Celsius, 1 Fahrenheit)."""
+        or ~AADF (read by ~AAD: 0 Celsius, 1 Fahrenheit); and its outputs and inputs (@AADI)."""
+        if lead == '@' and rest == 'DI':
+            return '>%02X%02X' % (self.do & 0xFF, self.di())
         if lead == '#' and len(rest) == 1 and rest in '0123456789ABCDEF':
             tenths = int(self.settings.get('TOF' + rest, '00'), 16)
             t = 25.2 + (tenths - 256 if tenths > 127 else tenths) / 10.0

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using LANNOTRA;
 using Xunit;
@@ -9,11 +10,11 @@ using Xunit;
 /// <summary>
 /// The windows of 006, each opened from the main window on the module the stand-in plays: the
 /// leakage detector (frmLeakage), the five-channel monitor (MainForm) and the lighting and smart
-/// controllers (frm_LC); and each window opened offline from a saved search result.
+/// controllers (frm_LC, on an SC4104); and each window opened offline from a saved search result.
 /// </summary>
 public class LCTests : IClassFixture<StandIn>
 {
-    const short Leakage = 0x1D, Monitor = 0x1E;
+    const short Leakage = 0x1D, Monitor = 0x1E, Controller = 0x1F;
 
     /// <summary>
     /// What the stand-in answers to a DCON command, asked past the window.
@@ -43,6 +44,52 @@ public class LCTests : IClassFixture<StandIn>
         {
             StartTests.Pump(main, 5);
             main.Close();
+        }
+    }
+
+    static void Click(Control control)
+    {
+        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+    }
+
+    [Fact]
+    public void ControllerWindow_ShowsInputsOutputsAndTemperature_AndSendsAnOutputAnOffsetAndAnAlarmLimit()
+    {
+        frmMain main = new frmMain();
+        try
+        {
+            Form window = Open(main, Controller, "SC4104", typeof(frm_LC));
+            Assert.Equal("+25.200", StartTests.Find<TextBox>(window, "txtValue0").Text.Trim());
+            Assert.Equal("00h", StartTests.Find<Label>(window, "lbDIHex").Text);
+
+            // an output switched on reads back, and its input (wired to it) goes on
+            CheckBox do1 = StartTests.Find<CheckBox>(window, "DO1");
+            Click(do1);
+            StartTests.Pump(main, 10);
+            Assert.Equal(">0202", Ask("SC4104", Controller, "@1FDI"));
+            Assert.True(do1.Checked);
+            Assert.Equal("02h", StartTests.Find<Label>(window, "lbDIHex").Text);
+
+            // a temperature offset of +1.0 moves the reading
+            StartTests.Find<NumericUpDown>(window, "numOffset0").Value = 1.0m;
+            StartTests.Click(window, "btnSetOffset");
+            StartTests.Pump(main, 10);
+            Assert.Equal("!1F0A", Ask("SC4104", Controller, "@1FA3C0"));
+            Assert.Equal("+26.200", StartTests.Find<TextBox>(window, "txtValue0").Text.Trim());
+
+            // the high alarm limit reads back as written
+            StartTests.Find<NumericUpDown>(window, "numHighLimit").Value = 30m;
+            StartTests.Click(window, "btnSetTempAlarm");
+            StartTests.Pump(main, 5);
+            Assert.Equal("!1F+030.00", Ask("SC4104", Controller, "@1FRH"));
+            Assert.Equal(30m, StartTests.Find<NumericUpDown>(window, "numHighLimit").Value);
+        }
+        finally
+        {
+            Ask("SC4104", Controller, "@1F00");
+            Ask("SC4104", Controller, "@1FA2C0T00");
+            Ask("SC4104", Controller, "@1FHI+026.00");
+            CloseAll(typeof(frm_LC), main);
         }
     }
 
@@ -95,7 +142,8 @@ public class LCTests : IClassFixture<StandIn>
     [Theory]
     [InlineData(Leakage, "iSN101", typeof(frmLeakage), "cboAlarmLeak", "CH0_ALARM_MODE=40EALC021F")]
     [InlineData(Monitor, "LC305", typeof(MainForm), null, "RESPONSE_DELAY_TIME=7ERD0021F")]
-    public void Window_OpenedOffline_SavesItsOfflineCommandFile(short address, string id, Type form, string latch, string line)
+    [InlineData(Controller, "SC4104", typeof(frm_LC), "numOffset0", "CH0_TEMPERATURE_OFFSET=40A2C0T0A21F")]
+    public void Window_OpenedOffline_SavesItsOfflineCommandFile(short address, string id, Type form, string setting, string line)
     {
         frmMain main = new frmMain(), offline = new frmMain();
         try
@@ -111,12 +159,19 @@ public class LCTests : IClassFixture<StandIn>
             Form window = Application.OpenForms.Cast<Form>().Last(f => f.GetType() == form);
             StartTests.Pump(offline, 10);
             Assert.Contains("[Offline Configuration]", window.Text);
-            if (latch != null)
+            if (setting == "cboAlarmLeak")
             {
                 // an alarm set to Latch offline is kept in the offline command list
-                StartTests.Find<ComboBox>(window, latch).SelectedIndex = 2;
+                StartTests.Find<ComboBox>(window, setting).SelectedIndex = 2;
                 StartTests.Pump(offline, 5);
-                Assert.Equal(2, StartTests.Find<ComboBox>(window, latch).SelectedIndex);
+                Assert.Equal(2, StartTests.Find<ComboBox>(window, setting).SelectedIndex);
+            }
+            else if (setting == "numOffset0")
+            {
+                // so is a temperature offset of +1.0 (0A tenths)
+                StartTests.Find<NumericUpDown>(window, setting).Value = 1.0m;
+                StartTests.Click(window, "btnSetOffset");
+                StartTests.Pump(offline, 5);
             }
             window.Close();
             StartTests.Pump(offline, 10);

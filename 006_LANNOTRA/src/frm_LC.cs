@@ -1371,6 +1371,9 @@ namespace LANNOTRA
 				doCtl.Width=tabAI.Width;
 				#endregion
 				tabAI.TabPages[1].Text = "I/O Status";
+				// The DI and DO controls are stacked below the AI readings and the temperature alarm,
+				// past the bottom of the page: the page scrolls to them.
+				tabAI.TabPages[1].AutoScroll = true;
 				// Removing index 2 twice drops the two pages that follow the AI page, so they are
 				// not shown for these models. It depends on the earlier removals leaving the order
 				// unchanged.
