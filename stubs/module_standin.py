@@ -15,6 +15,8 @@ LED display, temperature unit, and for outputs the power-on and safe values and 
 range and slew rate (an output beyond its range is refused); a thermistor module (7005,
 87005, tTH8) reads temperatures. The 7003 plays as such an analog input module, its alarms
 driving outputs 0-3.
+It also plays the leakage detectors (LC291, iSN101), the LC305's five inputs and the smart
+controllers' (LC104, SC4104, SC6104) temperature.
 
 Usage: module_standin.py AA/ID[/cs][/bad] ...
   AA   the module's address in hex, ID its model name (7017, 7060, ...)
@@ -48,6 +50,11 @@ LAYOUTS = [('DL10', ['RH', 'TC', 'TF', 'DC', 'DF']),
 LAYOUTS.append(('PIR', ['LUX']))  # a motion sensor's one reading: its light level
 FIXED = {'CO': 3, 'CO2': 445, 'TVOC': 120, 'HCHO': 40, 'PM': 12, 'CNT': 1500, 'LUX': 445}
 OFFSET = {'CO': 'CO', 'CO2': 'C2', 'PM': 'PO', 'TVOC': 'VO', 'HCHO': 'H2', 'LUX': 'LO'}
+# A leakage detector's sensing cable (kOhm, a wet cable) and its thresholds by index (kOhm).
+LEAK_KOHM = 150.5
+LEAK_TABLE = [25.019, 50.005, 75.076, 100.053, 125.3, 150.518, 175.242, 200.789, 225.776, 250.455,
+              276.694, 301.324, 327.684, 352.209, 376.78, 400.651, 427.655, 453.021, 475.529, 500.333,
+              527.802, 550.422, 575.025, 601.884, 631.324]
 
 # Digital I/O modules by model: (inputs, outputs). Output i is wired to input i; an input with no
 # output of its number follows a free-running binary count that steps every DIO_TICK seconds (the
@@ -186,6 +193,9 @@ class Module:
         if out:
             return out
         reply = self.dio_dcon(aa, lead, rest) if self.dio else self.controller(lead, aa, rest)
+        if reply is not None:
+            return reply
+        reply = self.leakage_or_monitor(lead, aa, rest)
         if reply is not None:
             return reply
         if lead == '$':
@@ -477,6 +487,95 @@ class Module:
     @staticmethod
     def mask(flags, side):
         return sum(1 << ch for (s, ch), flag in flags.items() if s == side and flag)
+
+    # ---------------- leakage detectors, five-channel monitor ----------------
+    def leakage_or_monitor(self, lead, aa, rest):
+        """The leakage detectors (LC291, iSN101), the LC305's five inputs and the smart
+        controllers' (LC104, SC4104, SC6104) temperature; None for a command they do not play
+        here."""
+        if self.id.startswith('LC305') and lead == '#' and len(rest) == 1:
+            return '>%+07.3f' % self.ai(int(rest, 16))
+        if self.id.startswith(('LC104', 'SC41', 'SC61')):
+            return self.smart_temperature(lead, aa, rest)
+        if self.id.startswith(('LC291', 'iSN101')):
+            return self.leakage(lead, aa, rest)
+        return None
+
+    def leakage(self, lead, aa, rest):
+        """A leakage detector: its sensing cable reads LEAK_KOHM; a leak is a resistance below
+        the threshold that the threshold index picks from LEAK_TABLE. The leak alarm (channel 0)
+        and the open-wire alarm (channel 1; the cable is never open) have a mode (@AADACn,
+        @AAEAMCn, @AAEALCn, read by @AARACn); an alarm that is on switches the output on, a
+        latched one stays on until @AACLCn. @AALT[hh] the threshold index (@AALTV the one in
+        force, the same), @AABA[hh] the beeper time, @AARAO the alarms that are on (low-alarm
+        byte: bit 0 leak, bit 1 open wire), @AADI the leak alarm mode, the output and the
+        sound-off button (never pressed), @AADOhh the output."""
+        if lead == '#' and rest in ('', '0'):
+            return '>%+07.2f' % LEAK_KOHM
+        if lead != '@':
+            return None
+        on = self.leak_alarms()
+        m = re.match(r'^(RAC|DAC|EAMC|EALC|CLC)([01])$', rest)
+        if m:
+            code, ch = m.group(1), int(m.group(2))
+            if code == 'RAC':
+                return '!%s%d' % (aa, self.alarm_mode.get(ch, 0))
+            if code == 'CLC':
+                self.leak_latched[ch] = False
+            else:
+                self.alarm_mode[ch] = {'DAC': 0, 'EAMC': 1, 'EALC': 2}[code]
+                self.leak_latched[ch] = False
+            self.leak_alarms()
+            return '!' + aa
+        m = re.match(r'^(LT|BA)([0-9A-F]{2})?$', rest)
+        if m:
+            if m.group(2):
+                self.settings[m.group(1)] = m.group(2)
+                self.leak_alarms()
+                return '!' + aa
+            return '!' + aa + self.settings.get(m.group(1), '0A')
+        if rest == 'LTV':
+            return '!' + aa + self.settings.get('LT', '0A')
+        if rest == 'RAO':
+            return '!%s00%02X' % (aa, on[0] | on[1] << 1)
+        if rest == 'DI':
+            return '!%s%d%02X00' % (aa, self.alarm_mode.get(0, 0), (self.do | on[0] | on[1]) & 0xFF)
+        if rest[:2] == 'DO' and len(rest) == 4:
+            self.do = int(rest[2:], 16)
+            return '!' + aa
+        return None
+
+    def smart_temperature(self, lead, aa, rest):
+        """A smart controller's temperature input n (#AAn): 25.2 C moved by its offset (set by
+        @AAA2CnThh in tenths of a degree, one signed byte), in the display format set by ~AADC
+        or ~AADF (read by ~AAD: 0 Celsius, 1 Fahrenheit); and its outputs and inputs (@AADI)."""
+        if lead == '@' and rest == 'DI':
+            return '>%02X%02X' % (self.do & 0xFF, self.di())
+        if lead == '#' and len(rest) == 1 and rest in '0123456789ABCDEF':
+            tenths = int(self.settings.get('TOF' + rest, '00'), 16)
+            t = 25.2 + (tenths - 256 if tenths > 127 else tenths) / 10.0
+            if self.settings.get('DF', 'C') == 'F':
+                t = t * 1.8 + 32
+            return '>%+07.2f' % t
+        if lead == '~' and rest in ('D', 'DC', 'DF'):
+            if rest == 'D':
+                return '!%s%d' % (aa, self.settings.get('DF', 'C') == 'F')
+            self.settings['DF'] = rest[1]
+            return '!' + aa
+        return None
+
+    def leak_alarms(self):
+        """Which of the leak and open-wire alarms are on now: an enabled alarm whose condition
+        holds, or a latched one not yet cleared."""
+        if not hasattr(self, 'leak_latched'):
+            self.leak_latched = [False, False]
+        index = min(int(self.settings.get('LT', '0A'), 16), len(LEAK_TABLE) - 1)
+        now = [LEAK_KOHM < LEAK_TABLE[index], False]
+        for ch in (0, 1):
+            mode = self.alarm_mode.get(ch, 0)
+            self.leak_latched[ch] = mode == 2 and (now[ch] or self.leak_latched[ch])
+            now[ch] = mode > 0 and (now[ch] or self.leak_latched[ch])
+        return [int(x) for x in now]
 
     def count(self, ch):
         """A counter counts a pulse every 10 ms since the stand-in started or it was cleared."""
