@@ -38,6 +38,16 @@ public class StandIn : IDisposable
         Platform.LoadPortSetting();
         SearchOptionHelper.Init();
         Assert.Equal(0, IOAPI.uart_Open(Port, 115200, 8, 0, 1));
+        // The stand-in answers once Python has started it: wait for its first module.
+        CIO first = Module("7017", 1, 0);
+        for (int i = 0; i < 50; i++)
+        {
+            short readCnt = 0, wT = 0;
+            string rec = string.Empty;
+            CmdDebug p = new CmdDebug("M");
+            p.cmd = "$01M";
+            if (IOAPI.doDCONCmd(first, p, ref readCnt, p.cmd, ref rec, ref wT) == 0) break;
+        }
     }
 
     public static CIO Module(string id, short address, short checksum)
