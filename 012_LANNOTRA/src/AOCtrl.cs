@@ -493,29 +493,15 @@ namespace LANNOTRA
             });
         }
 
+        private delegate short SetFromOutput(CIO io, ref CmdDebug p, short format, short ch, short lValue, float fValue);
+
         /// <summary>
         /// Outputs the value in the channel's output box and makes it the power-on value
         /// ($AA4N takes the present output); offline it only goes to the offline list.
         /// </summary>
         private void btnPowerOn_Click(object sender, EventArgs e)
         {
-            short ch = (short)(int)((Button)sender).Tag;
-            float fValue = 0;
-            int lValue = 0;
-            if (!ParseValue(ch, txtOutput[ch], ref fValue, ref lValue))
-                return;
-            Send(delegate
-            {
-                short ret = IsOffline ? (short)0 : Output(ch, fValue, lValue);
-                if (ret == 0)
-                {
-                    CmdDebug p = new CmdDebug(Var.CHStr(ch) + "AO_POWER");
-                    short fmt = Format;
-                    ret = Call(delegate { return AOProtocol.SetPowerOn_AO(gIO, ref p, fmt, ch, (short)lValue, fValue); });
-                }
-                Report("CH" + ch + " power-on value", ret);
-                ReadValues();
-            });
+            SetFromOutputBox(sender, "AO_POWER", "power-on value", AOProtocol.SetPowerOn_AO);
         }
 
         /// <summary>
@@ -524,6 +510,11 @@ namespace LANNOTRA
         /// </summary>
         private void btnSafe_Click(object sender, EventArgs e)
         {
+            SetFromOutputBox(sender, "AO_SAFE", "safe value", AOProtocol.SetSafeValue_AO);
+        }
+
+        private void SetFromOutputBox(object sender, string cmdName, string what, SetFromOutput set)
+        {
             short ch = (short)(int)((Button)sender).Tag;
             float fValue = 0;
             int lValue = 0;
@@ -534,11 +525,11 @@ namespace LANNOTRA
                 short ret = IsOffline ? (short)0 : Output(ch, fValue, lValue);
                 if (ret == 0)
                 {
-                    CmdDebug p = new CmdDebug(Var.CHStr(ch) + "AO_SAFE");
+                    CmdDebug p = new CmdDebug(Var.CHStr(ch) + cmdName);
                     short fmt = Format;
-                    ret = Call(delegate { return AOProtocol.SetSafeValue_AO(gIO, ref p, fmt, ch, (short)lValue, fValue); });
+                    ret = Call(delegate { return set(gIO, ref p, fmt, ch, (short)lValue, fValue); });
                 }
-                Report("CH" + ch + " safe value", ret);
+                Report("CH" + ch + " " + what, ret);
                 ReadValues();
             });
         }
