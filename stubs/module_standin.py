@@ -18,9 +18,10 @@ driving outputs 0-3.
 It also plays the leakage detectors (LC291, iSN101), the LC305's five inputs and the smart
 controllers' (LC104, SC4104, SC6104) temperature.
 
-Usage: module_standin.py AA/ID[/cs][/bad] ...
+Usage: module_standin.py AA/ID[/cs][/bad][/init] ...
   AA   the module's address in hex, ID its model name (7017, 7060, ...)
   cs   the module starts with its DCON checksum enabled
+  init the module's INIT pin is wired: it also answers DCON at address 00
   bad  the module spoils the checksum or CRC of every reply (a faulty line)
 """
 import math
@@ -137,6 +138,7 @@ class Module:
         self.kind = kind(self.id)
         self.checksum = 'cs' in parts[2:]
         self.bad = 'bad' in parts[2:]
+        self.init = 'init' in parts[2:]
         self.firmware = 'A1.0'
         self.type_code = 0x08
         self.baud_code = 0x0A
@@ -1254,6 +1256,7 @@ def main(argv):
                 line, buf = buf.split(b'\r', 1)
                 # a module's address may change with %AANN..., so look it up by the current one
                 modules = {m.addr: m for m in modules.values()}
+                modules.update({0: m for m in modules.values() if m.init})
                 out = answer_dcon(modules, line.decode('ascii', 'replace'))
             elif ready:
                 break  # a Modbus RTU frame ends with a silence

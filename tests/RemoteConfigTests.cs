@@ -10,7 +10,7 @@ using Xunit;
 /// <summary>
 /// The remote configuration window (plugin RemoteConfig): a model picked from a family list, or
 /// a module configuration file with its comment, opens the model's window for offline
-/// configuration on the chosen COM port.
+/// configuration on the chosen COM port, which writes it to a module wired for INIT.
 /// </summary>
 public class RemoteConfigTests : IClassFixture<StandIn>
 {
@@ -66,7 +66,7 @@ public class RemoteConfigTests : IClassFixture<StandIn>
 
     static void CloseAll(params frmMain[] mains)
     {
-        foreach (frmDL10 f in Application.OpenForms.OfType<frmDL10>().ToArray()) f.Close();
+        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is frmMain)).ToArray()) f.Close();
         foreach (frmMain main in mains)
         {
             StartTests.Pump(main, 5);
@@ -75,35 +75,36 @@ public class RemoteConfigTests : IClassFixture<StandIn>
     }
 
     [Fact]
-    public void PickedSensorModel_OpensItsWindowForTheChosenPort_AtTheInitAddress()
+    public void PickedModel_OpensItsWindowForTheChosenPort_AndWritesItsConfigurationToTheInitModule()
     {
         frmMain main = new frmMain();
         try
         {
-            string file = Path.Combine(Document.searchResultPath, "DL10_A00_B6_C0_N81_P0.ini");
-            File.Delete(file);
             RunRemoteConfig(dlg =>
             {
                 StartTests.Find<ComboBox>(dlg, "cboComport").SelectedItem = "COM" + StandIn.Port;
                 StartTests.Click(dlg, "btnConfig");
-                StartTests.Find<RadioButton>(dlg, "rdoGAS").Checked = true;
                 ComboBox models = StartTests.Find<ComboBox>(dlg, "cboRemoteID");
-                Assert.Subset(new HashSet<string>(models.Items.Cast<string>()), new HashSet<string> { "DL10", "DL110", "CL204", "CL212", "DL302", "DL1023", "DL1038" });
-                Assert.DoesNotContain(models.Items.Cast<string>(), id => id.StartsWith("70"));
-                models.SelectedItem = "DL10";
+                Assert.Subset(new HashSet<string>(models.Items.Cast<string>()), new HashSet<string> { "7017", "7024", "7060", "7080" });
+                Assert.DoesNotContain(models.Items.Cast<string>(), id => id.StartsWith("87") || id.StartsWith("DL"));
+                models.SelectedItem = "7017";
 
-                frmDL10 window = Application.OpenForms.OfType<frmDL10>().Single();
+                frmAI_VC window = Application.OpenForms.OfType<frmAI_VC>().Single();
                 StartTests.Pump(main, 5);
                 CIO io = main.plugins.Single().GetIO();
                 Assert.Equal(new object[] { StandIn.Port, (short)0, true, true }, new object[] { io.usePort, io.netAddress, io.isRemote, io.isOffline });
                 Assert.EndsWith("[Offline Configuration]", window.Text);
-                Assert.Equal("Write Configurations to I/O Module", StartTests.Find<Button>(window, "btnSetting").Text);
-                StartTests.Click(window, "btnTemperatureUp");
-                StartTests.Pump(main, 5);
+                // The stand-in's 7017 at 18h has its INIT pin wired: it takes the configuration
+                // at 00, here its own address and 9600 baud (code 06) of the remote settings.
+                window.Controls.Find("cboAddress", true).OfType<ComboBox>().Single(b => b.Parent is ConfigCtrl).SelectedIndex = 0x18;
+                StartTests.Click(window, "btnSetting");
+                short readCnt = 0, wT = 0;
+                string rec = string.Empty;
+                Assert.Equal(0, IOAPI.doDCONCmd(StandIn.Module("7017", 0x18, 0), new CmdDebug("TEST"), ref readCnt, "$182", ref rec, ref wT));
+                Assert.Equal("!18080600", rec);
                 window.Close();
                 StartTests.Pump(main, 10);
             });
-            Assert.Contains(File.ReadAllLines(file), l => l.StartsWith("SENSOR_TEMPERATURE_OFFSET=40TO+001.00"));
         }
         finally
         {

@@ -49,6 +49,7 @@ namespace LANNOTRA
             OfflineFlag = ifOffline;
             ThermistorRange.Register();
             InitializeComponent();
+            EventCenter.ProtocolChangedEvent += new EventCenter.ProtocolChangedHandler(OnProtocolChanged);
             try
             {
                 ConfigID();
@@ -363,9 +364,18 @@ namespace LANNOTRA
             }
         }
 
+        /// <summary>
+        /// Remote configuration's protocol change: the window has no format list of its own to
+        /// rebuild (ConfigCtrl shows the protocol).
+        /// </summary>
+        private void OnProtocolChanged(int protocol)
+        {
+        }
+
         private void Finish()
         {
             gIO.quit = true;
+            EventCenter.ProtocolChangedEvent -= new EventCenter.ProtocolChangedHandler(OnProtocolChanged);
             if (Utility.Debug)
             {
                 if (gIO.useProtocol >= (int)ProtocolID.Modbus_RTU)

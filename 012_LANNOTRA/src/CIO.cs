@@ -1574,7 +1574,7 @@ namespace LANNOTRA
         /// </summary>
         /// <param name="configCmd"></param>
         /// <returns></returns>
-        private string ToDCON(string configCmd)
+        public string ToDCON(string configCmd)
         {
             string strBuffer = string.Empty;
             // Turns a config string into a command: its first two characters are a hex character

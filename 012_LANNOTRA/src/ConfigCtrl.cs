@@ -267,6 +267,9 @@ namespace LANNOTRA
             FF = ff;
             ShowConfig(address, baudCode, checksum, parity, tt);
             UpdateEditable();
+            // Remote configuration: the windows build their format lists for the wanted protocol.
+            if (io.isRemote)
+                EventCenter.OnProtocolChanged(io.wantSetProtocol);
             return ret;
         }
 
@@ -504,8 +507,8 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Remote configuration edits a file, not a module: each change goes to the CIO and its
-        /// offline list at once, so iniComment.ToRemote writes what is shown.
+        /// Remote configuration edits the offline list, not a module: each change goes to the CIO
+        /// and its offline list at once, so iniComment.ToRemote writes what is shown.
         /// </summary>
         private void ApplyRemote()
         {

@@ -9,8 +9,8 @@ namespace LANNOTRA
 {
     /// <summary>
     /// A button that saves the module's configuration, its offline command list, with a comment
-    /// to a configuration file (.ini) of the remote configuration folder. ToRemote writes it back
-    /// to the file that was loaded.
+    /// to a configuration file (.ini) of the remote configuration folder. ToRemote writes it to
+    /// the module.
     /// </summary>
     public class iniComment : System.Windows.Forms.UserControl
     {
@@ -62,19 +62,28 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Writes the current configuration back to the file that was loaded (OffLineIO.oldPath
-        /// and oldFile), keeping its comments. Without such a file it asks where to save, as
-        /// Save As does.
+        /// Writes the configuration to the I/O module on the chosen COM port: each offline command
+        /// is sent, in order, as its DCON command to address 00, where a module wired for its
+        /// initial settings (INIT) answers. The first one that fails stops the writing; the
+        /// transport reports it.
         /// </summary>
         public void ToRemote()
         {
-            if (string.IsNullOrEmpty(OffLineIO.oldFile))
+            IOAPI.uart_Open(gIO.usePort, Var.BaudRateSelection[gIO.useBaudrate], (byte)gIO.useDataBit, (byte)gIO.useParity, (byte)gIO.useStopBit);
+            for (int i = 0; i < gIO.offlineCmdList.Count; i++)
             {
-                SaveAs();
-                return;
+                string record = gIO.offlineCmdList[i];
+                CmdDebug p = new CmdDebug(gIO.offlineTitleList[i]);
+                p.cmdType = (short)Var.dType.digital_set;
+                p.cmd = gIO.ToDCON(record);
+                string rec = string.Empty;
+                short readCnt = 0, wT = 0;
+                // The record's last three characters hold the reply's lead character in hex.
+                char reply = Convert.ToChar(Convert.ToByte(record.Substring(record.Length - 3, 2), 16));
+                if (IOAPI.doDCONCmd(gIO, p, ref readCnt, p.cmd, ref rec, ref wT) != Var.LANNOTRA_SUCCESS || !rec.StartsWith(reply.ToString()))
+                    return;
             }
-            if (WriteFile(OffLineIO.oldPath, OffLineIO.oldFile))
-                EventCenter.OnIOConfigEvent(gIO, 0, "Configuration saved to " + OffLineIO.oldFile, "OK");
+            EventCenter.OnIOConfigEvent(gIO, 0, "Configurations written to the I/O module on COM" + gIO.usePort, "OK");
         }
 
         private void btnSaveAs_Click(object sender, EventArgs e)
@@ -92,9 +101,8 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Asks for the comment, then for the file (named by the module's parameters, in
-        /// Document.remoteConfigPath), and writes it. The saved file becomes the one ToRemote
-        /// writes to.
+        /// Asks for the comment, then for the file (the one loaded last, else one named by the
+        /// module's parameters in Document.remoteConfigPath), and writes it.
         /// </summary>
         private void SaveAs()
         {
@@ -103,8 +111,9 @@ namespace LANNOTRA
                 return;
             using (SaveFileDialog dlg = new SaveFileDialog())
             {
-                dlg.InitialDirectory = Document.remoteConfigPath;
-                dlg.FileName = Utility.ToIOParameter(gIO) + ".ini";
+                bool loaded = OffLineIO.oldFile.Length > 0;
+                dlg.InitialDirectory = loaded ? OffLineIO.oldPath : Document.remoteConfigPath;
+                dlg.FileName = loaded ? OffLineIO.oldFile : Utility.ToIOParameter(gIO) + ".ini";
                 dlg.Filter = "Configuration files (*.ini)|*.ini|All files (*.*)|*.*";
                 dlg.DefaultExt = "ini";
                 dlg.OverwritePrompt = true;
