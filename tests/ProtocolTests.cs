@@ -130,4 +130,27 @@ public class ProtocolTests : IClassFixture<StandIn>
         Assert.Equal(0, DIOProtocol.GetWDTTimer(io, ref p, ref time, ref enable));
         Assert.Equal(0, io.dconPool.Count);
     }
+
+    [Fact]
+    public void Offline_WhatASetterStoresItsGetterReadsBack()
+    {
+        CIO sc = StandIn.Module("SC4104", 0x30, 0);
+        sc.isOffline = true;
+        sc.CheckProtocolSupport(ref sc, false);
+        CmdDebug p = new CmdDebug("");
+        short cf = 0;
+        Assert.Equal(0, AIProtocol.SetDisplayFormat(sc, ref p, "F"));
+        Assert.Equal(0, AIProtocol.GetDisplayFormat(sc, ref p, ref cf));
+        Assert.Equal(1, cf);
+
+        CIO counter = StandIn.Module("7080", 0x30, 0);
+        counter.module.doCh = 2;
+        counter.isOffline = true;
+        counter.CheckProtocolSupport(ref counter, false);
+        short status = 0;
+        byte[] outputs = new byte[2];
+        Assert.Equal(0, CFProtocol.SetDOOutput_CF(counter, ref p, 2));
+        Assert.Equal(0, CFProtocol.GetOutputAlarmState_CF(counter, ref p, 0, ref status, outputs));
+        Assert.Equal(new byte[] { 0, 1 }, outputs);
+    }
 }

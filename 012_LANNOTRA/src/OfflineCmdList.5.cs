@@ -189,15 +189,15 @@ namespace LANNOTRA
                     io.offlineTitleList.Add("RESPONSE_DELAY_TIME");
                     io.offlineCmdList.Add("7ERD0021F");
                     break;
-                // Three IDs share this list of 12 commands. TEMPERATURE_DISPLAY_FORMAT,
-                // CH0_TEMPERATURE_OFFSET and the SC_ titles appear only in this block.
+                // Three IDs share this list of 12 commands. CH0_TEMPERATURE_OFFSET and the SC_
+                // titles appear only in this block.
                 case "SC6104":
                 case "LC104":
                 case "SC4104":
                     io.hasOfflineCmdList = true;
                     io.offlineTitleList.Add("MODULE_CONFIG");
                     io.offlineCmdList.Add("250000060021F");
-                    io.offlineTitleList.Add("TEMPERATURE_DISPLAY_FORMAT");
+                    io.offlineTitleList.Add("TEMPERATURE_FORMAT");
                     io.offlineCmdList.Add("7EDC21F");
                     io.offlineTitleList.Add("CH0_TEMPERATURE_OFFSET");
                     io.offlineCmdList.Add("40A2C0T0021F");

@@ -2262,7 +2262,8 @@ namespace LANNOTRA
 				if (io.hasOfflineCmdList && !io.module.remote8K)
 				{
 					listIndexer = -1;
-					listResponse = io.GetCmd(p.cmdName, ref listIndexer);
+					// Offline the outputs are those of the list's CF_DO_OUTPUT entry ("40DO0021F").
+					listResponse = io.GetCmd("CF_DO_OUTPUT", ref listIndexer);
 				
 					if (listResponse == string.Empty || listIndexer < 0)
 					{
