@@ -59,8 +59,6 @@ namespace LANNOTRA
         private Label[] lbAlarmOn, lbShortOn;
         private Button btnSet, btnClear;
 
-        private static readonly Color onColor = Color.Red, offColor = Color.DimGray;
-
         /// <summary>
         /// Builds one row per digital input and reads the alarm settings.
         /// </summary>
@@ -189,7 +187,7 @@ namespace LANNOTRA
             lb.Text = "OFF";
             lb.TextAlign = ContentAlignment.MiddleCenter;
             lb.ForeColor = Color.White;
-            lb.BackColor = offColor;
+            CtrlCall.Lamp(lb, false);
             lb.Location = new Point(chWidth + col * colWidth, row * rowHeight + 2);
             lb.Size = new Size(colWidth - 20, 20);
             this.Controls.Add(lb);
@@ -256,8 +254,8 @@ namespace LANNOTRA
             diAlarm = a;
             for (int ch = 0; ch < Inputs; ch++)
             {
-                Lamp(lbAlarmOn[ch], alarmBit[ch] == 1);
-                Lamp(lbShortOn[ch], shortBit[ch] == 1);
+                CtrlCall.Lamp(lbAlarmOn[ch], alarmBit[ch] == 1);
+                CtrlCall.Lamp(lbShortOn[ch], shortBit[ch] == 1);
             }
             if (!edited && m >= 0 && m < modeNames.Length)
             {
@@ -266,12 +264,6 @@ namespace LANNOTRA
                 loading = false;
             }
             return 0;
-        }
-
-        private static void Lamp(Label lb, bool on)
-        {
-            lb.Text = on ? "ON" : "OFF";
-            lb.BackColor = on ? onColor : offColor;
         }
 
         /// <summary>

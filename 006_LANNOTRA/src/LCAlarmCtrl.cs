@@ -29,8 +29,6 @@ namespace LANNOTRA
 
         private const int rowHeight = 27, nameWidth = 60, colWidth = 90;
 
-        private static readonly Color onColor = Color.Red, offColor = Color.DimGray;
-
         private CIO gIO;
         private bool offlineFlag = false;
 
@@ -183,7 +181,7 @@ namespace LANNOTRA
             Label lb = AddLabel(name, "OFF", x, y, colWidth - 20);
             lb.TextAlign = ContentAlignment.MiddleCenter;
             lb.ForeColor = Color.White;
-            lb.BackColor = offColor;
+            CtrlCall.Lamp(lb, false);
             return lb;
         }
 
@@ -208,10 +206,10 @@ namespace LANNOTRA
             uint value = 0;
             byte[] bits = new byte[Math.Max(1, Inputs)];
             CmdDebug p = new CmdDebug("ReadDI");
-            if (Call("DI read", () => DIOProtocol.ReadDI(gIO, ref p, ref value, bits)) != 0)
+            if (CtrlCall.Run(gIO, lbResult, "DI read", () => DIOProtocol.ReadDI(gIO, ref p, ref value, bits)) != 0)
                 return;
             for (int ch = 0; ch < Inputs; ch++)
-                Lamp(lbDI[ch], bits[ch] == 1);
+                CtrlCall.Lamp(lbDI[ch], bits[ch] == 1);
         }
 
         /// <summary>
@@ -226,11 +224,11 @@ namespace LANNOTRA
                 byte[] bits = new byte[Math.Max(1, Inputs)];
                 CmdDebug p = new CmdDebug("ReadDILatch");
                 int latch = hilo;
-                if (Call("DI latch read", () => DIOProtocol.ReadDILatch(gIO, ref p, latch, ref value, bits)) != 0)
+                if (CtrlCall.Run(gIO, lbResult, "DI latch read", () => DIOProtocol.ReadDILatch(gIO, ref p, latch, ref value, bits)) != 0)
                     return;
                 Label[] lamps = (hilo == (int)Var.alarmHiLo.High) ? lbHighLatch : lbLowLatch;
                 for (int ch = 0; ch < Inputs; ch++)
-                    Lamp(lamps[ch], bits[ch] == 1);
+                    CtrlCall.Lamp(lamps[ch], bits[ch] == 1);
             }
         }
 
@@ -244,7 +242,7 @@ namespace LANNOTRA
                 uint count = 0;
                 CmdDebug p = new CmdDebug("ReadDICnt");
                 int chIndex = ch;
-                if (Call("DI counter read", () => DIOProtocol.ReadDICnt(gIO, ref p, chIndex, ref count)) != 0)
+                if (CtrlCall.Run(gIO, lbResult, "DI counter read", () => DIOProtocol.ReadDICnt(gIO, ref p, chIndex, ref count)) != 0)
                     return;
                 txtCount[ch].Text = count.ToString();
             }
@@ -260,7 +258,7 @@ namespace LANNOTRA
                 uint value = 0;
                 byte[] bits = new byte[Math.Max(1, Outputs)];
                 CmdDebug p = new CmdDebug("ReadDO");
-                if (Call("DO read", () => DIOProtocol.ReadDO(gIO, ref p, ref value, bits)) != 0)
+                if (CtrlCall.Run(gIO, lbResult, "DO read", () => DIOProtocol.ReadDO(gIO, ref p, ref value, bits)) != 0)
                     return;
                 doValue = value;
             }
@@ -275,7 +273,7 @@ namespace LANNOTRA
             float[] values = new float[Readings];
             CmdDebug p = new CmdDebug("ReadLCAI");
             short n = (short)Readings;
-            if (Call("AI read", () => AIProtocol.ReadLCAI(gIO, ref p, n, values)) != 0)
+            if (CtrlCall.Run(gIO, lbResult, "AI read", () => AIProtocol.ReadLCAI(gIO, ref p, n, values)) != 0)
                 return;
             for (int ch = 0; ch < Readings; ch++)
                 lbAI[ch].Text = values[ch].ToString("0.000", CultureInfo.InvariantCulture);
@@ -310,23 +308,6 @@ namespace LANNOTRA
         /// Runs a protocol call; a failure is shown, with what, in the status line until that
         /// call succeeds again. Returns the call's result.
         /// </summary>
-        private short Call(string what, Func<short> call)
-        {
-            string error;
-            short ret = CtrlCall.Run(gIO, call, out error);
-            if (ret != 0)
-                lbResult.Text = what + " failed: " + error;
-            else if (lbResult.Text.StartsWith(what + " failed"))
-                lbResult.Text = string.Empty;
-            return ret;
-        }
-
-        private static void Lamp(Label lb, bool on)
-        {
-            lb.Text = on ? "ON" : "OFF";
-            lb.BackColor = on ? onColor : offColor;
-        }
-
         private void ShowDO()
         {
             loading = true;
@@ -348,7 +329,7 @@ namespace LANNOTRA
             uint value = 0;
             byte[] bits = new byte[Math.Max(1, Outputs)];
             CmdDebug p = new CmdDebug("GetDOPowerON");
-            short ret = Call("Power-on value read", () => DIOProtocol.GetDOPowerON(gIO, ref p, ref value, bits));
+            short ret = CtrlCall.Run(gIO, lbResult, "Power-on value read", () => DIOProtocol.GetDOPowerON(gIO, ref p, ref value, bits));
             if (ret == 0)
             {
                 powerOn = value;
@@ -376,7 +357,7 @@ namespace LANNOTRA
                 if (!IsOffline)
                 {
                     CmdDebug p = new CmdDebug("WriteDO");
-                    if (Call("DO write", () => DIOProtocol.WriteDO(gIO, ref p, value)) != 0)
+                    if (CtrlCall.Run(gIO, lbResult, "DO write", () => DIOProtocol.WriteDO(gIO, ref p, value)) != 0)
                     {
                         ShowDO();
                         return;
@@ -404,7 +385,7 @@ namespace LANNOTRA
                     return;
                 uint value = doValue;
                 CmdDebug p = new CmdDebug("SetDOPowerON");
-                if (Call("Power-on value write", () => DIOProtocol.SetDOPowerON(gIO, ref p, value)) != 0)
+                if (CtrlCall.Run(gIO, lbResult, "Power-on value write", () => DIOProtocol.SetDOPowerON(gIO, ref p, value)) != 0)
                     return;
                 uint powerOn = 0;
                 if (ReadPowerOn(ref powerOn) == 0)
@@ -424,7 +405,7 @@ namespace LANNOTRA
                 if (!Var.waitReady())
                     return;
                 CmdDebug p = new CmdDebug("ClearDILatch");
-                if (Call("Latch clear", () => DIOProtocol.ClearDILatch(gIO, ref p)) != 0)
+                if (CtrlCall.Run(gIO, lbResult, "Latch clear", () => DIOProtocol.ClearDILatch(gIO, ref p)) != 0)
                     return;
                 lbResult.Text = string.Empty;
                 UpdateDILatch();
@@ -444,7 +425,7 @@ namespace LANNOTRA
                 if (!Var.waitReady())
                     return;
                 CmdDebug p = new CmdDebug("ClearDICnt");
-                if (Call("Counter clear", () => DIOProtocol.ClearDICnt(gIO, ref p, ch)) != 0)
+                if (CtrlCall.Run(gIO, lbResult, "Counter clear", () => DIOProtocol.ClearDICnt(gIO, ref p, ch)) != 0)
                     return;
                 lbResult.Text = string.Empty;
                 UpdateCnt();

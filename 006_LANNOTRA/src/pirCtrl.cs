@@ -53,8 +53,6 @@ namespace LANNOTRA
         /// </summary>
         private static readonly string[] alarmModeNames = { "Disable", "Momentary", "Latch" };
 
-        private static readonly Color onColor = Color.Red, offColor = Color.DimGray;
-
         private CIO gIO;
         private bool offlineFlag = false;
 
@@ -181,7 +179,7 @@ namespace LANNOTRA
             Label lb = AddLabel(name, "OFF", x, y, 70);
             lb.TextAlign = ContentAlignment.MiddleCenter;
             lb.ForeColor = Color.White;
-            lb.BackColor = offColor;
+            CtrlCall.Lamp(lb, false);
             return lb;
         }
 
@@ -222,23 +220,23 @@ namespace LANNOTRA
         {
             short mode = 0, doVal = 0, diVal = 0;
             CmdDebug p = new CmdDebug("GetSimpleAI_AlarmStatus_DIO");
-            if (Call("Status read", () => AIProtocol.GetSimpleAI_AlarmStatus_DIO(io, ref p, ref mode, ref doVal, ref diVal)) == 0)
+            if (CtrlCall.Run(gIO, lbResult, "Status read", () => AIProtocol.GetSimpleAI_AlarmStatus_DIO(io, ref p, ref mode, ref doVal, ref diVal)) == 0)
             {
                 lbAlarmMode.Text = (mode >= 0 && mode < alarmModeNames.Length) ? alarmModeNames[mode] : mode.ToString();
                 for (int ch = 0; ch < lbDI.Length; ch++)
-                    Lamp(lbDI[ch], ((diVal >> ch) & 1) == 1);
+                    CtrlCall.Lamp(lbDI[ch], ((diVal >> ch) & 1) == 1);
                 for (int ch = 0; ch < lbDO.Length; ch++)
-                    Lamp(lbDO[ch], ((doVal >> ch) & 1) == 1);
+                    CtrlCall.Lamp(lbDO[ch], ((doVal >> ch) & 1) == 1);
             }
 
             short alarmOn = 0;
             p = new CmdDebug("GetPIR_High_AlarmON");
-            if (Call("Alarm read", () => AIProtocol.GetPIR_High_AlarmON(io, ref p, ref alarmOn)) == 0)
-                Lamp(lbAlarm, alarmOn != 0);
+            if (CtrlCall.Run(gIO, lbResult, "Alarm read", () => AIProtocol.GetPIR_High_AlarmON(io, ref p, ref alarmOn)) == 0)
+                CtrlCall.Lamp(lbAlarm, alarmOn != 0);
 
             int lux = 0;
             p = new CmdDebug("ReadAmbientLight");
-            if (Call("Light level read", () => AIProtocol.ReadAmbientLight(io, ref p, 0, ref lux)) == 0)
+            if (CtrlCall.Run(gIO, lbResult, "Light level read", () => AIProtocol.ReadAmbientLight(io, ref p, 0, ref lux)) == 0)
                 lbLux.Text = lux.ToString();
         }
         #endregion
@@ -275,23 +273,6 @@ namespace LANNOTRA
             get { return (BuzzerBit == 1) ? 2 : 1; }
         }
 
-        private short Call(string what, Func<short> call)
-        {
-            string error;
-            short ret = CtrlCall.Run(gIO, call, out error);
-            if (ret != 0)
-                lbResult.Text = what + " failed: " + error;
-            else if (lbResult.Text.StartsWith(what + " failed"))
-                lbResult.Text = string.Empty;
-            return ret;
-        }
-
-        private static void Lamp(Label lb, bool on)
-        {
-            lb.Text = on ? "ON" : "OFF";
-            lb.BackColor = on ? onColor : offColor;
-        }
-
         /// <summary>
         /// Selects the item of an index the module holds; an index beyond the items is added as
         /// its number, so what the module holds is shown as it is.
@@ -315,25 +296,25 @@ namespace LANNOTRA
             {
                 short delay = 0;
                 CmdDebug p = new CmdDebug("GetPIR_ONDelayTime");
-                ret = Call("ON delay time read", () => DIOProtocol.GetPIR_ONDelayTime(gIO, ref p, ref delay));
+                ret = CtrlCall.Run(gIO, lbResult, "ON delay time read", () => DIOProtocol.GetPIR_ONDelayTime(gIO, ref p, ref delay));
                 if (ret == 0) Select(cboONDelay, delay); else if (first == 0) first = ret;
 
                 if (HasDetectionLevels)
                 {
                     short sensitivity = 0;
                     p = new CmdDebug("Get_PIR_Sensitivity");
-                    ret = Call("Sensitivity read", () => DIOProtocol.Get_PIR_Sensitivity(gIO, ref p, ref sensitivity));
+                    ret = CtrlCall.Run(gIO, lbResult, "Sensitivity read", () => DIOProtocol.Get_PIR_Sensitivity(gIO, ref p, ref sensitivity));
                     if (ret == 0) Select(cboSensitivity, sensitivity); else if (first == 0) first = ret;
 
                     short luminance = 0;
                     p = new CmdDebug("GetPIR_Luminance");
-                    ret = Call("Light level read", () => DIOProtocol.GetPIR_Luminance(gIO, ref p, ref luminance));
+                    ret = CtrlCall.Run(gIO, lbResult, "Light level read", () => DIOProtocol.GetPIR_Luminance(gIO, ref p, ref luminance));
                     if (ret == 0) Select(cboLuminance, luminance); else if (first == 0) first = ret;
                 }
 
                 short mode = 0;
                 p = new CmdDebug("GetPIR_BuzzerMode");
-                ret = Call("Buzzer read", () => DIOProtocol.GetPIR_BuzzerMode(gIO, ref p, ref mode));
+                ret = CtrlCall.Run(gIO, lbResult, "Buzzer read", () => DIOProtocol.GetPIR_BuzzerMode(gIO, ref p, ref mode));
                 if (ret == 0)
                 {
                     ckBuzzer.Checked = IsPIR130 ? (mode != 0) : ((mode & BuzzerBit) != 0);
@@ -369,17 +350,17 @@ namespace LANNOTRA
                     return;
                 short delay = (short)Math.Max(0, cboONDelay.SelectedIndex);
                 CmdDebug p = new CmdDebug("SetPIR_ONDelayTime");
-                if (Call("ON delay time write", () => DIOProtocol.SetPIR_ONDelayTime(gIO, ref p, delay)) != 0)
+                if (CtrlCall.Run(gIO, lbResult, "ON delay time write", () => DIOProtocol.SetPIR_ONDelayTime(gIO, ref p, delay)) != 0)
                     return;
                 if (HasDetectionLevels)
                 {
                     short sensitivity = (short)Math.Max(0, cboSensitivity.SelectedIndex);
                     p = new CmdDebug("Set_PIR_Sensitivity");
-                    if (Call("Sensitivity write", () => DIOProtocol.Set_PIR_Sensitivity(gIO, ref p, sensitivity)) != 0)
+                    if (CtrlCall.Run(gIO, lbResult, "Sensitivity write", () => DIOProtocol.Set_PIR_Sensitivity(gIO, ref p, sensitivity)) != 0)
                         return;
                     short luminance = (short)Math.Max(0, cboLuminance.SelectedIndex);
                     p = new CmdDebug("SetPIR_Luminance");
-                    if (Call("Light level write", () => DIOProtocol.SetPIR_Luminance(gIO, ref p, luminance)) != 0)
+                    if (CtrlCall.Run(gIO, lbResult, "Light level write", () => DIOProtocol.SetPIR_Luminance(gIO, ref p, luminance)) != 0)
                         return;
                 }
                 int mode = 0;
@@ -387,7 +368,7 @@ namespace LANNOTRA
                 if (ckSensorOutput != null && ckSensorOutput.Checked) mode |= SensorOutputBit;
                 short buzzer = (short)mode;
                 p = new CmdDebug("SetPIR_BuzzerMode");
-                if (Call("Buzzer write", () => DIOProtocol.SetPIR_BuzzerMode(gIO, ref p, buzzer)) != 0)
+                if (CtrlCall.Run(gIO, lbResult, "Buzzer write", () => DIOProtocol.SetPIR_BuzzerMode(gIO, ref p, buzzer)) != 0)
                     return;
                 if (ReadSettings() == 0)
                     lbResult.Text = IsOffline ? "Written to the offline command list." : "Written to the module.";

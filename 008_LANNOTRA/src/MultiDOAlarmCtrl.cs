@@ -30,8 +30,6 @@ namespace LANNOTRA
 
         private const int rowHeight = 25, nameWidth = 50, lampWidth = 70, checkWidth = 90, rangeWidth = 150, drivenWidth = 300;
 
-        private static readonly Color onColor = Color.Red, offColor = Color.DimGray;
-
         private CIO gIO;
         private bool offlineFlag = false;
 
@@ -148,7 +146,7 @@ namespace LANNOTRA
             Label lb = AddLabel(name, "OFF", x, y, lampWidth);
             lb.TextAlign = ContentAlignment.MiddleCenter;
             lb.ForeColor = Color.White;
-            lb.BackColor = offColor;
+            CtrlCall.Lamp(lb, false);
             return lb;
         }
 
@@ -190,22 +188,22 @@ namespace LANNOTRA
                 short doVal = 0;
                 byte[] doBits = new byte[Bits];
                 p = new CmdDebug("GetMulti_AI_DOStatus");
-                if (Call("DO read", () => AIProtocol.GetMulti_AI_DOStatus(gIO, ref p, ref doVal, doBits)) == 0)
+                if (CtrlCall.Run(gIO, lbResult, "DO read", () => AIProtocol.GetMulti_AI_DOStatus(gIO, ref p, ref doVal, doBits)) == 0)
                 {
                     for (int ch = 0; ch < Outputs; ch++)
-                        Lamp(lbDO[ch], doBits[ch] == 1);
+                        CtrlCall.Lamp(lbDO[ch], doBits[ch] == 1);
                 }
             }
 
             uint hiOn = 0, loOn = 0;
             byte[] hiOnBits = new byte[Bits], loOnBits = new byte[Bits];
             p = new CmdDebug("GetAIAlarmON_HiLo");
-            if (Call("Alarm state read", () => AIProtocol.GetAIAlarmON_HiLo(gIO, ref p, -1, ref hiOn, ref loOn, hiOnBits, loOnBits)) == 0)
+            if (CtrlCall.Run(gIO, lbResult, "Alarm state read", () => AIProtocol.GetAIAlarmON_HiLo(gIO, ref p, -1, ref hiOn, ref loOn, hiOnBits, loOnBits)) == 0)
             {
                 for (int ch = 0; ch < Inputs; ch++)
                 {
-                    Lamp(lbHighOn[ch], hiOnBits[ch] == 1);
-                    Lamp(lbLowOn[ch], loOnBits[ch] == 1);
+                    CtrlCall.Lamp(lbHighOn[ch], hiOnBits[ch] == 1);
+                    CtrlCall.Lamp(lbLowOn[ch], loOnBits[ch] == 1);
                 }
             }
 
@@ -220,7 +218,7 @@ namespace LANNOTRA
             ReadDrivenBy();
             ushort po = 0, sa = 0;
             CmdDebug p = new CmdDebug("GetPower_Safe_AI");
-            if (Call("Power-on / safe value read", () => AIProtocol.GetPower_Safe_AI(gIO, ref p, ref po, ref sa)) != 0)
+            if (CtrlCall.Run(gIO, lbResult, "Power-on / safe value read", () => AIProtocol.GetPower_Safe_AI(gIO, ref p, ref po, ref sa)) != 0)
                 return;
             loading = true;
             for (int ch = 0; ch < Outputs; ch++)
@@ -247,7 +245,7 @@ namespace LANNOTRA
                 byte[] hiBits = new byte[Bits], loBits = new byte[Bits];
                 short doIndex = (short)ch;
                 CmdDebug p = new CmdDebug("GetAIAlarmDOCh_HiLo");
-                if (Call("DO" + ch + " alarm read", () => AIProtocol.GetAIAlarmDOCh_HiLo(gIO, ref p, doIndex, ref hiCh, ref loCh, hiBits, loBits)) != 0)
+                if (CtrlCall.Run(gIO, lbResult, "DO" + ch + " alarm read", () => AIProtocol.GetAIAlarmDOCh_HiLo(gIO, ref p, doIndex, ref hiCh, ref loCh, hiBits, loBits)) != 0)
                     continue;
                 lbDrivenBy[ch].Text = "High: " + Channels(hiBits) + "   Low: " + Channels(loBits);
             }
@@ -281,23 +279,6 @@ namespace LANNOTRA
         private bool IsOffline
         {
             get { return offlineFlag || gIO.isOffline; }
-        }
-
-        private short Call(string what, Func<short> call)
-        {
-            string error;
-            short ret = CtrlCall.Run(gIO, call, out error);
-            if (ret != 0)
-                lbResult.Text = what + " failed: " + error;
-            else if (lbResult.Text.StartsWith(what + " failed"))
-                lbResult.Text = string.Empty;
-            return ret;
-        }
-
-        private static void Lamp(Label lb, bool on)
-        {
-            lb.Text = on ? "ON" : "OFF";
-            lb.BackColor = on ? onColor : offColor;
         }
 
         /// <summary>

@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Windows.Forms;
 
 namespace LANNOTRA
 {
@@ -7,7 +9,7 @@ namespace LANNOTRA
     /// the protocol functions. Many protocol functions index the reply before they check it, so
     /// an empty or short reply (a silent line, or offline a command the offline command list
     /// lacks) throws instead of giving a result code; Run turns that into OtherError, and Text
-    /// words a result for the control's status line.
+    /// words a result for the control's status line. Lamp shows the controls' ON/OFF lamps.
     /// </summary>
     public static class CtrlCall
     {
@@ -40,6 +42,30 @@ namespace LANNOTRA
             }
             error = (code == 0) ? string.Empty : Text(io, code);
             return code;
+        }
+
+        /// <summary>
+        /// Runs one protocol call for a control with a status line: a failure is shown there as
+        /// "what failed: error", and a success clears an earlier failure of the same call.
+        /// </summary>
+        public static short Run(CIO io, Label result, string what, Func<short> call)
+        {
+            string error;
+            short ret = Run(io, call, out error);
+            if (ret != 0)
+                result.Text = what + " failed: " + error;
+            else if (result.Text.StartsWith(what + " failed"))
+                result.Text = string.Empty;
+            return ret;
+        }
+
+        /// <summary>
+        /// Shows a lamp label ON (red) or OFF (gray).
+        /// </summary>
+        public static void Lamp(Label lb, bool on)
+        {
+            lb.Text = on ? "ON" : "OFF";
+            lb.BackColor = on ? Color.Red : Color.DimGray;
         }
 
         /// <summary>
