@@ -566,8 +566,25 @@ namespace LANNOTRA
         /// </summary>
         private short WriteChannelTypeCode(short ch, byte code)
         {
-            string title = "CH" + ch + rangeCmdName;
-            string body = string.Format("7C{0}R{1:X2}", ChannelDigits(ch), code);
+            return WriteSetting("CH" + ch + rangeCmdName, string.Format("7C{0}R{1:X2}", ChannelDigits(ch), code));
+        }
+
+        /// <summary>
+        /// $AA5VV, reply !AA; offline the CHANNEL_ENABLE_STATUS entry. VV has a hex digit per
+        /// four channels, at least two.
+        /// </summary>
+        private short WriteEnableMask(uint mask)
+        {
+            int digits = Math.Max(2, (channels + 3) / 4);
+            return WriteSetting(enableCmdName, "5" + mask.ToString("X" + digits));
+        }
+
+        /// <summary>
+        /// Sends $AA and body, reply !AA, and keeps the offline entry title in step; offline it
+        /// only writes the entry.
+        /// </summary>
+        private short WriteSetting(string title, string body)
+        {
             if (IsOffline)
                 return WriteOfflineEntry(title, body);
 
@@ -580,29 +597,6 @@ namespace LANNOTRA
                 ret = formatError;
             if (ret == 0)
                 UpdateOfflineEntry(title, body);
-            return ret;
-        }
-
-        /// <summary>
-        /// $AA5VV, reply !AA; offline the CHANNEL_ENABLE_STATUS entry. VV has a hex digit per
-        /// four channels, at least two.
-        /// </summary>
-        private short WriteEnableMask(uint mask)
-        {
-            int digits = Math.Max(2, (channels + 3) / 4);
-            string body = "5" + mask.ToString("X" + digits);
-            if (IsOffline)
-                return WriteOfflineEntry(enableCmdName, body);
-
-            CmdDebug p = new CmdDebug(enableCmdName);
-            p.cmdType = (short)Var.dType.analog_set;
-            p.cmd = string.Format("${0:X2}{1}", gIO.netAddress, body);
-            string rec = string.Empty;
-            short ret = Exchange(p, ref rec);
-            if (ret == 0 && (rec.Length < 1 || rec[0] != '!'))
-                ret = formatError;
-            if (ret == 0)
-                UpdateOfflineEntry(enableCmdName, body);
             return ret;
         }
 

@@ -270,7 +270,10 @@ namespace LANNOTRA
             return Utility.LoadIO(FileUtil.GetAppPath() + "system\\ioLib\\" + io.module.moduleDLL + ".dll", io, true);
         }
 
-        private static void OpenLine(CIO io)
+        /// <summary>
+        /// Opens the module's line at its settings (a port already open is reconfigured).
+        /// </summary>
+        internal static void OpenLine(CIO io)
         {
             io.quit = false;
             IOAPI.uart_Open(io.usePort, Var.BaudRateSelection[io.useBaudrate], (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);

@@ -69,7 +69,7 @@ namespace LANNOTRA
         /// </summary>
         public void ToRemote()
         {
-            IOAPI.uart_Open(gIO.usePort, Var.BaudRateSelection[gIO.useBaudrate], (byte)gIO.useDataBit, (byte)gIO.useParity, (byte)gIO.useStopBit);
+            frmMain.OpenLine(gIO);
             for (int i = 0; i < gIO.offlineCmdList.Count; i++)
             {
                 string record = gIO.offlineCmdList[i];
