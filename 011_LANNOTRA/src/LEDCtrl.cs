@@ -20,11 +20,6 @@ namespace LANNOTRA
         public string assemVer = string.Empty;
 
         /// <summary>
-        /// Result given when a protocol function throws (Var.ErrorCodeStr[16], "Other Error").
-        /// </summary>
-        private const short otherError = 16;
-
-        /// <summary>
         /// The display mode in which the host's data is shown.
         /// </summary>
         private const short hostMode = 2;
@@ -147,11 +142,11 @@ namespace LANNOTRA
             }
             catch (Exception)
             {
-                ret = otherError;
+                ret = CtrlCall.OtherError;
             }
             if (ret != 0)
             {
-                lbResult.Text = "Read failed: " + ErrorText(ret);
+                lbResult.Text = "Read failed: " + CtrlCall.Text(ret, false);
                 return;
             }
             int index = Array.IndexOf(modes, mode);
@@ -186,12 +181,12 @@ namespace LANNOTRA
                 }
                 catch (Exception)
                 {
-                    ret = otherError;
+                    ret = CtrlCall.OtherError;
                 }
                 if (ret != 0)
                 {
-                    lbResult.Text = "Write failed: " + ErrorText(ret);
-                    EventCenter.Raise(ErrorText(ret) + " for command " + p.cmd, "Set LED mode failed");
+                    lbResult.Text = "Write failed: " + CtrlCall.Text(ret, false);
+                    EventCenter.Raise(CtrlCall.Text(ret, false) + " for command " + p.cmd, "Set LED mode failed");
                     return;
                 }
                 ReadMode();
@@ -221,9 +216,9 @@ namespace LANNOTRA
                 }
                 catch (Exception)
                 {
-                    ret = otherError;
+                    ret = CtrlCall.OtherError;
                 }
-                lbResult.Text = (ret == 0) ? "Shown on the display." : "Write failed: " + ErrorText(ret);
+                lbResult.Text = (ret == 0) ? "Shown on the display." : "Write failed: " + CtrlCall.Text(ret, false);
             }
             finally
             {
@@ -231,12 +226,6 @@ namespace LANNOTRA
             }
         }
 
-        private static string ErrorText(short code)
-        {
-            if (code >= 0 && code < Var.ErrorCodeStr.Length)
-                return Var.ErrorCodeStr[code];
-            return "Error " + code;
-        }
         #endregion
     }
 }

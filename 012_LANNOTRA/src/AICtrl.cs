@@ -316,7 +316,7 @@ namespace LANNOTRA
                 ShowTypes();
             }
             else
-                lbResult.Text = "CH" + chIndex + " type code: " + ErrorText(ret);
+                lbResult.Text = "CH" + chIndex + " type code: " + CtrlCall.Text(ret, false);
             return useTypeCode[chIndex];
         }
 
@@ -362,7 +362,7 @@ namespace LANNOTRA
                 if (ret == 0)
                     enableMask = mask;
                 else
-                    failed = "channel enable: " + ErrorText(ret);
+                    failed = "channel enable: " + CtrlCall.Text(ret, false);
             }
 
             if (ChannelTypeAvailable)
@@ -374,7 +374,7 @@ namespace LANNOTRA
                     if (ret == 0)
                         useTypeCode[ch] = code;
                     else if (failed.Length == 0)
-                        failed = "CH" + ch + " type code: " + ErrorText(ret);
+                        failed = "CH" + ch + " type code: " + CtrlCall.Text(ret, false);
                 }
             }
             else
@@ -623,7 +623,7 @@ namespace LANNOTRA
                     {
                         short ret = WriteEnableMask(mask);
                         if (ret != 0)
-                            failed = "channel enable: " + ErrorText(ret);
+                            failed = "channel enable: " + CtrlCall.Text(ret, false);
                     }
                 }
 
@@ -636,7 +636,7 @@ namespace LANNOTRA
                             continue;
                         short ret = WriteChannelTypeCode(ch, code);
                         if (ret != 0 && failed.Length == 0)
-                            failed = "CH" + ch + " type code: " + ErrorText(ret);
+                            failed = "CH" + ch + " type code: " + CtrlCall.Text(ret, false);
                     }
                 }
 
@@ -776,13 +776,6 @@ namespace LANNOTRA
                 ckEnable[ch].Enabled = enables;
             }
             btnSet.Enabled = types || enables;
-        }
-
-        private static string ErrorText(short code)
-        {
-            if (code >= 0 && code < Var.ErrorCodeStr.Length)
-                return Var.ErrorCodeStr[code];
-            return "Error " + code;
         }
 
         private void box_Changed(object sender, EventArgs e)

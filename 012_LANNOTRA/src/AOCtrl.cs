@@ -25,11 +25,6 @@ namespace LANNOTRA
         public string assemName = string.Empty;
         public string assemVer = string.Empty;
 
-        /// <summary>
-        /// Result given when a protocol function throws (Var.ErrorCodeStr[16], "Other Error").
-        /// </summary>
-        private const short otherError = 16;
-
         private const int rowHeight = 28;
         private const int chWidth = 50, typeWidth = 170, slewWidth = 110, valueWidth = 80, buttonWidth = 60;
 
@@ -303,7 +298,7 @@ namespace LANNOTRA
 
         /// <summary>
         /// Runs a protocol function; an exception (e.g. a reply it can not parse) gives
-        /// otherError.
+        /// CtrlCall.OtherError.
         /// </summary>
         private static short Call(ProtocolCall call)
         {
@@ -313,7 +308,7 @@ namespace LANNOTRA
             }
             catch (Exception)
             {
-                return otherError;
+                return CtrlCall.OtherError;
             }
         }
 
@@ -334,7 +329,7 @@ namespace LANNOTRA
                         useSlew[ch] = slw;
                     }
                     else if (failed.Length == 0)
-                        failed = "CH" + ch + " type code: " + ErrorText(ret);
+                        failed = "CH" + ch + " type code: " + CtrlCall.Text(ret, false);
                 }
                 ShowTypes();
             }
@@ -363,7 +358,7 @@ namespace LANNOTRA
                 short ret = Call(delegate { return AOProtocol.GetPowerOn_AO(gIO, ref p, fmt, ch, ref fValue, ref lValue); });
                 txtPowerOn[ch].Text = (ret == 0) ? FormatValue(fValue, lValue) : string.Empty;
                 if (ret != 0 && failed.Length == 0)
-                    failed = "CH" + ch + " power-on value: " + ErrorText(ret);
+                    failed = "CH" + ch + " power-on value: " + CtrlCall.Text(ret, false);
                 if (IsOffline)
                     txtOutput[ch].Text = txtPowerOn[ch].Text;
 
@@ -373,7 +368,7 @@ namespace LANNOTRA
                 ret = Call(delegate { return AOProtocol.GetSafeValue_AO(gIO, ref p, fmt, ch, ref fValue, ref lValue); });
                 txtSafe[ch].Text = (ret == 0) ? FormatValue(fValue, lValue) : string.Empty;
                 if (ret != 0 && failed.Length == 0)
-                    failed = "CH" + ch + " safe value: " + ErrorText(ret);
+                    failed = "CH" + ch + " safe value: " + CtrlCall.Text(ret, false);
 
                 if (!IsOffline)
                 {
@@ -384,7 +379,7 @@ namespace LANNOTRA
                     if (ret == 0)
                         txtOutput[ch].Text = FormatValue(fValue, lValue);
                     else if (failed.Length == 0)
-                        failed = "CH" + ch + " output: " + ErrorText(ret);
+                        failed = "CH" + ch + " output: " + CtrlCall.Text(ret, false);
                 }
             }
             return failed;
@@ -555,7 +550,7 @@ namespace LANNOTRA
                     CmdDebug p = new CmdDebug(Var.CHStr(ch) + "AO_TYPE_SLEW");
                     short ret = Call(delegate { return AOProtocol.SetAOTypeSlew(gIO, ref p, ch, tt, slw); });
                     if (ret != 0 && failed.Length == 0)
-                        failed = "CH" + ch + " type code: " + ErrorText(ret);
+                        failed = "CH" + ch + " type code: " + CtrlCall.Text(ret, false);
                 }
                 ReadConfig();
                 if (failed.Length > 0)
@@ -574,8 +569,8 @@ namespace LANNOTRA
                 lbResult.Text = what + (IsOffline ? " written to the offline command list." : " written to the module.");
             else
             {
-                lbResult.Text = what + " failed: " + ErrorText(ret);
-                EventCenter.Raise(what + ": " + ErrorText(ret), "Set analog output failed");
+                lbResult.Text = what + " failed: " + CtrlCall.Text(ret, false);
+                EventCenter.Raise(what + ": " + CtrlCall.Text(ret, false), "Set analog output failed");
             }
         }
         #endregion
@@ -677,13 +672,6 @@ namespace LANNOTRA
                 btnOutput[ch].Enabled = !IsOffline;
             }
             btnSetType.Enabled = types;
-        }
-
-        private static string ErrorText(short code)
-        {
-            if (code >= 0 && code < Var.ErrorCodeStr.Length)
-                return Var.ErrorCodeStr[code];
-            return "Error " + code;
         }
 
         private void cboType_SelectedIndexChanged(object sender, EventArgs e)

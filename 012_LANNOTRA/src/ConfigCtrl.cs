@@ -342,7 +342,7 @@ namespace LANNOTRA
                 ret = 12;
             if (ret != 0)
             {
-                EventCenter.Raise(ErrorText(ret) + " for command " + p.cmd + ", reply [" + rec + "]", "Set module configuration failed");
+                EventCenter.Raise(CtrlCall.Text(ret, false) + " for command " + p.cmd + ", reply [" + rec + "]", "Set module configuration failed");
                 return ret;
             }
 
@@ -445,13 +445,6 @@ namespace LANNOTRA
             foreach (char c in cmd)
                 sum += (byte)c;
             return (sum & 0xFF).ToString("X2");
-        }
-
-        private static string ErrorText(short code)
-        {
-            if (code >= 0 && code < Var.ErrorCodeStr.Length)
-                return Var.ErrorCodeStr[code];
-            return "Error " + code;
         }
 
         private int SelectedBaudCode(int defaultCode)

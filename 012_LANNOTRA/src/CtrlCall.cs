@@ -8,8 +8,8 @@ namespace LANNOTRA
     /// How the module controls of the LC/SC/PIR windows (006) and the AI alarm panels (008) call
     /// the protocol functions. Many protocol functions index the reply before they check it, so
     /// an empty or short reply (a silent line, or offline a command the offline command list
-    /// lacks) throws instead of giving a result code; Run turns that into OtherError, and Text
-    /// words a result for the control's status line. Lamp shows the controls' ON/OFF lamps.
+    /// lacks) throws instead of giving a result code; Run turns that into OtherError. Text words
+    /// a result for the status line of every module control; Lamp shows their ON/OFF lamps.
     /// </summary>
     public static class CtrlCall
     {
@@ -73,7 +73,16 @@ namespace LANNOTRA
         /// </summary>
         public static string Text(CIO io, short code)
         {
-            if (code == OfflineNotFound && io.isOffline)
+            return Text(code, io.isOffline);
+        }
+
+        /// <summary>
+        /// The wording of a result code; offline (offline true) OfflineNotFound is worded as the
+        /// missing entry it is.
+        /// </summary>
+        public static string Text(short code, bool offline)
+        {
+            if (code == OfflineNotFound && offline)
                 return "not in the offline command list";
             if (code >= 0 && code < Var.ErrorCodeStr.Length)
                 return Var.ErrorCodeStr[code];

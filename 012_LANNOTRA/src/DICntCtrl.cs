@@ -223,7 +223,7 @@ namespace LANNOTRA
             }
             if (ret != 0)
             {
-                lbResult.Text = "Edge read failed: " + DICtrl.ErrorText(ret, IsOffline);
+                lbResult.Text = "Edge read failed: " + CtrlCall.Text(ret, IsOffline);
                 return;
             }
             loading = true;
@@ -289,7 +289,7 @@ namespace LANNOTRA
             }
             if (ret != 0)
             {
-                lbResult.Text = "Read failed: " + DICtrl.ErrorText(ret, IsOffline) + " (CH:" + ch.ToString("D2") + ")";
+                lbResult.Text = "Read failed: " + CtrlCall.Text(ret, IsOffline) + " (CH:" + ch.ToString("D2") + ")";
                 return false;
             }
             DICtrl.SetText(txtCnt[ch], count.ToString());
@@ -314,8 +314,8 @@ namespace LANNOTRA
             }
             if (ret != 0)
             {
-                lbResult.Text = "Clear failed: " + DICtrl.ErrorText(ret, IsOffline) + " (CH:" + ch.ToString("D2") + ")";
-                EventCenter.Raise(DICtrl.ErrorText(ret, IsOffline) + " for command " + p.cmd + ", reply [" + p.rec + "]", "Clear DI counter failed");
+                lbResult.Text = "Clear failed: " + CtrlCall.Text(ret, IsOffline) + " (CH:" + ch.ToString("D2") + ")";
+                EventCenter.Raise(CtrlCall.Text(ret, IsOffline) + " for command " + p.cmd + ", reply [" + p.rec + "]", "Clear DI counter failed");
                 return false;
             }
             return true;
@@ -398,8 +398,8 @@ namespace LANNOTRA
                     }
                     if (ret != 0)
                     {
-                        lbResult.Text = "Write failed: " + DICtrl.ErrorText(ret, IsOffline);
-                        EventCenter.Raise(DICtrl.ErrorText(ret, IsOffline) + " for command " + p.cmd + ", reply [" + p.rec + "]", "Set counting edge failed");
+                        lbResult.Text = "Write failed: " + CtrlCall.Text(ret, IsOffline);
+                        EventCenter.Raise(CtrlCall.Text(ret, IsOffline) + " for command " + p.cmd + ", reply [" + p.rec + "]", "Set counting edge failed");
                         return;
                     }
                     lbResult.Text = "Counting edge written to the module.";

@@ -25,16 +25,6 @@ namespace LANNOTRA
         public string assemVer = string.Empty;
 
         /// <summary>
-        /// Result given when a protocol function throws (Var.ErrorCodeStr[16], "Other Error").
-        /// </summary>
-        internal const short otherError = 16;
-
-        /// <summary>
-        /// Result of the protocol functions for a command missing from the offline command list.
-        /// </summary>
-        internal const short offlineNotFound = 15;
-
-        /// <summary>
         /// Lamp layout shared by the digital controls, as DOCtrl lays out its channel boxes: 8 per
         /// row from a left margin of 20.
         /// </summary>
@@ -148,7 +138,7 @@ namespace LANNOTRA
             }
             if (ret != 0)
             {
-                lbResult.Text = "Read failed: " + ErrorText(ret, IsOffline);
+                lbResult.Text = "Read failed: " + CtrlCall.Text(ret, IsOffline);
                 return;
             }
             ShowInputs(value, bits);
@@ -188,7 +178,7 @@ namespace LANNOTRA
             }
             if (ret != 0)
             {
-                lbResult.Text = "Read failed: " + ErrorText(ret, IsOffline);
+                lbResult.Text = "Read failed: " + CtrlCall.Text(ret, IsOffline);
                 return;
             }
             diValue = div;
@@ -272,18 +262,6 @@ namespace LANNOTRA
             return value.ToString("X8") + "h";
         }
 
-        /// <summary>
-        /// Offline, the protocol functions give 15 when the offline command list has no entry
-        /// for the command (Var.ErrorCodeStr would call it a timeout).
-        /// </summary>
-        internal static string ErrorText(short code, bool offline)
-        {
-            if (code == offlineNotFound && offline)
-                return "not in the offline command list";
-            if (code >= 0 && code < Var.ErrorCodeStr.Length)
-                return Var.ErrorCodeStr[code];
-            return "Error " + code;
-        }
         #endregion
 
         #region helpers
@@ -327,7 +305,7 @@ namespace LANNOTRA
             if (ret != 0)
             {
                 ckDIReverse.Enabled = false;
-                lbResult.Text = "Reverse flag: " + ErrorText(ret, IsOffline);
+                lbResult.Text = "Reverse flag: " + CtrlCall.Text(ret, IsOffline);
                 return;
             }
             loading = true;
@@ -363,14 +341,14 @@ namespace LANNOTRA
                     }
                     catch (Exception ex)
                     {
-                        ret = otherError;
+                        ret = CtrlCall.OtherError;
                         p.rec = ex.Message;
                     }
                     LoadReverse();
                     if (ret != 0)
                     {
-                        lbResult.Text = "Write failed: " + ErrorText(ret, IsOffline);
-                        EventCenter.Raise(ErrorText(ret, IsOffline) + " for command " + p.cmd + ", reply [" + p.rec + "]", "Set DI reverse failed");
+                        lbResult.Text = "Write failed: " + CtrlCall.Text(ret, IsOffline);
+                        EventCenter.Raise(CtrlCall.Text(ret, IsOffline) + " for command " + p.cmd + ", reply [" + p.rec + "]", "Set DI reverse failed");
                         return;
                     }
                     UpdateDI();

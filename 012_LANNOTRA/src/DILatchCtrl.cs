@@ -142,7 +142,7 @@ namespace LANNOTRA
             }
             if (ret != 0)
             {
-                lbResult.Text = "Read failed: " + DICtrl.ErrorText(ret, IsOffline);
+                lbResult.Text = "Read failed: " + CtrlCall.Text(ret, IsOffline);
                 return false;
             }
             return true;
@@ -172,8 +172,8 @@ namespace LANNOTRA
                     }
                     if (ret != 0)
                     {
-                        lbResult.Text = "Clear failed: " + DICtrl.ErrorText(ret, IsOffline);
-                        EventCenter.Raise(DICtrl.ErrorText(ret, IsOffline) + " for command " + p.cmd + ", reply [" + p.rec + "]", "Clear DI latch failed");
+                        lbResult.Text = "Clear failed: " + CtrlCall.Text(ret, IsOffline);
+                        EventCenter.Raise(CtrlCall.Text(ret, IsOffline) + " for command " + p.cmd + ", reply [" + p.rec + "]", "Clear DI latch failed");
                         return;
                     }
                     lbResult.Text = "Latches cleared.";

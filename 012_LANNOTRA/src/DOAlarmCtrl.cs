@@ -134,11 +134,11 @@ namespace LANNOTRA
             catch (Exception ex)
             {
                 lbResult.Text = "Read failed: " + ex.Message;
-                return DICtrl.otherError;
+                return CtrlCall.OtherError;
             }
             if (ret != 0)
             {
-                lbResult.Text = "Read failed: " + DICtrl.ErrorText(ret, IsOffline);
+                lbResult.Text = "Read failed: " + CtrlCall.Text(ret, IsOffline);
                 return ret;
             }
             for (int i = 0; i < doCh; i++)
@@ -200,8 +200,8 @@ namespace LANNOTRA
                     }
                     if (ret != 0)
                     {
-                        lbResult.Text = "Write failed: " + DICtrl.ErrorText(ret, IsOffline);
-                        EventCenter.Raise(DICtrl.ErrorText(ret, IsOffline) + " for command " + p.cmd + ", reply [" + p.rec + "]", "Set power on / safe value failed");
+                        lbResult.Text = "Write failed: " + CtrlCall.Text(ret, IsOffline);
+                        EventCenter.Raise(CtrlCall.Text(ret, IsOffline) + " for command " + p.cmd + ", reply [" + p.rec + "]", "Set power on / safe value failed");
                         return;
                     }
                     if (GetPowerOnSafeConfig() == 0)

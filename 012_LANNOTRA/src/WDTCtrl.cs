@@ -17,16 +17,6 @@ namespace LANNOTRA
         public string assemName = string.Empty;
         public string assemVer = string.Empty;
 
-        /// <summary>
-        /// Result given when a protocol function throws (Var.ErrorCodeStr[16], "Other Error").
-        /// </summary>
-        private const short otherError = 16;
-
-        /// <summary>
-        /// Result of the protocol functions for a command missing from the offline command list.
-        /// </summary>
-        private const short offlineNotFound = 15;
-
         private const int rowHeight = 32, labelWidth = 110;
 
         private CIO gIO;
@@ -150,12 +140,12 @@ namespace LANNOTRA
                 // E.g. offline without an offline command list, where the function has no reply
                 // to parse.
                 lbResult.Text = "Read failed: " + ex.Message;
-                return otherError;
+                return CtrlCall.OtherError;
             }
 
             if (ret != 0)
             {
-                lbResult.Text = "Read failed: " + ErrorText(ret);
+                lbResult.Text = "Read failed: " + CtrlCall.Text(ret, IsOffline);
                 return ret;
             }
 
@@ -221,19 +211,6 @@ namespace LANNOTRA
             }
         }
 
-        /// <summary>
-        /// Offline, the protocol functions give 15 when the offline command list has no entry
-        /// for the command (Var.ErrorCodeStr would call it a timeout).
-        /// </summary>
-        private string ErrorText(short code)
-        {
-            if (code == offlineNotFound && IsOffline)
-                return "not in the offline command list";
-            if (code >= 0 && code < Var.ErrorCodeStr.Length)
-                return Var.ErrorCodeStr[code];
-            return "Error " + code;
-        }
-
         private void box_Changed(object sender, EventArgs e)
         {
             if (loading)
@@ -269,8 +246,8 @@ namespace LANNOTRA
 
                     if (ret != 0)
                     {
-                        lbResult.Text = "Write failed: " + ErrorText(ret);
-                        EventCenter.Raise(ErrorText(ret) + " for command " + p.cmd + ", reply [" + p.rec + "]", "Set host watchdog failed");
+                        lbResult.Text = "Write failed: " + CtrlCall.Text(ret, IsOffline);
+                        EventCenter.Raise(CtrlCall.Text(ret, IsOffline) + " for command " + p.cmd + ", reply [" + p.rec + "]", "Set host watchdog failed");
                         return;
                     }
 

@@ -24,11 +24,6 @@ namespace LANNOTRA
         public string assemName = string.Empty;
         public string assemVer = string.Empty;
 
-        /// <summary>
-        /// Result given when a protocol function throws (Var.ErrorCodeStr[16], "Other Error").
-        /// </summary>
-        private const short otherError = 16;
-
         private static readonly string[] modeText = { "Disable", "Momentary", "Latch" };
 
         private const int rowHeight = 28, labelWidth = 90, boxWidth = 100;
@@ -237,7 +232,7 @@ namespace LANNOTRA
             {
                 // An empty reply (offline without the SET_ALARM_STATUS entry) makes the function
                 // read past it.
-                return otherError;
+                return CtrlCall.OtherError;
             }
         }
 
@@ -251,7 +246,7 @@ namespace LANNOTRA
             if (ret == 0)
                 ShowMode(mode);
             else
-                failed = "alarm mode: " + ErrorText(ret);
+                failed = "alarm mode: " + CtrlCall.Text(ret, false);
 
             loading = true;
             try
@@ -263,12 +258,12 @@ namespace LANNOTRA
                     if (ret == 0)
                         txtHigh[i].Text = high.ToString(Var.provider);
                     else if (failed.Length == 0)
-                        failed = lbCh[i].Text + " high limit: " + ErrorText(ret);
+                        failed = lbCh[i].Text + " high limit: " + CtrlCall.Text(ret, false);
                     ret = ReadLimit(alarmChannels[i], (short)Var.alarmHiLo.Low, ref low);
                     if (ret == 0)
                         txtLow[i].Text = low.ToString(Var.provider);
                     else if (failed.Length == 0)
-                        failed = lbCh[i].Text + " low limit: " + ErrorText(ret);
+                        failed = lbCh[i].Text + " low limit: " + CtrlCall.Text(ret, false);
                 }
             }
             finally
@@ -288,7 +283,7 @@ namespace LANNOTRA
             }
             catch (Exception)
             {
-                return otherError;
+                return CtrlCall.OtherError;
             }
         }
 
@@ -320,10 +315,10 @@ namespace LANNOTRA
                     short ch = alarmChannels[i];
                     ret = WriteLimit(ch, (short)Var.alarmHiLo.High, Utility.Str2Float(txtHigh[i].Text));
                     if (ret != 0 && failed.Length == 0)
-                        failed = lbCh[i].Text + " high limit: " + ErrorText(ret);
+                        failed = lbCh[i].Text + " high limit: " + CtrlCall.Text(ret, false);
                     ret = WriteLimit(ch, (short)Var.alarmHiLo.Low, Utility.Str2Float(txtLow[i].Text));
                     if (ret != 0 && failed.Length == 0)
-                        failed = lbCh[i].Text + " low limit: " + ErrorText(ret);
+                        failed = lbCh[i].Text + " low limit: " + CtrlCall.Text(ret, false);
                 }
 
                 CmdDebug p = new CmdDebug("ALARM_STATUS");
@@ -344,10 +339,10 @@ namespace LANNOTRA
                 }
                 catch (Exception)
                 {
-                    ret = otherError;
+                    ret = CtrlCall.OtherError;
                 }
                 if (ret != 0 && failed.Length == 0)
-                    failed = "alarm mode: " + ErrorText(ret);
+                    failed = "alarm mode: " + CtrlCall.Text(ret, false);
 
                 ReadConfig();
                 if (failed.Length > 0)
@@ -373,7 +368,7 @@ namespace LANNOTRA
             }
             catch (Exception)
             {
-                return otherError;
+                return CtrlCall.OtherError;
             }
         }
 
@@ -396,9 +391,9 @@ namespace LANNOTRA
                 }
                 catch (Exception)
                 {
-                    ret = otherError;
+                    ret = CtrlCall.OtherError;
                 }
-                lbResult.Text = (ret == 0) ? "Alarm latch cleared." : "Clear latch failed: " + ErrorText(ret);
+                lbResult.Text = (ret == 0) ? "Alarm latch cleared." : "Clear latch failed: " + CtrlCall.Text(ret, false);
             }
             finally
             {
@@ -426,13 +421,6 @@ namespace LANNOTRA
             {
                 loading = false;
             }
-        }
-
-        private static string ErrorText(short code)
-        {
-            if (code >= 0 && code < Var.ErrorCodeStr.Length)
-                return Var.ErrorCodeStr[code];
-            return "Error " + code;
         }
 
         private void box_Changed(object sender, EventArgs e)

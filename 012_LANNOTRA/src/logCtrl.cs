@@ -16,16 +16,6 @@ namespace LANNOTRA
     public class logCtrl : System.Windows.Forms.UserControl
     {
         /// <summary>
-        /// Result given when a protocol function throws (Var.ErrorCodeStr[16], "Other Error").
-        /// </summary>
-        private const short otherError = 16;
-
-        /// <summary>
-        /// Result of the protocol functions for a command missing from the offline command list.
-        /// </summary>
-        private const short offlineNotFound = 15;
-
-        /// <summary>
         /// Times as the module's replies carry them and as the protocol layer describes them.
         /// </summary>
         private const string timeFormat = "yyyy/MM/dd HH:mm:ss";
@@ -222,29 +212,16 @@ namespace LANNOTRA
             try
             {
                 ret = call();
-                reason = ErrorText(ret);
+                reason = CtrlCall.Text(ret, IsOffline);
             }
             catch (Exception ex)
             {
-                ret = otherError;
+                ret = CtrlCall.OtherError;
                 reason = ex.Message;
             }
             if (ret != 0)
                 failed += (failed.Length > 0 ? "; " : string.Empty) + what + " (" + reason + ")";
             return ret;
-        }
-
-        /// <summary>
-        /// Offline, the protocol functions give 15 when the offline command list has no entry
-        /// for the command (Var.ErrorCodeStr would call it a timeout).
-        /// </summary>
-        private string ErrorText(short code)
-        {
-            if (code == offlineNotFound && IsOffline)
-                return "not in the offline command list";
-            if (code >= 0 && code < Var.ErrorCodeStr.Length)
-                return Var.ErrorCodeStr[code];
-            return "Error " + code;
         }
 
         private static string TimeText(short year, short month, short day, short hour, short minute, short second)
