@@ -256,6 +256,9 @@ class Module:
                 self.do = int(rest, 16)
                 return '>'
         elif lead == '~':
+            if rest in ('0', '1'):  # the module status, which ~AA1 resets
+                self.settings['ST'] = self.settings.get('ST', '00') if rest == '0' else '00'
+                return '!' + aa + (self.settings['ST'] if rest == '0' else '')
             if rest == '2':
                 return '!' + aa + self.wdt
             if rest[:1] == '3' and len(rest) >= 4:

@@ -143,8 +143,11 @@ public class RemoteConfigTests : IClassFixture<StandIn>
                 ChooseFile(dlg, list);
                 Assert.Null(dlg.io);
                 Assert.False(StartTests.Find<TextBox>(dlg, "txtComment").Visible);
+                Assert.EndsWith("is not a module configuration file", StartTests.Find<StatusBar>(dlg, "statusBar").Text);
 
                 ChooseFile(dlg, file);
+                // The line's data format is the file's (N81), for the window to open the line with.
+                Assert.Equal(new object[] { (short)8, (short)1, (short)0 }, new object[] { dlg.io.useDataBit, dlg.io.useStopBit, dlg.io.useParity });
                 Assert.Equal("Logger of the boiler room\r\n", StartTests.Find<TextBox>(dlg, "txtComment").Text);
                 StartTests.Click(dlg, "btnOK");
                 frmDL10 window = Application.OpenForms.OfType<frmDL10>().Single();

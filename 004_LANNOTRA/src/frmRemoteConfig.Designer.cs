@@ -779,6 +779,11 @@ namespace LANNOTRA
 					ioT.isOffline = true;
 					ioT = OffLineIO.GetOfflineIOFromFile(ioT, Document.remoteConfigPath,configFile, ref resultStr);
 					io = ioT;
+					if(io == null)
+					{
+						statusBar.Text = resultStr;
+						return;
+					}
 					io.usePort = Convert.ToInt16(cboComport.Text.Substring(3));
 
 					if(Utility.Debug == true)

@@ -45,6 +45,9 @@ namespace LANNOTRA
                 io.useBaudrate = Convert.ToInt32(name[n - 4].Substring(1), 16);
                 io.useChecksum = Convert.ToInt16(name[n - 3].Substring(1));
                 io.parityIndex = (short)Array.IndexOf(Var.parityFormatStr, name[n - 2]);
+                io.useDataBit = 8;
+                io.useStopBit = (short)(io.parityIndex == 1 ? 2 : 1);
+                io.useParity = (short)(io.parityIndex == 2 ? 2 : io.parityIndex == 3 ? 1 : 0);
                 io.useProtocol = Convert.ToInt16(name[n - 1].Substring(1));
                 Document.LoadModuleINI(io.module.ID, ref io);
             }

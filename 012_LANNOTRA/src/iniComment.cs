@@ -63,16 +63,20 @@ namespace LANNOTRA
 
         /// <summary>
         /// Writes the configuration to the I/O module on the chosen COM port: each offline command
-        /// is sent, in order, as its DCON command to address 00, where a module wired for its
-        /// initial settings (INIT) answers. The first one that fails stops the writing; the
+        /// graded "F" (the others read, or are marked failed) is sent, in order, as its DCON
+        /// command to address 00, where a module wired for its initial settings (INIT) answers. The first one that fails stops the writing; the
         /// transport reports it.
         /// </summary>
         public void ToRemote()
         {
-            frmMain.OpenLine(gIO);
+            // A module with INIT* wired to GND answers at address 00, 9600 baud, N,8,1, no checksum.
+            CIO init = new CIO(gIO) { useProtocol = 0, netAddress = 0, useBaudrate = 6, useChecksum = 0, useParity = 0, useDataBit = 8, useStopBit = 1, parityIndex = 0 };
+            frmMain.OpenLine(init);
             for (int i = 0; i < gIO.offlineCmdList.Count; i++)
             {
                 string record = gIO.offlineCmdList[i];
+                if (!record.EndsWith("F"))
+                    continue;
                 CmdDebug p = new CmdDebug(gIO.offlineTitleList[i]);
                 p.cmdType = (short)Var.dType.digital_set;
                 p.cmd = gIO.ToDCON(record);
@@ -80,7 +84,7 @@ namespace LANNOTRA
                 short readCnt = 0, wT = 0;
                 // The record's last three characters hold the reply's lead character in hex.
                 char reply = Convert.ToChar(Convert.ToByte(record.Substring(record.Length - 3, 2), 16));
-                if (IOAPI.doDCONCmd(gIO, p, ref readCnt, p.cmd, ref rec, ref wT) != Var.LANNOTRA_SUCCESS || !rec.StartsWith(reply.ToString()))
+                if (IOAPI.doDCONCmd(init, p, ref readCnt, p.cmd, ref rec, ref wT) != Var.LANNOTRA_SUCCESS || !rec.StartsWith(reply.ToString()))
                     return;
             }
             EventCenter.OnIOConfigEvent(gIO, 0, "Configurations written to the I/O module on COM" + gIO.usePort, "OK");
