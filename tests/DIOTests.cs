@@ -175,6 +175,26 @@ public class DIOTests : IClassFixture<StandIn>
         }
     }
 
+    [Fact]
+    public void OverModbus_TheHostWatchdogSwitchedOnInTheWindow_ReadsBackOn()
+    {
+        frmMain main = new frmMain();
+        try
+        {
+            Assert.Equal(1, main.Search(Options(DIO, true)));
+            main.OpenModule(main.ioList[0]);
+            Form window = Application.OpenForms.OfType<UI_DIO>().Last();
+            StartTests.Find<CheckBox>(window, "ckEnable").Checked = true;
+            StartTests.Click(window, "btnSet");
+            Assert.True(StartTests.Find<CheckBox>(window, "ckEnable").Checked);
+            window.Close();
+        }
+        finally
+        {
+            Close(main);
+        }
+    }
+
     static Form Open(frmMain main, short address, string id, out IPlugin plugin)
     {
         Assert.Equal(1, main.Search(Options(address, false)));

@@ -79,6 +79,7 @@ namespace LANNOTRA
                     Add(io, "READ_DI", "01 02 00 00 00 08", "01 02 01 00");
                     Add(io, "READ_DO", "01 01 00 00 00 08", "01 01 01 00");
                     Add(io, "WRITE_DO", "01 0F 00 00 00 08 01 00", "01 0F 00 00 00 08");
+                    Add(io, "WDT_ENABLE", "01 01 01 04 00 01", "01 01 01 00");
                     break;
                 case 'C':
                     Add(io, "READ_COUNTER", "01 04 00 00 00 04", "01 04 08" + Zeros(8));

@@ -118,7 +118,9 @@ namespace LANNOTRA
             Utility.PluginOpened += opened;
 
             pollTimer.Interval = 100;
-            pollTimer.Tick += delegate { Poll(); };
+            // Mono's loop fires a timer that is due before it paints: a pass longer than the
+            // interval would start the next at once. The interval counts from a pass's end.
+            pollTimer.Tick += delegate { pollTimer.Stop(); Poll(); pollTimer.Start(); };
             pollTimer.Start();
             Disposed += delegate { pollTimer.Stop(); Utility.PluginOpened -= opened; };
             if (cboPort.Items.Count > 0) cboPort.SelectedIndex = 0;
