@@ -834,8 +834,8 @@ class Module:
         self.thermistor = thermistor(self.id)
         if self.thermistor:
             self.type_code = 0x00
-        elif self.kind == 'O':
-            self.type_code = 0x33
+        elif self.kind == 'O':  # -10 to +10 V, or 0 to 10 V where the model's window offers no 33h
+            self.type_code = 0x32 if self.id in ('7021', '7021P', '7022', '87026', 'LC221', 'LC223', '87028V') else 0x33
         self.ranges = {}          # input channel -> type code ($AA7CiRrr)
         self.enabled = (1 << self.channels) - 1
         self.alarm = 0            # 0 disabled, 1 momentary, 2 latch
@@ -853,7 +853,7 @@ class Module:
         return t * 1.8 + 32 if self.unit == 'F' else t
 
     def range_of(self, ch):
-        return self.ranges.get(ch, 0x60 if self.thermistor else self.type_code)
+        return self.ranges.get(ch, 0x60 if self.thermistor else 0x08 if self.kind == 'O' else self.type_code)
 
     def out_range(self, ch):
         """An output channel's range; $AA9N gives it as the offset in the output ranges (30h)."""
@@ -874,7 +874,9 @@ class Module:
         """The commands of analog input and output modules; None for any other."""
         hexdigits = rest != '' and all(c in '0123456789ABCDEF' for c in rest)
         if self.kind == 'O':
-            return self.analog_output(aa, lead, rest, hexdigits)
+            out = self.analog_output(aa, lead, rest, hexdigits)
+            if out is not None or lead != '$' or '026' not in self.id:
+                return out  # an AO module with inputs (87026P) answers their '$' commands below
         if lead == '#' and hexdigits and len(rest) in (1, 2):
             ch = int(rest, 16)
             return '>' + self.formatted(self.ai(ch), self.range_of(ch), '%+07.2f' if self.thermistor else '%+07.3f')
@@ -959,6 +961,10 @@ class Module:
         """Outputs: #AAN(data) in the data format, $AA6N the last output and $AA8N the output
         read back, $AA4N / ~AA5N take the present output as power-on / safe value, $AA7N /
         ~AA4N read them, $AA9N(TS) a channel's range and slew rate."""
+        if self.id.startswith('7021'):  # one output: #AA(data), $AA6, ~AA4, ... with no channel digit
+            if lead == '#':
+                return self.write_output(aa, 0, from_count(int(rest, 16) << 4, self.out_range(0)) if len(rest) == 3 else float(rest))
+            rest += '0' if len(rest) == 1 else ''
         ch = int(rest[1], 16) if len(rest) > 1 and rest[1] in '0123456789ABCDEF' else 0
         if lead == '#' and len(rest) == 5 and hexdigits:
             ch = int(rest[0], 16)
@@ -979,6 +985,8 @@ class Module:
         if lead == '$' and rest[:1] == '9' and hexdigits:
             if len(rest) == 2:
                 tt, slew = self.ao_range.get(ch, [self.type_code, 0])
+                if self.id == '87026P':  # the whole code, two digits
+                    return '!%s%02X%X' % (aa, self.out_range(ch), slew)
                 return '!%s%X%X' % (aa, tt % 48 & 0xF, slew)
             if len(rest) in (4, 5):
                 self.ao_range[ch] = [int(rest[2:-1], 16), int(rest[-1], 16)]

@@ -26,7 +26,15 @@ namespace LANNOTRA
         public string assemVer = string.Empty;
 
         private const int rowHeight = 28;
-        private const int chWidth = 50, typeWidth = 170, slewWidth = 110, valueWidth = 80, buttonWidth = 60;
+        private const int chWidth = 50, slewWidth = 110, valueWidth = 80, buttonWidth = 60;
+
+        /// <summary>
+        /// Narrower where the slew column follows, so that a row fits the window's tab.
+        /// </summary>
+        private int typeWidth
+        {
+            get { return multiTypeCode ? 140 : 170; }
+        }
 
         private CIO gIO;
         private bool offlineFlag = false;
@@ -558,7 +566,7 @@ namespace LANNOTRA
                     lbResult.Text = "Write failed, " + failed;
                     EventCenter.Raise(failed, "Set analog output type failed");
                 }
-                else
+                else if (lbResult.Text.Length == 0)
                     lbResult.Text = IsOffline ? "Written to the offline command list." : "Written to the module.";
             });
         }
