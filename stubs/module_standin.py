@@ -17,12 +17,16 @@ range and slew rate (an output beyond its range is refused); a thermistor module
 driving outputs 0-3.
 It also plays the leakage detectors (LC291, iSN101), the LC305's five inputs and the smart
 controllers' (LC104, SC4104, SC6104) temperature.
+A 752x converter keeps its ports' settings, an RU-87 unit what it keeps for its slots' cards,
+the 87089 its trigger time and vibrating-wire readings, a tSL module its registers (input
+registers read the same ones).
 
 Usage: module_standin.py AA/ID[/cs][/bad][/init] ...
   AA   the module's address in hex, ID its model name (7017, 7060, ...)
   cs   the module starts with its DCON checksum enabled
   init the module's INIT pin is wired: it also answers DCON at address 00
   bad  the module spoils the checksum or CRC of every reply (a faulty line)
+  an RU-87 unit's other parts name the cards in its slots, from slot 0 (51/RU-87P4/87017/87024)
 """
 import math
 import os
@@ -76,7 +80,11 @@ def hexw(value, n):
 
 def kind(mid):
     """'A' analog input, 'O' analog output, 'D' digital I/O, 'C' counter, 'S' a sensor or data
-    logger (humidity, temperature, ...), by the model name."""
+    logger (humidity, temperature, ...), by the model name; 'N' a 752x converter, 'R' an RU-87
+    unit, 'V' the 87089 (vibrating wire), 'L' a tSL module."""
+    for prefix, unit in (('752', 'N'), ('RU-87', 'R'), ('87089', 'V'), ('tSL', 'L')):
+        if mid.startswith(prefix):
+            return unit
     if mid.startswith(('DL', 'CL', 'iSN', 'PIR')):
         return 'S'
     if mid.startswith(('LC', 'SC')):  # lighting and smart controllers; the LC22x drive an AO
@@ -156,6 +164,7 @@ class Module:
         self.dio = DIO_MODELS.get(self.id) if self.kind == 'D' else None
         self.dio_init()
         self.analog_state()
+        self.unit_state([p for p in parts[2:] if p not in ('cs', 'bad', 'init')])
 
     def ai(self, ch):
         """The value of input channel ch. A sensor's channels are humidity (%), temperature (C
@@ -190,6 +199,10 @@ class Module:
         reply = self.counter_dcon(aa, lead, rest) if self.kind == 'C' else None
         if reply is not None:
             return reply
+        units = {'N': self.converter, 'R': self.ru87, 'V': self.vibrating_wire}
+        reply = units[self.kind](aa, lead, rest) if self.kind in units else None
+        if reply is not None:
+            return reply
         hexdigits = all(c in '0123456789ABCDEFabcdef' for c in rest)
         out = self.analog(aa, lead, rest) if self.kind in 'AO' else None
         if out:
@@ -220,8 +233,6 @@ class Module:
                     self.settings['VS'] = rest[2]
                     return '!' + aa
                 return '!' + aa + self.settings.get('VS', '0')
-            if rest[:1] == 'B' and len(rest) == 2:
-                return '!' + aa + '115200'
         elif lead == '%' and len(rest) == 8:
             new, tt, cc, ff = (int(rest[i:i + 2], 16) for i in (0, 2, 4, 6))
             self.addr, self.type_code, self.baud_code = new, tt, cc
@@ -308,6 +319,112 @@ class Module:
                     return '!' + aa
                 return '!' + aa + self.settings.get(code, SENSOR_SETTINGS[code])
         return '?' + aa
+
+    # ---------------- 752x converters, RU-87 units, the 87089 ----------------
+    def unit_state(self, cards):
+        """A 752x converter's COM1 and COM2 settings (by the commands' port digit, 1 or 0), alias
+        and delimiter; an RU-87 unit's slots (RU-87P4: four), each with the card plugged in (named
+        after the unit in its spec, e.g. 51/RU-87P4/87017/87024) and what the unit keeps for it:
+        card ID and firmware in EEPROM, hot-swap commands, their flag; its DIP switches (off)."""
+        self.ports = {fun: {'B': '9600', 'D': '8', 'P': '0', 'O': '1', 'T': '0'} for fun in '01'}
+        self.alias, self.delimiter = self.id, ':'
+        n = int(self.id[-1]) if self.kind == 'R' else 0
+        self.slots = [{'card': (cards + [''] * n)[s], 'id': '', 'firm': 0, 'cmds': [], 'flag': 0}
+                      for s in range(n)]
+        self.dip = 0
+
+    def converter(self, aa, lead, rest):
+        """A 752x converter: $AAB, D, P, O and T with a port digit (baud rate, data bits, parity,
+        stop bits, end char) read or set that port's setting; $AA7/$AA6 its alias, $AAD/$AAC
+        its delimiter."""
+        if lead != '$' or rest == '':
+            return None
+        if rest[0] in 'BDPOT' and rest[1:2] in ('0', '1'):
+            port = self.ports[rest[1]]
+            if len(rest) == 2:
+                return '!' + aa + port[rest[0]]
+            if not rest[2:].isdigit():
+                return '?' + aa
+            port[rest[0]] = rest[2:]
+            return '!' + aa
+        if rest in ('7', 'D'):
+            return '!' + aa + (self.alias if rest == '7' else self.delimiter)
+        if rest[0] in '6C':
+            if rest[0] == '6':
+                self.alias = rest[1:]
+            else:
+                self.delimiter = rest[1:]
+            return '!' + aa
+        return None
+
+    def ru87(self, aa, lead, rest):
+        """An RU-87 unit: ~AAH<c><slot> and ~AACF<slot> read or set what it keeps for a slot
+        (HN the card, HF its firmware, HZ 01 with a card; HO/HM the EEPROM card ID, CF the EEPROM
+        firmware HHLL, read as HH.LL; HC/HR store a hot-swap command, length + command + sum, HG
+        reads one back with its sum, HR flag and the HS/HE flag; HT counts them or cuts them to
+        a count); $AAL its DIP switches (1 = off), $AAE its continuous mode."""
+        if lead == '$' and rest == 'L':
+            return '!%s%02X' % (aa, ~self.dip & 0xFF)
+        if lead == '$' and rest[:1] == 'E' and len(rest) == 2:
+            self.settings['E'] = rest[1]
+            return '!' + aa
+        m = re.match(r'^(H[NFZOMSETCRG]|CF)([0-9A-F])(.*)$', rest) if lead == '~' else None
+        if not m or int(m.group(2), 16) >= len(self.slots):
+            return None
+        code, slot, arg = m.group(1), self.slots[int(m.group(2), 16)], m.group(3)
+        try:
+            if code in ('HN', 'HM'):
+                return '!' + aa + slot['card' if code == 'HN' else 'id']
+            if code in ('HF', 'CF') and arg == '':
+                firm = slot['firm'] if code == 'CF' else 0x0100 if slot['card'] else 0
+                return '!%s%02X.%02X' % (aa, firm >> 8, firm & 0xFF)
+            if code == 'HZ':
+                return '!%s%02X' % (aa, 1 if slot['card'] else 0)
+            if code == 'HT' and arg == '':
+                return '!%s%02X' % (aa, len(slot['cmds']))
+            if code == 'HG':
+                text, resend = slot['cmds'][int(arg, 16)]
+                return '!%s%02X%s%02X%d%d' % (aa, len(text), text, sum(text.encode('ascii')) & 0xFF, resend, slot['flag'])
+            if code in ('HC', 'HR'):
+                n, body, total = int(arg[:2], 16), arg[2:-2], int(arg[-2:], 16)
+                text = chr(int(body[:2], 16)) + body[2:-3] + chr(int(body[-3:-1], 16)) + body[-1]
+                if n != len(text) or sum(text.encode('ascii')) & 0xFF != total:
+                    return '?' + aa
+                slot['cmds'].append((text, int(code == 'HR')))
+            elif code in ('HS', 'HE'):
+                slot['flag'] = int(code == 'HS')
+            elif code == 'HT':
+                del slot['cmds'][int(arg, 16):]
+            elif code == 'HO':
+                slot['id'] = arg
+            elif code == 'CF':
+                slot['firm'] = int(arg, 16)
+            else:
+                return '?' + aa
+        except (ValueError, IndexError):
+            return '?' + aa
+        return '!' + aa
+
+    def vibrating_wire(self, aa, lead, rest):
+        """The 87089: $AAG reads or sets the trigger time ($AAVS, the frequency index, is kept
+        as on any module); #AAF0bc, #AAT0bc, #AAT1bc and #AAO0bc read board b's channel c: the
+        wire's frequency, its thermistor's and RTD's temperature, the thermistor's resistance
+        (3 kOhm at 25 C)."""
+        if lead == '$' and rest[:1] == 'G' and len(rest) in (1, 3):
+            if rest == 'G':
+                return '!' + aa + self.settings.get('G', '00')
+            self.settings['G'] = rest[1:]
+            return '!' + aa
+        m = re.match(r'^(F0|T0|T1|O0)([0-9A-F])([0-9A-F])$', rest) if lead == '#' else None
+        if not m:
+            return None
+        board, ch = int(m.group(2), 16), int(m.group(3), 16)
+        t = self.temps.get(ch, 25.0)
+        if m.group(1) == 'F0':
+            return '!%s%08.2f' % (aa, 800 + 100 * board + 25 * ch)
+        if m.group(1) == 'O0':
+            return '!%s%09.2f' % (aa, 3000 * math.exp(3950 * (1 / (t + 273.15) - 1 / 298.15)))
+        return '!%s%+08.2f' % (aa, t)
 
     # ---------------- LC/SC controllers, PIR sensors, AI alarm panels ----------------
     def controller(self, lead, aa, rest):
@@ -1003,7 +1120,7 @@ class Module:
                 for i, b in enumerate(bits):
                     out[i // 8] |= b << (i % 8)
                 return bytes([fc, len(out)]) + bytes(out)
-            regs = [self.holding.get(start + i, 0) if fc == 3 else self.count_of(self.ai(start + i)) for i in range(count)]
+            regs = [self.holding.get(start + i, 0) if fc == 3 or self.kind == 'L' else self.count_of(self.ai(start + i)) for i in range(count)]
             return bytes([fc, 2 * count]) + b''.join(r.to_bytes(2, 'big') for r in regs)
         if fc == 5 and len(data) == 4:
             self.set_coil(words(data)[0], data[2] == 0xFF)

@@ -86,36 +86,58 @@ public class ProtocolTests : IClassFixture<StandIn>
     }
 
     [Fact]
-    public void OneExchangeOfEachOtherProtocol()
+    public void Converter_PortBaudRate_SetReadsBack()
     {
+        CIO io = StandIn.Module("7521", 0x50, 0);
         CmdDebug p = new CmdDebug("");
-        CIO cf = StandIn.Module("7080", 8, 0);
-        cf.module.cfCh = 2;
-        cf.module.piPattern = new PIChPattern[2];
-        int counter = 0;
-        Assert.Equal(0, CFProtocol.GetCounter_Freq_CF(cf, ref p, 0, 0, ref counter));
-        Assert.True(counter > 0);
-
         int baud = 0;
-        Assert.Equal(0, I752NProtocol.GetCOMBaud(StandIn.Module("7521", 0x17, 0), ref p, 1, ref baud));
-        Assert.Equal(115200, baud);
+        Assert.Equal(0, I752NProtocol.SetCOMBaud(io, ref p, 1, 19200));
+        Assert.Equal(0, I752NProtocol.GetCOMBaud(io, ref p, 1, ref baud));
+        Assert.Equal(19200, baud);
+        Assert.Equal(0, I752NProtocol.GetCOMBaud(io, ref p, 2, ref baud));
+        Assert.Equal(9600, baud);
+    }
 
-        CIO ru = StandIn.Module("87P4", 7, 0);
-        ru.module.moduleType = (short)ModuleType.RU87P2R;
-        short reset = 0, index = 0;
-        Assert.Equal(0, RU87Protocol.SetHotSwapIOResetTime(ru, ref p, 0x10));
-        Assert.Equal(0, RU87Protocol.GetHotSwapIOResetTime(ru, ref p, ref reset));
-        Assert.Equal(0x10, reset);
-        Assert.Equal(0, VWProtocol.SetVW_FreqIndex(ru, ref p, 3));
-        Assert.Equal(0, VWProtocol.GetVW_FreqIndex(ru, ref p, ref index));
-        Assert.Equal(3, index);
+    [Fact]
+    public void RU87_HotSwapCommand_OfASavedUnit_StoredAndReadBack()
+    {
+        string path = System.IO.Path.GetTempFileName();
+        System.IO.File.WriteAllText(path, "COM9;RU-87P4:[0,0,0,0,0,0];81[51h];115200;Disable;N,8,1;Remote I/O;[DCON];A1.0;0\n");
+        SearchInfo list = new SearchInfo();
+        Assert.True(list.Load(path));
+        System.IO.File.Delete(path);
+        CIO ru = list.fileIOList[0];
+        CmdDebug p = new CmdDebug("");
+        short status = -1, length = 0;
+        string cmd = string.Empty;
+        byte sum = 0;
+        Assert.Equal(0, RU87Protocol.SetHotSwapSlotCmd(ru, ref p, 1, 0, "2401M2A0"));
+        Assert.Equal(0, RU87Protocol.GetHotSwapSlotCMD(ru, ref p, 1, 0, ref status, ref cmd, ref sum, ref length));
+        Assert.Equal("2401M2A0", cmd);
+        Assert.Equal(6, length);
+    }
 
-        CIO sl = StandIn.Module("tSL", 1, 0);
+    [Fact]
+    public void VibratingWire_TriggerTime_SetReadsBack()
+    {
+        CIO vw = StandIn.Module("87089", 0x52, 0);
+        CmdDebug p = new CmdDebug("");
+        short time = 0;
+        Assert.Equal(0, VWProtocol.SetVW_TriggerTime(vw, ref p, 7));
+        Assert.Equal(0, VWProtocol.GetVW_TriggerTime(vw, ref p, ref time));
+        Assert.Equal(7, time);
+    }
+
+    [Fact]
+    public void StackLight_CombinatorialCode_WrittenReadsBack()
+    {
+        CIO sl = StandIn.Module("tSL", 0x53, 0);
         sl.useProtocol = (short)ProtocolID.Modbus_RTU;
-        short filter = 0;
-        Assert.Equal(0, tSLProtocol.SetStackLightDI_Filter(sl, ref p, 25));
-        Assert.Equal(0, tSLProtocol.GetStackLightDI_Filter(sl, ref p, ref filter));
-        Assert.Equal(25, filter);
+        CmdDebug p = new CmdDebug("");
+        ushort code = 0;
+        Assert.Equal(0, tSLProtocol.SetStackLight_CombinatorialCode(sl, ref p, 2, 0xA5A5));
+        Assert.Equal(0, tSLProtocol.GetStackLight_CombinatorialCode(sl, ref p, 2, ref code));
+        Assert.Equal(0xA5A5, code);
     }
 
     [Fact]

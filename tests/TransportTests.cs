@@ -57,17 +57,19 @@ public class TransportTests : IClassFixture<StandIn>
     }
 
     [Fact]
-    public void UartInstance_DconExchange()
+    public void UartInstance_ModbusExchange_InputFollowsTheWrittenOutput()
     {
         uart line = new uart(StandIn.UartPort);
         Assert.True(line.Open(115200, 8, 0, 1));
         try
         {
-            CIO io = StandIn.Module("7017", 1, 0);
+            CIO io = StandIn.Module("7060", 4, 0);
+            io.useProtocol = (short)ProtocolID.Modbus_RTU;
             short readCnt = 0, wT = 0;
-            string rec = string.Empty;
-            Assert.Equal(0, line.doDCONCmd(io, new CmdDebug("TEST"), ref readCnt, "$01M", ref rec, ref wT));
-            Assert.Equal("!017017", rec);
+            byte[] reply = new byte[256];
+            Assert.Equal(0, line.doModbusCmd(io, new CmdDebug("DO"), 6, new byte[] { 4, 5, 0, 1, 0xFF, 0 }, ref readCnt, reply, ref wT));
+            Assert.Equal(0, line.doModbusCmd(io, new CmdDebug("DI"), 6, new byte[] { 4, 2, 0, 0, 0, 4 }, ref readCnt, reply, ref wT));
+            Assert.Equal(new byte[] { 4, 2, 1, 2 }, new[] { reply[0], reply[1], reply[2], reply[3] });
         }
         finally
         {

@@ -66,7 +66,7 @@ namespace LANNOTRA
 
     /// <summary>
     /// Kinds of module, as IOStruct.moduleType holds them: -1 a module on the line (DCON or
-    /// Modbus), 1 an 8K card, 3 an RU-87P carrier. SlotIO is the I/O of the sensor modules, whose
+    /// Modbus), 1 an 8K card. SlotIO is the I/O of the sensor modules, whose
     /// commands carry no slot: a module on the line too.
     /// </summary>
     public enum ModuleType
@@ -76,8 +76,7 @@ namespace LANNOTRA
         DCON = -1,
         DCONIO = -1,
         I7000 = -1,
-        SlotIO = -1,
-        RU87P2R = 3
+        SlotIO = -1
     }
 
     /// <summary>

@@ -47,7 +47,7 @@ namespace LANNOTRA
                 string cmd = string.Empty, rec = string.Empty;
                 // For any other module type cmd stays empty and the empty command is still sent.
                 // The same applies to the other getters in this class that use this pattern.
-                if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                if (io.module.moduleType == CIO.ModuleType.RU_87)
                 {
                     cmd = string.Format("~{0:X2}HN{1:X1}", io.netAddress, slotIndex);
                 }
@@ -80,11 +80,11 @@ namespace LANNOTRA
             {
                 case (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2R8K_NORMAL_MODE:
                 case (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2R:
-                    if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                    if (io.module.moduleType == CIO.ModuleType.RU_87)
                     {
                         string cmd = string.Empty, rec = string.Empty;
                         // This repeats the check on the line above, so cmd is always built here.
-                        if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                        if (io.module.moduleType == CIO.ModuleType.RU_87)
                         {
                             cmd = string.Format("~{0:X2}HO{1:X1}{2}", io.netAddress, slotIndex, tempid);
                         }
@@ -119,7 +119,7 @@ namespace LANNOTRA
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
-                if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                if (io.module.moduleType == CIO.ModuleType.RU_87)
                 {
                     cmd = string.Format("~{0:X2}HM{1:X1}", io.netAddress, slotIndex);
                 }
@@ -153,10 +153,10 @@ namespace LANNOTRA
             {
                 case (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2R8K_NORMAL_MODE:
                 case (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2R:
-                    if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                    if (io.module.moduleType == CIO.ModuleType.RU_87)
                     {
                         string cmd = string.Empty, rec = string.Empty;
-                        if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                        if (io.module.moduleType == CIO.ModuleType.RU_87)
                         {
                             // verLng is printed with X4, so values above 0xFFFF produce more than
                             // four digits.
@@ -193,7 +193,7 @@ namespace LANNOTRA
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
-                if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                if (io.module.moduleType == CIO.ModuleType.RU_87)
                 {
                     cmd = string.Format("~{0:X2}CF{1:X1}", io.netAddress, slotIndex);
                 }
@@ -244,7 +244,7 @@ namespace LANNOTRA
             {
                 byte[] byteArr;
                 string cmd = string.Empty, rec = string.Empty;
-                if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                if (io.module.moduleType == CIO.ModuleType.RU_87)
                 {
                     cmd = string.Format("~{0:X2}HG{1:X1}{2:X2}", io.netAddress, slotIndex, addressIndex);
                 }
@@ -316,10 +316,10 @@ namespace LANNOTRA
             {
                 case (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2R8K_NORMAL_MODE:
                 case (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2R:
-                    if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                    if (io.module.moduleType == CIO.ModuleType.RU_87)
                     {
                         string cmd = string.Empty, rec = string.Empty;
-                        if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                        if (io.module.moduleType == CIO.ModuleType.RU_87)
                         {
                             buffSize = cmdStr.Length;
                             // cmdStr must start with two hex digits and end with two hex digits
@@ -378,7 +378,7 @@ namespace LANNOTRA
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
-                if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                if (io.module.moduleType == CIO.ModuleType.RU_87)
                 {
                     cmd = string.Format("~{0:X2}HZ{1:X1}", io.netAddress, slotIndex);
                 }
@@ -411,7 +411,7 @@ namespace LANNOTRA
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
-                if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                if (io.module.moduleType == CIO.ModuleType.RU_87)
                 {
                     cmd = string.Format("~{0:X2}RC", io.netAddress);
                 }
@@ -450,7 +450,7 @@ namespace LANNOTRA
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
-                if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                if (io.module.moduleType == CIO.ModuleType.RU_87)
                 {
                     cmd = string.Format("~{0:X2}HF{1:X1}", io.netAddress, slotIndex);
                 }
@@ -496,10 +496,10 @@ namespace LANNOTRA
             {
                 case (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2R8K_NORMAL_MODE:
                 case (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2R:
-                    if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                    if (io.module.moduleType == CIO.ModuleType.RU_87)
                     {
                         string cmd = string.Empty, rec = string.Empty;
-                        if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                        if (io.module.moduleType == CIO.ModuleType.RU_87)
                         {
                             // X2 gives two digits only for values 0 to 255. Larger values widen
                             // the command, and negative values print as eight hex digits.
@@ -535,10 +535,10 @@ namespace LANNOTRA
             {
                 case (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2R8K_NORMAL_MODE:
                 case (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2R:
-                    if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                    if (io.module.moduleType == CIO.ModuleType.RU_87)
                     {
                         string cmd = string.Empty, rec = string.Empty;
-                        if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                        if (io.module.moduleType == CIO.ModuleType.RU_87)
                         {
                             cmd = string.Format("${0:X2}E{1:X1}", io.netAddress, flag);
                         }
@@ -573,10 +573,10 @@ namespace LANNOTRA
             {
                 case (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2R8K_NORMAL_MODE:
                 case (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2R:
-                    if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                    if (io.module.moduleType == CIO.ModuleType.RU_87)
                     {
                         string cmd = string.Empty, rec = string.Empty;
-                        if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                        if (io.module.moduleType == CIO.ModuleType.RU_87)
                         {
                             // Only flag == 1 sends HS. Every other value, including 0 and
                             // negatives, sends HE.
@@ -631,7 +631,7 @@ namespace LANNOTRA
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
-                if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                if (io.module.moduleType == CIO.ModuleType.RU_87)
                 {
                     cmd = string.Format("~{0:X2}HT{1:X1}", io.netAddress, slotIndex);
                 }
@@ -666,10 +666,10 @@ namespace LANNOTRA
             {
                 case (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2R8K_NORMAL_MODE:
                 case (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2R:
-                    if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                    if (io.module.moduleType == CIO.ModuleType.RU_87)
                     {
                         string cmd = string.Empty, rec = string.Empty;
-                        if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                        if (io.module.moduleType == CIO.ModuleType.RU_87)
                         {
                             // cmdCnt above 0xFF prints more than two digits.
                             cmd = string.Format("~{0:X2}HT{1:X1}{2:X2}", io.netAddress, slotIndex, cmdCnt);
@@ -703,7 +703,7 @@ namespace LANNOTRA
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
-                if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                if (io.module.moduleType == CIO.ModuleType.RU_87)
                 {
                     cmd = string.Format("${0:X2}L", io.netAddress);
                 }

@@ -18,7 +18,7 @@ namespace LANNOTRA
         /// </summary>
         ERR_RETURN_COMMAND = 6,
         /// <summary>
-        /// The module is not an RU-87P2R carrier.
+        /// The module is not CIO.ModuleType.RU_87 (it is a slot module or an 8K or 87K card).
         /// </summary>
         ERR_CMD_TYPE = 9,
         /// <summary>

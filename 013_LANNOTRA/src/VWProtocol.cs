@@ -10,7 +10,7 @@ namespace LANNOTRA
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
-                if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                if (io.module.moduleType == CIO.ModuleType.RU_87)
                 {
                     // freqIndex % 5 keeps a non-negative index in the range 0-4, so the single hex
                     // digit is a single character. A negative value would give a negative
@@ -69,7 +69,7 @@ namespace LANNOTRA
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
-                if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                if (io.module.moduleType == CIO.ModuleType.RU_87)
                 {
                     cmd = string.Format("${0:X2}VS", io.netAddress); ; //x不考虑超大数
                 }
@@ -145,7 +145,7 @@ namespace LANNOTRA
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
-                if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                if (io.module.moduleType == CIO.ModuleType.RU_87)
                 {
                     // Masking with 0xF limits the trigger time to 0-15, so the D2 format always
                     // gives exactly two digits. For example, 18 is sent as 02.
@@ -198,7 +198,7 @@ namespace LANNOTRA
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
-                if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                if (io.module.moduleType == CIO.ModuleType.RU_87)
                 {
                     cmd = string.Format("${0:X2}G", io.netAddress); ;
                 }
@@ -272,7 +272,7 @@ namespace LANNOTRA
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
-                if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                if (io.module.moduleType == CIO.ModuleType.RU_87)
                 {
                     // The board and channel indices are each one hex digit, so they are meant to
                     // be 0-15. Larger values widen the command.
@@ -321,7 +321,7 @@ namespace LANNOTRA
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
-                if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                if (io.module.moduleType == CIO.ModuleType.RU_87)
                 {
                     cmd = string.Format("#{0:X2}T0{1:X1}{2:X1}", io.netAddress, bIndex, chIndex); //X1是16进制格式打印数;
                 }
@@ -363,7 +363,7 @@ namespace LANNOTRA
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
-                if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                if (io.module.moduleType == CIO.ModuleType.RU_87)
                 {
                     cmd = string.Format("#{0:X2}T1{1:X1}{2:X1}", io.netAddress, bIndex, chIndex); //X1是16进制格式打印数;
                 }
@@ -405,7 +405,7 @@ namespace LANNOTRA
             if (io.useProtocol < (short)Protocol.FirmUseProtocol.LANNOTRA_RU87P2RNET_NORMAL_MODE)
             {
                 string cmd = string.Empty, rec = string.Empty;
-                if (io.module.moduleType == (int)ModuleType.RU87P2R)
+                if (io.module.moduleType == CIO.ModuleType.RU_87)
                 {
                     cmd = string.Format("#{0:X2}O0{1:X1}{2:X1}", io.netAddress, bIndex, chIndex); //X1是16进制格式打印数;
                 }
