@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
 """Module stand-in, not part of the program: plays RS-485 I/O modules on the far end of a
 serial line (run by socat on a pseudo-terminal; see README). It answers DCON ASCII commands,
-with or without checksum, and Modbus RTU requests from its own state: a written output reads
+with or without checksum, and Modbus RTU and ASCII requests from its own state: a written output reads
 back, a set configuration is reported back, an input channel has a value it computes.
 Besides I/O modules and data loggers it plays the LC/SC lighting and smart controllers, the PIR
 motion sensors and the AI alarm panels (87026P), whose alarms switch outputs from the inputs,
@@ -1235,6 +1235,26 @@ def answer_rtu(modules, frame):
     return pdu + crc
 
 
+def lrc(data):
+    return -sum(data) & 0xFF
+
+
+def answer_ascii(modules, line):
+    """A Modbus ASCII request (':', the frame in hex, its LRC; CR LF cut) answered as over RTU."""
+    try:
+        frame = bytes.fromhex(line[1:].strip().decode('ascii'))
+    except ValueError:
+        return None
+    if len(frame) < 3 or lrc(frame[:-1]) != frame[-1]:
+        return None
+    m = modules.get(frame[0])
+    if m is None:
+        return None
+    pdu = bytes([frame[0]]) + m.modbus(frame[1], frame[2:-1])
+    check = lrc(pdu) ^ (0xFF if m.bad else 0)
+    return (':' + (pdu + bytes([check])).hex().upper() + '\r\n').encode('ascii')
+
+
 def main(argv):
     modules = {}
     for spec in argv:
@@ -1258,6 +1278,9 @@ def main(argv):
                 modules = {m.addr: m for m in modules.values()}
                 modules.update({0: m for m in modules.values() if m.init})
                 out = answer_dcon(modules, line.decode('ascii', 'replace'))
+            elif buf[:1] == b':' and b'\n' in buf:
+                line, buf = buf.split(b'\n', 1)
+                out = answer_ascii(modules, line)
             elif ready:
                 break  # a Modbus RTU frame ends with a silence
             else:

@@ -482,6 +482,7 @@ namespace LANNOTRA
             useFF = ff;
             gIO = io;
             ShowConfig(address, baudCode, checksum, io.parityIndex, tt);
+            EventCenter.UpdateAddress(io);
         }
 
         /// <summary>

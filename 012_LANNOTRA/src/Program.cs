@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace LANNOTRA
@@ -13,6 +14,11 @@ namespace LANNOTRA
         static void Main()
         {
             Application.EnableVisualStyles();
+            // A slip in a window's handler is shown and the program goes on, as on the .NET Framework.
+            Application.ThreadException += delegate(object sender, ThreadExceptionEventArgs e)
+            {
+                MessageBox.Show(e.Exception.Message, e.Exception.GetType().Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            };
             IOAPI.LoadPacPortList();
             Platform.LoadPortSetting();
             SearchOptionHelper.Init();

@@ -94,9 +94,10 @@ namespace LANNOTRA
             short code = IOAPI.doModbusCmd(io, p, (short)cmd.Length, cmd, ref readCnt, reply, ref wT);
             if (code == Var.LANNOTRA_SUCCESS)
             {
-                // The reply carries the text after the sub-function, ended by a 0 byte.
+                // The reply carries the text after the sub-function, ended by a 0 byte; over RTU a CRC follows.
                 StringBuilder text = new StringBuilder();
-                for (int i = 3; i < readCnt - 2 && reply[i] != 0; i++) text.Append((char)reply[i]);
+                int end = io.useProtocol == (short)ProtocolID.Modbus_RTU ? readCnt - 2 : readCnt;
+                for (int i = 3; i < end && reply[i] != 0; i++) text.Append((char)reply[i]);
                 answer = text.ToString();
             }
             return code;

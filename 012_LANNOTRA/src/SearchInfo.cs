@@ -37,7 +37,7 @@ namespace LANNOTRA
                     string s = file.ReadLine();
                     ioInfoList.Add(s);
                     // Fields by index: 0 port, 1 model (its ID, then ':' and the channel counts), 2 slot or address, 3 baud rate, 4
-                    // checksum, 5 data format, 7 protocol and description. A line with fewer than
+                    // checksum, 5 data format, 7 protocol and description, 8 firmware. A line with fewer than
                     // eight fields throws here or below.
                     string[] s1 = s.Split(';');
                     CIO ioRecord = new CIO();
@@ -163,6 +163,7 @@ namespace LANNOTRA
                     if (s1[7].IndexOf("DCON") >= 0) ioRecord.useProtocol = 0;
                     else if (s1[7].IndexOf("Modbus RTU") >= 0) ioRecord.useProtocol = 1;
                     else if (s1[7].IndexOf("Modbus ASCII") >= 0) ioRecord.useProtocol = 3;
+                    if (s1.Length > 8) ioRecord.module.Firmware = s1[8];
                     fileIOList.Add(ioRecord);
                 }
                 file.Close();

@@ -30,7 +30,7 @@ namespace LANNOTRA
         public List<IPlugin> plugins = new List<IPlugin>();
 
         private static readonly int[] baudCodes = { 10, 9, 8, 7, 6, 5, 4, 3 };
-        private static readonly string[] options = { "DCON", "Modbus RTU", "Checksum Disable", "Checksum Enable", "N,8,1", "N,8,2", "E,8,1", "O,8,1" };
+        private static readonly string[] options = { "DCON", "Modbus RTU", "Modbus ASCII", "Checksum Disable", "Checksum Enable", "N,8,1", "N,8,2", "E,8,1", "O,8,1" };
 
         public frmMain()
         {
@@ -69,10 +69,11 @@ namespace LANNOTRA
                 buttons[i].SetBounds(450 + 100 * (i % 2), 10 + 40 * (i / 2), 90, 30);
                 Controls.Add(buttons[i]);
             }
-            btnSearch.Click += delegate { Search(GetOptions()); };
+            // While a search runs (its progress lets the window's events in), these do nothing.
+            btnSearch.Click += delegate { if (!Utility.SearchRun) Search(GetOptions()); };
             btnStop.Click += delegate { stopSearch = true; };
-            btnSave.Click += delegate { SaveList(); };
-            btnOpen.Click += delegate { OpenList(); };
+            btnSave.Click += delegate { if (!Utility.SearchRun) SaveList(); };
+            btnOpen.Click += delegate { if (!Utility.SearchRun) OpenList(); };
             Button btnRemote = new Button();
             btnRemote.Text = "Remote Config";
             btnRemote.SetBounds(650, 10, 110, 30);
@@ -136,7 +137,7 @@ namespace LANNOTRA
             nudTimeout.Value = port.Timeout;
             bool[] bauds = { port.Baudrate.B115200, port.Baudrate.B57600, port.Baudrate.B38400, port.Baudrate.B19200, port.Baudrate.B9600, port.Baudrate.B4800, port.Baudrate.B2400, port.Baudrate.B1200 };
             for (int i = 0; i < bauds.Length; i++) lstBaud.SetItemChecked(i, bauds[i]);
-            bool[] flags = { port.Protocol.DCON, port.Protocol.RTU, port.Checksum.Disable, port.Checksum.Enable, port.DataFormat.N81, port.DataFormat.N82, port.DataFormat.E81, port.DataFormat.O81 };
+            bool[] flags = { port.Protocol.DCON, port.Protocol.RTU, port.Protocol.ASCII, port.Checksum.Disable, port.Checksum.Enable, port.DataFormat.N81, port.DataFormat.N82, port.DataFormat.E81, port.DataFormat.O81 };
             for (int i = 0; i < flags.Length; i++) lstOption.SetItemChecked(i, flags[i]);
         }
 
@@ -155,9 +156,10 @@ namespace LANNOTRA
             port.Baudrate.B9600 = lstBaud.GetItemChecked(4); port.Baudrate.B4800 = lstBaud.GetItemChecked(5);
             port.Baudrate.B2400 = lstBaud.GetItemChecked(6); port.Baudrate.B1200 = lstBaud.GetItemChecked(7);
             port.Protocol.DCON = lstOption.GetItemChecked(0); port.Protocol.RTU = lstOption.GetItemChecked(1);
-            port.Checksum.Disable = lstOption.GetItemChecked(2); port.Checksum.Enable = lstOption.GetItemChecked(3);
-            port.DataFormat.N81 = lstOption.GetItemChecked(4); port.DataFormat.N82 = lstOption.GetItemChecked(5);
-            port.DataFormat.E81 = lstOption.GetItemChecked(6); port.DataFormat.O81 = lstOption.GetItemChecked(7);
+            port.Protocol.ASCII = lstOption.GetItemChecked(2);
+            port.Checksum.Disable = lstOption.GetItemChecked(3); port.Checksum.Enable = lstOption.GetItemChecked(4);
+            port.DataFormat.N81 = lstOption.GetItemChecked(5); port.DataFormat.N82 = lstOption.GetItemChecked(6);
+            port.DataFormat.E81 = lstOption.GetItemChecked(7); port.DataFormat.O81 = lstOption.GetItemChecked(8);
             SearchOptionHelper.SaveSearchPortOptions(port);
 
             SearchComportOption option = new SearchComportOption();
@@ -168,6 +170,7 @@ namespace LANNOTRA
             option.useTimeout = (short)port.Timeout;
             option.useDCON = port.Protocol.DCON;
             option.useRTU = port.Protocol.RTU;
+            option.useASCII = port.Protocol.ASCII;
             option.noChecksum = port.Checksum.Disable;
             option.needChecksum = port.Checksum.Enable;
             option.useN81 = port.DataFormat.N81;
@@ -192,6 +195,7 @@ namespace LANNOTRA
             stopSearch = false;
             Utility.SearchRun = true;
             int found = 0;
+            bool opened = false;
             bool[] formats = { option.useN81, option.useN82, option.useEven, option.useOdd };
             foreach (short baud in option.baudrate)
                 for (short format = 0; format < formats.Length; format++)
@@ -200,11 +204,13 @@ namespace LANNOTRA
                     CIO line = NewIO(option.portNumber, 0, baud, format, 0, 0);
                     if (IOAPI.uart_Open(option.portNumber, Var.BaudRateSelection[baud], (byte)line.useDataBit, (byte)line.useParity, (byte)line.useStopBit) != 0)
                         continue;
-                    for (short protocol = 0; protocol <= 1; protocol++)
+                    opened = true;
+                    foreach (short protocol in new short[] { 0, 1, 3 })
                         for (short checksum = 0; checksum <= 1; checksum++)
                         {
-                            if ((protocol == 0 && !option.useDCON) || (protocol == 1 && !option.useRTU)) continue;
-                            if ((checksum == 0 && !option.noChecksum) || (checksum == 1 && (!option.needChecksum || protocol == 1))) continue;
+                            if ((protocol == 0 && !option.useDCON) || (protocol == 1 && !option.useRTU) || (protocol == 3 && !option.useASCII)) continue;
+                            // Modbus has no DCON checksum: it is searched once, whatever the checksum boxes say.
+                            if (protocol != 0 ? checksum == 1 : (checksum == 0 && !option.noChecksum) || (checksum == 1 && !option.needChecksum)) continue;
                             for (int aa = option.startAddress; aa <= option.endAddress && !stopSearch; aa++)
                             {
                                 CIO io = NewIO(option.portNumber, (short)aa, baud, format, protocol, checksum);
@@ -224,7 +230,7 @@ namespace LANNOTRA
                         }
                 }
             Utility.SearchRun = false;
-            statusBar.Text = found > 0 ? found + " module(s) found" : "No module found on COM" + option.portNumber;
+            statusBar.Text = found > 0 ? found + " module(s) found" : (opened ? "No module found on COM" : "Could not open COM") + option.portNumber;
             return found;
         }
 
@@ -323,7 +329,15 @@ namespace LANNOTRA
         public bool OpenList(string path)
         {
             SearchInfo info = new SearchInfo();
-            if (!info.Load(path)) return false;
+            try
+            {
+                if (!info.Load(path)) return false;
+            }
+            catch (Exception ex) when (ex is FormatException || ex is IndexOutOfRangeException || ex is ArgumentOutOfRangeException)
+            {
+                statusBar.Text = path + ": not a search result";
+                return false;
+            }
             ioList.Clear();
             lvIO.Items.Clear();
             for (int i = 0; i < info.fileIOList.Count; i++)
