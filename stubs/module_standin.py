@@ -63,6 +63,14 @@ LEAK_TABLE = [25.019, 50.005, 75.076, 100.053, 125.3, 150.518, 175.242, 200.789,
 DIO_MODELS = {'7050': (8, 7), '7051': (16, 0), '7060': (4, 4), '7067': (0, 7)}
 DIO_TICK = 0.5
 
+# Firmware by model, as the windows' own checks read it ("B2.09" is B209h): those of the features
+# played, over Modbus a B version (the 7017's two data formats need B2.09, the digital I/O's delay
+# and parity B2.00, the 7022/7024/87026's engineering format B1.02, the 7080's WDT above B2.06).
+# Other models A1.0, below the LC221's dimming (A1.07) and the leakage wiring alarm (A1.03).
+FIRMWARE = {'7017': 'B2.09', '7050': 'B2.00', '7051': 'B2.00', '7060': 'B2.00', '7067': 'B2.00',
+            '7022': 'B1.02', '7024': 'B1.02', '87026': 'B1.02',
+            '7080': 'B2.07', '7080B': 'B2.07', '7080D': 'B2.07', '7080BD': 'B2.07'}
+
 
 def nbytes(bits):
     """Bytes of a value of that many channels, as the program counts them (DIOProtocol.toByte)."""
@@ -139,7 +147,7 @@ class Module:
         self.checksum = 'cs' in parts[2:]
         self.bad = 'bad' in parts[2:]
         self.init = 'init' in parts[2:]
-        self.firmware = 'A1.0'
+        self.firmware = FIRMWARE.get(self.id, 'A1.0')
         self.type_code = 0x08
         self.baud_code = 0x0A
         self.do = 0

@@ -33,6 +33,7 @@ public class StandIn : IDisposable
         EventCenter.doConfigEvent += (g, t, m) => { };
         EventCenter.doIOConfigEvent += (io, g, t, m) => { };
         EventCenter.doUpdateMessageEvent += (io, m) => { };
+        EventCenter.updateAddressEvent += io => { };
         Environment.SetEnvironmentVariable("LANNOTRA_PORTS", ports);
         IOAPI.LoadPacPortList();
         Platform.LoadPortSetting();

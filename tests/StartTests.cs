@@ -56,7 +56,7 @@ public class StartTests : IClassFixture<StandIn>
         frmMain main = new frmMain();
         Assert.Equal(2, main.Search(Options(8, 10)));
         Assert.Equal(new[] { "7080", "DL10" }, main.ioList.Select(io => io.module.ID));
-        Assert.All(main.ioList, io => Assert.Equal("A1.0", io.module.Firmware));
+        Assert.Equal(new[] { "B2.07", "A1.0" }, main.ioList.Select(io => io.module.Firmware));
         Assert.Equal("DL_10", main.ioList[1].module.moduleClass);
         Assert.Equal(0, main.Search(Options(0x20, 0x21)));
         Assert.Contains("No module found", main.Controls.OfType<StatusBar>().Single().Text);

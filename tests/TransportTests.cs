@@ -29,7 +29,7 @@ public class TransportTests : IClassFixture<StandIn>
         Assert.Equal(0, Dcon(io, "$01M", out rec));
         Assert.Equal("!017017", rec);
         Assert.Equal(0, Dcon(io, "$01F", out rec));
-        Assert.Equal("!01A1.0", rec);
+        Assert.Equal("!01B2.09", rec);
         Assert.Equal(2, io.dconPool.Count);
     }
 
