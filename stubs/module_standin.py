@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
 """Module stand-in, not part of the program: plays RS-485 I/O modules on the far end of a
 serial line (run by socat on a pseudo-terminal; see README). It answers DCON ASCII commands,
-with or without checksum, and Modbus RTU requests from its own state: a written output reads
+with or without checksum, and Modbus RTU and ASCII requests from its own state: a written output reads
 back, a set configuration is reported back, an input channel has a value it computes.
 Besides I/O modules and data loggers it plays the LC/SC lighting and smart controllers, the PIR
 motion sensors and the AI alarm panels (87026P), whose alarms switch outputs from the inputs,
@@ -66,6 +66,14 @@ LEAK_TABLE = [25.019, 50.005, 75.076, 100.053, 125.3, 150.518, 175.242, 200.789,
 # first such input toggles every DIO_TICK s, the next every 2 * DIO_TICK s, and so on).
 DIO_MODELS = {'7050': (8, 7), '7051': (16, 0), '7060': (4, 4), '7067': (0, 7)}
 DIO_TICK = 0.5
+
+# Firmware by model, as the windows' own checks read it ("B2.09" is B209h): those of the features
+# played, over Modbus a B version (the 7017's two data formats need B2.09, the digital I/O's delay
+# and parity B2.00, the 7022/7024/87026's engineering format B1.02, the 7080's WDT above B2.06).
+# Other models A1.0, below the LC221's dimming (A1.07) and the leakage wiring alarm (A1.03).
+FIRMWARE = {'7017': 'B2.09', '7050': 'B2.00', '7051': 'B2.00', '7060': 'B2.00', '7067': 'B2.00',
+            '7022': 'B1.02', '7024': 'B1.02', '87026': 'B1.02',
+            '7080': 'B2.07', '7080B': 'B2.07', '7080D': 'B2.07', '7080BD': 'B2.07'}
 
 
 def nbytes(bits):
@@ -147,7 +155,7 @@ class Module:
         self.checksum = 'cs' in parts[2:]
         self.bad = 'bad' in parts[2:]
         self.init = 'init' in parts[2:]
-        self.firmware = 'A1.0'
+        self.firmware = FIRMWARE.get(self.id, 'A1.0')
         self.type_code = 0x08
         self.baud_code = 0x0A
         self.do = 0
@@ -1363,6 +1371,26 @@ def answer_rtu(modules, frame):
     return pdu + crc
 
 
+def lrc(data):
+    return -sum(data) & 0xFF
+
+
+def answer_ascii(modules, line):
+    """A Modbus ASCII request (':', the frame in hex, its LRC; CR LF cut) answered as over RTU."""
+    try:
+        frame = bytes.fromhex(line[1:].strip().decode('ascii'))
+    except ValueError:
+        return None
+    if len(frame) < 3 or lrc(frame[:-1]) != frame[-1]:
+        return None
+    m = modules.get(frame[0])
+    if m is None:
+        return None
+    pdu = bytes([frame[0]]) + m.modbus(frame[1], frame[2:-1])
+    check = lrc(pdu) ^ (0xFF if m.bad else 0)
+    return (':' + (pdu + bytes([check])).hex().upper() + '\r\n').encode('ascii')
+
+
 def main(argv):
     modules = {}
     for spec in argv:
@@ -1386,6 +1414,9 @@ def main(argv):
                 modules = {m.addr: m for m in modules.values()}
                 modules.update({0: m for m in modules.values() if m.init})
                 out = answer_dcon(modules, line.decode('ascii', 'replace'))
+            elif buf[:1] == b':' and b'\n' in buf:
+                line, buf = buf.split(b'\n', 1)
+                out = answer_ascii(modules, line)
             elif ready:
                 break  # a Modbus RTU frame ends with a silence
             else:
