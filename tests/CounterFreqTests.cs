@@ -122,6 +122,23 @@ public class CounterFreqTests : IClassFixture<StandIn>
         }
     }
 
+    /// <summary>
+    /// Alarm mode 0 over Modbus RTU: the alarm status read back, as the window's polling reads it,
+    /// is a bit per channel (2: channel 1's alarm alone).
+    /// </summary>
+    [Fact]
+    public void AlarmMode0_Channel1Alone_ReadsBackOverModbus()
+    {
+        CIO io = StandIn.Module("7080", 0x38, 0);
+        io.module.doCh = 2;
+        io.useProtocol = (short)ProtocolID.Modbus_RTU;
+        CmdDebug p = new CmdDebug("");
+        Assert.Equal(0, CFProtocol.SetAlarmStatus_CF(io, ref p, 0, 2));
+        short status = 0;
+        Assert.Equal(0, CFProtocol.GetOutputAlarmState_CF(io, ref p, 0, ref status, new byte[2]));
+        Assert.Equal(2, status);
+    }
+
     [Fact]
     public void SavedList_OpensOffline_AndTheWindowWritesItsOfflineCommandFile()
     {

@@ -177,8 +177,8 @@ namespace LANNOTRA
                 cboBaudrate.Items.Add(Var.BaudRateSelection[code].ToString());
             }
 
-            foreach (string s in Var.checksumStr)
-                cboChecksum.Items.Add(s);
+            for (int i = 0; i < 2; i++)
+                cboChecksum.Items.Add(Var.checksumStr[i]);
 
             foreach (string s in Var.parityS)
                 cboParity.Items.Add(s);

@@ -14,9 +14,10 @@ namespace LANNOTRA
         public static readonly int[] BaudRateSelection = { 150, 300, 600, 1200, 2400, 4800, 9600, 19200, 38400, 57600, 115200, 230400, 460800, 921600, 110 };
 
         /// <summary>
-        /// Indexed by CIO.useChecksum.
+        /// Indexed by CIO.useChecksum and by a module's enable flags (0, 1). A counter module's alarm
+        /// status in alarm mode 0 is a bit per channel (CFProtocol.GetOutputAlarmState_CF): 2 and 3.
         /// </summary>
-        public static readonly string[] checksumStr = { "Disable", "Enable" };
+        public static readonly string[] checksumStr = { "Disable", "Enable", "Disable DOUT0, Enable DOUT1", "Enable Both" };
 
         /// <summary>
         /// Data formats indexed by CIO.parityIndex, as a search result writes them.
