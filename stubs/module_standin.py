@@ -663,6 +663,14 @@ class Module:
         if lead == '$':
             if rest == '2':
                 return '!%s%02X%02X%02X' % (aa, self.type_code, self.baud_code, s['ff'] | (0x40 if self.checksum else 0))
+            if 'D' in self.id and (re.match(r'^8[012]?$', rest) or rest[:1] == '9'):
+                # the display of the 7080D and 7080BD: $AA8[n] its mode (channel 0, 1 or the host's
+                # data), $AA9[data] the host's data
+                i = int(rest[0]) - 8
+                if len(rest) == 1:
+                    return ok + str(self.led[i])
+                self.led[i] = int(rest[1]) if i == 0 else rest[1:]
+                return ok
             m = re.match(r'^([356])([01])([0-9A-F]*)$', rest)
             if m:
                 code, ch, val = m.group(1), int(m.group(2)), m.group(3)
@@ -753,7 +761,7 @@ class Module:
     def cf_coil(self, n):
         """Coil n: the outputs (0, 1), the input signal (128, 129: channel 0, 1 photo), gate mode
         (130, 131), counting (134, 135), alarm status (136, 137), filter (138), alarm mode
-        (139) and gate time (141)."""
+        (139), gate time (141) and display mode (142)."""
         s = self.cf()
         if n < 2:
             return self.cf_outputs() >> n & 1
@@ -766,8 +774,8 @@ class Module:
             return bits[n] & 1
         if n in (134, 135):
             return int(s['on'][n - 134])
-        if n in (138, 139, 141):
-            return {138: s['filter'], 139: s['amode'], 141: s['ff'] >> 2}[n] & 1
+        if n in (138, 139, 141, 142):
+            return {138: s['filter'], 139: s['amode'], 141: s['ff'] >> 2, 142: self.led[0]}[n] & 1
         return self.coil(n)
 
     def cf_set_coil(self, n, on):
@@ -795,6 +803,8 @@ class Module:
             s['latched'] = 0
         elif n == 141:
             s['ff'] = s['ff'] & ~4 | bit << 2
+        elif n == 142:
+            self.led[0] = bit
         else:
             self.set_coil(n, on)
 
