@@ -95,10 +95,16 @@ namespace LANNOTRA
             btnClearAll.Click += new EventHandler(btnClearAll_Click);
             this.Controls.Add(btnClearAll);
 
+            // With few inputs (DICtrl.fewInputs) the control is narrow: two counters a row (one
+            // with its edge box), the counters' width and the result in rows of their own.
+            bool few = diCh <= DICtrl.fewInputs;
+            int cellWidth = labelWidth + gap + countWidth + gap + clearWidth + (showEdge ? gap + edgeWidth : 0) + cellGap;
+            int perRow = (showEdge ? 3 : 4) / (few ? 2 : 1);
+
             lbCntBytes = new Label();
             lbCntBytes.Name = "lbCntBytes";
             lbCntBytes.Text = string.Empty;
-            lbCntBytes.Location = new Point(x0 + 200, 4);
+            lbCntBytes.Location = few ? new Point(x0, 30) : new Point(x0 + 200, 4);
             lbCntBytes.Size = new Size(230, 20);
             this.Controls.Add(lbCntBytes);
 
@@ -109,9 +115,7 @@ namespace LANNOTRA
             lbResult.Size = new Size(330, 20);
             this.Controls.Add(lbResult);
 
-            int cellWidth = labelWidth + gap + countWidth + gap + clearWidth + (showEdge ? gap + edgeWidth : 0) + cellGap;
-            int perRow = showEdge ? 3 : 4;
-            int y0 = 30;
+            int y0 = few ? 54 : 30;
             lbCh = new Label[diCh];
             txtCnt = new TextBox[diCh];
             btnClear = new Button[diCh];
@@ -174,6 +178,11 @@ namespace LANNOTRA
             this.Controls.Add(btnSetEdge);
             if (showEdge)
                 y1 += 30;
+            if (few)
+            {
+                lbResult.Location = new Point(x0, y1);
+                y1 += 22;
+            }
 
             this.Size = new Size(x0 + perRow * cellWidth + 10, y1 + 4);
             this.ResumeLayout(false);

@@ -30,6 +30,12 @@ namespace LANNOTRA
         /// </summary>
         internal const int lampWidth = 65, lampHeight = 22, lampSpace = 15, lampMargin = 20, lampsPerRow = 8;
 
+        /// <summary>
+        /// A module with at most this many inputs gets narrow controls (DICtrl, DILatchCtrl,
+        /// DICntCtrl): the windows place other controls beside them, as frm_LC does for the LC131.
+        /// </summary>
+        internal const int fewInputs = 3;
+
         internal static readonly Color onColor = Color.Red, offColor = Color.FromArgb(64, 0, 0);
 
         private CIO gIO;
@@ -97,16 +103,20 @@ namespace LANNOTRA
             ckDIReverse.Visible = gIO.module.hasDIActive;
             ckDIReverse.CheckedChanged += new EventHandler(ckDIReverse_CheckedChanged);
             this.Controls.Add(ckDIReverse);
+            // A narrow control has the result under the reverse box.
+            bool few = diCh <= fewInputs;
+            if (few && gIO.module.hasDIActive)
+                y += 26;
 
             lbResult = new Label();
             lbResult.Name = "lbResult";
             lbResult.Text = string.Empty;
-            lbResult.Location = new Point(lampMargin + (gIO.module.hasDIActive ? 210 : 0), y + 3);
+            lbResult.Location = new Point(lampMargin + (gIO.module.hasDIActive && !few ? 210 : 0), y + 3);
             lbResult.Size = new Size(480, 20);
             this.Controls.Add(lbResult);
             y += 26;
 
-            this.Size = new Size(lampMargin + lampsPerRow * (lampWidth + lampSpace) + 10, y + 4);
+            this.Size = new Size(lampMargin + (few ? fewInputs : lampsPerRow) * (lampWidth + lampSpace) + 10, y + 4);
             this.ResumeLayout(false);
         }
         #endregion

@@ -92,7 +92,8 @@ namespace LANNOTRA
             lowLamps = DICtrl.NewLamps(this, "DILowLatch", diCh, x, y);
             y += DICtrl.RowsOf(diCh) * (DICtrl.lampHeight + 4) + 4;
 
-            this.Size = new Size(x + DICtrl.lampsPerRow * (DICtrl.lampWidth + DICtrl.lampSpace) + 10, y + 4);
+            int lampsInRow = diCh <= DICtrl.fewInputs ? DICtrl.fewInputs : DICtrl.lampsPerRow;
+            this.Size = new Size(x + lampsInRow * (DICtrl.lampWidth + DICtrl.lampSpace) + 10, y + 4);
             this.ResumeLayout(false);
         }
         #endregion
