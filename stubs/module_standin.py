@@ -330,9 +330,21 @@ class Module:
             return self.di_alarm(aa, rest)
         if lead == '@' and self.id.startswith(('LC104', 'SC41', 'SC61')):
             return self.temperature_alarm(aa, rest)
+        if lead == '@' and self.id.startswith('PIR'):
+            return self.pir_alarm(aa, rest)
         if lead == '@' and self.kind == 'O':
             return self.ai_alarm(aa, rest)
         return None
+
+    def pir_alarm(self, aa, rest):
+        """A motion sensor's alarm: the simple AI alarm on its light level (analog_alarm: mode,
+        high limit, latch), which switches its relay on; @AADI gives the mode, the relay and the
+        input, @AARAO whether the high alarm is on. None for its other '@AA' commands."""
+        if rest == 'DI':
+            return '!%s%d%02X%02X' % (aa, self.alarm, self.do | self.alarm_outputs() & 1, self.di())
+        if rest == 'RAO':
+            return '!%s%02X00' % (aa, self.alarm_outputs() & 1)
+        return self.analog_alarm(aa, rest)
 
     def lc_setting(self, aa, rest):
         """'$AALC' + code: even codes 0 and 2 set (DI connection, power-on delay), odd codes 1
