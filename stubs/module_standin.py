@@ -458,9 +458,21 @@ class Module:
             return self.di_alarm(aa, rest)
         if lead == '@' and self.id.startswith(('LC104', 'SC41', 'SC61')):
             return self.temperature_alarm(aa, rest)
+        if lead == '@' and self.id.startswith('PIR'):
+            return self.pir_alarm(aa, rest)
         if lead == '@' and self.kind == 'O':
             return self.ai_alarm(aa, rest)
         return None
+
+    def pir_alarm(self, aa, rest):
+        """A motion sensor's alarm: the simple AI alarm on its light level (analog_alarm: mode,
+        high limit, latch), which switches its relay on; @AADI gives the mode, the relay and the
+        input, @AARAO whether the high alarm is on. None for its other '@AA' commands."""
+        if rest == 'DI':
+            return '!%s%d%02X%02X' % (aa, self.alarm, self.do | self.alarm_outputs() & 1, self.di())
+        if rest == 'RAO':
+            return '!%s%02X00' % (aa, self.alarm_outputs() & 1)
+        return self.analog_alarm(aa, rest)
 
     def lc_setting(self, aa, rest):
         """'$AALC' + code: even codes 0 and 2 set (DI connection, power-on delay), odd codes 1
@@ -791,6 +803,14 @@ class Module:
         if lead == '$':
             if rest == '2':
                 return '!%s%02X%02X%02X' % (aa, self.type_code, self.baud_code, s['ff'] | (0x40 if self.checksum else 0))
+            if 'D' in self.id and (re.match(r'^8[012]?$', rest) or rest[:1] == '9'):
+                # the display of the 7080D and 7080BD: $AA8[n] its mode (channel 0, 1 or the host's
+                # data), $AA9[data] the host's data
+                i = int(rest[0]) - 8
+                if len(rest) == 1:
+                    return ok + str(self.led[i])
+                self.led[i] = int(rest[1]) if i == 0 else rest[1:]
+                return ok
             m = re.match(r'^([356])([01])([0-9A-F]*)$', rest)
             if m:
                 code, ch, val = m.group(1), int(m.group(2)), m.group(3)
@@ -881,7 +901,7 @@ class Module:
     def cf_coil(self, n):
         """Coil n: the outputs (0, 1), the input signal (128, 129: channel 0, 1 photo), gate mode
         (130, 131), counting (134, 135), alarm status (136, 137), filter (138), alarm mode
-        (139) and gate time (141)."""
+        (139), gate time (141) and display mode (142)."""
         s = self.cf()
         if n < 2:
             return self.cf_outputs() >> n & 1
@@ -894,8 +914,8 @@ class Module:
             return bits[n] & 1
         if n in (134, 135):
             return int(s['on'][n - 134])
-        if n in (138, 139, 141):
-            return {138: s['filter'], 139: s['amode'], 141: s['ff'] >> 2}[n] & 1
+        if n in (138, 139, 141, 142):
+            return {138: s['filter'], 139: s['amode'], 141: s['ff'] >> 2, 142: self.led[0]}[n] & 1
         return self.coil(n)
 
     def cf_set_coil(self, n, on):
@@ -923,6 +943,8 @@ class Module:
             s['latched'] = 0
         elif n == 141:
             s['ff'] = s['ff'] & ~4 | bit << 2
+        elif n == 142:
+            self.led[0] = bit
         else:
             self.set_coil(n, on)
 
