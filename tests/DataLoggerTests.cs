@@ -36,6 +36,21 @@ public class DataLoggerTests : IClassFixture<StandIn>
         }
     }
 
+    [Fact]
+    public void Offline_OffsetsReadBackAsWritten()
+    {
+        CIO io = new CIO("CL212", 1, 1);
+        io.CheckProtocolSupport(ref io, false);
+        io.isOffline = true;
+        CmdDebug p = new CmdDebug("");
+        double pm = 0, co2 = 0;
+        Assert.Equal(0, AIProtocol.SetPM25Offset(io, ref p, 0, 10));
+        Assert.Equal(0, AIProtocol.GetPM25Offset(io, ref p, 0, ref pm));
+        Assert.Equal(0, AIProtocol.SetCO2Offset(io, ref p, -25));
+        Assert.Equal(0, AIProtocol.GetCO2Offset(io, ref p, ref co2));
+        Assert.Equal(new[] { 10.0, -25.0 }, new[] { pm, co2 });
+    }
+
     static void Run(frmMain main, frmMain offline, int address, string id, Type form)
     {
         Assert.Equal(1, main.Search(StartTests.Options((short)address, (short)address)));

@@ -1242,16 +1242,16 @@ namespace LANNOTRA
                                 {
                                     case (int)Var.MODULE_TYPE.DL301GREEN:
                                         // The data starts right after the command letters: "40PO"
-                                        // is 4 characters, "40P1O" is 5 and "40P10O" is 6. These
-                                        // offsets must follow the prefixes that are written back
-                                        // below.
-                                        cmd = val.Substring(4, 7);
+                                        // is 4 characters, "40P1O" is 5 and "40P10O" is 6, and
+                                        // runs up to the three-character tail, whatever its length
+                                        // (SetPM25Offset writes six characters).
+                                        cmd = val.Substring(4, val.Length - 7);
                                         break;
                                     case (int)Var.MODULE_TYPE.DL301GREEN_PM1:
-                                        cmd = val.Substring(5, 7);
+                                        cmd = val.Substring(5, val.Length - 8);
                                         break;
                                     case (int)Var.MODULE_TYPE.DL301GREEN_PM10:
-                                        cmd = val.Substring(6, 7);
+                                        cmd = val.Substring(6, val.Length - 9);
                                         break;
                                 }
 

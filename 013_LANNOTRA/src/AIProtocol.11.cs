@@ -158,10 +158,10 @@ namespace LANNOTRA {
                 // those two digits are parsed as a byte and turned into the reply's leading
                 // character, so a stored entry shorter than three characters throws here.
                 string protocol = Convert.ToChar(Convert.ToByte(newCmd.Substring(newCmd.Length - 3, 2), 16)).ToString();
-                // Takes the seven characters after the four-character prefix (for example "40C2"
-                // in the entries this method writes back), which is the sign plus six digits of
-                // the stored value.
-                string val = newCmd.Substring(4, 7);
+                // Takes the characters between the four-character prefix (for example "40C2")
+                // and the three-character tail: the signed value, as SetCO2Offset or this method
+                // stored it.
+                string val = newCmd.Substring(4, newCmd.Length - 7);
                 // Builds a synthetic reply in the same shape as a live one: leading character, two
                 // hex digits of the net address, then the value, so the parsing below works the
                 // same offline and online.
@@ -345,7 +345,7 @@ namespace LANNOTRA {
               if (newCmd == string.Empty || index < 0) err = 15;//Module don't support this request
               else {
                 string protocol = Convert.ToChar(Convert.ToByte(newCmd.Substring(newCmd.Length - 3, 2), 16)).ToString();
-                string val = newCmd.Substring(4, 7);
+                string val = newCmd.Substring(4, newCmd.Length - 7);
                 rec = string.Format("{0}{1:X2}{2}", protocol, io.netAddress, val);
                 err = 0;
               }
@@ -748,7 +748,7 @@ namespace LANNOTRA {
               if (newCmd == string.Empty || index < 0) err = 15;//Module don't support this request
               else {
                 string protocol = Convert.ToChar(Convert.ToByte(newCmd.Substring(newCmd.Length - 3, 2), 16)).ToString();
-                string val = newCmd.Substring(4, 7);
+                string val = newCmd.Substring(4, newCmd.Length - 7);
                 rec = string.Format("{0}{1:X2}{2}", protocol, io.netAddress, val);
                 err = 0;
               }

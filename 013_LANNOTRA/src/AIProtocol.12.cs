@@ -59,11 +59,11 @@ namespace LANNOTRA
                                 // the rebuilt reply, so a stored entry shorter than three
                                 // characters throws here.
                                 string delayTimes = System.Convert.ToChar(System.Convert.ToByte(cmd.Substring(cmd.Length - 3, 2), 16)).ToString();
-                                // Characters 4 to 10 of the stored command are taken as the value
-                                // text; the rebuilt reply is the byte's character, the two-digit
-                                // hex address, then those seven characters, the same shape the
+                                // The characters between "40VO" and the three-character tail
+                                // are the value text; the rebuilt reply is the byte's character,
+                                // the two-digit hex address, then that text, the same shape the
                                 // module's own reply has.
-                                string chainStr = cmd.Substring(4, 7);
+                                string chainStr = cmd.Substring(4, cmd.Length - 7);
                                 // When the module is offline this rebuilt string is what gets
                                 // parsed below, so its layout must match a live reply: prefix
                                 // character, two address digits, value from index 3.

@@ -277,6 +277,11 @@ namespace LANNOTRA
             UpdateSummarize();
         }
 
+        private void btnCmdConfig_Click(object sender, EventArgs e)
+        {
+            gIO.SaveIOSummary();
+        }
+
         private void tbConfiguration_Click(object sender, EventArgs e)
         {
 

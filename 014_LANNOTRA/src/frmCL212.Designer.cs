@@ -1518,6 +1518,7 @@ namespace LANNOTRA
             this.btnCmdConfig.Size = new System.Drawing.Size(197, 27);
             this.btnCmdConfig.TabIndex = 147;
             this.btnCmdConfig.Text = "save to path\\cmd_config\\";
+            this.btnCmdConfig.Click += new System.EventHandler(this.btnCmdConfig_Click);
             // 
             // label5
             // 

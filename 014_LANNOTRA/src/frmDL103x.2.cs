@@ -971,8 +971,9 @@ namespace LANNOTRA
             this.btnHClearTVOC.Name = "btnHClearTVOC";
             this.btnHClearTVOC.Size = new System.Drawing.Size(88, 23);
             this.btnHClearTVOC.TabIndex = 269;
-            this.btnHClearTVOC.Tag = "CO";
+            this.btnHClearTVOC.Tag = "TVOC";
             this.btnHClearTVOC.Text = "Clear Latch";
+            this.btnHClearTVOC.Click += new System.EventHandler(this.Clear_Hih_Latch);
             // 
             // btnHClearHCHO
             // 
@@ -980,8 +981,9 @@ namespace LANNOTRA
             this.btnHClearHCHO.Name = "btnHClearHCHO";
             this.btnHClearHCHO.Size = new System.Drawing.Size(88, 23);
             this.btnHClearHCHO.TabIndex = 268;
-            this.btnHClearHCHO.Tag = "CO2";
+            this.btnHClearHCHO.Tag = "HCHO";
             this.btnHClearHCHO.Text = "Clear Latch";
+            this.btnHClearHCHO.Click += new System.EventHandler(this.Clear_Hih_Latch);
             // 
             // lbHAlarmTVOC
             // 

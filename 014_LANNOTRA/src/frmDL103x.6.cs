@@ -685,6 +685,10 @@ namespace LANNOTRA
                         dbg = new CmdDebug("Clear_CO2_High_Latch");
                         rlt = AIProtocol.ClearAI_AlarmLatch(gIO, ref dbg, 1, ChCO2);
                         break;
+                    case "TVOC":
+                        dbg = new CmdDebug("Clear_TVOC_High_Latch");
+                        rlt = AIProtocol.ClearAI_AlarmLatch(gIO, ref dbg, 1, ChTVOC);
+                        break;
                     case "Humidity":
                         dbg = new CmdDebug("Clear_Humidity_High_Latch");
                         rlt = AIProtocol.ClearAI_AlarmLatch(gIO, ref dbg, 1, ChHumid);

@@ -1287,6 +1287,7 @@ namespace LANNOTRA
             this.txtBuzzer.Name = "txtBuzzer";
             this.txtBuzzer.Size = new System.Drawing.Size(75, 23);
             this.txtBuzzer.TabIndex = 184;
+            this.txtBuzzer.TextChanged += new System.EventHandler(this.txtBuzzer_TextChanged);
             // 
             // lbAlmBuzzer
             // 
@@ -1333,6 +1334,7 @@ namespace LANNOTRA
             this.txtBackLight.Size = new System.Drawing.Size(75, 23);
             this.txtBackLight.TabIndex = 123;
             this.txtBackLight.Text = "255";
+            this.txtBackLight.TextChanged += new System.EventHandler(this.txtBackLight_TextChanged);
             // 
             // trkBackLight
             // 
