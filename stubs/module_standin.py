@@ -36,7 +36,7 @@ import time
 SENSOR_SETTINGS = {'TO': '+000.00', 'HO': '+000.00', 'C2': '+00000', 'CO': '+00000', 'PO': '+00000',
                    'P1O': '+00000', 'P10O': '+00000', 'VO': '+00000', 'H2': '+00000', 'NO': '+00000',
                    'SO': '+00000', 'LO': '+000000', 'ABC': '0', 'BL': '01', 'BA': '0A',
-                   'DLS': '0', 'DLC': '1', 'DLO': '0', 'DLP': '000100', 'DLB': '20261201120000',
+                   'DLC': '1', 'DLO': '0', 'DLP': '000100', 'DLB': '20261201120000',
                    'DLE': '20261231120000', 'RT': '20261213120000'}
 
 # A sensor's channels by model: humidity (RH), temperature (TC, TF), dew point (DC, DF) and gases
@@ -46,11 +46,13 @@ LAYOUTS = [('DL10', ['RH', 'TC', 'TF', 'DC', 'DF']),
            ('CL204', ['HCHO', 'TVOC', 'RH', 'TC', 'TF', 'DC', 'DF']),
            ('CL212', ['CO2', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF']),
            ('DL302', ['CO2', 'RH', 'TC', 'TF', 'DC', 'DF']), ('CL202', ['CO2', 'RH', 'TC', 'TF', 'DC', 'DF']),
-           ('DL1038', ['CO', 'CO2', 'TVOC', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM', 'PM'] + ['CNT'] * 6),
-           ('DL102', ['CO', 'CO2', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM', 'PM'] + ['CNT'] * 6)]
+           ('DL1038', ['CO', 'CO2', 'TVOC', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM1', 'PM10'] + ['CNT'] * 6),
+           ('DL102', ['CO', 'CO2', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM1', 'PM10'] + ['CNT'] * 6)]
 LAYOUTS.append(('PIR', ['LUX']))  # a motion sensor's one reading: its light level
-FIXED = {'CO': 3, 'CO2': 445, 'TVOC': 120, 'HCHO': 40, 'PM': 12, 'CNT': 1500, 'LUX': 445}
-OFFSET = {'CO': 'CO', 'CO2': 'C2', 'PM': 'PO', 'TVOC': 'VO', 'HCHO': 'H2', 'LUX': 'LO'}
+FIXED = {'CO': 3, 'CO2': 445, 'TVOC': 120, 'HCHO': 40, 'PM': 12, 'PM1': 8, 'PM10': 18, 'CNT': 1500, 'LUX': 445}
+OFFSET = {'CO': 'CO', 'CO2': 'C2', 'PM': 'PO', 'PM1': 'P1O', 'PM10': 'P10O', 'TVOC': 'VO', 'HCHO': 'H2', 'LUX': 'LO'}
+# A data logger's readings that go over Modbus times 100 (the windows divide them by 100).
+HUNDREDTHS = ('RH', 'TC', 'TF', 'DC', 'DF')
 # A leakage detector's sensing cable (kOhm, a wet cable) and its thresholds by index (kOhm).
 LEAK_KOHM = 150.5
 LEAK_TABLE = [25.019, 50.005, 75.076, 100.053, 125.3, 150.518, 175.242, 200.789, 225.776, 250.455,
@@ -286,6 +288,7 @@ class Module:
                 return '!' + aa + self.limits.get((code[1], ch), '+000.00')
             if code in ('DAC', 'EAMC', 'EALC'):
                 self.alarm_mode[ch] = {'DAC': 0, 'EAMC': 1, 'EALC': 2}[code]
+            self.alarm_latch = self.sensor_alarms() - ({(code[1], ch)} if code in ('CHC', 'CLC') else set())
             return '!' + aa
         m = re.match(r'^(HI|LO)([+-][0-9.]+)C([0-9A-F]{1,2})$', rest)
         if m:
@@ -295,9 +298,16 @@ class Module:
             return '!%s0%02X%02X' % (aa, self.do, self.di())
         width = 2 * ((len(self.layout()) + 7) // 8)
         if rest == 'RAO':
-            return '!' + aa + '0' * (2 * width)
-        if rest == 'BE':
+            on = self.sensor_alarms()
+            return '!' + aa + ''.join('%0*X' % (width, sum(1 << ch for hl, ch in on if hl == side)) for side in 'HL')
+        if rest[:2] == 'BE':
+            if len(rest) > 2:
+                self.settings['BE'] = rest[2:]
+                return '!' + aa
             return '!' + aa + self.settings.get('BE', '0' * width)
+        if rest == 'DLS':
+            logger = [self.settings.get(code, SENSOR_SETTINGS[code]) for code in ('DLC', 'DLB', 'DLE')]
+            return '!%s%d' % (aa, self.log_status(int(logger[0]), logger[1], logger[2]))
         if rest[:2] == 'DO' and len(rest) == 4:
             self.do = int(rest[2:], 16)
             return '!' + aa
@@ -308,6 +318,28 @@ class Module:
                     return '!' + aa
                 return '!' + aa + self.settings.get(code, SENSOR_SETTINGS[code])
         return '?' + aa
+
+    def sensor_alarms(self):
+        """A sensor's alarms that are on, as ('H' or 'L', channel): the channel's alarm is on
+        (mode 1 momentary, 2 latched) and its reading is above its high limit (below its low
+        limit). A latched alarm stays on until its latch is cleared (@AACHCn, @AACLCn)."""
+        on = set(getattr(self, 'alarm_latch', set()))
+        for ch, mode in self.alarm_mode.items():
+            value = self.ai(ch)
+            if mode and value > float(self.limits.get(('H', ch), '0')):
+                on.add(('H', ch))
+            if mode and value < float(self.limits.get(('L', ch), '0')):
+                on.add(('L', ch))
+        on = {(hl, ch) for hl, ch in on if self.alarm_mode.get(ch, 0)}
+        self.alarm_latch = {(hl, ch) for hl, ch in on if self.alarm_mode.get(ch) == 2}
+        return on
+
+    def log_status(self, mode, start, end):
+        """A data logger's status as its settings put it: 1 logging (sample mode 1 run, or 2 run
+        in period while the module's clock is between the start and end time), else 0. Times
+        compare by their last 12 digits (yyMMddHHmmss), as some models keep a two-digit year."""
+        now = self.settings.get('RT', SENSOR_SETTINGS['RT'])[-12:]
+        return int(mode == 1 or (mode == 2 and start[-12:] <= now <= end[-12:]))
 
     # ---------------- LC/SC controllers, PIR sensors, AI alarm panels ----------------
     def controller(self, lead, aa, rest):
@@ -1003,7 +1035,7 @@ class Module:
                 for i, b in enumerate(bits):
                     out[i // 8] |= b << (i % 8)
                 return bytes([fc, len(out)]) + bytes(out)
-            regs = [self.holding.get(start + i, 0) if fc == 3 else self.count_of(self.ai(start + i)) for i in range(count)]
+            regs = [self.holding.get(start + i, 0) if fc == 3 else self.input_register(start + i) for i in range(count)]
             return bytes([fc, 2 * count]) + b''.join(r.to_bytes(2, 'big') for r in regs)
         if fc == 5 and len(data) == 4:
             self.set_coil(words(data)[0], data[2] == 0xFF)
@@ -1025,6 +1057,18 @@ class Module:
             text = self.id if data[0] == 0 else self.firmware
             return bytes([fc, data[0]]) + text.encode('ascii') + b'\x00'
         return bytes([fc | 0x80, 1])
+
+    def input_register(self, n):
+        """Input register n: a data logger's reading n as its window reads it (times 100 where
+        it divides by 100) and at 0x36A its logger status (sample mode at 0x36B, start and end
+        time at 0x370 and 0x376); another module's input n as a count of +-10 V."""
+        if not self.id.startswith(('DL', 'CL')):
+            return self.count_of(self.ai(n))
+        if n == 0x36A:
+            times = ['%04d%02d%02d%02d%02d%02d' % tuple(self.holding.get(a + i, 0) for i in range(6)) for a in (0x370, 0x376)]
+            return self.log_status(self.holding.get(0x36B, 0), *times)
+        value = self.ai(n) * (100 if self.layout_of(n) in HUNDREDTHS else 1)
+        return int(round(value)) & 0xFFFF
 
     def coil(self, n):
         return (self.do >> n) & 1 if n < 8 else self.coils.get(n, 0)
