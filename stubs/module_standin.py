@@ -14,7 +14,8 @@ Analog modules keep their data format, channel ranges and enable mask, alarm mod
 LED display, temperature unit, and for outputs the power-on and safe values and each channel's
 range and slew rate (an output beyond its range is refused); a thermistor module (7005,
 87005, tTH8) reads temperatures. The 7003 plays as such an analog input module, its alarms
-driving outputs 0-3.
+driving outputs 0-3, which keep power-on and safe values. Over Modbus an analog input reads in
+its channel's range and keeps the same alarm and temperature unit as over DCON.
 It also plays the leakage detectors (LC291, iSN101), the LC305's five inputs and the smart
 controllers' (LC104, SC4104, SC6104) temperature.
 
@@ -97,13 +98,16 @@ def thermistor(mid):
 
 
 # Analog ranges by type code (as the program's range table): a reading or output in engineering
-# units maps onto % of FSR and a 2's complement hex count through them. Other codes (e.g. the
-# thermistor codes) count as +-10.
+# units maps onto % of FSR and a 2's complement hex count through them. Other codes count as
+# +-10.
 RANGES = {0x00: (-0.015, 0.015), 0x01: (-0.05, 0.05), 0x02: (-0.1, 0.1), 0x03: (-0.5, 0.5),
           0x04: (-1, 1), 0x05: (-2.5, 2.5), 0x06: (-20, 20), 0x07: (4, 20), 0x08: (-10, 10),
           0x09: (-5, 5), 0x0A: (-1, 1), 0x0B: (-0.5, 0.5), 0x0C: (-0.15, 0.15), 0x0D: (-20, 20),
           0x1A: (0, 20), 0x1B: (-150, 150), 0x1C: (-50, 50), 0x30: (0, 20), 0x31: (4, 20),
           0x32: (0, 10), 0x33: (-10, 10), 0x34: (0, 5), 0x35: (-5, 5)}
+# The thermistor codes (60h-6Ch, 70h-77h) count hundredths of a degree, the two decimals of their
+# readings and alarm limits.
+RANGES.update((code, (-327.68, 327.67)) for code in list(range(0x60, 0x6D)) + list(range(0x70, 0x78)))
 
 
 def to_count(value, code):
@@ -317,7 +321,7 @@ class Module:
         not play."""
         if lead == '$' and self.id.startswith(('LC', 'SC', 'PIR')):
             return self.lc_setting(aa, rest)
-        if lead == '~' and (self.id.startswith(('LC', 'SC')) or self.kind == 'O'):
+        if lead == '~' and (self.id.startswith(('LC', 'SC')) or self.kind == 'O' or self.id.endswith('7003')):
             return self.power_on_safe(aa, rest)
         if lead == '#' and rest == '' and self.id.startswith(('LC101', 'LC102')):
             # a relay's load current, 1.25 A per channel number while the relay is on
@@ -1003,13 +1007,13 @@ class Module:
                 for i, b in enumerate(bits):
                     out[i // 8] |= b << (i % 8)
                 return bytes([fc, len(out)]) + bytes(out)
-            regs = [self.holding.get(start + i, 0) if fc == 3 else self.count_of(self.ai(start + i)) for i in range(count)]
+            regs = [self.reg(start + i) if fc == 3 else self.input_reg(start + i) for i in range(count)]
             return bytes([fc, 2 * count]) + b''.join(r.to_bytes(2, 'big') for r in regs)
         if fc == 5 and len(data) == 4:
             self.set_coil(words(data)[0], data[2] == 0xFF)
             return bytes([fc]) + data
         if fc == 6 and len(data) == 4:
-            self.holding[words(data)[0]] = words(data)[1]
+            self.set_reg(*words(data))
             return bytes([fc]) + data
         if fc == 15 and len(data) >= 5:
             start, count = words(data[:4])
@@ -1019,17 +1023,74 @@ class Module:
         if fc == 16 and len(data) >= 5:
             start, count = words(data[:4])
             for i, r in enumerate(words(data[5:5 + 2 * count])):
-                self.holding[start + i] = r
+                self.set_reg(start + i, r)
             return bytes([fc]) + data[:4]
         if fc == 0x46 and data[:1] in (b'\x00', b'\x07'):
             text = self.id if data[0] == 0 else self.firmware
             return bytes([fc, data[0]]) + text.encode('ascii') + b'\x00'
         return bytes([fc | 0x80, 1])
 
+    def input_reg(self, ch):
+        """Input register ch: an analog input's reading as a count of the channel's range."""
+        if self.kind in 'AO':
+            return to_count(self.ai(ch), self.range_of(ch))
+        return self.count_of(self.ai(ch))
+
+    def reg(self, n):
+        """Holding register n; an analog input's alarm limits of channel ch are E0h + ch (high) and
+        E8h + ch (low), in whole units, the limits that @AAHI/@AALO set over DCON."""
+        if self.kind == 'A' and 0xE0 <= n < 0xF0:
+            hl, ch = 'HL'[n >= 0xE8], n & 7
+            low, high = RANGES.get(self.range_of(ch), (-10, 10))
+            return int(self.alarm_limits.get((hl, ch), high if hl == 'H' else low)) & 0xFFFF
+        return self.holding.get(n, 0)
+
+    def set_reg(self, n, value):
+        if self.kind == 'A' and 0xE0 <= n < 0xF0:
+            self.alarm_limits[('HL'[n >= 0xE8], n & 7)] = float(value - 0x10000 if value & 0x8000 else value)
+        else:
+            self.holding[n] = value
+
+    def analog_coil(self, n, on=None):
+        """An analog input's coils, the state its DCON commands keep: the alarm outputs (20h + n),
+        their safe (60h + n) and power-on values (C0h + n), the alarm enabled and latching (105h,
+        106h; 107h on clears the latch) and the temperature unit (10Ah: on for Fahrenheit, on a
+        tTH8 off). Reads coil n, or writes it when on is given; None for a coil it does not keep."""
+        fahrenheit = not self.id.startswith('tTH')
+        ps = int(self.settings.get('PS', '0000'), 16)  # power-on byte, safe byte
+        for base, shift in ((0xC0, 8), (0x60, 0)):
+            if base <= n < base + 8:
+                bit = 1 << (shift + n - base)
+                if on is None:
+                    return int(bool(ps & bit))
+                self.settings['PS'] = '%04X' % (ps | bit if on else ps & ~bit)
+                return True
+        if on is None:
+            if 0x20 <= n < 0x28:
+                return (self.alarm_outputs() >> (n - 0x20)) & 1
+            return {0x105: int(self.alarm > 0), 0x106: int(self.alarm == 2),
+                    0x10A: int((self.unit == 'F') == fahrenheit)}.get(n)
+        if n == 0x105:
+            self.alarm, self.latched = (self.alarm or 1) if on else 0, 0
+        elif n == 0x106:
+            self.alarm, self.latched = (2 if on else 1) if self.alarm else 0, 0
+        elif n == 0x107:
+            self.latched = 0 if on else self.latched
+        elif n == 0x10A:
+            self.unit = 'F' if bool(on) == fahrenheit else 'C'
+        else:
+            return None
+        return True
+
     def coil(self, n):
+        value = self.analog_coil(n) if self.kind == 'A' else None
+        if value is not None:
+            return value
         return (self.do >> n) & 1 if n < 8 else self.coils.get(n, 0)
 
     def set_coil(self, n, on):
+        if self.kind == 'A' and self.analog_coil(n, on):
+            return
         if n < 8:
             self.do = (self.do | (1 << n)) if on else (self.do & ~(1 << n))
         else:

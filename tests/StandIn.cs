@@ -14,7 +14,7 @@ using Xunit;
 public class StandIn : IDisposable
 {
     public const short Port = 9, UartPort = 8;
-    public const string Modules = "01/7017 02/7017/cs 03/7017/cs/bad 04/7060 05/7017/bad 06/7024 07/87P4 08/7080 0A/DL10 0B/DL110 0C/CL204 0D/CL212 0E/DL302 0F/DL1023 10/DL1038 17/7521 11/7051 12/7067 13/7050 14/7005 1B/7003 19/97024 1A/7024 1D/iSN101 1E/LC305 1F/SC4104 18/7017/init";
+    public const string Modules = "01/7017 02/7017/cs 03/7017/cs/bad 04/7060 05/7017/bad 06/7024 07/87P4 08/7080 0A/DL10 0B/DL110 0C/CL204 0D/CL212 0E/DL302 0F/DL1023 10/DL1038 17/7521 11/7051 12/7067 13/7050 14/7005 1B/7003 19/97024 1A/7024 1D/iSN101 1E/LC305 1F/SC4104 18/7017/init 30/tTH8 31/7005";
     Process[] socat = new Process[2];
 
     public StandIn()

@@ -7,7 +7,8 @@ using Xunit;
 /// <summary>
 /// The thermistor window (plugin Thermistor) on the 7005 the stand-in plays, opened from the main
 /// window: the channels' temperatures and type codes, a channel's type code set in the module,
-/// and, opened offline from a saved list, its offline command file.
+/// and, opened offline from a saved list, its offline command file; over Modbus RTU (tTH8, 7005)
+/// the temperature unit.
 /// </summary>
 public class ThermistorTests : IClassFixture<StandIn>
 {
@@ -60,6 +61,33 @@ public class ThermistorTests : IClassFixture<StandIn>
             Assert.Equal(0, IOAPI.doDCONCmd(io, p, ref n, "$148C2", ref rec, ref w));
             Assert.Equal("!14C2R70", rec);
             Assert.Equal("[70] User-defined T70", StartTests.Find<ComboBox>(window, "cboType2").Text);
+        }
+        finally
+        {
+            CloseAll(main);
+        }
+    }
+
+    [Fact]
+    public void OverModbus_ShowsTheUnitTheModuleKeeps_AsTheTablesLibrarySetsIt()
+    {
+        frmMain main = new frmMain();
+        try
+        {
+            SearchComportOption option = StartTests.Options(0x30, 0x31);
+            option.useDCON = false;
+            option.useRTU = true;
+            Assert.Equal(2, main.Search(option));
+            CIO tth8 = main.ioList[0];
+            IPlugin plugin = main.OpenModule(tth8);
+            Form window = Application.OpenForms.OfType<UI_Thermistor>().Last();
+            Assert.Equal("Temperature unit: Celsius", StartTests.Find<Label>(Open(main, main.ioList[1]), "lbUnit").Text);
+            Assert.Equal("Temperature unit: Celsius", StartTests.Find<Label>(window, "lbUnit").Text);
+
+            CmdDebug p = new CmdDebug(string.Empty);
+            Assert.Equal(0, AIProtocol.SetDisplayFormat(tth8, ref p, "F"));
+            plugin.DoRefresh();
+            Assert.Equal("Temperature unit: Fahrenheit", StartTests.Find<Label>(window, "lbUnit").Text);
         }
         finally
         {

@@ -29,6 +29,7 @@ namespace LANNOTRA
 
         private ConfigCtrl ioConfig;
         private AICtrl ai;
+        private iniComment iniCtrl;
 
         private TabControl tabThermistor;
         private TabPage tbConfiguration, tbTemperature;
@@ -133,6 +134,20 @@ namespace LANNOTRA
             this.btnSetting.Location = new Point(this.tabThermistor.Width - this.btnSetting.Width - 30, this.tabThermistor.Height - this.btnSetting.Height - 50);
             this.btnExit.Location = new Point(this.tabThermistor.Left, this.tabThermistor.Bottom + 8);
             this.ClientSize = new Size(this.tabThermistor.Right + 5, this.btnExit.Bottom + 8 + this.statusBar.Height);
+            if (gIO.isRemote)
+            {
+                // Remote configuration, as in the AI window: the setting button writes the
+                // configuration to the module from beside Exit, and iniComment saves it to a file.
+                this.tbConfiguration.Controls.Remove(this.btnSetting);
+                this.Controls.Add(this.btnSetting);
+                this.btnSetting.Text = "Write Configurations to I/O Module";
+                this.btnSetting.Size = new Size(234, this.btnExit.Height);
+                this.btnSetting.Location = new Point(this.btnExit.Right + 10, this.btnExit.Top);
+                iniCtrl = new iniComment(gIO);
+                this.Controls.Add(iniCtrl);
+                iniCtrl.AdjustUI(this.btnSetting);
+                this.ClientSize = new Size(Math.Max(this.ClientSize.Width, iniCtrl.Right + 5), this.ClientSize.Height);
+            }
         }
         #endregion
 
@@ -268,8 +283,9 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// The unit of the temperatures: over DCON the reply's digit is 1 for Fahrenheit; over
-        /// Modbus a thermistor module's coil is off for Fahrenheit (AIProtocol.SetDisplayFormat).
+        /// The unit of the temperatures as AIProtocol.GetDisplayFormat reads it: over DCON the
+        /// reply's digit is 1 for Fahrenheit; over Modbus the coil is on for Fahrenheit, off on a
+        /// tTH8.
         /// </summary>
         private void ShowUnit()
         {
@@ -289,20 +305,24 @@ namespace LANNOTRA
                 lbUnit.Text = "Temperature unit: unknown";
                 return;
             }
-            bool fahrenheit = (gIO.useProtocol < (short)ProtocolID.Modbus_RTU) ? (cf == 1) : (cf == 0);
+            bool fahrenheit = (gIO.useProtocol < (short)ProtocolID.Modbus_RTU || ID != "tTH8") ? (cf == 1) : (cf == 0);
             lbUnit.Text = "Temperature unit: " + (fahrenheit ? "Fahrenheit" : "Celsius");
         }
 
         /// <summary>
         /// Writes the configuration shown; a write that fails closes the window, as the module
-        /// windows do.
+        /// windows do. In remote configuration it writes the configuration to the I/O module.
         /// </summary>
         private void btnSetting_Click(object sender, EventArgs e)
         {
             Var.waitFlag = true;
             try
             {
-                if (Var.waitReady())
+                if (Var.waitReady() && gIO.isRemote)
+                {
+                    iniCtrl.ToRemote();
+                }
+                else if (!gIO.isRemote)
                 {
                     short ret = ioConfig.UpdateModuleConfig(ref gIO, 0);
                     if (ret != 0)

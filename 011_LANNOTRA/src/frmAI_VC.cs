@@ -733,6 +733,8 @@ namespace LANNOTRA
 				doAlarm = new DOAlarmCtrl(gIO, OfflineFlag, DOCh);
 				this.tabAlarm.Controls.Add(doAlarm);
 				doAlarm.Location = new System.Drawing.Point(this.tabAlarm.Left+aiAlarm.Width+10,aiAlarm.Top);
+				// The tabs widen to show every output beside the alarm limits.
+				this.tabAI.Width = Math.Max(this.tabAI.Width, this.tabAI.Width - this.tabAlarm.Width + doAlarm.Right + 10);
 			}//end 7002
 			else if (ID == "87002" || ID == "tAD4P2C2")
 			{
@@ -826,6 +828,8 @@ namespace LANNOTRA
 				doAlarm = new DOAlarmCtrl(gIO, OfflineFlag, DOCh);
 				this.tabAlarm.Controls.Add(doAlarm);
 				doAlarm.Location = new System.Drawing.Point(this.tabAlarm.Left+aiAlarm.Width+10,aiAlarm.Top);
+				// The tabs widen to show every output beside the alarm limits.
+				this.tabAI.Width = Math.Max(this.tabAI.Width, this.tabAI.Width - this.tabAlarm.Width + doAlarm.Right + 10);
 				ConfigTypeWDT(true,true);
 				tabWDT.Controls.Add(wdt);
 			}//end 7003
@@ -2435,6 +2439,9 @@ namespace LANNOTRA
 		// selects items while activated is false, so no FF bits are written.
 		ioConfig.GetConfig(ref gIO, ref useTT, ref useFF);
 		this.LoadConfig(this.gIO);
+		// The alarm outputs' power-on and safe values are shown from the start, as UIRefresh
+		// shows them.
+		if (DOCh > 0) doAlarm.GetPowerOnSafeConfig();
 		
 		if (this.gIO.isRemote ==true)
 		{	

@@ -81,12 +81,13 @@ namespace LANNOTRA
             btnSetPowerSafe.Click += new EventHandler(btnSetPowerSafe_Click);
             this.Controls.Add(btnSetPowerSafe);
 
-            lbResult = AddLabel("lbAlarmDOResult", string.Empty, x + 210, y + 4);
-            lbResult.Size = new Size(360, 20);
             y += 30;
+            int width = Math.Max(x + Math.Max(1, Math.Min(doCh, DICtrl.lampsPerRow)) * (DICtrl.lampWidth + DICtrl.lampSpace), x + 210);
+            lbResult = AddLabel("lbAlarmDOResult", string.Empty, x0, y);
+            lbResult.Size = new Size(width - x0, 36);
+            y += 36;
 
-            int width = x + Math.Max(1, Math.Min(doCh, DICtrl.lampsPerRow)) * (DICtrl.lampWidth + DICtrl.lampSpace) + 10;
-            this.Size = new Size(Math.Max(width, x + 580), y + 4);
+            this.Size = new Size(width, y + 4);
             this.ResumeLayout(false);
         }
 

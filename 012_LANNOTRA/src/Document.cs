@@ -43,7 +43,9 @@ namespace LANNOTRA
         /// <summary>
         /// Fills the module's plugin, channel counts (with a pattern for each analog and counter
         /// channel) and description from the module table (system/modules.ini:
-        /// "ID=Class,DI,DO,AI,AO,CF,PWM,Description"). False for an ID the table does not hold.
+        /// "ID=Class,DI,DO,AI,AO,CF,PWM,Description", where "Library:Class" names a plugin whose
+        /// library, io.module.moduleDLL, has another name). False for an ID the table does not
+        /// hold.
         /// </summary>
         public static bool LoadModuleINI(string id, ref CIO io)
         {
@@ -52,9 +54,10 @@ namespace LANNOTRA
             {
                 if (line.StartsWith(";") || !line.StartsWith(id + "=")) continue;
                 string[] f = line.Substring(id.Length + 1).Split(new char[] { ',' }, 8);
-                io.module.moduleDLL = f[0];
+                string[] plugin = f[0].Split(':');
+                io.module.moduleDLL = plugin[0];
                 io.module.moduleNameSpace = "LANNOTRA";
-                io.module.moduleClass = f[0];
+                io.module.moduleClass = plugin[plugin.Length - 1];
                 io.module.diCh = Convert.ToInt16(f[1]);
                 io.module.doCh = Convert.ToInt16(f[2]);
                 io.module.aiCh = Convert.ToInt16(f[3]);

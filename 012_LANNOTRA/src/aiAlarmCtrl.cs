@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -313,12 +314,12 @@ namespace LANNOTRA
                 for (int i = 0; i < alarmChannels.Count; i++)
                 {
                     short ch = alarmChannels[i];
-                    ret = WriteLimit(ch, (short)Var.alarmHiLo.High, Utility.Str2Float(txtHigh[i].Text));
-                    if (ret != 0 && failed.Length == 0)
-                        failed = lbCh[i].Text + " high limit: " + CtrlCall.Text(ret, false);
-                    ret = WriteLimit(ch, (short)Var.alarmHiLo.Low, Utility.Str2Float(txtLow[i].Text));
-                    if (ret != 0 && failed.Length == 0)
-                        failed = lbCh[i].Text + " low limit: " + CtrlCall.Text(ret, false);
+                    string error = WriteLimit(ch, (short)Var.alarmHiLo.High, txtHigh[i].Text);
+                    if (error.Length > 0 && failed.Length == 0)
+                        failed = lbCh[i].Text + " high limit: " + error;
+                    error = WriteLimit(ch, (short)Var.alarmHiLo.Low, txtLow[i].Text);
+                    if (error.Length > 0 && failed.Length == 0)
+                        failed = lbCh[i].Text + " low limit: " + error;
                 }
 
                 CmdDebug p = new CmdDebug("ALARM_STATUS");
@@ -359,17 +360,26 @@ namespace LANNOTRA
             }
         }
 
-        private short WriteLimit(short ch, short hiLo, float limit)
+        /// <summary>
+        /// Writes the limit typed as text; text that is not a number is refused, not written.
+        /// Returns the wording of a failure, empty on success.
+        /// </summary>
+        private string WriteLimit(short ch, short hiLo, string text)
         {
+            float limit;
+            if (!float.TryParse(text.Trim(), NumberStyles.Float, Var.provider, out limit))
+                return "\"" + text + "\" is not a number";
             CmdDebug p = new CmdDebug(string.Empty);
+            short ret;
             try
             {
-                return AIProtocol.SetSimpleAI_AlarmLimit(gIO, ref p, ch, RangeOf(ch), hiLo, limit);
+                ret = AIProtocol.SetSimpleAI_AlarmLimit(gIO, ref p, ch, RangeOf(ch), hiLo, limit);
             }
             catch (Exception)
             {
-                return CtrlCall.OtherError;
+                ret = CtrlCall.OtherError;
             }
+            return (ret == 0) ? string.Empty : CtrlCall.Text(ret, false);
         }
 
         /// <summary>
