@@ -13,7 +13,8 @@ and safe values are taken from the outputs (DCON) or written (Modbus) and read b
 Analog modules keep their data format, channel ranges and enable mask, alarm mode and limits,
 LED display, temperature unit, and for outputs the power-on and safe values and each channel's
 range and slew rate (an output beyond its range is refused); a thermistor module (7005,
-87005, tTH8) reads temperatures. The 7003 plays as such an analog input module, its alarms
+87005, tTH8) reads temperatures and keeps its offsets, user-defined curves and response
+delay. The 7003 plays as such an analog input module, its alarms
 driving outputs 0-3, which keep power-on and safe values. Over Modbus an analog input reads in
 its channel's range and keeps the same alarm and temperature unit as over DCON.
 It also plays the leakage detectors (LC291, iSN101), the LC305's five inputs and the smart
@@ -260,6 +261,8 @@ class Module:
                 self.do = int(rest, 16)
                 return '>'
         elif lead == '~':
+            if rest == '1':  # the host watchdog's timeout flag, which never sets here, cleared
+                return '!' + aa
             if rest == '2':
                 return '!' + aa + self.wdt
             if rest[:1] == '3' and len(rest) >= 4:
@@ -321,7 +324,7 @@ class Module:
         not play."""
         if lead == '$' and self.id.startswith(('LC', 'SC', 'PIR')):
             return self.lc_setting(aa, rest)
-        if lead == '~' and (self.id.startswith(('LC', 'SC')) or self.kind == 'O' or self.id.endswith('7003')):
+        if lead == '~' and (self.id.startswith(('LC', 'SC')) or self.kind == 'O' or self.id.endswith('7003') or self.thermistor):
             return self.power_on_safe(aa, rest)
         if lead == '#' and rest == '' and self.id.startswith(('LC101', 'LC102')):
             # a relay's load current, 1.25 A per channel number while the relay is on
@@ -909,9 +912,27 @@ class Module:
                 return '!' + aa
             if rest == 'D':
                 return '!%s%d' % (aa, self.unit == 'F')
-        if lead == '@':
-            return self.analog_alarm(aa, rest)
+        reply = self.thermistor_setting(lead, aa, rest) if self.thermistor else None
+        if reply or lead == '@':
+            return reply or self.analog_alarm(aa, rest)
         return None
+
+    def thermistor_setting(self, lead, aa, rest):
+        """A thermistor module's settings, read back as set: a channel's temperature offset
+        (@AAA2CnThh, read by @AAA3Cn), the values A, B and C of the user-defined curves T70-T77
+        (@AASxTttChhhhhhhh, read by @AAGxTtt) and the response delay (~AARDhh, ~AARD)."""
+        if lead == '~' and rest[:2] == 'RD':
+            key, value, default = 'RD', rest[2:], '00'
+        elif lead == '@' and re.match(r'^A[23]C[0-9A-F](T[0-9A-F]{2})?$', rest):
+            key, value, default = 'TOF' + rest[3], rest[5:], '00'
+        elif lead == '@' and re.match(r'^[SG][ABC]T7[0-7](C[0-9A-F]{8})?$', rest):
+            key, value, default = 'U' + rest[1:5], rest[6:], '00000000'
+        else:
+            return None
+        if value:
+            self.settings[key] = value
+            return '!' + aa
+        return '!' + aa + self.settings.get(key, default)
 
     def analog_alarm(self, aa, rest):
         """The simple AI alarm: mode, high and low limits (of a channel, or -1 for the module),
@@ -927,6 +948,10 @@ class Module:
         if m:
             ch = int(m.group(3), 16) if m.group(3) else -1
             self.alarm_limits[(m.group(1)[0], ch)] = float(m.group(2))
+            return '!' + aa
+        m = re.match(r'^D(H|L)C([0-9A-F]{1,2})$', rest)
+        if m:  # a channel's high or low alarm off
+            self.alarm_limits.pop((m.group(1), int(m.group(2), 16)), None)
             return '!' + aa
         m = re.match(r'^R(H|L)(?:C([0-9A-F]{1,2}))?$', rest)
         if m:

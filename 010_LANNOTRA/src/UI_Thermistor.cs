@@ -146,7 +146,8 @@ namespace LANNOTRA
                 iniCtrl = new iniComment(gIO);
                 this.Controls.Add(iniCtrl);
                 iniCtrl.AdjustUI(this.btnSetting);
-                this.ClientSize = new Size(Math.Max(this.ClientSize.Width, iniCtrl.Right + 5), this.ClientSize.Height);
+                this.tabThermistor.Width = Math.Max(this.tabThermistor.Width, iniCtrl.Right - this.tabThermistor.Left);
+                this.ClientSize = new Size(this.tabThermistor.Right + 5, this.ClientSize.Height);
             }
         }
         #endregion
