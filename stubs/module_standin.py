@@ -18,11 +18,13 @@ driving outputs 0-3.
 It also plays the leakage detectors (LC291, iSN101), the LC305's five inputs and the smart
 controllers' (LC104, SC4104, SC6104) temperature.
 
-Usage: module_standin.py AA/ID[/cs][/bad][/init] ...
+Usage: module_standin.py AA/ID[/cs][/bad][/init][/dipHHHH] ...
   AA   the module's address in hex, ID its model name (7017, 7060, ...)
   cs   the module starts with its DCON checksum enabled
   init the module's INIT pin is wired: it also answers DCON at address 00
   bad  the module spoils the checksum or CRC of every reply (a faulty line)
+  dip  the module's DIP switches in hex, bit n switch n on (read with $AADS); by default only
+       the switch of software configuration is on
 """
 import math
 import os
@@ -91,6 +93,13 @@ def kind(mid):
     return {'01': 'A', '03': 'A', '02': 'O', '08': 'C'}.get(digits[1:3], 'D')
 
 
+def software_switch(mid):
+    """The DIP switch that selects software configuration, by model."""
+    if mid.startswith('iSN201'):
+        return 4
+    return 2 if mid.startswith(('iSN', 'LC291', 'LC103', 'LC131')) else 1
+
+
 def thermistor(mid):
     """A thermistor input module (7005, 87005, tTH8): its channels read temperatures."""
     return mid.startswith('tTH') or ''.join(c for c in mid if c.isdigit())[-3:] == '005'
@@ -139,6 +148,7 @@ class Module:
         self.checksum = 'cs' in parts[2:]
         self.bad = 'bad' in parts[2:]
         self.init = 'init' in parts[2:]
+        self.dip = next((int(p[3:], 16) for p in parts[2:] if p.startswith('dip')), 1 << software_switch(self.id))
         self.firmware = 'A1.0'
         self.type_code = 0x08
         self.baud_code = 0x0A
@@ -187,6 +197,8 @@ class Module:
     def dcon(self, body):
         aa = '%02X' % self.addr
         lead, rest = body[0], body[3:]
+        if lead == '$' and rest == 'DS':
+            return '!%s%04X' % (aa, self.dip)
         reply = self.counter_dcon(aa, lead, rest) if self.kind == 'C' else None
         if reply is not None:
             return reply
@@ -801,6 +813,7 @@ class Module:
     def counter_modbus(self, fc, data):
         """A counter/frequency module's Modbus reads and writes of its registers and coils; None
         for the requests every module answers."""
+        self.cf()
         def words(b):
             return [b[i] << 8 | b[i + 1] for i in range(0, len(b), 2)]
         if fc in (1, 2, 3) and len(data) == 4:
@@ -1021,6 +1034,8 @@ class Module:
             for i, r in enumerate(words(data[5:5 + 2 * count])):
                 self.holding[start + i] = r
             return bytes([fc]) + data[:4]
+        if fc == 0x46 and data[:1] == b'\x07' and len(data) == 3:  # the type code (channel in data[2])
+            return bytes([fc, 7, self.type_code])
         if fc == 0x46 and data[:1] in (b'\x00', b'\x07'):
             text = self.id if data[0] == 0 else self.firmware
             return bytes([fc, data[0]]) + text.encode('ascii') + b'\x00'

@@ -10,8 +10,8 @@ namespace LANNOTRA
     /// The module's communication configuration, shared by the module windows: address, baud
     /// rate, checksum, protocol, data format (parity) and, where the module has a module-wide
     /// range, its type code. Online over DCON the values are read with $AA2 and written with
-    /// %AANNTTCCFF; over Modbus, or offline, the control shows what the CIO holds and never
-    /// touches the line.
+    /// %AANNTTCCFF; over Modbus the type code (and a counter's gate time) is read, nothing is
+    /// written; offline the control shows the offline list's MODULE_CONFIG entry.
     /// </summary>
     public class ConfigCtrl : System.Windows.Forms.UserControl
     {
@@ -30,7 +30,14 @@ namespace LANNOTRA
         /// </summary>
         private const int firstBaudCode = 3, lastBaudCode = 10;
 
-        private const int rowHeight = 30, labelWidth = 110, comboWidth = 200;
+        private const int labelWidth = 110, comboWidth = 200;
+
+        /// <summary>
+        /// The windows place the control at y=10 and their own boxes from y=139 (UI_CntFreq) or
+        /// 142 (frmAI_VC): the rows share that room, at most 24 px each like the windows' rows.
+        /// </summary>
+        private const int roomHeight = 128, maxRowHeight = 24;
+        private int rowHeight = maxRowHeight;
 
         private CIO gIO;
         private bool offlineFlag = false;
@@ -102,6 +109,7 @@ namespace LANNOTRA
             this.SuspendLayout();
             this.Name = "ConfigCtrl";
             this.Location = new Point(10, 10);
+            rowHeight = Math.Min(maxRowHeight, roomHeight / (4 + (supportParity ? 1 : 0) + (supportModuleTypeCode ? 1 : 0)));
 
             int row = 0;
             lbAddress = AddLabel("lbAddress", "Address", row);
@@ -200,10 +208,11 @@ namespace LANNOTRA
         #region public members
         /// <summary>
         /// Reads the configuration. Online over DCON it sends $AA2 (reply !AATTCCFF) and fills
-        /// io.TT and io.FF; offline it takes TT and FF from the offline list's MODULE_CONFIG entry
-        /// when there is one, else (and over Modbus) what the CIO holds. TT and FF return
-        /// the values shown. Returns 0, or the transport's code when the module did not answer
-        /// (the CIO values are shown then).
+        /// io.TT and io.FF; over Modbus it reads the type code (and a counter's gate time, FF bit
+        /// 2) into them; offline it takes TT and FF from the offline list's MODULE_CONFIG entry
+        /// when there is one, else what the CIO holds. TT and FF return the values shown.
+        /// Returns 0, or the transport's code when the module did not answer (the CIO values
+        /// are shown then).
         /// </summary>
         public short GetConfig(ref CIO io, ref byte TT, ref byte FF)
         {
@@ -218,43 +227,35 @@ namespace LANNOTRA
 
             if (!IsOffline && io.useProtocol < (short)ProtocolID.Modbus_RTU)
             {
-                CmdDebug p = new CmdDebug(configCmdName);
-                p.cmdType = (short)Var.dType.analog_get;
-                p.cmd = string.Format("${0:X2}2", io.netAddress);
-                short readCnt = 0, wT = 0;
-                string rec = string.Empty;
-                ret = IOAPI.doDCONCmd(io, p, ref readCnt, p.cmd, ref rec, ref wT);
+                byte cc = 0;
+                ret = ReadDCONConfig(io, ref tt, ref cc, ref ff);
                 if (ret == 0)
                 {
-                    byte cc = 0;
-                    if (ParseConfigReply(rec, ref tt, ref cc, ref ff))
-                    {
-                        // The reply gives the settings the module keeps, which may differ from
-                        // the ones the line runs at (INIT mode), so io's line settings stay.
-                        SplitCC(cc, ref baudCode, ref parity);
-                        checksum = ((ff & 0x40) != 0) ? 1 : 0;
-                        io.TT = tt;
-                        io.FF = ff;
-                        UpdateOfflineEntry(io, io.netAddress, tt, cc, ff);
-                    }
-                    else
-                    {
-                        ret = 4;
-                        tt = (byte)(io.TT & 0xFF);
-                        ff = (byte)(io.FF & 0xFF);
-                        EventCenter.Raise("Reply [" + rec + "] to " + p.cmd, "Read module configuration failed");
-                    }
+                    // The reply gives the settings the module keeps, which may differ from
+                    // the ones the line runs at (INIT mode), so io's line settings stay.
+                    SplitCC(cc, ref baudCode, ref parity);
+                    checksum = ((ff & 0x40) != 0) ? 1 : 0;
+                    io.TT = tt;
+                    io.FF = ff;
+                    UpdateOfflineEntry(io, io.netAddress, tt, cc, ff);
                 }
             }
-            else if (IsOffline)
+            else if (!IsOffline)
+            {
+                ret = ReadModbusConfig(io, ref tt, ref ff);
+                if (ret == 0)
+                {
+                    io.TT = tt;
+                    io.FF = ff;
+                }
+            }
+            else
             {
                 // Offline the module's type code and FF are those of its offline MODULE_CONFIG
                 // entry ("2501500A0021F": NN 01, TT 50h, CC 0Ah, FF 00h), which UpdateModuleConfig
                 // writes; a CIO opened from a search result holds none itself.
-                int index = -1;
-                string entry = io.GetCmd(configCmdName, ref index);
                 byte cc = 0;
-                if (index >= 0 && entry.Length > 10 && ParseConfigReply("!" + entry.Substring(2, 8), ref tt, ref cc, ref ff))
+                if (ReadOfflineEntry(io, ref tt, ref cc, ref ff))
                 {
                     io.TT = tt;
                     io.FF = ff;
@@ -274,12 +275,14 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Writes the configuration chosen in the boxes. typeCode is the TT to write; a module
-        /// without a module-wide type code (supportModuleTypeCode false) that passes 0 keeps its
-        /// current TT. Online over DCON it sends %AANNTTCCFF (CC carries the parity in bits 7-6,
-        /// FF bit 6 the checksum) and expects !NN; on success, and
-        /// offline, it updates the CIO and its offline MODULE_CONFIG entry. Returns 0 on success,
-        /// otherwise the transport's code (3 over Modbus, where nothing can be written here).
+        /// Writes the configuration chosen in the boxes. typeCode is the TT to write where the
+        /// module has a module-wide type code (supportModuleTypeCode); the other windows pass
+        /// flags of their own there, and the module keeps the type code it holds: online it is
+        /// read ($AA2) before writing, offline it is the one of the MODULE_CONFIG entry. Online
+        /// over DCON it sends %AANNTTCCFF (CC carries the parity in bits 7-6, FF bit 6 the
+        /// checksum) and expects !NN; on success, and offline, it updates the CIO and its offline
+        /// MODULE_CONFIG entry. Returns 0 on success, otherwise the transport's code (3 over
+        /// Modbus, where nothing can be written here).
         /// </summary>
         public short UpdateModuleConfig(ref CIO io, byte typeCode)
         {
@@ -288,7 +291,15 @@ namespace LANNOTRA
             int baudCode = SelectedBaudCode(io.useBaudrate);
             short checksum = (cboChecksum.SelectedIndex >= 0) ? (short)cboChecksum.SelectedIndex : io.useChecksum;
             short parity = (supportParity && cboParity.SelectedIndex >= 0) ? (short)cboParity.SelectedIndex : io.parityIndex;
-            byte tt = (supportModuleTypeCode || typeCode != 0) ? typeCode : (byte)(io.TT & 0xFF);
+            byte tt = supportModuleTypeCode ? typeCode : HeldTypeCode(io);
+            if (!supportModuleTypeCode && !IsOffline && io.useProtocol < (short)ProtocolID.Modbus_RTU)
+            {
+                byte heldCC = 0, heldFF = 0;
+                short readRet = ReadDCONConfig(io, ref tt, ref heldCC, ref heldFF);
+                if (readRet != 0)
+                    return readRet;
+                ccParityBits = (byte)(heldCC & 0xC0);
+            }
             byte ff = (byte)((useFF & 0xBF) | ((checksum == 1) ? 0x40 : 0));
             byte cc = MakeCC(baudCode, parity);
 
@@ -395,6 +406,82 @@ namespace LANNOTRA
         private bool IsOffline
         {
             get { return offlineFlag || gIO.isOffline; }
+        }
+
+        /// <summary>
+        /// $AA2, reply !AATTCCFF. Returns 0, the transport's code, or 4 for a reply of another
+        /// form (raised as an event).
+        /// </summary>
+        private static short ReadDCONConfig(CIO io, ref byte tt, ref byte cc, ref byte ff)
+        {
+            CmdDebug p = new CmdDebug(configCmdName);
+            p.cmdType = (short)Var.dType.analog_get;
+            p.cmd = string.Format("${0:X2}2", io.netAddress);
+            short readCnt = 0, wT = 0;
+            string rec = string.Empty;
+            short ret = IOAPI.doDCONCmd(io, p, ref readCnt, p.cmd, ref rec, ref wT);
+            byte rtt = tt, rcc = cc, rff = ff;
+            if (ret == 0 && !ParseConfigReply(rec, ref rtt, ref rcc, ref rff))
+            {
+                EventCenter.Raise("Reply [" + rec + "] to " + p.cmd, "Read module configuration failed");
+                return 4;
+            }
+            if (ret == 0)
+            {
+                tt = rtt;
+                cc = rcc;
+                ff = rff;
+            }
+            return ret;
+        }
+
+        /// <summary>
+        /// Over Modbus the type code is read with function 46h, sub-function 07h, as AOProtocol
+        /// reads it (reply: address, 46h, 07h, type code); a counter's gate time (FF bit 2) with
+        /// CFProtocol.GetFreqGateTime_CF. The other FF bits stay.
+        /// </summary>
+        private static short ReadModbusConfig(CIO io, ref byte tt, ref byte ff)
+        {
+            CmdDebug p = new CmdDebug(configCmdName);
+            p.cmdType = (short)Var.dType.analog_get;
+            byte[] cmd = { (byte)io.netAddress, 0x46, 0x07, 0x00, 0x00 };
+            byte[] reply = new byte[256];
+            p.cmd = Protocol.ModbusByteToStr(cmd, cmd.Length);
+            short readCnt = 0, wT = 0;
+            short ret = IOAPI.doModbusCmd(io, p, (short)cmd.Length, cmd, ref readCnt, reply, ref wT);
+            if (ret != 0)
+                return ret;
+            tt = reply[3];
+            if (io.module.cfCh > 0)
+            {
+                short gate = 0;
+                ret = CFProtocol.GetFreqGateTime_CF(io, ref p, ref gate);
+                if (ret == 0)
+                    ff = (byte)((ff & ~0x04) | ((gate & 1) << 2));
+            }
+            return ret;
+        }
+
+        /// <summary>
+        /// TT, CC and FF of the offline MODULE_CONFIG entry; false when the list has none.
+        /// </summary>
+        private static bool ReadOfflineEntry(CIO io, ref byte tt, ref byte cc, ref byte ff)
+        {
+            int index = -1;
+            string entry = io.GetCmd(configCmdName, ref index);
+            return index >= 0 && entry.Length > 10 && ParseConfigReply("!" + entry.Substring(2, 8), ref tt, ref cc, ref ff);
+        }
+
+        /// <summary>
+        /// The type code the module holds as far as the program knows without asking: the one of
+        /// the MODULE_CONFIG entry (which the windows' type-code lists edit in remote
+        /// configuration), else the CIO's.
+        /// </summary>
+        private static byte HeldTypeCode(CIO io)
+        {
+            byte tt = (byte)(io.TT & 0xFF), cc = 0, ff = 0;
+            ReadOfflineEntry(io, ref tt, ref cc, ref ff);
+            return tt;
         }
 
         /// <summary>
@@ -509,7 +596,7 @@ namespace LANNOTRA
             int baudCode = SelectedBaudCode(gIO.useBaudrate);
             short checksum = (cboChecksum.SelectedIndex >= 0) ? (short)cboChecksum.SelectedIndex : gIO.useChecksum;
             short parity = (supportParity && cboParity.SelectedIndex >= 0) ? (short)cboParity.SelectedIndex : gIO.parityIndex;
-            byte tt = (byte)(gIO.TT & 0xFF);
+            byte tt = HeldTypeCode(gIO);
             byte ff = (byte)((useFF & 0xBF) | ((checksum == 1) ? 0x40 : 0));
             ApplyConfig(gIO, address, baudCode, checksum, parity, tt, ff);
             UpdateOfflineEntry(gIO, address, tt, MakeCC(baudCode, parity), ff);

@@ -7,7 +7,8 @@ namespace LANNOTRA
 {
     /// <summary>
     /// The module's DIP switch, shared by the module windows: one check box per switch, which
-    /// the user cannot change, showing the bits the window passes to UpdateDipSwich (1 = ON).
+    /// the user cannot change. UpdateDipSwich reads the switches from the module into the
+    /// window's array (1 = ON) and shows them.
     /// The window places its own text label beside each switch at SwitchLocation(i) and its base
     /// address label at the bottom left of the control.
     ///
@@ -32,6 +33,13 @@ namespace LANNOTRA
         public string assemVer = string.Empty;
 
         private const int controlWidth = 56, maxRowHeight = 28, minRowHeight = 16, labelHeight = 22;
+
+        /// <summary>
+        /// The switch read, which no command table holds: $AADS, reply !AAhhhh, where bit n is
+        /// dipArray[n] (1 = ON). The control puts it in the module's DCON table, written for
+        /// address 00 like the table's other commands, and sends it from there.
+        /// </summary>
+        private const string readCmdName = "GET_DIP_SWITCH", readCmd = "$00DS";
 
         private CIO gIO;
         private bool offlineFlag = false;
@@ -77,6 +85,7 @@ namespace LANNOTRA
             this.firstOnTop = firstOnTop;
             switchState = new byte[this.switchCount];
             InitializeComponent(height, color);
+            ReadCommandIndex();
         }
 
         #region layout
@@ -159,8 +168,9 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Shows the bits in dipArray (what the window read from the module, 1 = ON) on the
-        /// switches and derives, as described for the class:
+        /// Reads the switches from the module into dipArray (online over DCON; offline, over
+        /// Modbus or when the module does not answer, dipArray keeps what it holds), shows its
+        /// bits (1 = ON) on the switches and derives, as described for the class:
         /// hardwareConfig, true when the switches set the configuration (the software
         /// configuration switch is OFF; offline there is no module, so it is false);
         /// hardwareAddress, hardwareFormat and hardwareTypeCode, the address, data format (FF
@@ -171,6 +181,8 @@ namespace LANNOTRA
         /// </summary>
         public void UpdateDipSwich(byte[] dipArray, ref int hardwareAddress, ref bool hardwareConfig, ref int hardwareFormat, ref int hardwareTypeCode, ref bool changed)
         {
+            if (dipArray != null && !IsOffline && gIO.useProtocol < (short)ProtocolID.Modbus_RTU)
+                ReadSwitches(dipArray);
             for (int i = 0; i < switchCount; i++)
             {
                 int bit = BitOfSwitch(i);
@@ -205,6 +217,44 @@ namespace LANNOTRA
         private bool IsOffline
         {
             get { return offlineFlag || gIO.isOffline; }
+        }
+
+        /// <summary>
+        /// Index of the switch read in the module's DCON table, which gets it when it lacks it (a
+        /// table loaded again starts without it). A table with sample replies gets one too.
+        /// </summary>
+        private int ReadCommandIndex()
+        {
+            int index = gIO.dconTitleList.IndexOf(readCmdName);
+            if (index >= 0 && index < gIO.dconCmdList.Count)
+                return index;
+            if (gIO.dconRecList.Count == gIO.dconCmdList.Count && gIO.dconRecList.Count > 0)
+                gIO.dconRecList.Add("!000002");
+            gIO.dconTitleList.Add(readCmdName);
+            gIO.dconCmdList.Add(readCmd.Substring(0, 1) + gIO.netAddress.ToString("X2") + readCmd.Substring(3));
+            return gIO.dconCmdList.Count - 1;
+        }
+
+        /// <summary>
+        /// Sends the table's switch read at the module's present address; a reply !AAhhhh fills
+        /// dipArray[0..15]. Returns 0, the transport's code, or 4 for another reply.
+        /// </summary>
+        private short ReadSwitches(byte[] dipArray)
+        {
+            string entry = gIO.dconCmdList[ReadCommandIndex()];
+            CmdDebug p = new CmdDebug(readCmdName);
+            p.cmdType = (short)Var.dType.digital_read;
+            p.cmd = entry.Substring(0, 1) + gIO.netAddress.ToString("X2") + entry.Substring(3);
+            short readCnt = 0, wT = 0;
+            string rec = string.Empty;
+            short ret = IOAPI.doDCONCmd(gIO, p, ref readCnt, p.cmd, ref rec, ref wT);
+            if (ret != 0)
+                return ret;
+            uint bits;
+            if (rec.Length < 7 || rec[0] != '!' || !uint.TryParse(rec.Substring(3, 4), System.Globalization.NumberStyles.HexNumber, null, out bits))
+                return 4;
+            Protocol.toBinary(bits, Math.Min(16, dipArray.Length), dipArray);
+            return 0;
         }
 
         private string ModuleID
