@@ -275,14 +275,13 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Writes the configuration chosen in the boxes. typeCode is the TT to write where the
-        /// module has a module-wide type code (supportModuleTypeCode); the other windows pass
-        /// flags of their own there, and the module keeps the type code it holds: online it is
-        /// read ($AA2) before writing, offline it is the one of the MODULE_CONFIG entry. Online
-        /// over DCON it sends %AANNTTCCFF (CC carries the parity in bits 7-6, FF bit 6 the
-        /// checksum) and expects !NN; on success, and offline, it updates the CIO and its offline
-        /// MODULE_CONFIG entry. Returns 0 on success, otherwise the transport's code (3 over
-        /// Modbus, where nothing can be written here).
+        /// Writes the configuration chosen in the boxes. typeCode is the TT to write; a module
+        /// without a module-wide type code (supportModuleTypeCode false) that passes 0 keeps the
+        /// type code it holds: online it is read ($AA2) before writing, offline it is the one of
+        /// the MODULE_CONFIG entry. Online over DCON it sends %AANNTTCCFF (CC carries the parity
+        /// in bits 7-6, FF bit 6 the checksum) and expects !NN; on success, and offline, it
+        /// updates the CIO and its offline MODULE_CONFIG entry. Returns 0 on success, otherwise
+        /// the transport's code (3 over Modbus, where nothing can be written here).
         /// </summary>
         public short UpdateModuleConfig(ref CIO io, byte typeCode)
         {
@@ -291,8 +290,9 @@ namespace LANNOTRA
             int baudCode = SelectedBaudCode(io.useBaudrate);
             short checksum = (cboChecksum.SelectedIndex >= 0) ? (short)cboChecksum.SelectedIndex : io.useChecksum;
             short parity = (supportParity && cboParity.SelectedIndex >= 0) ? (short)cboParity.SelectedIndex : io.parityIndex;
-            byte tt = supportModuleTypeCode ? typeCode : HeldTypeCode(io);
-            if (!supportModuleTypeCode && !IsOffline && io.useProtocol < (short)ProtocolID.Modbus_RTU)
+            bool keepTT = !supportModuleTypeCode && typeCode == 0;
+            byte tt = keepTT ? HeldTypeCode(io) : typeCode;
+            if (keepTT && !IsOffline && io.useProtocol < (short)ProtocolID.Modbus_RTU)
             {
                 byte heldCC = 0, heldFF = 0;
                 short readRet = ReadDCONConfig(io, ref tt, ref heldCC, ref heldFF);
