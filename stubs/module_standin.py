@@ -1252,7 +1252,7 @@ class Module:
                 self.set_reg(start + i, r)
             return bytes([fc]) + data[:4]
         if fc == 0x46 and data[:1] == b'\x07' and len(data) == 3:  # the type code (channel in data[2])
-            return bytes([fc, 7, self.type_code])
+            return bytes([fc, 7, self.range_of(data[2]) if self.thermistor else self.type_code])
         if fc == 0x46 and data[:1] in (b'\x00', b'\x07'):
             text = self.id if data[0] == 0 else self.firmware
             return bytes([fc, data[0]]) + text.encode('ascii') + b'\x00'

@@ -22,7 +22,8 @@ namespace LANNOTRA
 
         /// <summary>
         /// Names the codes in Var.gsRangeCode, where they are still unnamed, so the channel boxes
-        /// show them.
+        /// show them; their range is a 2's complement count of hundredths of a degree (32767 and
+        /// -32768 are ReadAI's over- and under-range), so a Modbus reading scales to two decimals.
         /// </summary>
         public static void Register()
         {
@@ -30,6 +31,8 @@ namespace LANNOTRA
             {
                 if (Var.gsRangeCode[code] != "Not Used")
                     continue;
+                Var.gTypeMin[code] = -327.68f;
+                Var.gTypeMax[code] = 327.67f;
                 Var.gsRangeCode[code] = (code >= 0x70) ? string.Format("User-defined T{0:X2}", code) : "Thermistor";
             }
         }
