@@ -46,6 +46,9 @@ LAYOUTS = [('DL10', ['RH', 'TC', 'TF', 'DC', 'DF']),
            ('CL204', ['HCHO', 'TVOC', 'RH', 'TC', 'TF', 'DC', 'DF']),
            ('CL212', ['CO2', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF']),
            ('DL302', ['CO2', 'RH', 'TC', 'TF', 'DC', 'DF']), ('CL202', ['CO2', 'RH', 'TC', 'TF', 'DC', 'DF']),
+           ('DL301', ['CO', 'RH', 'TC', 'TF', 'DC', 'DF']), ('CL207', ['HCHO', 'RH', 'TC', 'TF', 'DC', 'DF']),
+           ('CL211', ['CO', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF']),
+           ('DL1021', ['CO', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM', 'PM'] + ['CNT'] * 6),
            ('DL1038', ['CO', 'CO2', 'TVOC', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM', 'PM'] + ['CNT'] * 6),
            ('DL102', ['CO', 'CO2', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM', 'PM'] + ['CNT'] * 6)]
 LAYOUTS.append(('PIR', ['LUX']))  # a motion sensor's one reading: its light level
@@ -61,6 +64,8 @@ LEAK_TABLE = [25.019, 50.005, 75.076, 100.053, 125.3, 150.518, 175.242, 200.789,
 # output of its number follows a free-running binary count that steps every DIO_TICK seconds (the
 # first such input toggles every DIO_TICK s, the next every 2 * DIO_TICK s, and so on).
 DIO_MODELS = {'7050': (8, 7), '7051': (16, 0), '7060': (4, 4), '7067': (0, 7)}
+DIO_MODELS.update({'7041': (14, 0), '7044': (4, 8), '7052': (8, 0), '7053': (16, 0), '7055': (8, 8),
+                   '7063': (8, 3), '7065': (4, 5), '7066': (0, 7)})
 DIO_TICK = 0.5
 
 

@@ -20,7 +20,7 @@ namespace LANNOTRA
             if (id.StartsWith("tDA") || id.StartsWith("LC22")) return 'O';
             if (id.StartsWith("tP") || id.StartsWith("tC") || id.StartsWith("tR") || id.StartsWith("LC") || id.StartsWith("SC")) return 'D';
             if (id.StartsWith("DL") || id.StartsWith("CL") || id.StartsWith("iSN") || id.StartsWith("PIR")) return 'A';
-            string digits = id.StartsWith("ZT-") ? id.Substring(3) : (id.StartsWith("M") ? id.Substring(1) : id);
+            string digits = id.StartsWith("ZT-") ? id.Substring(3) : (id.StartsWith("M") || id.StartsWith("Z") ? id.Substring(1) : id);
             int n = 0;
             while (n < digits.Length && char.IsDigit(digits[n])) n++;
             digits = digits.Substring(0, n);
@@ -28,10 +28,10 @@ namespace LANNOTRA
             if (digits.Length < 4) return '\0';
             switch (digits.Substring(1, 2))
             {
+                case "00":
                 case "01":
                 case "03": return 'A';
                 case "02": return 'O';
-                case "00":
                 case "04":
                 case "05":
                 case "06": return 'D';

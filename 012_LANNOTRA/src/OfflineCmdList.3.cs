@@ -644,6 +644,7 @@ namespace LANNOTRA
                 // MODULE_CONFIG and the channel layout depend on the firmware range below.
                 // RESPONSE_DELAY_TIME has its own threshold at the end of the case.
                 case "7017R":
+                case "7017RM":
                 case "7017RMS":
                     {
                         io.hasOfflineCmdList = true;

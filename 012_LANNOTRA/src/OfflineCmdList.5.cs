@@ -293,11 +293,13 @@ namespace LANNOTRA
                     io.offlineTitleList.Add("RESPONSE_DELAY_TIME");
                     io.offlineCmdList.Add("7ERD0021F");
                     break;
-                // The iSN201 family, and the DL110 with the same light, humidity and temperature
-                // channels, have 32 commands: 3 sensor offsets; alarm mode, high limit and
+                // The iSN201 family, and the DL110 and DL120 with the same light, humidity and
+                // temperature channels, have 32 commands: 3 sensor offsets; alarm mode, high limit and
                 // low limit for CH0 to CH5 (18 entries); then 11 buzzer, DO, logging,
                 // response-delay and watchdog entries.
                 case "DL110":
+                case "DL120":
+                case "DL120E":
                 case "iSN201E":
                 case "iSN201":
                 case "iSN201WF":
@@ -375,8 +377,10 @@ namespace LANNOTRA
                     io.offlineTitleList.Add("CLEAR_WDT_FLAG");
                     io.offlineCmdList.Add("7E121F");
                     break;
-                // The CL201 family has 31 commands. Low limits start at CH1, so CH0 has a high
+                // The CL201 family, and the DL301 with the same CO, humidity and temperature
+                // channels, has 31 commands. Low limits start at CH1, so CH0 has a high
                 // limit but no low-limit entry. There is no BUZZER_STATUS entry in this block.
+                case "DL301":
                 case "CL201E":
                 case "CL201":
                 case "CL201WF":
@@ -1322,6 +1326,8 @@ namespace LANNOTRA
                 // logging, buzzer, DO, watchdog and response-delay entries. BACK_LIGHT is added
                 // only in the CL211, CL212/DL302 and CL213/DL303 blocks, not here.
                 case "DL1023":
+                case "DL1023E":
+                case "DL1023WF":
                     io.hasOfflineCmdList = true;
                     io.offlineTitleList.Add("MODULE_CONFIG");
                     io.offlineCmdList.Add("250100060021F");
