@@ -1571,7 +1571,8 @@ def main(argv):
                 return
             buf += chunk
         while buf:
-            if buf[:1] in b'$#%@~':
+            # a DCON line ends with CR; a Modbus RTU frame to address 23h-25h, 40h or 7Eh with a silence
+            if buf[:1] in b'$#%@~' and (b'\r' in buf or ready):
                 if b'\r' not in buf:
                     break
                 line, buf = buf.split(b'\r', 1)
