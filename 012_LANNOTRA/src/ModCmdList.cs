@@ -16,8 +16,8 @@ namespace LANNOTRA
         public static char Kind(string id)
         {
             if (string.IsNullOrEmpty(id)) return '\0';
-            if (id.StartsWith("tAD") || id.StartsWith("tTH")) return 'A';
-            if (id.StartsWith("tDA") || id.StartsWith("LC22")) return 'O';
+            if (id.StartsWith("tAD") || id.StartsWith("tTH") || id == "7H17" || id == "87H17" || id == "XV306" || id == "XV308" || id == "XV310") return 'A';
+            if (id.StartsWith("tDA") || id.StartsWith("LC22") || id == "XV303" || id == "XV307") return 'O';
             if (id.StartsWith("tP") || id.StartsWith("tC") || id.StartsWith("tR") || id.StartsWith("LC") || id.StartsWith("SC")) return 'D';
             if (id.StartsWith("DL") || id.StartsWith("CL") || id.StartsWith("iSN") || id.StartsWith("PIR")) return 'A';
             string digits = id.StartsWith("ZT-") ? id.Substring(3) : (id.StartsWith("M") || id.StartsWith("Z") ? id.Substring(1) : id);
