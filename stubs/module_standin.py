@@ -30,7 +30,7 @@ Usage: module_standin.py AA/ID[/cs][/bad][/init][/dipHHHH] ...
   bad  the module spoils the checksum or CRC of every reply (a faulty line)
   an RU-87 unit's other parts name the cards in its slots, from slot 0 (51/RU-87P4/87017/87024)
   dip  the module's DIP switches in hex, bit n switch n on (read with $AADS); by default only
-       the switch of software configuration is on
+       the switch of software configuration is on (an RU-87 unit's are all off)
 """
 import math
 import os
@@ -176,7 +176,8 @@ class Module:
         self.checksum = 'cs' in parts[2:]
         self.bad = 'bad' in parts[2:]
         self.init = 'init' in parts[2:]
-        self.dip = next((int(p[3:], 16) for p in parts[2:] if p.startswith('dip')), 1 << software_switch(self.id))
+        self.dip = next((int(p[3:], 16) for p in parts[2:] if p.startswith('dip')),
+                        0 if self.kind == 'R' else 1 << software_switch(self.id))
         self.firmware = FIRMWARE.get(self.id, 'A1.0')
         self.type_code = 0x08
         self.baud_code = 0x0A
@@ -194,7 +195,7 @@ class Module:
         self.dio = DIO_MODELS.get(self.id) if self.kind == 'D' else None
         self.dio_init()
         self.analog_state()
-        self.unit_state([p for p in parts[2:] if p not in ('cs', 'bad', 'init')])
+        self.unit_state([p for p in parts[2:] if p not in ('cs', 'bad', 'init') and not p.startswith('dip')])
 
     def ai(self, ch):
         """The value of input channel ch. A sensor's channels are humidity (%), temperature (C
@@ -368,13 +369,12 @@ class Module:
         """A 752x converter's COM1 and COM2 settings (by the commands' port digit, 1 or 0), alias
         and delimiter; an RU-87 unit's slots (RU-87P4: four), each with the card plugged in (named
         after the unit in its spec, e.g. 51/RU-87P4/87017/87024) and what the unit keeps for it:
-        card ID and firmware in EEPROM, hot-swap commands, their flag; its DIP switches (off)."""
+        card ID and firmware in EEPROM, hot-swap commands, their flag."""
         self.ports = {fun: {'B': '9600', 'D': '8', 'P': '0', 'O': '1', 'T': '0'} for fun in '01'}
         self.alias, self.delimiter = self.id, ':'
         n = int(self.id[-1]) if self.kind == 'R' else 0
         self.slots = [{'card': (cards + [''] * n)[s], 'id': '', 'firm': 0, 'cmds': [], 'flag': 0}
                       for s in range(n)]
-        self.dip = 0
 
     def converter(self, aa, lead, rest):
         """A 752x converter: $AAB, D, P, O and T with a port digit (baud rate, data bits, parity,
