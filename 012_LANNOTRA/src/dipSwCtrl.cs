@@ -231,7 +231,7 @@ namespace LANNOTRA
             if (gIO.dconRecList.Count == gIO.dconCmdList.Count && gIO.dconRecList.Count > 0)
                 gIO.dconRecList.Add("!000002");
             gIO.dconTitleList.Add(readCmdName);
-            gIO.dconCmdList.Add(readCmd.Substring(0, 1) + gIO.netAddress.ToString("X2") + readCmd.Substring(3));
+            gIO.dconCmdList.Add(readCmd);
             return gIO.dconCmdList.Count - 1;
         }
 
