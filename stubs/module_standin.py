@@ -218,10 +218,11 @@ class Module:
         return int(round(value / 10.0 * 32767)) & 0xFFFF
 
     def di(self):
-        """Inputs read back the outputs, as if each output were wired to its input."""
+        """Inputs read back the outputs, as if each output were wired to its input, reversed if
+        so set ('~AAD')."""
         if self.dio:
             return self.dio_inputs()
-        return self.do & 0xFF
+        return (self.do & 0xFF) ^ (0xFF if self.dio_config & 1 else 0)
 
     # ---------------- DCON ----------------
     def dcon(self, body):
@@ -499,6 +500,11 @@ class Module:
         not play."""
         if lead == '$' and self.id.startswith(('LC', 'SC', 'PIR')):
             return self.lc_setting(aa, rest)
+        if lead == '~' and self.id.startswith('LC13') and rest[:1] == 'D':
+            self.latch_inputs()  # a reversal latches no edge: the latches go on from the inputs it reports
+            reply = self.di_reverse(aa, rest)
+            self.seen_di = self.di()
+            return reply
         if lead == '~' and (self.id.startswith(('LC', 'SC')) or self.kind == 'O' or self.id.endswith('7003') or self.thermistor):
             return self.power_on_safe(aa, rest)
         if lead == '#' and rest == '' and self.id.startswith(('LC101', 'LC102')):
@@ -1413,9 +1419,14 @@ class Module:
             else:
                 self.safe = self.do
             return '!' + aa
-        if lead == '~' and rest == 'D':
+        return self.di_reverse(aa, rest) if lead == '~' else None
+
+    def di_reverse(self, aa, rest):
+        """~AAD reads, ~AADhh sets the DI configuration (bit 0: inputs reported reversed); None
+        for another command."""
+        if rest == 'D':
             return '!%s%02X' % (aa, self.dio_config)
-        if lead == '~' and rest[:1] == 'D' and len(rest) == 3 and hexdigits:
+        if re.match(r'^D[0-9A-Fa-f]{2}$', rest):
             self.dio_config = int(rest[1:], 16)
             return '!' + aa
         return None
