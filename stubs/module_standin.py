@@ -298,7 +298,8 @@ class Module:
             if rest == '':
                 return '>%02X%02X' % (self.do, self.di())
             if hexdigits and len(rest) <= 8:
-                self.do = int(rest, 16)
+                before, self.do = self.di(), int(rest, 16)
+                self.rises += [(ch, time.time()) for ch in range(8) if (self.di() & ~before) >> ch & 1]
                 return '>'
         elif lead == '~':
             if rest in ('0', '1'):  # the module status, which ~AA1 resets
@@ -780,7 +781,10 @@ class Module:
         return [int(x) for x in now]
 
     def count(self, ch):
-        """A counter counts a pulse every 10 ms since the stand-in started or it was cleared."""
+        """A counter counts a pulse every 10 ms since the stand-in started or it was cleared; a
+        lighting controller's counts its input's rises (written outputs, see dcon) since then."""
+        if self.id.startswith('LC'):
+            return sum(1 for c, t in self.rises if c == ch and t >= self.counts.get(ch, 0))
         return int((time.time() - self.counts.get(ch, self.started)) * 100)
 
     # ---------------- counter/frequency modules (7080 family) ----------------
@@ -1349,6 +1353,7 @@ class Module:
         self.power_on = self.safe = 0
         self.dio_config = 0     # bit 0: inputs reported reversed ('~AAD')
         self.edge = 0           # a counter's counting edge, by input (Modbus coils 0xC0...)
+        self.rises = []         # (input, time) of each rise of a module's wired inputs
         self.seen = self.tick()
 
     def tick(self):
