@@ -12,6 +12,6 @@ standin=$!
 trap 'kill $standin 2>/dev/null' EXIT
 for i in $(seq 50); do [ -e $line ] && break; sleep 0.1; done
 run="env LD_PRELOAD=$PWD/stubs/ptyshim.so mono bin/Debug/net48/LANNOTRA.exe"
-export LANNOTRA_PORTS="COM1=$line" MONO_IOMAP=all
+export LANNOTRA_PORTS="COM1=$line${LANNOTRA_PORTS:+;$LANNOTRA_PORTS}" MONO_IOMAP=all
 # Without a display: Xvfb with a window manager, as on a desktop (windows are activated when shown).
 if [ -n "$DISPLAY" ]; then $run; else xvfb-run -a -s "-screen 0 1280x1024x24" sh -c "openbox & sleep 1; $run"; fi
