@@ -50,7 +50,7 @@ SENSOR_SETTINGS = {'TO': '+000.00', 'HO': '+000.00', 'C2': '+00000', 'CO': '+000
 # A sensor's channels by model: humidity (RH), temperature (TC, TF), dew point (DC, DF) and gases
 # or light with a fixed reading.
 LAYOUTS = [('DL10', ['RH', 'TC', 'TF', 'DC', 'DF']),
-           ('DL110', ['RH', 'TC', 'TF', 'DC', 'DF', 'LUX']), ('DL120', ['RH', 'TC', 'TF', 'DC', 'DF', 'LUX']),
+           ('DL110', ['RH', 'TC', 'TF', 'DC', 'DF', 'LUX']), ('DL120', ['LUX']),
            ('CL204', ['HCHO', 'TVOC', 'RH', 'TC', 'TF', 'DC', 'DF']),
            ('CL212', ['CO2', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF']),
            ('DL302', ['CO2', 'RH', 'TC', 'TF', 'DC', 'DF']), ('CL202', ['CO2', 'RH', 'TC', 'TF', 'DC', 'DF']),
@@ -1273,6 +1273,8 @@ class Module:
         if n == 0x36A:
             times = ['%04d%02d%02d%02d%02d%02d' % tuple(self.holding.get(a + i, 0) for i in range(6)) for a in (0x370, 0x376)]
             return self.log_status(self.holding.get(0x36B, 0), *times)
+        if n and self.layout_of(n - 1) == 'LUX':  # the light reads as 32 bits, low word first
+            return 0
         value = self.ai(n) * (100 if self.layout_of(n) in HUNDREDTHS else 1)
         return int(round(value)) & 0xFFFF
 
