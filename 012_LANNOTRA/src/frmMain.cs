@@ -267,13 +267,19 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Opens the module's window, online or, for a module of an opened list, offline.
+        /// Opens the module's window, online or, for a module of an opened list, offline (a DCON
+        /// row only where an offline command list holds its model).
         /// </summary>
         public IPlugin OpenModule(CIO io)
         {
             if (!io.isOffline)
             {
                 OpenLine(io);
+            }
+            else if (io.useProtocol < (short)ProtocolID.Modbus_RTU && !io.hasOfflineCmdList)
+            {
+                statusBar.Text = "No offline configuration for " + io.module.ID;
+                return null;
             }
             return Utility.LoadIO(FileUtil.GetAppPath() + "system\\ioLib\\" + io.module.moduleDLL + ".dll", io, true);
         }
