@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -7,7 +8,8 @@ using Xunit;
 
 /// <summary>
 /// The module table (012_LANNOTRA/system/modules.ini) against the stand-in: a model added to
-/// each window, found by Search, opens that window.
+/// each window, found by Search, opens that window and polls without an exception; a model that
+/// no offline command list holds is not opened offline.
 /// </summary>
 public class ModuleTableTests : IClassFixture<StandIn>
 {
@@ -20,6 +22,7 @@ public class ModuleTableTests : IClassFixture<StandIn>
     [InlineData(0x45, "CL211", typeof(CL_212), typeof(frmCL212))]
     [InlineData(0x46, "DL301", typeof(DL_302), typeof(frmDL302))]
     [InlineData(0x47, "DL1021", typeof(DL_102x), typeof(frm102x))]
+    [InlineData(0x48, "LC101H", typeof(LC_IO), typeof(frm_LC))]
     public void AddedModel_OpensItsWindow(short address, string id, Type plugin, Type window)
     {
         frmMain main = new frmMain();
@@ -31,7 +34,8 @@ public class ModuleTableTests : IClassFixture<StandIn>
             Assert.Equal(plugin.Name, io.module.moduleClass);
             Assert.IsType(plugin, main.OpenModule(io));
             StartTests.Pump(main, 10);
-            Assert.Contains(Application.OpenForms.Cast<Form>(), f => f.GetType() == window && f.Visible);
+            Form shown = Application.OpenForms.Cast<Form>().Last(f => f.GetType() == window && f.Visible);
+            Assert.DoesNotContain("Exception", shown.Controls.OfType<StatusBar>().Single().Text);
         }
         finally
         {
@@ -39,6 +43,27 @@ public class ModuleTableTests : IClassFixture<StandIn>
             StartTests.Pump(main, 5);
             main.Close();
             ((Timer)typeof(frmMain).GetField("pollTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).Stop();
+        }
+    }
+
+    [Fact]
+    public void ModelWithoutOfflineList_IsNotOpenedOffline_TheStatusLineSaysSo()
+    {
+        frmMain main = new frmMain(), offline = new frmMain();
+        try
+        {
+            Assert.Equal(1, main.Search(StartTests.Options(0x47, 0x47)));
+            string path = Path.GetTempFileName();
+            Assert.True(main.SaveList(path));
+            Assert.True(offline.OpenList(path));
+            Assert.Null(offline.OpenModule(offline.ioList[0]));
+            Assert.Equal("No offline configuration for DL1021", offline.Controls.OfType<StatusBar>().Single().Text);
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is frm102x);
+        }
+        finally
+        {
+            main.Close();
+            offline.Close();
         }
     }
 }
