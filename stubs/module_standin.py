@@ -26,7 +26,7 @@ registers read the same ones).
 Usage: module_standin.py AA/ID[/cs][/bad][/init][/dipHHHH] ...
   AA   the module's address in hex, ID its model name (7017, 7060, ...)
   cs   the module starts with its DCON checksum enabled
-  init the module's INIT pin is wired: it also answers DCON at address 00
+  init the module's INIT pin is wired: it also answers DCON at address 00, without checksum
   bad  the module spoils the checksum or CRC of every reply (a faulty line)
   an RU-87 unit's other parts name the cards in its slots, from slot 0 (51/RU-87P4/87017/87024)
   dip  the module's DIP switches in hex, bit n switch n on (read with $AADS); by default only
@@ -1512,12 +1512,14 @@ def answer_dcon(modules, line):
     m = modules.get(addr)
     if m is None:
         return None
-    if m.checksum:
+    # an INIT module answers at 00 without checksum, whatever its own setting
+    checksum = m.checksum and not (addr == 0 and m.init)
+    if checksum:
         if len(line) < 5 or dcon_sum(line[:-2]) != line[-2:].upper():
             return None
         line = line[:-2]
     reply = m.dcon(line)
-    if m.checksum:
+    if checksum:
         s = dcon_sum(reply)
         reply += ('%02X' % ((int(s, 16) + 1) & 0xFF)) if m.bad else s
     return (reply + '\r').encode('ascii')
