@@ -64,8 +64,8 @@ namespace LANNOTRA
         /// <summary>
         /// Writes the configuration to the I/O module on the chosen COM port: each offline command
         /// graded "F" (the others read, or are marked failed) is sent, in order, as its DCON
-        /// command to address 00, where a module wired for its initial settings (INIT) answers. The first one that fails stops the writing; the
-        /// transport reports it.
+        /// command to address 00, where a module wired for its initial settings (INIT) answers. The first one that fails stops the writing and
+        /// is said with its title and reply.
         /// </summary>
         public void ToRemote()
         {
@@ -85,7 +85,10 @@ namespace LANNOTRA
                 // The record's last three characters hold the reply's lead character in hex.
                 char reply = Convert.ToChar(Convert.ToByte(record.Substring(record.Length - 3, 2), 16));
                 if (IOAPI.doDCONCmd(init, p, ref readCnt, p.cmd, ref rec, ref wT) != Var.LANNOTRA_SUCCESS || !rec.StartsWith(reply.ToString()))
+                {
+                    EventCenter.OnIOConfigEvent(gIO, 0, "Configurations not written to the I/O module on COM" + gIO.usePort + " at " + gIO.offlineTitleList[i], "[" + rec + "]");
                     return;
+                }
             }
             EventCenter.OnIOConfigEvent(gIO, 0, "Configurations written to the I/O module on COM" + gIO.usePort, "OK");
         }
