@@ -101,6 +101,11 @@ namespace LANNOTRA
             FillLists();
             ShowConfig(io.netAddress, io.useBaudrate, io.useChecksum, io.parityIndex, useTT);
             UpdateEditable();
+            // Remote configuration writes and saves what the boxes show, changed or not; FF is
+            // the offline entry's, as GetConfig takes it.
+            byte cc = 0;
+            if (io.isRemote && ReadOfflineEntry(io, ref useTT, ref cc, ref useFF))
+                ApplyRemote();
         }
 
         #region layout
@@ -588,8 +593,9 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Remote configuration edits the offline list, not a module: each change goes to the CIO
-        /// and its offline list at once, so iniComment.ToRemote writes what is shown.
+        /// Remote configuration edits the offline list, not a module: the shown settings go to the
+        /// CIO and its offline list as the control opens and at each change, so iniComment.ToRemote
+        /// writes what is shown.
         /// </summary>
         private void ApplyRemote()
         {
