@@ -113,6 +113,61 @@ public class RemoteConfigTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void WriteTheModuleDoesNotTake_IsSaidWithTheStepAndItsReply()
+    {
+        frmMain main = new frmMain();
+        try
+        {
+            RunRemoteConfig(dlg =>
+            {
+                StartTests.Find<ComboBox>(dlg, "cboComport").SelectedItem = "COM" + StandIn.Port;
+                StartTests.Click(dlg, "btnConfig");
+                StartTests.Find<ComboBox>(dlg, "cboRemoteID").SelectedItem = "7060";
+                UI_DIO window = Application.OpenForms.OfType<UI_DIO>().Single();
+                StartTests.Pump(main, 5);
+                // The INIT module is the stand-in's 7017 (kept at 18h): it takes the address but
+                // refuses the 7060's safe value.
+                window.Controls.Find("cboAddress", true).OfType<ComboBox>().Single(b => b.Parent is ConfigCtrl).SelectedIndex = 0x18;
+                StartTests.Click(window, "btnSetting");
+                Assert.Equal("Configurations not written to the I/O module on COM" + StandIn.Port + " at SET_DO_SAFE_VALUE==>[?18]", StartTests.Find<StatusBar>(window, "statusBar").Text);
+                window.Close();
+                StartTests.Pump(main, 10);
+            });
+        }
+        finally
+        {
+            CloseAll(main);
+        }
+    }
+
+    [Fact]
+    public void PickedModel_OfflineListHoldsTheShownSettings_WhenTheWindowOpens()
+    {
+        frmMain main = new frmMain();
+        try
+        {
+            RunRemoteConfig(dlg =>
+            {
+                StartTests.Find<ComboBox>(dlg, "cboComport").SelectedItem = "COM" + StandIn.Port;
+                StartTests.Click(dlg, "btnConfig");
+                StartTests.Find<ComboBox>(dlg, "cboRemoteID").SelectedItem = "7005";
+                UI_Thermistor window = Application.OpenForms.OfType<UI_Thermistor>().Single();
+                StartTests.Pump(main, 5);
+                // Shown 0[00h], 9600 (code 06), Disable: what is written and saved, unchanged.
+                Assert.Equal(new[] { "0[00h]", "9600", "Disable" }, new[] { "cboAddress", "cboBaudrate", "cboChecksum" }.Select(n => window.Controls.Find(n, true).OfType<ComboBox>().Single().Text));
+                int index = -1;
+                Assert.Equal("250000060021F", main.plugins.Single().GetIO().GetCmd("MODULE_CONFIG", ref index));
+                window.Close();
+                StartTests.Pump(main, 10);
+            });
+        }
+        finally
+        {
+            CloseAll(main);
+        }
+    }
+
+    [Fact]
     public void SavedConfigurationFile_LoadsWithItsComment_AndOpensItsWindow_AnotherFileIsRefused()
     {
         frmMain main = new frmMain(), offline = new frmMain();
