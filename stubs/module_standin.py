@@ -76,6 +76,8 @@ LEAK_TABLE = [25.019, 50.005, 75.076, 100.053, 125.3, 150.518, 175.242, 200.789,
 DIO_MODELS = {'7050': (8, 7), '7051': (16, 0), '7060': (4, 4), '7067': (0, 7)}
 DIO_MODELS.update({'7041': (14, 0), '7044': (4, 8), '7052': (8, 0), '7053': (16, 0), '7055': (8, 8),
                    '7063': (8, 3), '7065': (4, 5), '7066': (0, 7)})
+# Analog modules and boards with inputs and outputs of their own, as their windows number them.
+DIO_MODELS.update({'7054': (8, 16), '7012': (1, 1), '7024R': (5, 0), 'XV303': (4, 4), 'XV308': (8, 8)})
 DIO_TICK = 0.5
 
 # Firmware by model, as the windows' own checks read it ("B2.09" is B209h): those of the features
@@ -106,6 +108,8 @@ def kind(mid):
             return unit
     if mid.startswith(('DL', 'CL', 'iSN', 'PIR')):
         return 'S'
+    if mid.startswith('XV'):  # the XV boards: analog outputs (XV303, XV307) or inputs
+        return 'O' if mid in ('XV303', 'XV307') else 'A'
     if mid.startswith(('LC', 'SC')):  # lighting and smart controllers; the LC22x drive an AO
         return 'O' if mid.startswith('LC22') else 'D'
     if thermistor(mid):
@@ -192,7 +196,7 @@ class Module:
         self.alarm_mode = {}
         self.limits = {}
         self.started = time.time() - 10
-        self.dio = DIO_MODELS.get(self.id) if self.kind == 'D' else None
+        self.dio = DIO_MODELS.get(self.id)
         self.dio_init()
         self.analog_state()
         self.unit_state([p for p in parts[2:] if p not in ('cs', 'bad', 'init') and not p.startswith('dip')])
@@ -240,7 +244,7 @@ class Module:
         out = self.analog(aa, lead, rest) if self.kind in 'AO' else None
         if out:
             return out
-        reply = self.dio_dcon(aa, lead, rest) if self.dio else self.controller(lead, aa, rest)
+        reply = (self.dio_dcon(aa, lead, rest) if self.dio else None) or self.controller(lead, aa, rest)
         if reply is not None:
             return reply
         reply = self.leakage_or_monitor(lead, aa, rest)
@@ -290,7 +294,7 @@ class Module:
                 return '>%+07.3f' % self.ai(int(rest, 16))
             if self.kind == 'O' and len(rest) > 1 and rest[1] in '+-':
                 return self.write_output(aa, int(rest[0], 16), float(rest[1:]))
-            if self.kind in 'CD' and hexdigits and len(rest) == 1:
+            if (self.kind in 'CD' or self.dio) and hexdigits and len(rest) == 1:
                 n = self.count(int(rest, 16))
                 return '>%08X' % n if self.kind == 'C' else '!%s%05d' % (aa, n % 65536)
         elif lead == '@':
@@ -499,7 +503,7 @@ class Module:
         not play."""
         if lead == '$' and self.id.startswith(('LC', 'SC', 'PIR')):
             return self.lc_setting(aa, rest)
-        if lead == '~' and (self.id.startswith(('LC', 'SC')) or self.kind == 'O' or self.id.endswith('7003') or self.thermistor):
+        if lead == '~' and (self.id.startswith(('LC', 'SC')) or self.kind == 'O' or self.id.endswith('7003') or self.thermistor or self.dio):
             return self.power_on_safe(aa, rest)
         if lead == '#' and rest == '' and self.id.startswith(('LC101', 'LC102')):
             # a relay's load current, 1.25 A per channel number while the relay is on
@@ -1159,7 +1163,7 @@ class Module:
             low, high = RANGES.get(self.range_of(max(ch, 0)), (-10, 10))
             return '!%s%+07.3f' % (aa, self.alarm_limits.get((m.group(1), ch), high if m.group(1) == 'H' else low))
         if rest == 'DI':
-            return '!%s%d%02X00' % (aa, self.alarm, self.alarm_outputs())
+            return '!%s%d%02X%02X' % (aa, self.alarm, self.alarm_outputs(), self.di() & 0xFF)
         return None
 
     def alarm_outputs(self):
@@ -1227,7 +1231,7 @@ class Module:
             return reply
         def words(b):
             return [b[i] << 8 | b[i + 1] for i in range(0, len(b), 2)]
-        reply = self.dio_modbus(fc, data) if self.dio else None
+        reply = self.dio_modbus(fc, data) if self.kind == 'D' and self.dio else None
         if reply is not None:
             return reply
         if fc in (1, 2, 3, 4) and len(data) == 4:
@@ -1392,6 +1396,12 @@ class Module:
         self.dio_sample()
         if lead == '@' and rest == '':
             return '>' + hexw(self.do, nbytes(n_out)) + hexw(self.di(), nbytes(n_in))
+        if lead == '@' and rest in ('DI', 'RE', 'CE'):  # an analog module's @AADI (alarm mode,
+            # outputs, inputs) and the counter of its input 0 (@AARE reads it, @AACE clears it)
+            if rest == 'CE':
+                self.counts[0] = time.time()
+                return '!' + aa
+            return '!%s%d%02X%02X' % (aa, self.alarm, self.do, self.di()) if rest == 'DI' else '!%s%05d' % (aa, self.count(0) % 65536)
         if lead == '@' and hexdigits and len(rest) <= 8:
             self.output(int(rest, 16))
             return '>'
