@@ -56,7 +56,9 @@ LAYOUTS = [('DL10', ['RH', 'TC', 'TF', 'DC', 'DF']),
            ('DL302', ['CO2', 'RH', 'TC', 'TF', 'DC', 'DF']), ('CL202', ['CO2', 'RH', 'TC', 'TF', 'DC', 'DF']),
            ('DL301', ['CO', 'RH', 'TC', 'TF', 'DC', 'DF']), ('CL207', ['HCHO', 'RH', 'TC', 'TF', 'DC', 'DF']),
            ('CL211', ['CO', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF']),
+           ('DL1020', ['PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM1', 'PM10'] + ['CNT'] * 6),
            ('DL1021', ['CO', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM1', 'PM10'] + ['CNT'] * 6),
+           ('DL1022', ['CO2', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM1', 'PM10'] + ['CNT'] * 6),
            ('DL1038', ['CO', 'CO2', 'TVOC', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM1', 'PM10'] + ['CNT'] * 6),
            ('DL102', ['CO', 'CO2', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM1', 'PM10'] + ['CNT'] * 6)]
 LAYOUTS.append(('PIR', ['LUX']))  # a motion sensor's one reading: its light level
@@ -108,7 +110,7 @@ def kind(mid):
             return unit
     if mid.startswith(('DL', 'CL', 'iSN', 'PIR')):
         return 'S'
-    if mid.startswith('XV'):  # the XV boards: analog outputs (XV303, XV307) or inputs
+    if mid.startswith('XV') or 'H17' in mid:  # the XV boards (outputs: XV303, XV307) and 7H17s
         return 'O' if mid in ('XV303', 'XV307') else 'A'
     if mid.startswith(('LC', 'SC')):  # lighting and smart controllers; the LC22x drive an AO
         return 'O' if mid.startswith('LC22') else 'D'
