@@ -647,9 +647,9 @@ namespace LANNOTRA
 				this.tbAI.Controls.Add(ai);
 				ConfigTypeWDT(true,false);
 				useChannelTypeCode = new byte[AICh];
-				// The DIP switch control is right-aligned in the configuration tab, and its
-				// presence enables the switch polling in RunMonitor.
-				dipSW = new dipSwCtrl(gIO, OfflineFlag, this.tbConfiguration.Height, 12, System.Drawing.Color.Red);
+				// The DIP switch control is right-aligned in the configuration tab, above where the
+				// Set button goes, and its presence enables the switch polling in RunMonitor.
+				dipSW = new dipSwCtrl(gIO, OfflineFlag, this.tbConfiguration.Bottom - this.btnSetting.Height - 30, 12, System.Drawing.Color.Red);
 				this.tbConfiguration.Controls.Add(dipSW);
 				dipSW.Left = this.tbConfiguration.Width - dipSW.Width;
 				hasDipSW = true;

@@ -43,7 +43,7 @@ namespace LANNOTRA
 
         private const string rangeCmdName = "_INPUT_RANGE", enableCmdName = "CHANNEL_ENABLE_STATUS";
 
-        private const int rowHeight = 26, rowsPerColumn = 10;
+        private const int rowHeight = 24, rowsPerColumn = 10;
         private const int chWidth = 56, enWidth = 24, valueWidth = 100, typeWidth = 240;
         private const int columnWidth = chWidth + enWidth + valueWidth + typeWidth + 20;
 
@@ -174,23 +174,25 @@ namespace LANNOTRA
                 this.Controls.Add(cboType[i]);
             }
 
-            int bottom = 44 + Math.Min(channels, rowsPerColumn) * rowHeight + 6;
+            // The Set button and the result beside it fit above what the windows put below the
+            // rows (the 17Z's single-ended box, the 7012's alarm outputs).
+            int bottom = 44 + Math.Min(channels, rowsPerColumn) * rowHeight + 4;
             btnSet = new Button();
             btnSet.Name = "btnSet";
             btnSet.Text = "Set";
             btnSet.Location = new Point(chWidth + enWidth, bottom);
-            btnSet.Size = new Size(100, 28);
+            btnSet.Size = new Size(100, 26);
             btnSet.Click += new EventHandler(btnSet_Click);
             this.Controls.Add(btnSet);
 
             lbResult = new Label();
             lbResult.Name = "lbResult";
             lbResult.Text = string.Empty;
-            lbResult.Location = new Point(0, bottom + 34);
-            lbResult.Size = new Size(columnWidth * columns, 20);
+            lbResult.Location = new Point(chWidth + enWidth + 110, bottom + 4);
+            lbResult.Size = new Size(columnWidth * columns - chWidth - enWidth - 110, 20);
             this.Controls.Add(lbResult);
 
-            this.Size = new Size(columnWidth * columns, bottom + 58);
+            this.Size = new Size(columnWidth * columns, bottom + 30);
             ShowTypes();
             UpdateEditable();
             this.ResumeLayout(false);

@@ -26,7 +26,7 @@ namespace LANNOTRA
         public string assemVer = string.Empty;
 
         private const int rowHeight = 28;
-        private const int chWidth = 50, slewWidth = 110, valueWidth = 80, buttonWidth = 60;
+        private const int chWidth = 50, slewWidth = 110, valueWidth = 72, buttonWidth = 60;
 
         /// <summary>
         /// Narrower where the slew column follows, so that a row fits the window's tab.
