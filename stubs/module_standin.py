@@ -79,7 +79,8 @@ DIO_MODELS = {'7050': (8, 7), '7051': (16, 0), '7060': (4, 4), '7067': (0, 7)}
 DIO_MODELS.update({'7041': (14, 0), '7044': (4, 8), '7052': (8, 0), '7053': (16, 0), '7055': (8, 8),
                    '7063': (8, 3), '7065': (4, 5), '7066': (0, 7)})
 # Analog modules and boards with inputs and outputs of their own, as their windows number them.
-DIO_MODELS.update({'7054': (8, 16), '7012': (1, 1), '7024R': (5, 0), 'XV303': (4, 4), 'XV308': (8, 8)})
+DIO_MODELS.update({'7054': (8, 16), '7012': (1, 1), '7024R': (5, 0), 'XV303': (4, 4), 'XV306': (4, 4),
+                   'XV307': (4, 4), 'XV308': (8, 8), 'XV310': (4, 4)})
 DIO_TICK = 0.5
 
 # Firmware by model, as the windows' own checks read it ("B2.09" is B209h): those of the features
