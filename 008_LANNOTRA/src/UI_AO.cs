@@ -2162,8 +2162,8 @@ namespace LANNOTRA
                             supportAoChannelTypeCode[y] = (byte)(y);
                         }
                         // The 12-switch DIP control is placed at the right edge of the
-                        // configuration page.
-                        dipSW = new dipSwCtrl(gIO, OfflineFlag, tbConfiguration.Height, 12, Color.Red);
+                        // configuration page, above where the Set button goes.
+                        dipSW = new dipSwCtrl(gIO, OfflineFlag, tbConfiguration.Bottom - btnSetting.Height - 30, 12, Color.Red);
                         this.tbConfiguration.Controls.Add(dipSW);
                         dipSW.Left = tbConfiguration.Width - dipSW.Width;
                         hasDipSW = true;
@@ -2253,7 +2253,7 @@ namespace LANNOTRA
                         {
                             supportAoChannelTypeCode[y - 2] = (byte)y;
                         }
-                        dipSW = new dipSwCtrl(gIO, OfflineFlag, tbConfiguration.Height, 12, Color.Red);
+                        dipSW = new dipSwCtrl(gIO, OfflineFlag, tbConfiguration.Bottom - btnSetting.Height - 30, 12, Color.Red);
                         this.tbConfiguration.Controls.Add(dipSW);
                         dipSW.Left = tbConfiguration.Width - dipSW.Width;
                         hasDipSW = true;
