@@ -56,7 +56,9 @@ LAYOUTS = [('DL10', ['RH', 'TC', 'TF', 'DC', 'DF']),
            ('DL302', ['CO2', 'RH', 'TC', 'TF', 'DC', 'DF']), ('CL202', ['CO2', 'RH', 'TC', 'TF', 'DC', 'DF']),
            ('DL301', ['CO', 'RH', 'TC', 'TF', 'DC', 'DF']), ('CL207', ['HCHO', 'RH', 'TC', 'TF', 'DC', 'DF']),
            ('CL211', ['CO', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF']),
+           ('DL1020', ['PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM1', 'PM10'] + ['CNT'] * 6),
            ('DL1021', ['CO', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM1', 'PM10'] + ['CNT'] * 6),
+           ('DL1022', ['CO2', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM1', 'PM10'] + ['CNT'] * 6),
            ('DL1038', ['CO', 'CO2', 'TVOC', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM1', 'PM10'] + ['CNT'] * 6),
            ('DL102', ['CO', 'CO2', 'PM', 'RH', 'TC', 'TF', 'DC', 'DF', 'PM1', 'PM10'] + ['CNT'] * 6)]
 LAYOUTS.append(('PIR', ['LUX']))  # a motion sensor's one reading: its light level
@@ -76,6 +78,9 @@ LEAK_TABLE = [25.019, 50.005, 75.076, 100.053, 125.3, 150.518, 175.242, 200.789,
 DIO_MODELS = {'7050': (8, 7), '7051': (16, 0), '7060': (4, 4), '7067': (0, 7)}
 DIO_MODELS.update({'7041': (14, 0), '7044': (4, 8), '7052': (8, 0), '7053': (16, 0), '7055': (8, 8),
                    '7063': (8, 3), '7065': (4, 5), '7066': (0, 7)})
+# Analog modules and boards with inputs and outputs of their own, as their windows number them.
+DIO_MODELS.update({'7054': (8, 16), '7012': (1, 1), '7024R': (5, 0), 'XV303': (4, 4), 'XV306': (4, 4),
+                   'XV307': (4, 4), 'XV308': (8, 8), 'XV310': (4, 4)})
 DIO_TICK = 0.5
 
 # Firmware by model, as the windows' own checks read it ("B2.09" is B209h): those of the features
@@ -106,6 +111,8 @@ def kind(mid):
             return unit
     if mid.startswith(('DL', 'CL', 'iSN', 'PIR')):
         return 'S'
+    if mid.startswith('XV') or 'H17' in mid:  # the XV boards (outputs: XV303, XV307) and 7H17s
+        return 'O' if mid in ('XV303', 'XV307') else 'A'
     if mid.startswith(('LC', 'SC')):  # lighting and smart controllers; the LC22x drive an AO
         return 'O' if mid.startswith('LC22') else 'D'
     if thermistor(mid):
@@ -192,7 +199,7 @@ class Module:
         self.alarm_mode = {}
         self.limits = {}
         self.started = time.time() - 10
-        self.dio = DIO_MODELS.get(self.id) if self.kind == 'D' else None
+        self.dio = DIO_MODELS.get(self.id)
         self.dio_init()
         self.analog_state()
         self.unit_state([p for p in parts[2:] if p not in ('cs', 'bad', 'init') and not p.startswith('dip')])
@@ -241,7 +248,7 @@ class Module:
         out = self.analog(aa, lead, rest) if self.kind in 'AO' else None
         if out:
             return out
-        reply = self.dio_dcon(aa, lead, rest) if self.dio else self.controller(lead, aa, rest)
+        reply = (self.dio_dcon(aa, lead, rest) if self.dio else None) or self.controller(lead, aa, rest)
         if reply is not None:
             return reply
         reply = self.leakage_or_monitor(lead, aa, rest)
@@ -291,7 +298,7 @@ class Module:
                 return '>%+07.3f' % self.ai(int(rest, 16))
             if self.kind == 'O' and len(rest) > 1 and rest[1] in '+-':
                 return self.write_output(aa, int(rest[0], 16), float(rest[1:]))
-            if self.kind in 'CD' and hexdigits and len(rest) == 1:
+            if (self.kind in 'CD' or self.dio) and hexdigits and len(rest) == 1:
                 n = self.count(int(rest, 16))
                 return '>%08X' % n if self.kind == 'C' else '!%s%05d' % (aa, n % 65536)
         elif lead == '@':
@@ -506,7 +513,7 @@ class Module:
             reply = self.di_reverse(aa, rest)
             self.seen_di = self.di()
             return reply
-        if lead == '~' and (self.id.startswith(('LC', 'SC')) or self.kind == 'O' or self.id.endswith('7003') or self.thermistor):
+        if lead == '~' and (self.id.startswith(('LC', 'SC')) or self.kind == 'O' or self.id.endswith('7003') or self.thermistor or self.dio):
             return self.power_on_safe(aa, rest)
         if lead == '#' and rest == '' and self.id.startswith(('LC101', 'LC102')):
             # a relay's load current, 1.25 A per channel number while the relay is on
@@ -1169,7 +1176,7 @@ class Module:
             low, high = RANGES.get(self.range_of(max(ch, 0)), (-10, 10))
             return '!%s%+07.3f' % (aa, self.alarm_limits.get((m.group(1), ch), high if m.group(1) == 'H' else low))
         if rest == 'DI':
-            return '!%s%d%02X00' % (aa, self.alarm, self.alarm_outputs())
+            return '!%s%d%02X%02X' % (aa, self.alarm, self.alarm_outputs(), self.di() & 0xFF)
         return None
 
     def alarm_outputs(self):
@@ -1237,7 +1244,7 @@ class Module:
             return reply
         def words(b):
             return [b[i] << 8 | b[i + 1] for i in range(0, len(b), 2)]
-        reply = self.dio_modbus(fc, data) if self.dio else None
+        reply = self.dio_modbus(fc, data) if self.kind == 'D' and self.dio else None
         if reply is not None:
             return reply
         if fc in (1, 2, 3, 4) and len(data) == 4:
@@ -1405,6 +1412,12 @@ class Module:
         self.dio_sample()
         if lead == '@' and rest == '':
             return '>' + hexw(self.do, nbytes(n_out)) + hexw(self.di(), nbytes(n_in))
+        if lead == '@' and rest in ('DI', 'RE', 'CE'):  # an analog module's @AADI (alarm mode,
+            # outputs, inputs) and the counter of its input 0 (@AARE reads it, @AACE clears it)
+            if rest == 'CE':
+                self.counts[0] = time.time()
+                return '!' + aa
+            return '!%s%d%02X%02X' % (aa, self.alarm, self.do, self.di()) if rest == 'DI' else '!%s%05d' % (aa, self.count(0) % 65536)
         if lead == '@' and hexdigits and len(rest) <= 8:
             self.output(int(rest, 16))
             return '>'
