@@ -51,6 +51,18 @@ public class DataLoggerTests : IClassFixture<StandIn>
         Assert.Equal(new[] { 10.0, -25.0 }, new[] { pm, co2 });
     }
 
+    [Fact]
+    public void Offline_AlarmOutputsReadAllOff()
+    {
+        CIO io = new CIO("DL1038", 1, 1);
+        Document.LoadModuleINI(io.module.ID, ref io);
+        io.isOffline = true;
+        CmdDebug p = new CmdDebug("");
+        uint hi = 1, lo = 1;
+        Assert.Equal(0, AIProtocol.GetAIAlarmON_HiLo(io, ref p, -1, ref hi, ref lo, new byte[32], new byte[32]));
+        Assert.Equal(new uint[] { 0, 0 }, new[] { hi, lo });
+    }
+
     static void Run(frmMain main, frmMain offline, int address, string id, Type form)
     {
         Assert.Equal(1, main.Search(StartTests.Options((short)address, (short)address)));

@@ -494,10 +494,11 @@ namespace LANNOTRA
                         }
                         p.cmd = cstr0;
 
-                        // Offline, the fixed reply reports no channels for either alarm.
+                        // Offline, the reply reports no channels for either alarm, each mask as wide
+                        // as the reads below take it for the module's channel count.
                         if (io.isOffline)
                         {
-                            cstr1 = "!010000";
+                            cstr1 = "!01" + new string('0', io.module.aiCh > 8 ? 4 * ((io.module.aiCh + 7) / 8) : 4);
                             ret = 0;
                         }
                         else
