@@ -447,7 +447,10 @@ namespace LANNOTRA
                 if (io.module.ID != string.Empty)
                 {
                     #region Offline Command
-                    if (io.useProtocol < (short)(ProtocolID.Modbus_RTU))
+                    // An offline module gets the offline lists whatever its protocol: a Modbus
+                    // row's search reads no type code, and the offline window takes it from the
+                    // lists' MODULE_CONFIG entry as a DCON row's does.
+                    if (io.useProtocol < (short)(ProtocolID.Modbus_RTU) || io.isOffline)
                     {
                         // Lists load only when none are loaded yet, so repeated calls keep the
                         // existing lists.
@@ -478,7 +481,7 @@ namespace LANNOTRA
                             }
                         }
                     }
-                    else//modbus
+                    if (io.useProtocol >= (short)(ProtocolID.Modbus_RTU))//modbus
                     {
                         if (io.hasModCmdList == false || io.rtuCmdList.Count == 0)
                         {

@@ -211,7 +211,6 @@ namespace LANNOTRA
                         }
                         p.responseTime = errcode;
                         p.rec = Protocol.ModbusByteToStr(bTemp, rspTime);
-                        return 0;
                     }
                     else
                     {
@@ -277,6 +276,15 @@ namespace LANNOTRA
                             }
                         }
                     }
+                }
+                // A reading over Modbus raises its command's event as a GET over DCON does, which the
+                // window's status line and command log show.
+                if (code == 0 && !io.quit && !io.isOffline)
+                {
+                    if (io.doModel)
+                        EventCenter.ConfigEvent(0, System.DateTime.Now.ToShortTimeString() + " ::" + p.logName + "[ " + p.cmd + " ]; [ " + p.rec + " ]; [ " + p.responseTime.ToString() + " ms]", "OK");
+                    else
+                        EventCenter.OnIOConfigEvent(io, 0, System.DateTime.Now.ToShortTimeString() + " ::" + p.logName + "[ " + p.cmd + " ]; [ " + p.rec + " ]; [ " + p.responseTime.ToString() + " ms]", "OK");
                 }
             }
             return code;
