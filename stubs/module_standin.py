@@ -1283,13 +1283,58 @@ class Module:
             hl, ch = 'HL'[n >= 0xE8], n & 7
             low, high = RANGES.get(self.range_of(ch), (-10, 10))
             return int(self.alarm_limits.get((hl, ch), high if hl == 'H' else low)) & 0xFFFF
-        return self.holding.get(n, 0)
+        value = self.logger_reg(n)
+        return self.holding.get(n, 0) if value is None else value
 
     def set_reg(self, n, value):
         if self.kind == 'A' and 0xE0 <= n < 0xF0:
             self.alarm_limits[('HL'[n >= 0xE8], n & 7)] = float(value - 0x10000 if value & 0x8000 else value)
-        else:
+        elif self.logger_reg(n, value) is None:
             self.holding[n] = value
+
+    def logger_reg(self, n, value=None):
+        """A DL-102x/103x logger's holding registers as the program's Modbus table puts them: the
+        offsets of CO2, humidity, temperature, CO, PM2.5, PM1 and PM10 at 1C0h-1C6h (humidity and
+        temperature in hundredths), channel ch's high alarm limit at E0h + ch and low at 100h + ch,
+        the settings and limits its DCON commands keep. Reads register n, or writes it when value
+        is given; None for a register it does not keep."""
+        if not self.id.startswith(('DL102', 'DL103')):
+            return None
+        codes = ['C2', 'HO', 'TO', 'CO', 'PO', 'P1O', 'P10O']
+        signed = value - 0x10000 if value is not None and value & 0x8000 else value
+        if 0x1C0 <= n < 0x1C0 + len(codes):
+            code = codes[n - 0x1C0]
+            scale = 100 if code in ('HO', 'TO') else 1
+            if value is None:
+                return int(round(float(self.settings.get(code, SENSOR_SETTINGS[code])) * scale)) & 0xFFFF
+            self.settings[code] = '%+07.2f' % (signed / 100) if scale == 100 else '%+06d' % signed
+            return True
+        for hl, base in (('H', 0xE0), ('L', 0x100)):
+            if 0 <= n - base < len(self.layout()):
+                if value is None:
+                    return int(round(float(self.limits.get((hl, n - base), '+000.00')))) & 0xFFFF
+                self.limits[(hl, n - base)] = '%+06d' % signed
+                return True
+        return None
+
+    def logger_coil(self, n, on=None):
+        """A DL-102x/103x logger's alarm coils: channel ch's alarm enabled at 140h + ch and latched
+        at 160h + ch, the alarm mode its DCON commands keep (0 off, 1 momentary, 2 latched). Reads
+        coil n, or writes it when on is given; None for a coil it does not keep."""
+        if not self.id.startswith(('DL102', 'DL103')):
+            return None
+        for base in (0x140, 0x160):
+            ch = n - base
+            if 0 <= ch < len(self.layout()):
+                mode = self.alarm_mode.get(ch, 0)
+                if on is None:
+                    return int(mode == 2) if base == 0x160 else int(mode > 0)
+                if base == 0x140:
+                    self.alarm_mode[ch] = (mode or 1) if on else 0
+                else:
+                    self.alarm_mode[ch] = 2 if on else (1 if mode else 0)
+                return True
+        return None
 
     def analog_coil(self, n, on=None):
         """An analog input's coils, the state its DCON commands keep: the alarm outputs (20h + n),
@@ -1323,13 +1368,13 @@ class Module:
         return True
 
     def coil(self, n):
-        value = self.analog_coil(n) if self.kind == 'A' else None
+        value = self.analog_coil(n) if self.kind == 'A' else self.logger_coil(n)
         if value is not None:
             return value
         return (self.do >> n) & 1 if n < 8 else self.coils.get(n, 0)
 
     def set_coil(self, n, on):
-        if self.kind == 'A' and self.analog_coil(n, on):
+        if self.kind == 'A' and self.analog_coil(n, on) or self.logger_coil(n, on):
             return
         if n < 8:
             self.do = (self.do | (1 << n)) if on else (self.do & ~(1 << n))

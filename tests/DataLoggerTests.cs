@@ -63,6 +63,20 @@ public class DataLoggerTests : IClassFixture<StandIn>
         Assert.Equal(new uint[] { 0, 0 }, new[] { hi, lo });
     }
 
+    [Fact]
+    public void OffsetWrittenOverModbus_ReadsBackOverDcon()
+    {
+        CIO rtu = StandIn.Module("DL1038", 0x2A, 0), dcon = StandIn.Module("DL1038", 0x2A, 0);
+        rtu.useProtocol = (short)ProtocolID.Modbus_RTU;
+        Document.LoadModuleINI(rtu.module.ID, ref rtu);
+        rtu.CheckProtocolSupport(ref rtu, false);
+        CmdDebug p = new CmdDebug("");
+        double pm1 = 0;
+        Assert.Equal(0, AIProtocol.SetPM25Offset(rtu, ref p, 1, 12));
+        Assert.Equal(0, AIProtocol.GetPM25Offset(dcon, ref p, 1, ref pm1));
+        Assert.Equal(12.0, pm1);
+    }
+
     static void Run(frmMain main, frmMain offline, int address, string id, Type form)
     {
         Assert.Equal(1, main.Search(StartTests.Options((short)address, (short)address)));

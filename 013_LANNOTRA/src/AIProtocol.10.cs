@@ -1325,7 +1325,7 @@ namespace LANNOTRA
 
                     // The Modbus path ignores type. Without a table entry it always falls back to
                     // the PM2.5 register, so PM1 and PM10 reads then return the PM2.5 value.
-                    if (!ModbusTool.GetModbusCmd(io, ref p, (int)Var.BIT_STATE.INPUT_REGISTER, 1, ref num, ref addr))
+                    if (!ModbusTool.GetModbusCmd(io, ref p, -1, 1, ref num, ref addr))
                     {
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
                         addr = (UInt16)Var.CMD_NO.LCD_SENSOR_PM25_OFFSET;

@@ -983,6 +983,9 @@ namespace LANNOTRA
                         else
                             RegAddr = (ushort)(0x0E0 + chIndex);
                     }
+                    // A register that the module's Modbus table gives the limit, the one
+                    // GetSimpleAI_AlarmLimit reads, takes the place of the fixed one.
+                    ModbusTool.GetModbusCmd(io, ref p, chIndex, 1, ref RegType, ref RegAddr);
                     // The limit is truncated to a whole number, so any fraction sent in the ASCII
                     // path is dropped here.
                     Err = ModFun.modWriteInt(io, ref p, RegAddr, (short)(limit));
