@@ -267,8 +267,8 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Opens the module's window, online or, for a module of an opened list, offline (a DCON
-        /// row only where an offline command list holds its model).
+        /// Opens the module's window, online or, for a module of an opened list, offline (only
+        /// where an offline command list holds its model).
         /// </summary>
         public IPlugin OpenModule(CIO io)
         {
@@ -276,7 +276,7 @@ namespace LANNOTRA
             {
                 OpenLine(io);
             }
-            else if (io.useProtocol < (short)ProtocolID.Modbus_RTU && !io.hasOfflineCmdList)
+            else if (!io.hasOfflineCmdList)
             {
                 statusBar.Text = "No offline configuration for " + io.module.ID;
                 return null;
