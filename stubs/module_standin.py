@@ -192,7 +192,7 @@ class Module:
         self.coils = {}
         self.holding = {}
         self.wdt = '000'
-        self.channels = 8
+        self.channels = 10 if '17Z' in self.id else 8  # a 7017Z: 10 inputs differential (20 single-ended)
         self.ao = {}
         self.counts = {}
         self.settings = {}
@@ -210,7 +210,7 @@ class Module:
         if self.thermistor:
             return self.temperature(ch)
         if self.kind != 'S':
-            return (ch + 1) * 1.25
+            return (ch % 8 + 1) * 1.25  # 1.25 to 10 in each eight inputs, within +-10 V
         what = self.layout_of(ch)
         if what in FIXED:
             return FIXED[what] + float(self.settings.get(OFFSET.get(what, ''), '0'))
@@ -1129,6 +1129,14 @@ class Module:
                 return '!' + aa
             if rest == 'D':
                 return '!%s%d' % (aa, self.unit == 'F')
+        if lead == '@' and ('17Z' in self.id or '17D' in self.id) and rest in ('S', 'S0', 'S1'):
+            # a 7017Z's/7017D's inputs: differential (@AAS0) or twice as many single-ended (@AAS1)
+            if rest == 'S':
+                return '!%s%s' % (aa, self.settings.get('S', '0'))
+            self.settings['S'] = rest[1]
+            self.channels = (10 if '17Z' in self.id else 8) * (1 + int(rest[1]))
+            self.enabled = (1 << self.channels) - 1
+            return '!' + aa
         reply = self.thermistor_setting(lead, aa, rest) if self.thermistor else None
         if reply or lead == '@':
             return reply or self.analog_alarm(aa, rest)
