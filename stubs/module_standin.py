@@ -111,8 +111,8 @@ def kind(mid):
             return unit
     if mid.startswith(('DL', 'CL', 'iSN', 'PIR')):
         return 'S'
-    if mid.startswith('XV') or 'H17' in mid:  # the XV boards (outputs: XV303, XV307) and 7H17s
-        return 'O' if mid in ('XV303', 'XV307') else 'A'
+    if mid.startswith('XV') or 'H17' in mid:  # the XV boards (outputs: XV303, XV307, XV310) and 7H17s
+        return 'O' if mid in ('XV303', 'XV307', 'XV310') else 'A'
     if mid.startswith(('LC', 'SC')):  # lighting and smart controllers; the LC22x drive an AO
         return 'O' if mid.startswith('LC22') else 'D'
     if thermistor(mid):
@@ -1099,8 +1099,9 @@ class Module:
         hexdigits = rest != '' and all(c in '0123456789ABCDEF' for c in rest)
         if self.kind == 'O':
             out = self.analog_output(aa, lead, rest, hexdigits)
-            if out is not None or lead != '$' or '026' not in self.id:
-                return out  # an AO module with inputs (87026P) answers their '$' commands below
+            inputs = '$#' if self.id == 'XV310' else '$' if '026' in self.id else ''
+            if out is not None or lead not in inputs:
+                return out  # an AO module with inputs (87026P, XV310) answers their commands below
         if lead == '#' and hexdigits and len(rest) in (1, 2):
             ch = int(rest, 16)
             return '>' + self.formatted(self.ai(ch), self.range_of(ch), '%+07.2f' if self.thermistor else '%+07.3f')
