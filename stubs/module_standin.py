@@ -305,8 +305,7 @@ class Module:
             if rest == '':
                 return '>%02X%02X' % (self.do, self.di())
             if hexdigits and len(rest) <= 8:
-                before, self.do = self.di(), int(rest, 16)
-                self.rises += [(ch, time.time()) for ch in range(8) if (self.di() & ~before) >> ch & 1]
+                self.write_do(int(rest, 16))
                 return '>'
         elif lead == '~':
             if rest in ('0', '1'):  # the module status, which ~AA1 resets
@@ -581,6 +580,47 @@ class Module:
         self.latches[0] |= self.seen_di & ~di
         self.latches[1] |= di & ~self.seen_di
         self.seen_di = di
+
+    def write_do(self, value):
+        """Sets the outputs; the rises of the inputs they drive are counted (count)."""
+        before, self.do = self.di(), value
+        self.rises += [(ch, time.time()) for ch in range(8) if (self.di() & ~before) >> ch & 1]
+
+    def lc_modbus(self, fc, data):
+        """A lighting or smart controller's Modbus requests, from the state its DCON commands
+        keep: inputs (02 from 20h), latches of inputs that went on (01 from 40h) and off (60h),
+        cleared by coil 107h, counters (04 from 200h, the LC131's from 0) cleared by coil
+        200h + n, outputs (coils from 0), the LC101/LC102 load currents in mA (04 from 20h) and
+        the DI reverse flag (46 29 or 2A, set when a flag follows). None for another request."""
+        self.latch_inputs()
+        start, count = (data[0] << 8 | data[1], data[2] << 8 | data[3]) if len(data) >= 4 else (-1, 0)
+        bits = {(2, 0x20): self.di(), (1, 0x40): self.latches[1], (1, 0x60): self.latches[0]}.get((fc, start))
+        if bits is not None and len(data) == 4:
+            return bytes([fc, 1, bits & ((1 << count) - 1)])
+        loads = self.id.startswith(('LC101', 'LC102')) and 0x20 <= start < 0x22
+        if fc == 4 and len(data) == 4 and (loads or start >= 0x200 or self.id.startswith('LC131')):
+            regs = [1250 * (n - 0x1F) * (self.do >> (n - 0x20) & 1) if loads else self.count(n & 0xFF) & 0xFFFF
+                    for n in range(start, start + count)]
+            return bytes([fc, 2 * count]) + b''.join(r.to_bytes(2, 'big') for r in regs)
+        if fc == 5 and len(data) == 4 and (start == 0x107 or 0x200 <= start < 0x208):
+            if data[2] == 0xFF and start == 0x107:
+                self.latches = [0, 0]
+            elif data[2] == 0xFF:
+                self.counts[start - 0x200] = time.time()
+            return bytes([fc]) + data
+        if fc == 5 and len(data) == 4 and start < 8:
+            self.write_do(self.do & ~(1 << start) | (data[2] == 0xFF) << start)
+            return bytes([fc]) + data
+        if fc == 15 and len(data) >= 6 and start == 0:
+            self.write_do(self.do & ~((1 << count) - 1) | data[5] & ((1 << count) - 1))
+            return bytes([fc]) + data[:4]
+        if fc == 0x46 and data[:1] in (b'\x29', b'\x2a'):
+            if data[1:]:  # a reversal latches no edge, as over DCON (~AAD)
+                self.dio_config = (self.dio_config & ~1) | (data[1] & 1)
+                self.seen_di = self.di()
+                return bytes([fc, data[0]])
+            return bytes([fc, data[0], self.dio_config & 1])
+        return None
 
     def power_on_safe(self, aa, rest):
         """~AA4 / ~AA5PPSS the outputs' power-on and safe values; ~AA4P / ~AA5P the power-on
@@ -1245,6 +1285,7 @@ class Module:
         def words(b):
             return [b[i] << 8 | b[i + 1] for i in range(0, len(b), 2)]
         reply = self.dio_modbus(fc, data) if self.kind == 'D' and self.dio else None
+        reply = self.lc_modbus(fc, data) if self.id.startswith(('LC1', 'SC')) else reply
         if reply is not None:
             return reply
         if fc in (1, 2, 3, 4) and len(data) == 4:

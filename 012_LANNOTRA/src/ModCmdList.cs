@@ -105,6 +105,13 @@ namespace LANNOTRA
                     Add(io, Var.CHStr(ch) + "AI_ALARM_MODE", "01 01 01 60 00 01", "01 01 01 00");
                 }
             }
+            // The LC101/LC102 lighting controllers' DI counters, by the name ReadDICnt and
+            // ClearDICnt look up (without it every channel reads holding register 60h and clears
+            // coil 109h): counter n in input register 200h + n, cleared by coil 200h + n, the coil
+            // the code names for these controllers (GetModbusCmd adds the channel).
+            if (io.module.ID.StartsWith("LC101") || io.module.ID.StartsWith("LC102"))
+                for (int ch = 0; ch < io.module.diCh; ch++)
+                    Add(io, Var.CHStr(ch) + "DI_COUNTER", "01 04 02 00 00 01", "01 04 02 00 00");
             string aa = io.netAddress.ToString("X2");
             for (int i = 0; i < io.rtuCmdList.Count; i++)
             {
