@@ -590,11 +590,13 @@ class Module:
         """A lighting or smart controller's Modbus requests, from the state its DCON commands
         keep: inputs (02 from 20h), latches of inputs that went on (01 from 40h) and off (60h),
         cleared by coil 107h, counters (04 from 200h, the LC131's from 0) cleared by coil
-        200h + n, outputs (coils from 0), the LC101/LC102 load currents in mA (04 from 20h) and
-        the DI reverse flag (46 29 or 2A, set when a flag follows). None for another request."""
+        200h + n, outputs (coils from 0), their safe (80h) and power-on values (A0h), the
+        LC101/LC102 load currents in mA (04 from 20h) and the DI reverse flag (46 29 or 2A, set when a flag follows). None for another request."""
         self.latch_inputs()
         start, count = (data[0] << 8 | data[1], data[2] << 8 | data[3]) if len(data) >= 4 else (-1, 0)
-        bits = {(2, 0x20): self.di(), (1, 0x40): self.latches[1], (1, 0x60): self.latches[0]}.get((fc, start))
+        ps = self.settings.get('PS', '0000')  # the power-on and safe values, as ~AA5PPSS keeps them
+        bits = {(2, 0x20): self.di(), (1, 0x40): self.latches[1], (1, 0x60): self.latches[0],
+                (1, 0x80): int(ps[2:], 16), (1, 0xA0): int(ps[:2], 16)}.get((fc, start))
         if bits is not None and len(data) == 4:
             return bytes([fc, 1, bits & ((1 << count) - 1)])
         loads = self.id.startswith(('LC101', 'LC102')) and 0x20 <= start < 0x22
@@ -611,6 +613,9 @@ class Module:
         if fc == 5 and len(data) == 4 and start < 8:
             self.write_do(self.do & ~(1 << start) | (data[2] == 0xFF) << start)
             return bytes([fc]) + data
+        if fc == 15 and len(data) >= 6 and start in (0x80, 0xA0):
+            self.settings['PS'] = ps[:2] + '%02X' % data[5] if start == 0x80 else '%02X' % data[5] + ps[2:]
+            return bytes([fc]) + data[:4]
         if fc == 15 and len(data) >= 6 and start == 0:
             self.write_do(self.do & ~((1 << count) - 1) | data[5] & ((1 << count) - 1))
             return bytes([fc]) + data[:4]
