@@ -963,6 +963,9 @@ namespace LANNOTRA
 				GetONDelay();
 			}
 			#endregion
+			// The counting edges (Modbus only), read as the other windows with DI counters do.
+			if(diCnt!=null)
+				diCnt.LoadCntEdgeUI();
 			//use ONDelayTime,DI connection, DisplayFormat(F/Co)
 			int protocol = 0;
 			if(gIO.isRemote)
