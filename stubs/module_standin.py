@@ -591,12 +591,19 @@ class Module:
         keep: inputs (02 from 20h), latches of inputs that went on (01 from 40h) and off (60h),
         cleared by coil 107h, counters (04 from 200h, the LC131's from 0) cleared by coil
         200h + n, outputs (coils from 0), their safe (80h) and power-on values (A0h), the
-        LC101/LC102 load currents in mA (04 from 20h) and the DI reverse flag (46 29 or 2A, set when a flag follows). None for another request."""
+        LC101/LC102 load currents in mA (04 from 20h), the LC131's input alarms (enabled and
+        latched coils 105h and 106h, inputs enabled 220h and short-circuit 228h, in alarm 240h,
+        short-circuited 248h, cleared by coil 119h) and the DI reverse flag (46 29 or 2A, set when a flag follows). None for another request."""
         self.latch_inputs()
         start, count = (data[0] << 8 | data[1], data[2] << 8 | data[3]) if len(data) >= 4 else (-1, 0)
         ps = self.settings.get('PS', '0000')  # the power-on and safe values, as ~AA5PPSS keeps them
+        mode = self.settings.get('DIM', 0)  # the LC131's input alarms, as di_alarm keeps them
         bits = {(2, 0x20): self.di(), (1, 0x40): self.latches[1], (1, 0x60): self.latches[0],
-                (1, 0x80): int(ps[2:], 16), (1, 0xA0): int(ps[:2], 16)}.get((fc, start))
+                (1, 0x80): int(ps[2:], 16), (1, 0xA0): int(ps[:2], 16), (1, 0x105): int(mode > 0),
+                (1, 0x106): int(mode == 2), (2, 0x220): int(self.settings.get('AD', '00'), 16),
+                (2, 0x228): int(self.settings.get('AS', '00'), 16), (1, 0x248): 0}.get((fc, start))
+        if (fc, start) == (1, 0x240):  # the inputs in alarm, as @AADI gives them
+            bits = int(self.di_alarm('', 'DI')[4:])
         if bits is not None and len(data) == 4:
             return bytes([fc, 1, bits & ((1 << count) - 1)])
         loads = self.id.startswith(('LC101', 'LC102')) and 0x20 <= start < 0x22
@@ -613,6 +620,18 @@ class Module:
         if fc == 5 and len(data) == 4 and start < 8:
             self.write_do(self.do & ~(1 << start) | (data[2] == 0xFF) << start)
             return bytes([fc]) + data
+        if fc == 5 and len(data) == 4 and start in (0x105, 0x106, 0x119):
+            on = data[2] == 0xFF
+            if start == 0x119 and on:
+                self.di_alarm('', 'CA')
+            elif start == 0x105:  # enabled (momentary unless latched)
+                self.settings['DIM'] = (mode or 1) if on else 0
+            elif start == 0x106 and mode:  # latched
+                self.settings['DIM'] = 2 if on else 1
+            return bytes([fc]) + data
+        if fc == 15 and len(data) >= 6 and start in (0x220, 0x228):
+            self.settings['AD' if start == 0x220 else 'AS'] = '%02X' % data[5]
+            return bytes([fc]) + data[:4]
         if fc == 15 and len(data) >= 6 and start in (0x80, 0xA0):
             self.settings['PS'] = ps[:2] + '%02X' % data[5] if start == 0x80 else '%02X' % data[5] + ps[2:]
             return bytes([fc]) + data[:4]
