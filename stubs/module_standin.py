@@ -18,7 +18,8 @@ delay. The 7003 plays as such an analog input module, its alarms
 driving outputs 0-3, which keep power-on and safe values. Over Modbus an analog input reads in
 its channel's range and keeps the same alarm and temperature unit as over DCON.
 It also plays the leakage detectors (LC291, iSN101), the LC305's five inputs and the smart
-controllers' (LC104, SC4104, SC6104) temperature.
+controllers' (LC104, SC4104, SC6104) temperature. Over Modbus the lighting and smart controllers
+answer from the state their DCON commands keep (lc_modbus).
 A 752x converter keeps its ports' settings, an RU-87 unit what it keeps for its slots' cards,
 the 87089 its trigger time and vibrating-wire readings, a tSL module its registers (input
 registers read the same ones).
@@ -593,7 +594,8 @@ class Module:
         200h + n, outputs (coils from 0), their safe (80h) and power-on values (A0h), the
         LC101/LC102 load currents in mA (04 from 20h), the LC131's input alarms (enabled and
         latched coils 105h and 106h, inputs enabled 220h and short-circuit 228h, in alarm 240h,
-        short-circuited 248h, cleared by coil 119h) and the DI reverse flag (46 29 or 2A, set when a flag follows). None for another request."""
+        short-circuited 248h, cleared by coil 119h) and the DI reverse flag (46 29 or 2A, set
+        when a flag follows). None for another request."""
         self.latch_inputs()
         start, count = (data[0] << 8 | data[1], data[2] << 8 | data[3]) if len(data) >= 4 else (-1, 0)
         ps = self.settings.get('PS', '0000')  # the power-on and safe values, as ~AA5PPSS keeps them

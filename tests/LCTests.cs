@@ -11,6 +11,7 @@ using Xunit;
 /// The windows of 006, each opened from the main window on the module the stand-in plays: the
 /// leakage detector (frmLeakage), the five-channel monitor (MainForm) and the lighting and smart
 /// controllers (frm_LC, on an SC4104); and each window opened offline from a saved search result.
+/// An LC131's inputs, DI reverse and counters over Modbus RTU.
 /// </summary>
 public class LCTests : IClassFixture<StandIn>
 {
@@ -50,6 +51,25 @@ public class LCTests : IClassFixture<StandIn>
     static void Click(Control control)
     {
         typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+    }
+
+    [Fact]
+    public void LC131OverModbus_ReadsItsInputsReversedAndBack_AndCountsTheirRises()
+    {
+        CIO io = StandIn.Module("LC131", 0x32, 0);
+        io.useProtocol = (short)ProtocolID.Modbus_RTU;
+        Document.LoadModuleINI(io.module.ID, ref io);
+        io.CheckProtocolSupport(ref io, false);
+        CmdDebug p = new CmdDebug("");
+        uint reversed = 0, di = 0, count = 0;
+        Assert.Equal(0, DIOProtocol.SetDIReverseFlag(io, ref p, 1));
+        Assert.Equal(0, DIOProtocol.ReadDI(io, ref p, ref reversed, new byte[3]));
+        Assert.Equal(0, DIOProtocol.SetDIReverseFlag(io, ref p, 0));
+        Assert.Equal(0, DIOProtocol.WriteDO(io, ref p, 1));
+        Assert.Equal(0, DIOProtocol.WriteDO(io, ref p, 0));
+        Assert.Equal(0, DIOProtocol.ReadDI(io, ref p, ref di, new byte[3]));
+        Assert.Equal(0, DIOProtocol.ReadDICnt(io, ref p, 0, ref count));
+        Assert.Equal(new uint[] { 7, 0, 1 }, new[] { reversed, di, count });
     }
 
     [Fact]
