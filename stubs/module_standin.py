@@ -18,7 +18,8 @@ delay. The 7003 plays as such an analog input module, its alarms
 driving outputs 0-3, which keep power-on and safe values. Over Modbus an analog input reads in
 its channel's range and keeps the same alarm and temperature unit as over DCON.
 It also plays the leakage detectors (LC291, iSN101), the LC305's five inputs and the smart
-controllers' (LC104, SC4104, SC6104) temperature.
+controllers' (LC104, SC4104, SC6104) temperature. Over Modbus the lighting and smart controllers
+answer from the state their DCON commands keep (lc_modbus).
 A 752x converter keeps its ports' settings, an RU-87 unit what it keeps for its slots' cards,
 the 87089 its trigger time and vibrating-wire readings, a tSL module its registers (input
 registers read the same ones).
@@ -305,8 +306,7 @@ class Module:
             if rest == '':
                 return '>%02X%02X' % (self.do, self.di())
             if hexdigits and len(rest) <= 8:
-                before, self.do = self.di(), int(rest, 16)
-                self.rises += [(ch, time.time()) for ch in range(8) if (self.di() & ~before) >> ch & 1]
+                self.write_do(int(rest, 16))
                 return '>'
         elif lead == '~':
             if rest in ('0', '1'):  # the module status, which ~AA1 resets
@@ -581,6 +581,72 @@ class Module:
         self.latches[0] |= self.seen_di & ~di
         self.latches[1] |= di & ~self.seen_di
         self.seen_di = di
+
+    def write_do(self, value):
+        """Sets the outputs; the rises of the inputs they drive are counted (count)."""
+        before, self.do = self.di(), value
+        self.rises += [(ch, time.time()) for ch in range(8) if (self.di() & ~before) >> ch & 1]
+
+    def lc_modbus(self, fc, data):
+        """A lighting or smart controller's Modbus requests, from the state its DCON commands
+        keep: inputs (02 from 20h), latches of inputs that went on (01 from 40h) and off (60h),
+        cleared by coil 107h, counters (04 from 200h, the LC131's from 0) cleared by coil
+        200h + n, outputs (coils from 0), their safe (80h) and power-on values (A0h), the
+        LC101/LC102 load currents in mA (04 from 20h), the LC131's input alarms (enabled and
+        latched coils 105h and 106h, inputs enabled 220h and short-circuit 228h, in alarm 240h,
+        short-circuited 248h, cleared by coil 119h) and the DI reverse flag (46 29 or 2A, set
+        when a flag follows). None for another request."""
+        self.latch_inputs()
+        start, count = (data[0] << 8 | data[1], data[2] << 8 | data[3]) if len(data) >= 4 else (-1, 0)
+        ps = self.settings.get('PS', '0000')  # the power-on and safe values, as ~AA5PPSS keeps them
+        mode = self.settings.get('DIM', 0)  # the LC131's input alarms, as di_alarm keeps them
+        bits = {(2, 0x20): self.di(), (1, 0x40): self.latches[1], (1, 0x60): self.latches[0],
+                (1, 0x80): int(ps[2:], 16), (1, 0xA0): int(ps[:2], 16), (1, 0x105): int(mode > 0),
+                (1, 0x106): int(mode == 2), (2, 0x220): int(self.settings.get('AD', '00'), 16),
+                (2, 0x228): int(self.settings.get('AS', '00'), 16), (1, 0x248): 0}.get((fc, start))
+        if (fc, start) == (1, 0x240):  # the inputs in alarm, as @AADI gives them
+            bits = int(self.di_alarm('', 'DI')[4:])
+        if bits is not None and len(data) == 4:
+            return bytes([fc, 1, bits & ((1 << count) - 1)])
+        loads = self.id.startswith(('LC101', 'LC102')) and 0x20 <= start < 0x22
+        if fc == 4 and len(data) == 4 and (loads or start >= 0x200 or self.id.startswith('LC131')):
+            regs = [1250 * (n - 0x1F) * (self.do >> (n - 0x20) & 1) if loads else self.count(n & 0xFF) & 0xFFFF
+                    for n in range(start, start + count)]
+            return bytes([fc, 2 * count]) + b''.join(r.to_bytes(2, 'big') for r in regs)
+        if fc == 5 and len(data) == 4 and (start == 0x107 or 0x200 <= start < 0x208):
+            if data[2] == 0xFF and start == 0x107:
+                self.latches = [0, 0]
+            elif data[2] == 0xFF:
+                self.counts[start - 0x200] = time.time()
+            return bytes([fc]) + data
+        if fc == 5 and len(data) == 4 and start < 8:
+            self.write_do(self.do & ~(1 << start) | (data[2] == 0xFF) << start)
+            return bytes([fc]) + data
+        if fc == 5 and len(data) == 4 and start in (0x105, 0x106, 0x119):
+            on = data[2] == 0xFF
+            if start == 0x119 and on:
+                self.di_alarm('', 'CA')
+            elif start == 0x105:  # enabled (momentary unless latched)
+                self.settings['DIM'] = (mode or 1) if on else 0
+            elif start == 0x106 and mode:  # latched
+                self.settings['DIM'] = 2 if on else 1
+            return bytes([fc]) + data
+        if fc == 15 and len(data) >= 6 and start in (0x220, 0x228):
+            self.settings['AD' if start == 0x220 else 'AS'] = '%02X' % data[5]
+            return bytes([fc]) + data[:4]
+        if fc == 15 and len(data) >= 6 and start in (0x80, 0xA0):
+            self.settings['PS'] = ps[:2] + '%02X' % data[5] if start == 0x80 else '%02X' % data[5] + ps[2:]
+            return bytes([fc]) + data[:4]
+        if fc == 15 and len(data) >= 6 and start == 0:
+            self.write_do(self.do & ~((1 << count) - 1) | data[5] & ((1 << count) - 1))
+            return bytes([fc]) + data[:4]
+        if fc == 0x46 and data[:1] in (b'\x29', b'\x2a'):
+            if data[1:]:  # a reversal latches no edge, as over DCON (~AAD)
+                self.dio_config = (self.dio_config & ~1) | (data[1] & 1)
+                self.seen_di = self.di()
+                return bytes([fc, data[0]])
+            return bytes([fc, data[0], self.dio_config & 1])
+        return None
 
     def power_on_safe(self, aa, rest):
         """~AA4 / ~AA5PPSS the outputs' power-on and safe values; ~AA4P / ~AA5P the power-on
@@ -1256,6 +1322,7 @@ class Module:
         def words(b):
             return [b[i] << 8 | b[i + 1] for i in range(0, len(b), 2)]
         reply = self.dio_modbus(fc, data) if self.kind == 'D' and self.dio else None
+        reply = self.lc_modbus(fc, data) if self.id.startswith(('LC1', 'SC')) else reply
         if reply is not None:
             return reply
         if fc in (1, 2, 3, 4) and len(data) == 4:
