@@ -1312,23 +1312,31 @@ class Module:
             self.holding[n] = value
 
     def logger_reg(self, n, value=None):
-        """A DL-102x/103x logger's holding registers as the program's Modbus table puts them: the
-        offsets of CO2, humidity, temperature, CO, PM2.5, PM1 and PM10 at 1C0h-1C6h (humidity and
-        temperature in hundredths), channel ch's high alarm limit at E0h + ch and low at 100h + ch,
-        the settings and limits its DCON commands keep. Reads register n, or writes it when value
+        """A data logger's holding registers as the program's Modbus table and code put them: the
+        offsets from 1C0h by model (DL-102x/103x, CL211: CO2, humidity, temperature, CO, PM2.5,
+        PM1, PM10, TVOC; CL212: CO2, PM2.5, humidity, temperature; CL204: HCHO, humidity,
+        temperature, TVOC at 1C7h; DL110: humidity, temperature, light at 1C5h; DL120: light;
+        DL30x: humidity at 1C1h, temperature; humidity, temperature, HCHO and TVOC in
+        hundredths), channel ch's
+        high alarm limit at E0h + ch and low at E8h + ch (100h + ch above 8 channels), the
+        settings and limits its DCON commands keep. Reads register n, or writes it when value
         is given; None for a register it does not keep."""
-        if not self.id.startswith(('DL102', 'DL103')):
+        if not self.id.startswith(('DL', 'CL')):
             return None
-        codes = ['C2', 'HO', 'TO', 'CO', 'PO', 'P1O', 'P10O']
+        codes = ['C2', 'PO', 'HO', 'TO'] if self.id == 'CL212' else next((c for ids, c in (
+            (('DL102', 'DL103', 'CL21'), ['C2', 'HO', 'TO', 'CO', 'PO', 'P1O', 'P10O', 'VO']),
+            (('CL20',), ['H2', 'HO', 'TO', None, None, None, None, 'VO']), (('DL110',), ['HO', 'TO', None, None, None, 'LO']),
+            (('DL120',), ['LO']), (('DL30',), [None, 'HO', 'TO'])) if self.id.startswith(ids)), [])
         signed = value - 0x10000 if value is not None and value & 0x8000 else value
-        if 0x1C0 <= n < 0x1C0 + len(codes):
+        if 0x1C0 <= n < 0x1C0 + len(codes) and codes[n - 0x1C0]:
             code = codes[n - 0x1C0]
-            scale = 100 if code in ('HO', 'TO') else 1
+            scale = 100 if code in ('HO', 'TO', 'H2', 'VO') else 1
             if value is None:
                 return int(round(float(self.settings.get(code, SENSOR_SETTINGS[code])) * scale)) & 0xFFFF
-            self.settings[code] = '%+07.2f' % (signed / 100) if scale == 100 else '%+06d' % signed
+            default = SENSOR_SETTINGS[code]
+            self.settings[code] = '%+07.2f' % (signed / 100) if '.' in default else '%+0*d' % (len(default), round(signed / scale))
             return True
-        for hl, base in (('H', 0xE0), ('L', 0x100)):
+        for hl, base in (('H', 0xE0), ('L', 0x100 if len(self.layout()) > 8 else 0xE8)):
             if 0 <= n - base < len(self.layout()):
                 if value is None:
                     return int(round(float(self.limits.get((hl, n - base), '+000.00')))) & 0xFFFF
@@ -1337,17 +1345,19 @@ class Module:
         return None
 
     def logger_coil(self, n, on=None):
-        """A DL-102x/103x logger's alarm coils: channel ch's alarm enabled at 140h + ch and latched
-        at 160h + ch, the alarm mode its DCON commands keep (0 off, 1 momentary, 2 latched). Reads
-        coil n, or writes it when on is given; None for a coil it does not keep."""
-        if not self.id.startswith(('DL102', 'DL103')):
+        """A data logger's alarm coils: channel ch's alarm enabled at 140h + ch and latched at
+        150h + ch (160h + ch above 8 channels), the alarm mode its DCON commands keep (0 off,
+        1 momentary, 2 latched). Reads coil n, or writes it when on is given; None for a coil it
+        does not keep."""
+        if not self.id.startswith(('DL', 'CL')):
             return None
-        for base in (0x140, 0x160):
+        latch = 0x160 if len(self.layout()) > 8 else 0x150
+        for base in (0x140, latch):
             ch = n - base
             if 0 <= ch < len(self.layout()):
                 mode = self.alarm_mode.get(ch, 0)
                 if on is None:
-                    return int(mode == 2) if base == 0x160 else int(mode > 0)
+                    return int(mode == 2) if base == latch else int(mode > 0)
                 if base == 0x140:
                     self.alarm_mode[ch] = (mode or 1) if on else 0
                 else:

@@ -63,18 +63,20 @@ public class DataLoggerTests : IClassFixture<StandIn>
         Assert.Equal(new uint[] { 0, 0 }, new[] { hi, lo });
     }
 
-    [Fact]
-    public void OffsetWrittenOverModbus_ReadsBackOverDcon()
+    [Theory]
+    [InlineData("DL1038", 0x2A, 1)]
+    [InlineData("CL212", 0x15, 0)]
+    public void OffsetWrittenOverModbus_ReadsBackOverDcon(string id, int address, int type)
     {
-        CIO rtu = StandIn.Module("DL1038", 0x2A, 0), dcon = StandIn.Module("DL1038", 0x2A, 0);
+        CIO rtu = StandIn.Module(id, (short)address, 0), dcon = StandIn.Module(id, (short)address, 0);
         rtu.useProtocol = (short)ProtocolID.Modbus_RTU;
         Document.LoadModuleINI(rtu.module.ID, ref rtu);
         rtu.CheckProtocolSupport(ref rtu, false);
         CmdDebug p = new CmdDebug("");
-        double pm1 = 0;
-        Assert.Equal(0, AIProtocol.SetPM25Offset(rtu, ref p, 1, 12));
-        Assert.Equal(0, AIProtocol.GetPM25Offset(dcon, ref p, 1, ref pm1));
-        Assert.Equal(12.0, pm1);
+        double pm = 0;
+        Assert.Equal(0, AIProtocol.SetPM25Offset(rtu, ref p, type, 12));
+        Assert.Equal(0, AIProtocol.GetPM25Offset(dcon, ref p, type, ref pm));
+        Assert.Equal(12.0, pm);
     }
 
     static void Run(frmMain main, frmMain offline, int address, string id, Type form)

@@ -85,24 +85,30 @@ namespace LANNOTRA
                     Add(io, "READ_COUNTER", "01 04 00 00 00 04", "01 04 08" + Zeros(8));
                     break;
             }
-            // The DL-102x/103x loggers' offsets and alarms, by the names AIProtocol looks up, each
-            // at a register (coil) of its own; humidity and temperature at the registers the
-            // code names for these models. A channel's entry is its block's first address
-            // (ModbusTool.GetModbusCmd adds the channel): high limits E0h, low 100h, alarm enable
-            // coils 140h, alarm mode (latch) coils 160h.
-            if (io.module.ID.StartsWith("DL102") || io.module.ID.StartsWith("DL103"))
+            // The data loggers' offsets and alarms, by the names AIProtocol looks up, each at a
+            // register (coil) of its own; humidity and temperature at the registers the code names
+            // for these models (CL212 1C2h/1C3h, else 1C1h/1C2h), TVOC at 1C7h. A channel's entry is
+            // its block's first address (ModbusTool.GetModbusCmd adds the channel): high limits
+            // E0h, low E8h, alarm enable coils 140h, alarm mode (latch) coils 150h, as the code
+            // falls back to; above 8 channels, where these overlap, low 100h and latch 160h.
+            if (io.module.ID.StartsWith("DL") || io.module.ID.StartsWith("CL"))
             {
-                string[] offsets = { "SENSOR_CO2_OFFSET", "SENSOR_HUMIDITY_OFFSET", "SENSOR_TEMPERATURE_OFFSET", "SENSOR_CO_OFFSET", "SENSOR_PM25_OFFSET", "SENSOR_PM1_OFFSET", "SENSOR_PM10_OFFSET" };
-                for (int i = 0; i < offsets.Length; i++)
-                    Add(io, offsets[i], string.Format("01 03 01 {0:X2} 00 01", 0xC0 + i), "01 03 02 00 00");
+                string[] offsets = io.module.ID == "CL212" ? new[] { "SENSOR_CO2_OFFSET", "SENSOR_PM25_OFFSET", "SENSOR_HUMIDITY_OFFSET", "SENSOR_TEMPERATURE_OFFSET" }
+                    : new[] { "SENSOR_CO2_OFFSET", "SENSOR_HUMIDITY_OFFSET", "SENSOR_TEMPERATURE_OFFSET", "SENSOR_CO_OFFSET", "SENSOR_PM25_OFFSET", "SENSOR_PM1_OFFSET", "SENSOR_PM10_OFFSET" };
+                if (io.module.ID.StartsWith("DL102") || io.module.ID.StartsWith("DL103") || io.module.ID.StartsWith("CL21"))
+                    for (int i = 0; i < offsets.Length; i++)
+                        Add(io, offsets[i], string.Format("01 03 01 {0:X2} 00 01", 0xC0 + i), "01 03 02 00 00");
+                if (io.module.ID.StartsWith("DL103") || io.module.ID.StartsWith("CL20"))
+                    Add(io, "SENSOR_TVOC_OFFSET", "01 03 01 C7 00 01", "01 03 02 00 00");
+                string low = io.module.aiCh > 8 ? "01 00" : "00 E8", latch = io.module.aiCh > 8 ? "01 60" : "01 50";
                 for (int ch = 0; ch < io.module.aiCh; ch++)
                 {
                     Add(io, Var.CHStr(ch) + "HIGH_ALARM_LIMIT", "01 03 00 E0 00 01", "01 03 02 00 00");
-                    Add(io, Var.CHStr(ch) + "LOW_ALARM_LIMIT", "01 03 01 00 00 01", "01 03 02 00 00");
+                    Add(io, Var.CHStr(ch) + "LOW_ALARM_LIMIT", "01 03 " + low + " 00 01", "01 03 02 00 00");
                     Add(io, Var.CHStr(ch) + "AI_ALARM_ENABLE_STATUS", "01 01 01 40 00 01", "01 01 01 00");
                     Add(io, Var.CHStr(ch) + "ENABLE_AI_ALARM", "01 01 01 40 00 01", "01 01 01 00");
                     Add(io, Var.CHStr(ch) + "ALARM_MODE", "01 01 01 40 00 01", "01 01 01 00");
-                    Add(io, Var.CHStr(ch) + "AI_ALARM_MODE", "01 01 01 60 00 01", "01 01 01 00");
+                    Add(io, Var.CHStr(ch) + "AI_ALARM_MODE", "01 01 " + latch + " 00 01", "01 01 01 00");
                 }
             }
             string aa = io.netAddress.ToString("X2");

@@ -122,6 +122,9 @@ namespace LANNOTRA
                     string idStr = string.Empty;
 
                     RegAddr = 449;
+                    // A register of its own that the module's Modbus table gives the TVOC offset
+                    // takes the place of 449, the humidity offset's on most models.
+                    ModbusTool.GetModbusCmd(io, ref p, -1, 1, ref RegType, ref RegAddr);
                     ushort dataMB = 0;
                     Err = ModFun.modReadInt(io, ref p, RegType, RegAddr, ref dataMB);
                     if (Err == Var.LANNOTRA_SUCCESS)
@@ -223,6 +226,9 @@ namespace LANNOTRA
                     string idStr = string.Empty;
 
                     RegAddr = 449;
+                    // A register of its own that the module's Modbus table gives the TVOC offset
+                    // takes the place of 449, the humidity offset's on most models.
+                    ModbusTool.GetModbusCmd(io, ref p, -1, 1, ref RegType, ref RegAddr);
                     // The offset is scaled by 100 and truncated toward zero before the cast; for
                     // example -1.257 is sent as -125. Values outside about ±327.67 do not fit in a
                     // short.
