@@ -1317,10 +1317,10 @@ class Module:
         PM1, PM10, TVOC; CL212: CO2, PM2.5, humidity, temperature; CL204: HCHO, humidity,
         temperature, TVOC at 1C7h; DL110: humidity, temperature, light at 1C5h; DL120: light;
         DL30x: humidity at 1C1h, temperature; humidity, temperature, HCHO and TVOC in
-        hundredths), channel ch's
-        high alarm limit at E0h + ch and low at E8h + ch (100h + ch above 8 channels), the
-        settings and limits its DCON commands keep. Reads register n, or writes it when value
-        is given; None for a register it does not keep."""
+        hundredths), channel ch's high alarm limit at E0h + ch and low at E8h + ch (100h + ch
+        above 8 channels; a DL110's and DL120's in hundredths, as their window writes and reads
+        them), the settings and limits its DCON commands keep. Reads register n, or writes it
+        when value is given; None for a register it does not keep."""
         if not self.id.startswith(('DL', 'CL')):
             return None
         codes = ['C2', 'PO', 'HO', 'TO'] if self.id == 'CL212' else next((c for ids, c in (
@@ -1336,11 +1336,12 @@ class Module:
             default = SENSOR_SETTINGS[code]
             self.settings[code] = '%+07.2f' % (signed / 100) if '.' in default else '%+0*d' % (len(default), round(signed / scale))
             return True
+        scale = 100 if self.id.startswith(('DL110', 'DL120')) else 1
         for hl, base in (('H', 0xE0), ('L', 0x100 if len(self.layout()) > 8 else 0xE8)):
             if 0 <= n - base < len(self.layout()):
                 if value is None:
-                    return int(round(float(self.limits.get((hl, n - base), '+000.00')))) & 0xFFFF
-                self.limits[(hl, n - base)] = '%+06d' % signed
+                    return int(round(float(self.limits.get((hl, n - base), '+000.00')) * scale)) & 0xFFFF
+                self.limits[(hl, n - base)] = '%+07.2f' % (signed / 100) if scale == 100 else '%+06d' % signed
                 return True
         return None
 
