@@ -1313,20 +1313,20 @@ class Module:
 
     def logger_reg(self, n, value=None):
         """A data logger's holding registers as the program's Modbus table and code put them: the
-        offsets from 1C0h by model (DL-102x/103x, CL211: CO2, humidity, temperature, CO, PM2.5,
-        PM1, PM10, TVOC; CL212: CO2, PM2.5, humidity, temperature; CL204: HCHO, humidity,
-        temperature, TVOC at 1C7h; DL110: humidity, temperature, light at 1C5h; DL120: light;
-        DL30x: humidity at 1C1h, temperature; humidity, temperature, HCHO and TVOC in
-        hundredths), channel ch's high alarm limit at E0h + ch and low at E8h + ch (100h + ch
-        above 8 channels; a DL110's and DL120's in hundredths, as their window writes and reads
-        them), the settings and limits its DCON commands keep. Reads register n, or writes it
-        when value is given; None for a register it does not keep."""
+        offsets from 1C0h by model (DL-102x/103x, DL30x, CL201-203, CL211: CO2, humidity,
+        temperature, CO, PM2.5, PM1, PM10, TVOC; CL212: CO2, PM2.5, humidity, temperature; CL204:
+        HCHO, humidity, temperature, TVOC at 1C7h; DL110: humidity, temperature, light at 1C5h;
+        DL120: light; humidity, temperature, HCHO and TVOC in hundredths), channel ch's high
+        alarm limit at E0h + ch and low at E8h + ch (100h + ch above 8 channels; a DL110's and
+        DL120's in hundredths, as their window writes and reads them), the settings and limits
+        its DCON commands keep. Reads register n, or writes it when value is given; None for a
+        register it does not keep."""
         if not self.id.startswith(('DL', 'CL')):
             return None
         codes = ['C2', 'PO', 'HO', 'TO'] if self.id == 'CL212' else next((c for ids, c in (
-            (('DL102', 'DL103', 'CL21'), ['C2', 'HO', 'TO', 'CO', 'PO', 'P1O', 'P10O', 'VO']),
+            (('DL102', 'DL103', 'DL30', 'CL201', 'CL202', 'CL203', 'CL21'), ['C2', 'HO', 'TO', 'CO', 'PO', 'P1O', 'P10O', 'VO']),
             (('CL20',), ['H2', 'HO', 'TO', None, None, None, None, 'VO']), (('DL110',), ['HO', 'TO', None, None, None, 'LO']),
-            (('DL120',), ['LO']), (('DL30',), [None, 'HO', 'TO'])) if self.id.startswith(ids)), [])
+            (('DL120',), ['LO'])) if self.id.startswith(ids)), [])
         signed = value - 0x10000 if value is not None and value & 0x8000 else value
         if 0x1C0 <= n < 0x1C0 + len(codes) and codes[n - 0x1C0]:
             code = codes[n - 0x1C0]

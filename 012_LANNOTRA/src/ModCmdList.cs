@@ -95,10 +95,11 @@ namespace LANNOTRA
             {
                 string[] offsets = io.module.ID == "CL212" ? new[] { "SENSOR_CO2_OFFSET", "SENSOR_PM25_OFFSET", "SENSOR_HUMIDITY_OFFSET", "SENSOR_TEMPERATURE_OFFSET" }
                     : new[] { "SENSOR_CO2_OFFSET", "SENSOR_HUMIDITY_OFFSET", "SENSOR_TEMPERATURE_OFFSET", "SENSOR_CO_OFFSET", "SENSOR_PM25_OFFSET", "SENSOR_PM1_OFFSET", "SENSOR_PM10_OFFSET" };
-                if (io.module.ID.StartsWith("DL102") || io.module.ID.StartsWith("DL103") || io.module.ID.StartsWith("CL21"))
+                string[] withOffsets = { "DL102", "DL103", "DL30", "CL201", "CL202", "CL203", "CL21" };
+                if (System.Array.Exists(withOffsets, io.module.ID.StartsWith))
                     for (int i = 0; i < offsets.Length; i++)
                         Add(io, offsets[i], string.Format("01 03 01 {0:X2} 00 01", 0xC0 + i), "01 03 02 00 00");
-                if (io.module.ID.StartsWith("DL103") || io.module.ID.StartsWith("CL20"))
+                if (io.module.ID.StartsWith("DL103") || io.module.ID.StartsWith("CL204") || io.module.ID.StartsWith("CL208"))
                     Add(io, "SENSOR_TVOC_OFFSET", "01 03 01 C7 00 01", "01 03 02 00 00");
                 string low = io.module.aiCh > 8 ? "01 00" : "00 E8", latch = io.module.aiCh > 8 ? "01 60" : "01 50";
                 for (int ch = 0; ch < io.module.aiCh; ch++)
