@@ -143,6 +143,7 @@ public class LCTests : IClassFixture<StandIn>
     [InlineData(Leakage, "iSN101", typeof(frmLeakage), "cboAlarmLeak", "CH0_ALARM_MODE=40EALC021F")]
     [InlineData(Monitor, "LC305", typeof(MainForm), null, "RESPONSE_DELAY_TIME=7ERD0021F")]
     [InlineData(Controller, "SC4104", typeof(frm_LC), "numOffset0", "CH0_TEMPERATURE_OFFSET=40A2C0T0A21F")]
+    [InlineData(0x22, "LC102", typeof(frm_LC), null, "POWERON_DELAY_TIME=24LC20BB821F")]
     public void Window_OpenedOffline_SavesItsOfflineCommandFile(short address, string id, Type form, string setting, string line)
     {
         frmMain main = new frmMain(), offline = new frmMain();

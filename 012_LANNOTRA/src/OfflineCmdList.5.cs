@@ -127,7 +127,7 @@ namespace LANNOTRA
                     io.offlineTitleList.Add("CLEAR_WDT_FLAG");
                     io.offlineCmdList.Add("7E121F");
                     break;
-                // Five IDs share one list, which differs only for LC101 (see below).
+                // Five IDs share one list, which differs only for LC103 (see below).
                 case "LC101":
                 case "LC103":
                 case "LC101H":
@@ -142,11 +142,10 @@ namespace LANNOTRA
                     io.offlineCmdList.Add("7E5P21F");
                     io.offlineTitleList.Add("ENABLE_DI_CONNECTION");
                     io.offlineCmdList.Add("24LC0021F");
-                    // This is an exact, case-sensitive comparison, so only "LC101" gets
-                    // POWERON_DELAY_TIME; "LC101H" and the other IDs sharing this case do not.
-                    // LC101 ends with 6 commands and the others with 5, and RESPONSE_DELAY_TIME
-                    // moves from index 4 to index 5.
-                    if (io.module.ID == "LC101")
+                    // All but LC103 get POWERON_DELAY_TIME, as frm_LC reads and shows it for
+                    // LC101, LC101H, LC102 and LC102H. They end with 6 commands and LC103 with 5,
+                    // and RESPONSE_DELAY_TIME moves from index 4 to index 5.
+                    if (io.module.ID != "LC103")
                     {
                         io.offlineTitleList.Add("POWERON_DELAY_TIME");
                         io.offlineCmdList.Add("24LC20BB821F");
