@@ -940,7 +940,7 @@ namespace LANNOTRA
 				this.tbAI.Controls.Add(diCnt);
 				
 				led = new LEDCtrl(gIO, OfflineFlag);
-				led.Location = new System.Drawing.Point(di.Left, di.Top + di.Height );
+				led.Location = new System.Drawing.Point(aiAlarm.Left, aiAlarm.Top + aiAlarm.Height);
 				this.tbAI.Controls.Add(led);
 				
 				
