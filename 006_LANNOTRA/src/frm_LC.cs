@@ -1247,7 +1247,7 @@ namespace LANNOTRA
 
 				diAlm= new DIAlarmCtrl(gIO,OfflineFlag);
 				tabAI.TabPages[1].Controls.Add(diAlm);
-				diAlm.Left=diCnt.Left+diCnt.Width+10;
+				diAlm.Left=diCnt.Left+Math.Max(diCnt.Width,diLatch.Width)+10;
 				diAlm.Top=di.Top;
 
 				doCtl= new DOCtrl(gIO,OfflineFlag);
@@ -1255,6 +1255,9 @@ namespace LANNOTRA
 				doCtl.Location=new Point(diAlm.Left,diAlm.Top+diAlm.Height+5);
 
 				tabAI.TabPages[1].Text = "I/O Configuration";
+				// Over Modbus the counters' edge boxes make the DI column taller than the page: the
+				// page then scrolls to the latches.
+				tabAI.TabPages[1].AutoScroll = diLatch.Bottom > tabAI.TabPages[1].Height;
 				ioConfig=new ConfigCtrl(gIO,OfflineFlag,supportParity,supportDelay,supportModbusEngineer,supportModuleTypeCode);
 				tabAI.TabPages[0].Controls.Add(ioConfig);
 				lbONDelay.Visible=false;
