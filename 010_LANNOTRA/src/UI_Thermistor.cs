@@ -129,6 +129,10 @@ namespace LANNOTRA
             ai = new AICtrl(gIO, OfflineFlag, true, ThermistorRange.Codes, null);
             ai.Location = new Point(10, 32);
             this.tbTemperature.Controls.Add(ai);
+            // AICtrl's result line beside Set is narrower than its longer notes (the Modbus one):
+            // here it wraps, over up to three lines, into the room the page leaves below the rows.
+            ai.Controls["lbResult"].Height = 60;
+            ai.Height += 40;
 
             this.tabThermistor.Size = new Size(Math.Max(480, ai.Right + 30), Math.Max(Math.Max(400, ai.Bottom + 50), ioConfig.Bottom + 90));
             this.btnSetting.Location = new Point(this.tabThermistor.Width - this.btnSetting.Width - 30, this.tabThermistor.Height - this.btnSetting.Height - 50);
