@@ -2157,7 +2157,7 @@ namespace LANNOTRA
 			}
 			else
 			{
-				if ((gIO.FF&0x3) == 0)cboDataFormat.SelectedIndex = 1;
+				if ((gIO.FF&0x3) == 0 && cboDataFormat.Items.Count > 1)cboDataFormat.SelectedIndex = 1;
 				else cboDataFormat.SelectedIndex = 0; 
 			}
 			
