@@ -1375,7 +1375,10 @@ class Module:
 
     def reg(self, n):
         """Holding register n; an analog input's alarm limits of channel ch are E0h + ch (high) and
-        E8h + ch (low), in whole units, the limits that @AAHI/@AALO set over DCON."""
+        E8h + ch (low), in whole units, the limits that @AAHI/@AALO set over DCON; 1EEh its LED
+        display's mode ($AA8)."""
+        if self.kind == 'A' and n == 0x1EE:
+            return self.led[0]
         if self.kind == 'A' and 0xE0 <= n < 0xF0:
             hl, ch = 'HL'[n >= 0xE8], n & 7
             low, high = RANGES.get(self.range_of(ch), (-10, 10))
@@ -1386,6 +1389,8 @@ class Module:
     def set_reg(self, n, value):
         if self.kind == 'A' and 0xE0 <= n < 0xF0:
             self.alarm_limits[('HL'[n >= 0xE8], n & 7)] = float(value - 0x10000 if value & 0x8000 else value)
+        elif self.kind == 'A' and n == 0x1EE:
+            self.led[0] = value
         elif self.logger_reg(n, value) is None:
             self.holding[n] = value
 
