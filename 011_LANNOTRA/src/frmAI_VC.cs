@@ -942,6 +942,11 @@ namespace LANNOTRA
 				led = new LEDCtrl(gIO, OfflineFlag);
 				led.Location = new System.Drawing.Point(aiAlarm.Left, aiAlarm.Top + aiAlarm.Height);
 				this.tbAI.Controls.Add(led);
+				// The DI counter (over Modbus with its Set Counting Edge row) ends below the page:
+				// the tabs and Exit move down by what it needs.
+				int growTemp = Math.Max(0, diCnt.Top + diCnt.Height + 5 - this.tbAI.Height);
+				this.tabAI.Height += growTemp;
+				this.btnExit.Top += growTemp;
 				
 				
 				ConfigTypeWDT(false,true);				
