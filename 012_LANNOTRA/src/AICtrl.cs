@@ -44,7 +44,7 @@ namespace LANNOTRA
         private const string rangeCmdName = "_INPUT_RANGE", enableCmdName = "CHANNEL_ENABLE_STATUS";
 
         private const int rowHeight = 24, rowsPerColumn = 10;
-        private const int chWidth = 56, enWidth = 24, valueWidth = 100, typeWidth = 240;
+        private const int chWidth = 56, enWidth = 24, valueWidth = 100, typeWidth = 200;
         private const int columnWidth = chWidth + enWidth + valueWidth + typeWidth + 20;
 
         private CIO gIO;
