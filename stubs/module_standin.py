@@ -1126,6 +1126,8 @@ class Module:
             self.type_code = 0x32 if self.id in ('7021', '7021P', '7022', '87026', 'LC221', 'LC223', '87028V') else 0x33
         elif 'H17' in self.id:  # the 7H17s: 4 to 20 mA, the one type code their window gives them
             self.type_code = 0x07
+        elif self.id == '7017HL':  # -20 to +20 mA: its window offers 00-07 and 1A, not 08
+            self.type_code = 0x06
         self.ranges = {}          # input channel -> type code ($AA7CiRrr)
         self.enabled = (1 << self.channels) - 1
         self.alarm = 0            # 0 disabled, 1 momentary, 2 latch
