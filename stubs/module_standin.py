@@ -144,7 +144,7 @@ def thermistor(mid):
 RANGES = {0x00: (-0.015, 0.015), 0x01: (-0.05, 0.05), 0x02: (-0.1, 0.1), 0x03: (-0.5, 0.5),
           0x04: (-1, 1), 0x05: (-2.5, 2.5), 0x06: (-20, 20), 0x07: (4, 20), 0x08: (-10, 10),
           0x09: (-5, 5), 0x0A: (-1, 1), 0x0B: (-0.5, 0.5), 0x0C: (-0.15, 0.15), 0x0D: (-20, 20),
-          0x1A: (0, 20), 0x1B: (-150, 150), 0x1C: (-50, 50), 0x30: (0, 20), 0x31: (4, 20),
+          0x1A: (0, 20), 0x1B: (-150, 150), 0x1C: (-50, 50), 0x20: (-100, 100), 0x30: (0, 20), 0x31: (4, 20),
           0x32: (0, 10), 0x33: (-10, 10), 0x34: (0, 5), 0x35: (-5, 5)}
 # The thermistor codes (60h-6Ch, 70h-77h) count hundredths of a degree, the two decimals of their
 # readings and alarm limits.
@@ -594,8 +594,9 @@ class Module:
         200h + n, outputs (coils from 0), their safe (80h) and power-on values (A0h), the
         LC101/LC102 load currents in mA (04 from 20h), the LC131's input alarms (enabled and
         latched coils 105h and 106h, inputs enabled 220h and short-circuit 228h, in alarm 240h,
-        short-circuited 248h, cleared by coil 119h) and the DI reverse flag (46 29 or 2A, set
-        when a flag follows). None for another request."""
+        short-circuited 248h, cleared by coil 119h), the DI reverse flag (46 29 or 2A, set
+        when a flag follows) and the smart controllers' temperature (smart_reg). None for
+        another request."""
         self.latch_inputs()
         start, count = (data[0] << 8 | data[1], data[2] << 8 | data[3]) if len(data) >= 4 else (-1, 0)
         ps = self.settings.get('PS', '0000')  # the power-on and safe values, as ~AA5PPSS keeps them
@@ -640,6 +641,10 @@ class Module:
         if fc == 15 and len(data) >= 6 and start == 0:
             self.write_do(self.do & ~((1 << count) - 1) | data[5] & ((1 << count) - 1))
             return bytes([fc]) + data[:4]
+        if self.id.startswith(('LC104', 'SC41', 'SC61')) and fc in (3, 4, 6) and len(data) == 4:
+            regs = [self.smart_reg(fc, n, count) for n in range(start, start + (1 if fc == 6 else count))]
+            if None not in regs:
+                return bytes([fc]) + data if fc == 6 else bytes([fc, 2 * count]) + b''.join(r.to_bytes(2, 'big') for r in regs)
         if fc == 0x46 and data[:1] in (b'\x29', b'\x2a'):
             if data[1:]:  # a reversal latches no edge, as over DCON (~AAD)
                 self.dio_config = (self.dio_config & ~1) | (data[1] & 1)
@@ -647,6 +652,24 @@ class Module:
                 return bytes([fc, data[0]])
             return bytes([fc, data[0], self.dio_config & 1])
         return None
+
+    def smart_reg(self, fc, n, value):
+        """A smart controller's temperature registers, from the state its DCON commands keep:
+        input n (04 from 0) as a count of its type code's range, the offset of input n (03/06 at
+        120h + n, signed tenths), the high alarm limit (E1h) and alarm range (E2h) in hundredths
+        and the relay protect time (E3h). A read gives the register, a write (06) True; None for
+        another register."""
+        if fc == 4 and n < 16:
+            return to_count(float(self.smart_temperature('#', '', '%X' % n)[1:]), self.range_of(n))
+        code = 'A%dC%X' % (3 - (fc == 6), n - 0x120) if 0x120 <= n < 0x130 else {0xE1: 'HI', 0xE2: 'DT', 0xE3: 'PT'}.get(n)
+        if fc == 4 or not code:
+            return None
+        signed = value - 0x10000 if value & 0x8000 else value
+        if fc == 6:
+            tail = 'T%02X' % (value & 0xFF) if code[0] == 'A' else '%02X' % value if code == 'PT' else '%+07.2f' % (signed / 100)
+            return self.temperature_alarm('', code + tail) == '!'
+        reply = self.temperature_alarm('', {'HI': 'RH'}.get(code, code))[1:]
+        return int(reply, 16) if code[0] in 'AP' else int(round(float(reply) * 100)) & 0xFFFF
 
     def power_on_safe(self, aa, rest):
         """~AA4 / ~AA5PPSS the outputs' power-on and safe values; ~AA4P / ~AA5P the power-on
@@ -1126,6 +1149,8 @@ class Module:
             self.type_code = 0x32 if self.id in ('7021', '7021P', '7022', '87026', 'LC221', 'LC223', '87028V') else 0x33
         elif 'H17' in self.id:  # the 7H17s: 4 to 20 mA, the one type code their window gives them
             self.type_code = 0x07
+        elif self.id.startswith(('LC104', 'SC41', 'SC61')):  # Pt100 -100 to +100 C, the one their window gives them
+            self.type_code = 0x20
         self.ranges = {}          # input channel -> type code ($AA7CiRrr)
         self.enabled = (1 << self.channels) - 1
         self.alarm = 0            # 0 disabled, 1 momentary, 2 latch

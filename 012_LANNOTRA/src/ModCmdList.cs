@@ -119,6 +119,15 @@ namespace LANNOTRA
             if (io.module.ID.StartsWith("LC101") || io.module.ID.StartsWith("LC102"))
                 for (int ch = 0; ch < io.module.diCh; ch++)
                     Add(io, Var.CHStr(ch) + "DI_COUNTER", "01 04 02 00 00 01", "01 04 02 00 00");
+            // The smart controllers' temperature alarm, by the names Get_/Set_SC_... look up
+            // (without them all three read holding register 0 and are never written): the high
+            // limit at E1h, where the code writes it, the range and the relay protect time beside it.
+            if (io.module.ID == "LC104" || io.module.ID == "SC4104" || io.module.ID == "SC6104")
+            {
+                Add(io, "SC_TEMPERATURE_HIGH_ALARM_LIMIT", "01 03 00 E1 00 01", "01 03 02 00 00");
+                Add(io, "SC_TEMPERATURE_ALARM_RANGE", "01 03 00 E2 00 01", "01 03 02 00 00");
+                Add(io, "SC_RELAY_PROTECT_TIME", "01 03 00 E3 00 01", "01 03 02 00 00");
+            }
             string aa = io.netAddress.ToString("X2");
             for (int i = 0; i < io.rtuCmdList.Count; i++)
             {
