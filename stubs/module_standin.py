@@ -1386,9 +1386,9 @@ class Module:
     def input_register(self, n):
         """Input register n: a data logger's reading n as its window reads it (times 100 where
         it divides by 100) and at 0x36A its logger status (sample mode at 0x36B, start and end
-        time at 0x370 and 0x376); an analog module's input n as a count of the channel's range,
+        time at 0x370 and 0x376), as a motion sensor's light level; an analog module's input n as a count of the channel's range,
         another module's as a count of +-10 V."""
-        if not self.id.startswith(('DL', 'CL')):
+        if not self.id.startswith(('DL', 'CL', 'PIR')):
             return to_count(self.ai(n), self.range_of(n)) if self.kind in 'AO' else self.count_of(self.ai(n))
         if n == 0x36A:
             times = ['%04d%02d%02d%02d%02d%02d' % tuple(self.holding.get(a + i, 0) for i in range(6)) for a in (0x370, 0x376)]
@@ -1405,13 +1405,13 @@ class Module:
             hl, ch = 'HL'[n >= 0xE8], n & 7
             low, high = RANGES.get(self.range_of(ch), (-10, 10))
             return int(self.alarm_limits.get((hl, ch), high if hl == 'H' else low)) & 0xFFFF
-        value = self.logger_reg(n)
+        value = self.pir_point(n, False) if self.id.startswith('PIR') else self.logger_reg(n)
         return self.holding.get(n, 0) if value is None else value
 
     def set_reg(self, n, value):
         if self.kind == 'A' and 0xE0 <= n < 0xF0:
             self.alarm_limits[('HL'[n >= 0xE8], n & 7)] = float(value - 0x10000 if value & 0x8000 else value)
-        elif self.logger_reg(n, value) is None:
+        elif (self.pir_point(n, False, value) if self.id.startswith('PIR') else self.logger_reg(n, value)) is None:
             self.holding[n] = value
 
     def logger_reg(self, n, value=None):
@@ -1500,14 +1500,35 @@ class Module:
             return None
         return True
 
+    def pir_point(self, n, coil, value=None):
+        """A motion sensor's Modbus points, from the state its DCON commands keep: holding
+        registers ON delay time (200h), sensitivity (1F1h) and light level threshold (1F2h), the
+        indexes $AALC7C0, $AALCBC0 and $AALC5C0 keep; coils the relay (20h) and the alarm
+        enabled and latched (105h, 106h) as analog_coil keeps them, the alarm on (130h, as
+        @AARAO) and the buzzer mode $AALC9C0 keeps (bit 0 buzzer, bit 1 sensor output) as coils
+        111h (sensor output) and 112h (buzzer), the PIR130's one coil 111h its buzzer. Reads
+        point n, or writes it when value is given; None for a point it does not keep."""
+        if coil and n in (0x20, 0x105, 0x106):
+            return self.analog_coil(n, value)
+        if coil and n == 0x130 and value is None:
+            return self.alarm_outputs() & 1
+        key = ('LC9C0' if n in (0x111, 0x112) else None) if coil else {0x200: 'LC7C0', 0x1F1: 'LCBC0', 0x1F2: 'LC5C0'}.get(n)
+        if key is None:
+            return None
+        old, bit = int(self.settings.get(key, '00'), 16), 1 << ((n == 0x111) ^ self.id.startswith('PIR130'))
+        if value is None:
+            return int(bool(old & bit)) if coil else old
+        self.settings[key] = '%02X' % ((old | bit if value else old & ~bit) if coil else value)
+        return True
+
     def coil(self, n):
-        value = self.analog_coil(n) if self.kind == 'A' else self.logger_coil(n)
+        value = self.analog_coil(n) if self.kind == 'A' else self.pir_point(n, True) if self.id.startswith('PIR') else self.logger_coil(n)
         if value is not None:
             return value
         return (self.do >> n) & 1 if n < 8 else self.coils.get(n, 0)
 
     def set_coil(self, n, on):
-        if self.kind == 'A' and self.analog_coil(n, on) or self.logger_coil(n, on):
+        if self.kind == 'A' and self.analog_coil(n, on) or self.logger_coil(n, on) or self.id.startswith('PIR') and self.pir_point(n, True, on):
             return
         if n < 8:
             self.do = (self.do | (1 << n)) if on else (self.do & ~(1 << n))

@@ -128,6 +128,10 @@ namespace LANNOTRA
                 Add(io, "SC_TEMPERATURE_ALARM_RANGE", "01 03 00 E2 00 01", "01 03 02 00 00");
                 Add(io, "SC_RELAY_PROTECT_TIME", "01 03 00 E3 00 01", "01 03 02 00 00");
             }
+            // The motion sensors' light level threshold, by the name Get/SetPIR_Luminance look up
+            // (without it it shares 1F1h, where the code puts the sensitivity): 1F2h, beside it.
+            if (io.module.ID.StartsWith("PIR"))
+                Add(io, "PIR_LUMINANCE", "01 03 01 F2 00 01", "01 03 02 00 00");
             string aa = io.netAddress.ToString("X2");
             for (int i = 0; i < io.rtuCmdList.Count; i++)
             {
