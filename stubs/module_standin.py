@@ -1400,7 +1400,10 @@ class Module:
 
     def reg(self, n):
         """Holding register n; an analog input's alarm limits of channel ch are E0h + ch (high) and
-        E8h + ch (low), in whole units, the limits that @AAHI/@AALO set over DCON."""
+        E8h + ch (low), in whole units, the limits that @AAHI/@AALO set over DCON; an XV310's
+        output ch's type code is 1A0h + ch, as $AA9N gives and sets it."""
+        if self.id == 'XV310' and 0x1A0 <= n < 0x1B0:
+            return self.out_range(n - 0x1A0) % 48
         if self.kind == 'A' and 0xE0 <= n < 0xF0:
             hl, ch = 'HL'[n >= 0xE8], n & 7
             low, high = RANGES.get(self.range_of(ch), (-10, 10))
@@ -1409,7 +1412,9 @@ class Module:
         return self.holding.get(n, 0) if value is None else value
 
     def set_reg(self, n, value):
-        if self.kind == 'A' and 0xE0 <= n < 0xF0:
+        if self.id == 'XV310' and 0x1A0 <= n < 0x1B0:
+            self.ao_range[n - 0x1A0] = [value, self.ao_range.get(n - 0x1A0, [self.type_code, 0])[1]]
+        elif self.kind == 'A' and 0xE0 <= n < 0xF0:
             self.alarm_limits[('HL'[n >= 0xE8], n & 7)] = float(value - 0x10000 if value & 0x8000 else value)
         elif (self.pir_point(n, False, value) if self.id.startswith('PIR') else self.logger_reg(n, value)) is None:
             self.holding[n] = value
