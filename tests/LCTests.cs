@@ -11,7 +11,7 @@ using Xunit;
 /// The windows of 006, each opened from the main window on the module the stand-in plays: the
 /// leakage detector (frmLeakage), the five-channel monitor (MainForm) and the lighting and smart
 /// controllers (frm_LC, on an SC4104); and each window opened offline from a saved search result.
-/// An LC131's inputs, DI reverse and counters over Modbus RTU.
+/// An LC131's inputs, DI reverse and counters over Modbus RTU; an SC4104's temperature alarm.
 /// </summary>
 public class LCTests : IClassFixture<StandIn>
 {
@@ -70,6 +70,22 @@ public class LCTests : IClassFixture<StandIn>
         Assert.Equal(0, DIOProtocol.ReadDI(io, ref p, ref di, new byte[3]));
         Assert.Equal(0, DIOProtocol.ReadDICnt(io, ref p, 0, ref count));
         Assert.Equal(new uint[] { 7, 0, 1 }, new[] { reversed, di, count });
+    }
+
+    [Fact]
+    public void SC4104OverModbus_ReadsTheAlarmLimitSetOverDCON_AndWritesTheAlarmRange()
+    {
+        CIO io = StandIn.Module("SC4104", 0x33, 0);
+        io.useProtocol = (short)ProtocolID.Modbus_RTU;
+        Document.LoadModuleINI(io.module.ID, ref io);
+        io.CheckProtocolSupport(ref io, false);
+        Ask("SC4104", 0x33, "@33HI+030.00");
+        CmdDebug p = new CmdDebug("");
+        float limit = 0;
+        Assert.Equal(0, AIProtocol.Get_SC_TemperatureAlarmLimit(io, ref p, (short)Var.alarmHiLo.High, ref limit));
+        Assert.Equal(0, AIProtocol.Set_SC_TemperatureAlarmRange(io, ref p, 1.5f));
+        Assert.Equal(30f, limit);
+        Assert.Equal("!33+001.50", Ask("SC4104", 0x33, "@33DT"));
     }
 
     [Fact]
