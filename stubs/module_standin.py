@@ -144,7 +144,7 @@ def thermistor(mid):
 RANGES = {0x00: (-0.015, 0.015), 0x01: (-0.05, 0.05), 0x02: (-0.1, 0.1), 0x03: (-0.5, 0.5),
           0x04: (-1, 1), 0x05: (-2.5, 2.5), 0x06: (-20, 20), 0x07: (4, 20), 0x08: (-10, 10),
           0x09: (-5, 5), 0x0A: (-1, 1), 0x0B: (-0.5, 0.5), 0x0C: (-0.15, 0.15), 0x0D: (-20, 20),
-          0x1A: (0, 20), 0x1B: (-150, 150), 0x1C: (-50, 50), 0x30: (0, 20), 0x31: (4, 20),
+          0x1A: (0, 20), 0x1B: (-150, 150), 0x1C: (-50, 50), 0x20: (-100, 100), 0x30: (0, 20), 0x31: (4, 20),
           0x32: (0, 10), 0x33: (-10, 10), 0x34: (0, 5), 0x35: (-5, 5)}
 # The thermistor codes (60h-6Ch, 70h-77h) count hundredths of a degree, the two decimals of their
 # readings and alarm limits.
@@ -594,8 +594,9 @@ class Module:
         200h + n, outputs (coils from 0), their safe (80h) and power-on values (A0h), the
         LC101/LC102 load currents in mA (04 from 20h), the LC131's input alarms (enabled and
         latched coils 105h and 106h, inputs enabled 220h and short-circuit 228h, in alarm 240h,
-        short-circuited 248h, cleared by coil 119h) and the DI reverse flag (46 29 or 2A, set
-        when a flag follows). None for another request."""
+        short-circuited 248h, cleared by coil 119h), the DI reverse flag (46 29 or 2A, set
+        when a flag follows) and the smart controllers' temperature (smart_reg). None for
+        another request."""
         self.latch_inputs()
         start, count = (data[0] << 8 | data[1], data[2] << 8 | data[3]) if len(data) >= 4 else (-1, 0)
         ps = self.settings.get('PS', '0000')  # the power-on and safe values, as ~AA5PPSS keeps them
@@ -640,6 +641,10 @@ class Module:
         if fc == 15 and len(data) >= 6 and start == 0:
             self.write_do(self.do & ~((1 << count) - 1) | data[5] & ((1 << count) - 1))
             return bytes([fc]) + data[:4]
+        if self.id.startswith(('LC104', 'SC41', 'SC61')) and fc in (3, 4, 6) and len(data) == 4:
+            regs = [self.smart_reg(fc, n, count) for n in range(start, start + (1 if fc == 6 else count))]
+            if None not in regs:
+                return bytes([fc]) + data if fc == 6 else bytes([fc, 2 * count]) + b''.join(r.to_bytes(2, 'big') for r in regs)
         if fc == 0x46 and data[:1] in (b'\x29', b'\x2a'):
             if data[1:]:  # a reversal latches no edge, as over DCON (~AAD)
                 self.dio_config = (self.dio_config & ~1) | (data[1] & 1)
@@ -647,6 +652,24 @@ class Module:
                 return bytes([fc, data[0]])
             return bytes([fc, data[0], self.dio_config & 1])
         return None
+
+    def smart_reg(self, fc, n, value):
+        """A smart controller's temperature registers, from the state its DCON commands keep:
+        input n (04 from 0) as a count of its type code's range, the offset of input n (03/06 at
+        120h + n, signed tenths), the high alarm limit (E1h) and alarm range (E2h) in hundredths
+        and the relay protect time (E3h). A read gives the register, a write (06) True; None for
+        another register."""
+        if fc == 4 and n < 16:
+            return to_count(float(self.smart_temperature('#', '', '%X' % n)[1:]), self.range_of(n))
+        code = 'A%dC%X' % (3 - (fc == 6), n - 0x120) if 0x120 <= n < 0x130 else {0xE1: 'HI', 0xE2: 'DT', 0xE3: 'PT'}.get(n)
+        if fc == 4 or not code:
+            return None
+        signed = value - 0x10000 if value & 0x8000 else value
+        if fc == 6:
+            tail = 'T%02X' % (value & 0xFF) if code[0] == 'A' else '%02X' % value if code == 'PT' else '%+07.2f' % (signed / 100)
+            return self.temperature_alarm('', code + tail) == '!'
+        reply = self.temperature_alarm('', {'HI': 'RH'}.get(code, code))[1:]
+        return int(reply, 16) if code[0] in 'AP' else int(round(float(reply) * 100)) & 0xFFFF
 
     def power_on_safe(self, aa, rest):
         """~AA4 / ~AA5PPSS the outputs' power-on and safe values; ~AA4P / ~AA5P the power-on
@@ -1128,6 +1151,8 @@ class Module:
             self.type_code = 0x07
         elif self.id == '7017HL':  # -20 to +20 mA: its window offers 00-07 and 1A, not 08
             self.type_code = 0x06
+        elif self.id.startswith(('LC104', 'SC41', 'SC61')):  # Pt100 -100 to +100 C, the one their window gives them
+            self.type_code = 0x20
         self.ranges = {}          # input channel -> type code ($AA7CiRrr)
         self.enabled = (1 << self.channels) - 1
         self.alarm = 0            # 0 disabled, 1 momentary, 2 latch
@@ -1363,9 +1388,9 @@ class Module:
     def input_register(self, n):
         """Input register n: a data logger's reading n as its window reads it (times 100 where
         it divides by 100) and at 0x36A its logger status (sample mode at 0x36B, start and end
-        time at 0x370 and 0x376); an analog module's input n as a count of the channel's range,
+        time at 0x370 and 0x376), as a motion sensor's light level; an analog module's input n as a count of the channel's range,
         another module's as a count of +-10 V."""
-        if not self.id.startswith(('DL', 'CL')):
+        if not self.id.startswith(('DL', 'CL', 'PIR')):
             return to_count(self.ai(n), self.range_of(n)) if self.kind in 'AO' else self.count_of(self.ai(n))
         if n == 0x36A:
             times = ['%04d%02d%02d%02d%02d%02d' % tuple(self.holding.get(a + i, 0) for i in range(6)) for a in (0x370, 0x376)]
@@ -1378,22 +1403,27 @@ class Module:
     def reg(self, n):
         """Holding register n; an analog input's alarm limits of channel ch are E0h + ch (high) and
         E8h + ch (low), in whole units, the limits that @AAHI/@AALO set over DCON; 1EEh its LED
-        display's mode ($AA8)."""
+        display's mode ($AA8); an XV310's output ch's type code is 1A0h + ch, as $AA9N gives and
+        sets it."""
         if self.kind == 'A' and n == 0x1EE:
             return self.led[0]
+        if self.id == 'XV310' and 0x1A0 <= n < 0x1B0:
+            return self.out_range(n - 0x1A0) % 48
         if self.kind == 'A' and 0xE0 <= n < 0xF0:
             hl, ch = 'HL'[n >= 0xE8], n & 7
             low, high = RANGES.get(self.range_of(ch), (-10, 10))
             return int(self.alarm_limits.get((hl, ch), high if hl == 'H' else low)) & 0xFFFF
-        value = self.logger_reg(n)
+        value = self.pir_point(n, False) if self.id.startswith('PIR') else self.logger_reg(n)
         return self.holding.get(n, 0) if value is None else value
 
     def set_reg(self, n, value):
-        if self.kind == 'A' and 0xE0 <= n < 0xF0:
+        if self.id == 'XV310' and 0x1A0 <= n < 0x1B0:
+            self.ao_range[n - 0x1A0] = [value, self.ao_range.get(n - 0x1A0, [self.type_code, 0])[1]]
+        elif self.kind == 'A' and 0xE0 <= n < 0xF0:
             self.alarm_limits[('HL'[n >= 0xE8], n & 7)] = float(value - 0x10000 if value & 0x8000 else value)
         elif self.kind == 'A' and n == 0x1EE:
             self.led[0] = value
-        elif self.logger_reg(n, value) is None:
+        elif (self.pir_point(n, False, value) if self.id.startswith('PIR') else self.logger_reg(n, value)) is None:
             self.holding[n] = value
 
     def logger_reg(self, n, value=None):
@@ -1482,14 +1512,35 @@ class Module:
             return None
         return True
 
+    def pir_point(self, n, coil, value=None):
+        """A motion sensor's Modbus points, from the state its DCON commands keep: holding
+        registers ON delay time (200h), sensitivity (1F1h) and light level threshold (1F2h), the
+        indexes $AALC7C0, $AALCBC0 and $AALC5C0 keep; coils the relay (20h) and the alarm
+        enabled and latched (105h, 106h) as analog_coil keeps them, the alarm on (130h, as
+        @AARAO) and the buzzer mode $AALC9C0 keeps (bit 0 buzzer, bit 1 sensor output) as coils
+        111h (sensor output) and 112h (buzzer), the PIR130's one coil 111h its buzzer. Reads
+        point n, or writes it when value is given; None for a point it does not keep."""
+        if coil and n in (0x20, 0x105, 0x106):
+            return self.analog_coil(n, value)
+        if coil and n == 0x130 and value is None:
+            return self.alarm_outputs() & 1
+        key = ('LC9C0' if n in (0x111, 0x112) else None) if coil else {0x200: 'LC7C0', 0x1F1: 'LCBC0', 0x1F2: 'LC5C0'}.get(n)
+        if key is None:
+            return None
+        old, bit = int(self.settings.get(key, '00'), 16), 1 << ((n == 0x111) ^ self.id.startswith('PIR130'))
+        if value is None:
+            return int(bool(old & bit)) if coil else old
+        self.settings[key] = '%02X' % ((old | bit if value else old & ~bit) if coil else value)
+        return True
+
     def coil(self, n):
-        value = self.analog_coil(n) if self.kind == 'A' else self.logger_coil(n)
+        value = self.analog_coil(n) if self.kind == 'A' else self.pir_point(n, True) if self.id.startswith('PIR') else self.logger_coil(n)
         if value is not None:
             return value
         return (self.do >> n) & 1 if n < 8 else self.coils.get(n, 0)
 
     def set_coil(self, n, on):
-        if self.kind == 'A' and self.analog_coil(n, on) or self.logger_coil(n, on):
+        if self.kind == 'A' and self.analog_coil(n, on) or self.logger_coil(n, on) or self.id.startswith('PIR') and self.pir_point(n, True, on):
             return
         if n < 8:
             self.do = (self.do | (1 << n)) if on else (self.do & ~(1 << n))
