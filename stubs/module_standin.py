@@ -1360,14 +1360,14 @@ class Module:
 
     def input_register(self, n):
         """Input register n: a data logger's reading n as its window reads it (times 100 where
-        it divides by 100) and at 0x36A its logger status (sample mode at 0x36B, start and end
-        time at 0x370 and 0x376); an analog module's input n as a count of the channel's range,
+        it divides by 100) and at 0x36A its logger status (as @AADLS, from the sample mode, start
+        and end time its DCON commands keep); an analog module's input n as a count of the channel's range,
         another module's as a count of +-10 V."""
         if not self.id.startswith(('DL', 'CL')):
             return to_count(self.ai(n), self.range_of(n)) if self.kind in 'AO' else self.count_of(self.ai(n))
         if n == 0x36A:
-            times = ['%04d%02d%02d%02d%02d%02d' % tuple(self.holding.get(a + i, 0) for i in range(6)) for a in (0x370, 0x376)]
-            return self.log_status(self.holding.get(0x36B, 0), *times)
+            logger = [self.settings.get(code, SENSOR_SETTINGS[code]) for code in ('DLC', 'DLB', 'DLE')]
+            return self.log_status(int(logger[0]), logger[1], logger[2])
         if n and self.layout_of(n - 1) == 'LUX':  # the light reads as 32 bits, low word first
             return 0
         value = self.ai(n) * (100 if self.layout_of(n) in HUNDREDTHS else 1)
@@ -1394,17 +1394,19 @@ class Module:
         offsets from 1C0h by model (DL-102x/103x, DL30x, CL201-203, CL211: CO2, humidity,
         temperature, CO, PM2.5, PM1, PM10, TVOC; CL212: CO2, PM2.5, humidity, temperature; CL204:
         HCHO, humidity, temperature, TVOC at 1C7h; DL110: humidity, temperature, light at 1C5h;
-        DL120: light; humidity, temperature, HCHO and TVOC in hundredths), channel ch's high
-        alarm limit at E0h + ch and low at E8h + ch (100h + ch above 8 channels; a DL110's and
-        DL120's in hundredths, as their window writes and reads them), the settings and limits
-        its DCON commands keep. Reads register n, or writes it when value is given; None for a
-        register it does not keep."""
+        DL120: light; DL10: temperature, humidity; humidity, temperature, HCHO and TVOC in
+        hundredths), channel ch's high alarm limit at E0h + ch and low at E8h + ch (100h + ch
+        above 8 channels; a DL110's and DL120's in hundredths, as their window writes and reads
+        them), the buzzer time, backlight and auto baseline at 1F0h-1F2h, the logger's sample
+        mode (36Bh), overwrite (36Ch), period (36Dh, h m s), start and end time (370h, 376h,
+        year to second), the settings and limits its DCON commands keep. Reads register n, or
+        writes it when value is given; None for a register it does not keep."""
         if not self.id.startswith(('DL', 'CL')):
             return None
         codes = ['C2', 'PO', 'HO', 'TO'] if self.id == 'CL212' else next((c for ids, c in (
             (('DL102', 'DL103', 'DL30', 'CL201', 'CL202', 'CL203', 'CL21'), ['C2', 'HO', 'TO', 'CO', 'PO', 'P1O', 'P10O', 'VO']),
             (('CL20',), ['H2', 'HO', 'TO', None, None, None, None, 'VO']), (('DL110',), ['HO', 'TO', None, None, None, 'LO']),
-            (('DL120',), ['LO'])) if self.id.startswith(ids)), [])
+            (('DL120',), ['LO']), (('DL10',), ['TO', 'HO'])) if self.id.startswith(ids)), [])
         signed = value - 0x10000 if value is not None and value & 0x8000 else value
         if 0x1C0 <= n < 0x1C0 + len(codes) and codes[n - 0x1C0]:
             code = codes[n - 0x1C0]
@@ -1414,6 +1416,18 @@ class Module:
             default = SENSOR_SETTINGS[code]
             self.settings[code] = '%+07.2f' % (signed / 100) if '.' in default else '%+0*d' % (len(default), round(signed / scale))
             return True
+        for start, code, count, base in ((0x1F0, 'BA', 1, 16), (0x1F1, 'BL', 1, 16), (0x1F2, 'ABC', 1, 16),
+                                         (0x36B, 'DLC', 1, 10), (0x36C, 'DLO', 1, 16), (0x36D, 'DLP', 3, 10),
+                                         (0x370, 'DLB', 6, 10), (0x376, 'DLE', 6, 10)):
+            if start <= n < start + count:  # the setting's digits, the first field taking what the others leave
+                text = self.settings.get(code, SENSOR_SETTINGS[code])
+                cut = [0] + [len(text) - 2 * (count - 1 - i) for i in range(count)]
+                fields = [text[a:b] for a, b in zip(cut, cut[1:])]
+                if value is None:
+                    return int(fields[n - start], base)
+                fields[n - start] = ('%0*X' if base == 16 else '%0*d') % (len(fields[n - start]), value)
+                self.settings[code] = ''.join(fields)
+                return True
         scale = 100 if self.id.startswith(('DL110', 'DL120')) else 1
         for hl, base in (('H', 0xE0), ('L', 0x100 if len(self.layout()) > 8 else 0xE8)):
             if 0 <= n - base < len(self.layout()):
@@ -1426,10 +1440,18 @@ class Module:
     def logger_coil(self, n, on=None):
         """A data logger's alarm coils: channel ch's alarm enabled at 140h + ch and latched at
         150h + ch (160h + ch above 8 channels), the alarm mode its DCON commands keep (0 off,
-        1 momentary, 2 latched). Reads coil n, or writes it when on is given; None for a coil it
-        does not keep."""
+        1 momentary, 2 latched). The alarms on (DL30x, CL203: low 120h + ch, high 130h + ch;
+        CL21x low 122h + ch), where on clears that latch as @AACLCn/@AACHCn do, and coil 107h on
+        clears every latch. Reads coil n, or writes it when on is given; None for a coil it does
+        not keep."""
         if not self.id.startswith(('DL', 'CL')):
             return None
+        hl, ch = 'LH'[n >= 0x130], n - (0x130 if n >= 0x130 else 0x122 if self.id.startswith('CL21') else 0x120)
+        if n == 0x107 or n < 0x140 and self.id.startswith(('DL30', 'CL203', 'CL21')) and 0 <= ch < len(self.layout()):
+            if on is None:
+                return int(n != 0x107 and (hl, ch) in self.sensor_alarms())
+            self.alarm_latch = set() if n == 0x107 else self.sensor_alarms() - ({(hl, ch)} if on else set())
+            return True
         latch = 0x160 if len(self.layout()) > 8 else 0x150
         for base in (0x140, latch):
             ch = n - base
