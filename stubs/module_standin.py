@@ -1399,8 +1399,9 @@ class Module:
         above 8 channels; a DL110's and DL120's in hundredths, as their window writes and reads
         them), the buzzer time, backlight and auto baseline at 1F0h-1F2h, the logger's sample
         mode (36Bh), overwrite (36Ch), period (36Dh, h m s), start and end time (370h, 376h,
-        year to second), the settings and limits its DCON commands keep. Reads register n, or
-        writes it when value is given; None for a register it does not keep."""
+        year to second), the host watchdog's time (1E8h), the settings and limits its DCON
+        commands keep. Reads register n, or writes it when value is given; None for a register
+        it does not keep."""
         if not self.id.startswith(('DL', 'CL')):
             return None
         codes = ['C2', 'PO', 'HO', 'TO'] if self.id == 'CL212' else next((c for ids, c in (
@@ -1428,6 +1429,11 @@ class Module:
                 fields[n - start] = ('%0*X' if base == 16 else '%0*d') % (len(fields[n - start]), value)
                 self.settings[code] = ''.join(fields)
                 return True
+        if n == 0x1E8:  # the host watchdog's time (tenths of a second), the VV of ~AA3EVV
+            if value is None:
+                return int(self.wdt[1:], 16)
+            self.wdt = self.wdt[0] + '%0*X' % (len(self.wdt) - 1, value)
+            return True
         scale = 100 if self.id.startswith(('DL110', 'DL120')) else 1
         for hl, base in (('H', 0xE0), ('L', 0x100 if len(self.layout()) > 8 else 0xE8)):
             if 0 <= n - base < len(self.layout()):
@@ -1442,15 +1448,21 @@ class Module:
         150h + ch (160h + ch above 8 channels), the alarm mode its DCON commands keep (0 off,
         1 momentary, 2 latched). The alarms on (DL30x, CL203: low 120h + ch, high 130h + ch;
         CL21x low 122h + ch), where on clears that latch as @AACLCn/@AACHCn do, and coil 107h on
-        clears every latch. Reads coil n, or writes it when on is given; None for a coil it does
-        not keep."""
+        clears every latch; the host watchdog enabled (104h). Reads coil n, or writes it when on
+        is given; None for a coil it does not keep."""
         if not self.id.startswith(('DL', 'CL')):
             return None
         hl, ch = 'LH'[n >= 0x130], n - (0x130 if n >= 0x130 else 0x122 if self.id.startswith('CL21') else 0x120)
         if n == 0x107 or n < 0x140 and self.id.startswith(('DL30', 'CL203', 'CL21')) and 0 <= ch < len(self.layout()):
             if on is None:
                 return int(n != 0x107 and (hl, ch) in self.sensor_alarms())
-            self.alarm_latch = set() if n == 0x107 else self.sensor_alarms() - ({(hl, ch)} if on else set())
+            if on:
+                self.alarm_latch = self.sensor_alarms() - (self.alarm_latch if n == 0x107 else {(hl, ch)})
+            return True
+        if n in (0x103, 0x104):  # the host watchdog enabled (104h), the E of ~AA3EVV
+            if on is None:
+                return int(n == 0x104 and self.wdt[0] == '1')
+            self.wdt = str(int(bool(on))) + self.wdt[1:] if n == 0x104 else self.wdt
             return True
         latch = 0x160 if len(self.layout()) > 8 else 0x150
         for base in (0x140, latch):
