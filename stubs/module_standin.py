@@ -1448,8 +1448,8 @@ class Module:
         150h + ch (160h + ch above 8 channels), the alarm mode its DCON commands keep (0 off,
         1 momentary, 2 latched). The alarms on (DL30x, CL203: low 120h + ch, high 130h + ch;
         CL21x low 122h + ch), where on clears that latch as @AACLCn/@AACHCn do, and coil 107h on
-        clears every latch; the host watchdog enabled (104h). Reads coil n, or writes it when on
-        is given; None for a coil it does not keep."""
+        clears every latch; the host watchdog enabled (104h); the alarm buzzer on by channel (from
+        1C0h). Reads coil n, or writes it when on is given; None for a coil it does not keep."""
         if not self.id.startswith(('DL', 'CL')):
             return None
         hl, ch = 'LH'[n >= 0x130], n - (0x130 if n >= 0x130 else 0x122 if self.id.startswith('CL21') else 0x120)
@@ -1463,6 +1463,12 @@ class Module:
             if on is None:
                 return int(n == 0x104 and self.wdt[0] == '1')
             self.wdt = str(int(bool(on))) + self.wdt[1:] if n == 0x104 else self.wdt
+            return True
+        if 0x1C0 <= n < 0x1C0 + len(self.layout()):  # channel n - 1C0h's alarm buzzer on, a bit of @AABE's mask
+            mask, bit = int(self.settings.get('BE', '0'), 16), 1 << (n - 0x1C0)
+            if on is None:
+                return int(bool(mask & bit))
+            self.settings['BE'] = '%0*X' % (2 * ((len(self.layout()) + 7) // 8), mask | bit if on else mask & ~bit)
             return True
         latch = 0x160 if len(self.layout()) > 8 else 0x150
         for base in (0x140, latch):
