@@ -230,6 +230,8 @@ class Module:
         so set ('~AAD')."""
         if self.dio:
             return self.dio_inputs()
+        if self.id.startswith(('LC291', 'iSN101')):  # the sound-off button, never pressed
+            return 0
         return (self.do & 0xFF) ^ (0xFF if self.dio_config & 1 else 0)
 
     # ---------------- DCON ----------------
@@ -1363,6 +1365,8 @@ class Module:
         it divides by 100) and at 0x36A its logger status (sample mode at 0x36B, start and end
         time at 0x370 and 0x376); an analog module's input n as a count of the channel's range,
         another module's as a count of +-10 V."""
+        if self.id.startswith(('LC291', 'iSN101')) and n == 0:  # the cable in tenths of a kOhm
+            return int(round(LEAK_KOHM * 10))
         if not self.id.startswith(('DL', 'CL')):
             return to_count(self.ai(n), self.range_of(n)) if self.kind in 'AO' else self.count_of(self.ai(n))
         if n == 0x36A:
@@ -1380,12 +1384,16 @@ class Module:
             hl, ch = 'HL'[n >= 0xE8], n & 7
             low, high = RANGES.get(self.range_of(ch), (-10, 10))
             return int(self.alarm_limits.get((hl, ch), high if hl == 'H' else low)) & 0xFFFF
+        if self.id.startswith(('LC291', 'iSN101')) and n in (1, 495, 0x1F0):  # index in force, index, beeper
+            return int(self.settings.get('BA' if n == 0x1F0 else 'LT', '0A'), 16)
         value = self.logger_reg(n)
         return self.holding.get(n, 0) if value is None else value
 
     def set_reg(self, n, value):
         if self.kind == 'A' and 0xE0 <= n < 0xF0:
             self.alarm_limits[('HL'[n >= 0xE8], n & 7)] = float(value - 0x10000 if value & 0x8000 else value)
+        elif self.id.startswith(('LC291', 'iSN101')) and n in (495, 0x1F0):
+            self.leakage('@', '%02X' % self.addr, ('BA' if n == 0x1F0 else 'LT') + '%02X' % value)
         elif self.logger_reg(n, value) is None:
             self.holding[n] = value
 
@@ -1475,13 +1483,36 @@ class Module:
             return None
         return True
 
+    def leak_coil(self, n, on=None):
+        """A leakage detector's coils, the state its DCON commands keep: the output (20h), the
+        leak and open-wire alarms that are on (2E0h + ch), the alarm enabled (140h + ch) and
+        latching (150h + ch), 107h on clears the latches. Reads coil n, or writes it when on is
+        given; None for a coil it does not keep."""
+        aa, now, ch = '%02X' % self.addr, self.leak_alarms(), n & 1
+        mode = self.alarm_mode.get(ch, 0)
+        if on is None:
+            return {0x20: (self.do | now[0] | now[1]) & 1, 0x2E0: now[0], 0x2E1: now[1], 0x140 + ch: int(mode > 0),
+                    0x150 + ch: int(mode == 2)}.get(n)
+        if n == 0x20:
+            return self.leakage('@', aa, 'DO%02X' % int(bool(on)))
+        if n == 0x107:
+            return self.leakage('@', aa, 'CLC0') and self.leakage('@', aa, 'CLC1')
+        if n in (0x140 + ch, 0x150 + ch) and (on or mode or n < 0x150):
+            code = 'DAC' if not on and n < 0x150 else 'EALC' if on and n >= 0x150 or mode == 2 and n < 0x150 else 'EAMC'
+            return self.leakage('@', aa, code + str(ch))
+        return None
+
     def coil(self, n):
+        if self.id.startswith(('LC291', 'iSN101')):
+            return self.leak_coil(n) or 0
         value = self.analog_coil(n) if self.kind == 'A' else self.logger_coil(n)
         if value is not None:
             return value
         return (self.do >> n) & 1 if n < 8 else self.coils.get(n, 0)
 
     def set_coil(self, n, on):
+        if self.id.startswith(('LC291', 'iSN101')) and self.leak_coil(n, on):
+            return
         if self.kind == 'A' and self.analog_coil(n, on) or self.logger_coil(n, on):
             return
         if n < 8:
