@@ -1367,6 +1367,8 @@ class Module:
         another module's as a count of +-10 V."""
         if self.id.startswith(('LC291', 'iSN101')) and n == 0:  # the cable in tenths of a kOhm
             return int(round(LEAK_KOHM * 10))
+        if self.id.startswith('LC305'):  # the inputs in thousandths, as its window divides them
+            return int(round(self.ai(n) * 1000)) & 0xFFFF
         if not self.id.startswith(('DL', 'CL')):
             return to_count(self.ai(n), self.range_of(n)) if self.kind in 'AO' else self.count_of(self.ai(n))
         if n == 0x36A:
@@ -1386,12 +1388,16 @@ class Module:
             return int(self.alarm_limits.get((hl, ch), high if hl == 'H' else low)) & 0xFFFF
         if self.id.startswith(('LC291', 'iSN101')) and n in (1, 495, 0x1F0):  # index in force, index, beeper
             return int(self.settings.get('BA' if n == 0x1F0 else 'LT', '0A'), 16)
+        if self.kind == 'O' and not self.id.startswith(('LC', 'XV')) and 0x40 <= n < 0x48:  # an output read back, in whole units as written
+            return int(self.ao.get(n - 0x40, 0.0)) & 0xFFFF
         value = self.logger_reg(n)
         return self.holding.get(n, 0) if value is None else value
 
     def set_reg(self, n, value):
         if self.kind == 'A' and 0xE0 <= n < 0xF0:
             self.alarm_limits[('HL'[n >= 0xE8], n & 7)] = float(value - 0x10000 if value & 0x8000 else value)
+        elif self.kind == 'O' and not self.id.startswith(('LC', 'XV')) and (n < 8 or 0x20 <= n < 0x28):  # output n (20h + n with inputs)
+            self.write_output('%02X' % self.addr, n & 7, float(value - 0x10000 if value & 0x8000 else value))
         elif self.id.startswith(('LC291', 'iSN101')) and n in (495, 0x1F0):
             self.leakage('@', '%02X' % self.addr, ('BA' if n == 0x1F0 else 'LT') + '%02X' % value)
         elif self.logger_reg(n, value) is None:
