@@ -609,12 +609,12 @@ namespace LANNOTRA
                 paraCheck = ModFun.modReadInt(io, ref p, Len, fun, ref modeAddr);
                 if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
                 {
-                    // In fmt 2 the 16-bit register is reinterpreted as signed, so 0xFFFF gives -1.
-                    // Other formats give the unsigned value as a float, with no scaling.
+                    // The 16-bit register is signed, as written, so 0xFFFF gives -1. Other formats
+                    // than 2 give it as a float, with no scaling.
                     if (fmt == 2)
                         lValue = (short)modeAddr;
                     else
-                        fValue = modeAddr;
+                        fValue = (short)modeAddr;
                 }
             }
             return paraCheck;
