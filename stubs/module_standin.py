@@ -1509,9 +1509,7 @@ class Module:
         return None
 
     def coil(self, n):
-        if self.id.startswith(('LC291', 'iSN101')):
-            return self.leak_coil(n) or 0
-        value = self.analog_coil(n) if self.kind == 'A' else self.logger_coil(n)
+        value = self.leak_coil(n) if self.id.startswith(('LC291', 'iSN101')) else self.analog_coil(n) if self.kind == 'A' else self.logger_coil(n)
         if value is not None:
             return value
         return (self.do >> n) & 1 if n < 8 else self.coils.get(n, 0)
