@@ -1492,10 +1492,12 @@ class Module:
     def leak_coil(self, n, on=None):
         """A leakage detector's coils, the state its DCON commands keep: the output (20h), the
         leak and open-wire alarms that are on (2E0h + ch), the alarm enabled (140h + ch) and
-        latching (150h + ch), 107h on clears the latches. Reads coil n, or writes it when on is
+        latching (150h + ch), 107h on clears the latches, the safe (60h) and power-on (C0h) values. Reads coil n, or writes it when on is
         given; None for a coil it does not keep."""
         aa, now, ch = '%02X' % self.addr, self.leak_alarms(), n & 1
         mode = self.alarm_mode.get(ch, 0)
+        if 0x60 <= n < 0x68 or 0xC0 <= n < 0xC8:  # the safe and power-on values, as over DCON
+            return self.analog_coil(n, on)
         if on is None:
             return {0x20: (self.do | now[0] | now[1]) & 1, 0x2E0: now[0], 0x2E1: now[1], 0x140 + ch: int(mode > 0),
                     0x150 + ch: int(mode == 2)}.get(n)
