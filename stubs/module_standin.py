@@ -597,8 +597,8 @@ class Module:
         LC101/LC102 load currents in mA (04 from 20h), the LC131's input alarms (enabled and
         latched coils 105h and 106h, inputs enabled 220h and short-circuit 228h, in alarm 240h,
         short-circuited 248h, cleared by coil 119h), the DI reverse flag (46 29 or 2A, set
-        when a flag follows) and the smart controllers' temperature (smart_reg). None for
-        another request."""
+        when a flag follows) and the smart controllers' temperature (smart_reg) and display
+        format (coil 10Ah, on for Fahrenheit). None for another request."""
         self.latch_inputs()
         start, count = (data[0] << 8 | data[1], data[2] << 8 | data[3]) if len(data) >= 4 else (-1, 0)
         ps = self.settings.get('PS', '0000')  # the power-on and safe values, as ~AA5PPSS keeps them
@@ -606,7 +606,8 @@ class Module:
         bits = {(2, 0x20): self.di(), (1, 0x40): self.latches[1], (1, 0x60): self.latches[0],
                 (1, 0x80): int(ps[2:], 16), (1, 0xA0): int(ps[:2], 16), (1, 0x105): int(mode > 0),
                 (1, 0x106): int(mode == 2), (2, 0x220): int(self.settings.get('AD', '00'), 16),
-                (2, 0x228): int(self.settings.get('AS', '00'), 16), (1, 0x248): 0}.get((fc, start))
+                (2, 0x228): int(self.settings.get('AS', '00'), 16), (1, 0x248): 0,
+                (1, 0x10A): int(self.settings.get('DF', 'C') == 'F')}.get((fc, start))
         if (fc, start) == (1, 0x240):  # the inputs in alarm, as @AADI gives them
             bits = int(self.di_alarm('', 'DI')[4:])
         if bits is not None and len(data) == 4:
@@ -625,9 +626,11 @@ class Module:
         if fc == 5 and len(data) == 4 and start < 8:
             self.write_do(self.do & ~(1 << start) | (data[2] == 0xFF) << start)
             return bytes([fc]) + data
-        if fc == 5 and len(data) == 4 and start in (0x105, 0x106, 0x119):
+        if fc == 5 and len(data) == 4 and start in (0x105, 0x106, 0x119, 0x10A):
             on = data[2] == 0xFF
-            if start == 0x119 and on:
+            if start == 0x10A:  # the display format, as ~AADC / ~AADF set it
+                self.smart_temperature('~', '', 'D' + 'CF'[on])
+            elif start == 0x119 and on:
                 self.di_alarm('', 'CA')
             elif start == 0x105:  # enabled (momentary unless latched)
                 self.settings['DIM'] = (mode or 1) if on else 0
@@ -660,7 +663,11 @@ class Module:
         input n (04 from 0) as a count of its type code's range, the offset of input n (03/06 at
         120h + n, signed tenths), the high alarm limit (E1h) and alarm range (E2h) in hundredths
         and the relay protect time (E3h). A read gives the register, a write (06) True; None for
-        another register."""
+        another register. The DI connection (111h) and ON delay time (203h) are those $AALC0 and
+        $AALC2 set."""
+        if fc != 4 and n in (0x111, 0x203):
+            reply = self.lc_setting('', 'LC%d' % (2 * (n == 0x203) + (fc == 3)) + ('%0*X' % (4 if n == 0x203 else 1, value) if fc == 6 else ''))
+            return reply == '!' if fc == 6 else int(reply[1:], 16)
         if fc == 4 and n < 16:
             return to_count(float(self.smart_temperature('#', '', '%X' % n)[1:]), self.range_of(n))
         code = 'A%dC%X' % (3 - (fc == 6), n - 0x120) if 0x120 <= n < 0x130 else {0xE1: 'HI', 0xE2: 'DT', 0xE3: 'PT'}.get(n)
