@@ -1416,12 +1416,14 @@ class Module:
     def reg(self, n):
         """Holding register n; an analog input's alarm limits of channel ch are E0h + ch (high) and
         E8h + ch (low), in whole units, the limits that @AAHI/@AALO set over DCON; 1EEh its LED
-        display's mode ($AA8); an XV310's output ch's type code is 1A0h + ch, as $AA9N gives and
-        sets it."""
+        display's mode ($AA8); an XV310's output ch's type code is 1A0h + ch and its slew rate
+        120h + ch, as $AA9N gives and sets them."""
         if self.kind == 'A' and n == 0x1EE:
             return self.led[0]
         if self.id == 'XV310' and 0x1A0 <= n < 0x1B0:
             return self.out_range(n - 0x1A0) % 48
+        if self.id == 'XV310' and 0x120 <= n < 0x130:
+            return self.ao_range.get(n - 0x120, [self.type_code, 0])[1]
         if self.kind == 'A' and 0xE0 <= n < 0xF0:
             hl, ch = 'HL'[n >= 0xE8], n & 7
             low, high = RANGES.get(self.range_of(ch), (-10, 10))
@@ -1436,6 +1438,8 @@ class Module:
     def set_reg(self, n, value):
         if self.id == 'XV310' and 0x1A0 <= n < 0x1B0:
             self.ao_range[n - 0x1A0] = [value, self.ao_range.get(n - 0x1A0, [self.type_code, 0])[1]]
+        elif self.id == 'XV310' and 0x120 <= n < 0x130:
+            self.ao_range[n - 0x120] = [self.ao_range.get(n - 0x120, [self.type_code, 0])[0], value]
         elif self.kind == 'A' and 0xE0 <= n < 0xF0:
             self.alarm_limits[('HL'[n >= 0xE8], n & 7)] = float(value - 0x10000 if value & 0x8000 else value)
         elif self.kind == 'A' and n == 0x1EE:
