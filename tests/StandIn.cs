@@ -25,7 +25,10 @@ public class StandIn : IDisposable
         {
             string line = "/tmp/lannotra-test-" + Process.GetCurrentProcess().Id + "-com" + port;
             File.Delete(line);
-            socat[Port - port] = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + line + " EXEC:\"python3 " + stub + " " + Modules + "\"") { UseShellExecute = false });
+            // The modules go by the environment: socat cuts an address of over 512 characters.
+            ProcessStartInfo start = new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + line + " SYSTEM:\"exec python3 " + stub + " $STANDIN_MODULES\"") { UseShellExecute = false };
+            start.EnvironmentVariables["STANDIN_MODULES"] = Modules;
+            socat[Port - port] = Process.Start(start);
             for (int i = 0; i < 100 && !File.Exists(line); i++) Thread.Sleep(50);
             ports += "COM" + port + "=" + line + ";";
         }
