@@ -1498,13 +1498,16 @@ class Module:
         """A data logger's alarm coils: channel ch's alarm enabled at 140h + ch and latched at
         150h + ch (160h + ch above 8 channels), the alarm mode its DCON commands keep (0 off,
         1 momentary, 2 latched). The alarms on (DL30x, CL203: low 120h + ch, high 130h + ch;
-        CL21x low 122h + ch), where on clears that latch as @AACLCn/@AACHCn do, and coil 107h on
+        CL21x low 122h + ch; DL-102x/103x low 2E0h + ch, high 2C0h + ch), where on clears that
+        latch as @AACLCn/@AACHCn do, and coil 107h on
         clears every latch; the host watchdog enabled (104h); the alarm buzzer on by channel (from
         1C0h). Reads coil n, or writes it when on is given; None for a coil it does not keep."""
         if not self.id.startswith(('DL', 'CL')):
             return None
         hl, ch = 'LH'[n >= 0x130], n - (0x130 if n >= 0x130 else 0x122 if self.id.startswith('CL21') else 0x120)
-        if n == 0x107 or n < 0x140 and self.id.startswith(('DL30', 'CL203', 'CL21')) and 0 <= ch < len(self.layout()):
+        if self.id.startswith(('DL102', 'DL103')):
+            hl, ch = 'HL'[n >= 0x2E0], n - (0x2E0 if n >= 0x2E0 else 0x2C0)
+        if n == 0x107 or (n < 0x140 and self.id.startswith(('DL30', 'CL203', 'CL21')) or n >= 0x2C0 and self.id.startswith(('DL102', 'DL103'))) and 0 <= ch < len(self.layout()):
             if on is None:
                 return int(n != 0x107 and (hl, ch) in self.sensor_alarms())
             if on:

@@ -90,7 +90,9 @@ namespace LANNOTRA
             // for these models (CL212 1C2h/1C3h, else 1C1h/1C2h), TVOC at 1C7h. A channel's entry is
             // its block's first address (ModbusTool.GetModbusCmd adds the channel): high limits
             // E0h, low E8h, alarm enable coils 140h, alarm mode (latch) coils 150h, as the code
-            // falls back to; above 8 channels, where these overlap, low 100h and latch 160h.
+            // falls back to; above 8 channels, where these overlap, low 100h and latch 160h. The
+            // DL-102x/103x's alarms on (GetAIAlarmON_HiLo), one coil per channel at the addresses
+            // the code falls back to for them: low 2E0h, high 2C0h.
             if (io.module.ID.StartsWith("DL") || io.module.ID.StartsWith("CL"))
             {
                 string[] offsets = io.module.ID == "CL212" ? new[] { "SENSOR_CO2_OFFSET", "SENSOR_PM25_OFFSET", "SENSOR_HUMIDITY_OFFSET", "SENSOR_TEMPERATURE_OFFSET" }
@@ -101,6 +103,11 @@ namespace LANNOTRA
                         Add(io, offsets[i], string.Format("01 03 01 {0:X2} 00 01", 0xC0 + i), "01 03 02 00 00");
                 if (io.module.ID.StartsWith("DL103") || io.module.ID.StartsWith("CL204") || io.module.ID.StartsWith("CL208"))
                     Add(io, "SENSOR_TVOC_OFFSET", "01 03 01 C7 00 01", "01 03 02 00 00");
+                if (io.module.ID.StartsWith("DL102") || io.module.ID.StartsWith("DL103"))
+                {
+                    Add(io, "LOW_ALARM_DO_ON", string.Format("01 01 02 E0 00 {0:X2}", io.module.aiCh), "01 01 03 00 00 00");
+                    Add(io, "HIGH_ALARM_DO_ON", string.Format("01 01 02 C0 00 {0:X2}", io.module.aiCh), "01 01 03 00 00 00");
+                }
                 string low = io.module.aiCh > 8 ? "01 00" : "00 E8", latch = io.module.aiCh > 8 ? "01 60" : "01 50";
                 for (int ch = 0; ch < io.module.aiCh; ch++)
                 {

@@ -697,15 +697,15 @@ namespace LANNOTRA
                             }
                             else
                             {
-                                byte[] recByte = new byte[1];
+                                byte[] recByte = new byte[4];
 
                                 // This list also includes iSN101, which the matching high alarm
                                 // branch does not.
                                 if (io.module.ID.IndexOf("DL30") >= 0 || io.module.ID.IndexOf("CL21") >= 0 || io.module.ID.IndexOf("CL203") >= 0
-                                        || io.module.ID.IndexOf("iSN201") >= 0 || io.module.ID.IndexOf("iSN101") >= 0)
+                                        || io.module.ID.IndexOf("iSN201") >= 0 || io.module.ID.IndexOf("iSN101") >= 0 || io.module.ID.IndexOf("DL102") >= 0 || io.module.ID.IndexOf("DL103") >= 0)
                                 {
-                                    ret = ModFun.modReadCoils(io, ref p, addressNO, addressNO_1, io.module.aiCh, 1, recByte);
-                                    LoCh = recByte[0];
+                                    ret = ModFun.modReadCoils(io, ref p, addressNO, addressNO_1, io.module.aiCh, 4, recByte);
+                                    LoCh = BitConverter.ToUInt32(recByte, 0);
                                     Protocol.toBinary(LoCh, io.module.aiCh, LoBitArr);
                                 }
                                 else
@@ -767,13 +767,13 @@ namespace LANNOTRA
                             }
                             else
                             {
-                                byte[] recByte = new byte[1];
+                                byte[] recByte = new byte[4];
 
                                 if (io.module.ID.IndexOf("DL30") >= 0 || io.module.ID.IndexOf("CL21") >= 0 || io.module.ID.IndexOf("CL203") >= 0
-                                        || io.module.ID.IndexOf("iSN201") >= 0)
+                                        || io.module.ID.IndexOf("iSN201") >= 0 || io.module.ID.IndexOf("DL102") >= 0 || io.module.ID.IndexOf("DL103") >= 0)
                                 {
-                                    ret = ModFun.modReadCoils(io, ref p, addressNO, addressNO_1, io.module.aiCh, 1, recByte);
-                                    HiCh = recByte[0];
+                                    ret = ModFun.modReadCoils(io, ref p, addressNO, addressNO_1, io.module.aiCh, 4, recByte);
+                                    HiCh = BitConverter.ToUInt32(recByte, 0);
                                     Protocol.toBinary(HiCh, io.module.aiCh, HiBitArr);
                                 }
                                 else
