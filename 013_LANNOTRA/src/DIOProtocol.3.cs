@@ -407,7 +407,7 @@ namespace LANNOTRA
         if (!ModbusTool.GetModbusCmd(io, ref p, -1, 1, ref func, ref adr))
         {
           Document.TLog(io.module.ID, p.cmdName + " not supported");
-          p.cmd = string.Format("{0:X2}", (object) io.netAddress) + " 06 01 E8 00 " + string.Format("{0:X2}", (object) wdtTime);
+          p.cmd = string.Format("{0:X2}", (object) io.netAddress) + " 06 01 E8 " + string.Format("{0:X2} {1:X2}", (object) (wdtTime >> 8), (object) (wdtTime & 0xFF));
           byte[] cmd = Protocol.ModbusStrToByte(p.cmd);
           byte[] receive = new byte[1024];
           num = IOAPI.doModbusCmd(io, p, (short) cmd.Length, cmd, ref responseTime, receive, ref error);
