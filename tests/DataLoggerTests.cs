@@ -79,6 +79,27 @@ public class DataLoggerTests : IClassFixture<StandIn>
         Assert.Equal(12.0, pm);
     }
 
+    [Fact]
+    public void HumidityLatchSetOverModbus_LightsOverModbus_AndClears()
+    {
+        CIO rtu = StandIn.Module("DL1038", 0x2A, 0);
+        rtu.useProtocol = (short)ProtocolID.Modbus_RTU;
+        Document.LoadModuleINI(rtu.module.ID, ref rtu);
+        rtu.CheckProtocolSupport(ref rtu, false);
+        CmdDebug p = new CmdDebug("");
+        uint hi = 0, lo = 0;
+        byte[] hiOn = new byte[17], loOn = new byte[17];
+        Assert.Equal(0, AIProtocol.EnableAI_ChAlarmMode(rtu, ref p, 4, "L"));
+        Assert.Equal(0, AIProtocol.SetDL30xAlarmLimit(rtu, ref p, 4, 1, 10));
+        Assert.Equal(0, AIProtocol.GetAIAlarmON_HiLo(rtu, ref p, -1, ref hi, ref lo, hiOn, loOn));
+        Assert.Equal(0, AIProtocol.SetDL30xAlarmLimit(rtu, ref p, 4, 1, 90));
+        Assert.Equal(0, AIProtocol.GetAIAlarmON_HiLo(rtu, ref p, -1, ref hi, ref lo, hiOn, loOn));
+        Assert.NotEqual(0, hiOn[4]);
+        Assert.Equal(0, AIProtocol.ClearAI_AlarmLatch(rtu, ref p, 1, 4));
+        Assert.Equal(0, AIProtocol.GetAIAlarmON_HiLo(rtu, ref p, -1, ref hi, ref lo, hiOn, loOn));
+        Assert.Equal(0, hiOn[4]);
+    }
+
     static void Run(frmMain main, frmMain offline, int address, string id, Type form)
     {
         Assert.Equal(1, main.Search(StartTests.Options((short)address, (short)address)));
