@@ -1423,7 +1423,7 @@ class Module:
             return int(self.settings.get('BA' if n == 0x1F0 else 'LT', '0A'), 16)
         if self.kind == 'O' and not self.id.startswith(('LC', 'XV')) and 0x40 <= n < 0x48:  # an output read back, in whole units as written
             return int(self.ao.get(n - 0x40, 0.0)) & 0xFFFF
-        value = self.pir_point(n, False) if self.id.startswith('PIR') else self.logger_reg(n)
+        value = self.pir_point(n, False) if self.id.startswith('PIR') else self.panel_point(n, False) if self.id == '87026P' else self.logger_reg(n)
         return self.holding.get(n, 0) if value is None else value
 
     def set_reg(self, n, value):
@@ -1437,7 +1437,7 @@ class Module:
             self.write_output('%02X' % self.addr, n & 7, float(value - 0x10000 if value & 0x8000 else value))
         elif self.id.startswith(('LC291', 'iSN101')) and n in (495, 0x1F0):
             self.leakage('@', '%02X' % self.addr, ('BA' if n == 0x1F0 else 'LT') + '%02X' % value)
-        elif (self.pir_point(n, False, value) if self.id.startswith('PIR') else self.logger_reg(n, value)) is None:
+        elif (self.pir_point(n, False, value) if self.id.startswith('PIR') else self.panel_point(n, False, value) if self.id == '87026P' else self.logger_reg(n, value)) is None:
             self.holding[n] = value
 
     def logger_reg(self, n, value=None):
@@ -1587,6 +1587,32 @@ class Module:
         self.settings[key] = '%02X' % ((old | bit if value else old & ~bit) if coil else value)
         return True
 
+    def panel_point(self, n, coil, value=None):
+        """An AI alarm panel's (87026P) Modbus points, from the alarms its DCON commands keep:
+        coils the high and low alarm of input ch enabled (140h + ch, 148h + ch) and latching
+        (150h + ch, 158h + ch), holding registers their limits in whole units (E0h + ch, E8h + ch)
+        and the outputs they switch (140h + ch, 148h + ch). Reads point n, or writes it when value
+        is given; None for a point it does not keep."""
+        base = n & ~0xF
+        if base not in ((0x140, 0x150) if coil else (0xE0, 0x140)):
+            return None
+        if not hasattr(self, 'alarms'):
+            self.alarms, self.alarm_on = {}, {}
+        key = ('LH'[not n & 8], n & 7)
+        mode, limit, out = self.alarms.get(key, (0, '+00.000', 0))
+        if value is None:
+            return (int(mode > 0) if base == 0x140 else int(mode == 2)) if coil else int(float(limit)) & 0xFFFF if base == 0xE0 else out
+        if coil and base == 0x140:
+            mode = (mode or 1) if value else 0
+        elif coil:
+            mode = (2 if value else 1) if mode else 0
+        elif base == 0xE0:
+            limit = '%+07.3f' % (value - 0x10000 if value & 0x8000 else value)
+        else:
+            out = value
+        self.alarms[key], self.alarm_on[key] = (mode, limit, out), False
+        return True
+
     def leak_coil(self, n, on=None):
         """A leakage detector's coils, the state its DCON commands keep: the output (20h), the
         leak and open-wire alarms that are on (2E0h + ch), the alarm enabled (140h + ch) and
@@ -1609,7 +1635,7 @@ class Module:
         return None
 
     def coil(self, n):
-        value = self.leak_coil(n) if self.id.startswith(('LC291', 'iSN101')) else self.analog_coil(n) if self.kind == 'A' else self.pir_point(n, True) if self.id.startswith('PIR') else self.logger_coil(n)
+        value = self.leak_coil(n) if self.id.startswith(('LC291', 'iSN101')) else self.analog_coil(n) if self.kind == 'A' else self.pir_point(n, True) if self.id.startswith('PIR') else self.panel_point(n, True) if self.id == '87026P' else self.logger_coil(n)
         if value is not None:
             return value
         return (self.do >> n) & 1 if n < 8 else self.coils.get(n, 0)
@@ -1617,7 +1643,7 @@ class Module:
     def set_coil(self, n, on):
         if self.id.startswith(('LC291', 'iSN101')) and self.leak_coil(n, on):
             return
-        if self.kind == 'A' and self.analog_coil(n, on) or self.logger_coil(n, on) or self.id.startswith('PIR') and self.pir_point(n, True, on):
+        if self.kind == 'A' and self.analog_coil(n, on) or self.logger_coil(n, on) or self.id.startswith('PIR') and self.pir_point(n, True, on) or self.id == '87026P' and self.panel_point(n, True, on):
             return
         if n < 8:
             self.do = (self.do | (1 << n)) if on else (self.do & ~(1 << n))

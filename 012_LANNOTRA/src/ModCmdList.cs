@@ -112,6 +112,26 @@ namespace LANNOTRA
                     Add(io, Var.CHStr(ch) + "AI_ALARM_MODE", "01 01 " + latch + " 00 01", "01 01 01 00");
                 }
             }
+            // The 87026P's high and low alarm of each input, by the names AIProtocol looks up (without
+            // them Set enables fixed coil 105h and the read-back shows Disable): enable coils 140h
+            // (low 148h), latch coils 150h (158h), limits E0h (E8h), output-channel registers 140h
+            // (148h), where the code falls back to; reads and disables name the block's first
+            // address (GetModbusCmd adds the channel), the sets the channel's own.
+            if (io.module.ID == "87026P")
+                for (int ch = 0; ch < io.module.aiCh; ch++)
+                    for (int b = 0; b <= 8; b += 8)
+                    {
+                        string c = Var.CHStr(ch), hl = Var.HiLoStr[b == 0 ? 1 : 0];
+                        Add(io, c + hl + "ALARM_ENABLE_STATUS", string.Format("01 01 01 {0:X2} 00 01", 0x40 + b), "01 01 01 00");
+                        Add(io, c + hl + "ALARM_MODE", string.Format("01 01 01 {0:X2} 00 01", 0x50 + b), "01 01 01 00");
+                        Add(io, c + hl + "ALARM_LIMIT", string.Format("01 03 00 {0:X2} 00 01", 0xE0 + b), "01 03 02 00 00");
+                        Add(io, c + hl + "ALARM_DOCH", string.Format("01 03 01 {0:X2} 00 01", 0x40 + b), "01 03 02 00 00");
+                        Add(io, c + hl + "DISABLE_AI_ALARM", string.Format("01 05 01 {0:X2} 00 00", 0x40 + b), "01 05 01 00 00 00");
+                        Add(io, c + "ENABLE_MULTI_AI_" + hl + "ALARM", string.Format("01 05 01 {0:X2} FF 00", 0x40 + b + ch), "01 05 01 00 FF 00");
+                        Add(io, c + "MULTI_AI_" + hl + "ALARM_MODE", string.Format("01 05 01 {0:X2} 00 00", 0x50 + b + ch), "01 05 01 00 00 00");
+                        Add(io, c + "MULTI_AI_" + hl + "ALARM_LIMIT", string.Format("01 06 00 {0:X2} 00 00", 0xE0 + b + ch), "01 06 00 00 00 00");
+                        Add(io, c + "MULTI_AI_" + hl + "ALARM_DOCH", string.Format("01 06 01 {0:X2} 00 00", 0x40 + b + ch), "01 06 01 00 00 00");
+                    }
             // The LC101/LC102 lighting controllers' DI counters, by the name ReadDICnt and
             // ClearDICnt look up (without it every channel reads holding register 60h and clears
             // coil 109h): counter n in input register 200h + n, cleared by coil 200h + n, the coil
