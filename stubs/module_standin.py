@@ -1408,16 +1408,16 @@ class Module:
 
     def reg(self, n):
         """Holding register n; an analog input's alarm limits of channel ch are E0h + ch (high) and
-        E8h + ch (low), in whole units, the limits that @AAHI/@AALO set over DCON; 1EEh its LED
-        display's mode ($AA8); an XV310's output ch's type code is 1A0h + ch, as $AA9N gives and
+        E8h + ch (low), in whole units, the limits that @AAHI/@AALO set over DCON (see limit_key);
+        1EEh its LED display's mode ($AA8); an XV310's output ch's type code is 1A0h + ch, as $AA9N gives and
         sets it."""
         if self.kind == 'A' and n == 0x1EE:
             return self.led[0]
         if self.id == 'XV310' and 0x1A0 <= n < 0x1B0:
             return self.out_range(n - 0x1A0) % 48
         if self.kind == 'A' and 0xE0 <= n < 0xF0:
-            hl, ch = 'HL'[n >= 0xE8], n & 7
-            low, high = RANGES.get(self.range_of(ch), (-10, 10))
+            hl, ch = self.limit_key(n)
+            low, high = RANGES.get(self.range_of(max(ch, 0)), (-10, 10))
             return int(self.alarm_limits.get((hl, ch), high if hl == 'H' else low)) & 0xFFFF
         if self.id.startswith(('LC291', 'iSN101')) and n in (1, 495, 0x1F0):  # index in force, index, beeper
             return int(self.settings.get('BA' if n == 0x1F0 else 'LT', '0A'), 16)
@@ -1426,11 +1426,19 @@ class Module:
         value = self.pir_point(n, False) if self.id.startswith('PIR') else self.panel_point(n, False) if self.id == '87026P' else self.logger_reg(n)
         return self.holding.get(n, 0) if value is None else value
 
+    def limit_key(self, n):
+        """The alarm limit at holding register n (E0h-EFh): channel ch's high (E0h + ch) or low
+        (E8h + ch), or on a model with one pair of limits for the module (as its window reads
+        them) the low at E0h and the high at E1h."""
+        if self.id.startswith(('7011', '7012', '7013', '7014', '7016', '87016')) and n < 0xE2:
+            return 'LH'[n & 1], -1
+        return 'HL'[n >= 0xE8], n & 7
+
     def set_reg(self, n, value):
         if self.id == 'XV310' and 0x1A0 <= n < 0x1B0:
             self.ao_range[n - 0x1A0] = [value, self.ao_range.get(n - 0x1A0, [self.type_code, 0])[1]]
         elif self.kind == 'A' and 0xE0 <= n < 0xF0:
-            self.alarm_limits[('HL'[n >= 0xE8], n & 7)] = float(value - 0x10000 if value & 0x8000 else value)
+            self.alarm_limits[self.limit_key(n)] = float(value - 0x10000 if value & 0x8000 else value)
         elif self.kind == 'A' and n == 0x1EE:
             self.led[0] = value
         elif self.kind == 'O' and not self.id.startswith(('LC', 'XV')) and (n < 8 or 0x20 <= n < 0x28):  # output n (20h + n with inputs)
