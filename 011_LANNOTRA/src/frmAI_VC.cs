@@ -2444,9 +2444,10 @@ namespace LANNOTRA
 		// selects items while activated is false, so no FF bits are written.
 		ioConfig.GetConfig(ref gIO, ref useTT, ref useFF);
 		this.LoadConfig(this.gIO);
-		// The alarm outputs' power-on and safe values are shown from the start, as UIRefresh
-		// shows them.
+		// The alarm outputs' power-on and safe values and the DI counters' counting edge are shown
+		// from the start, as UIRefresh shows them.
 		if (DOCh > 0) doAlarm.GetPowerOnSafeConfig();
+		if (DICh > 0) diCnt.LoadCntEdgeUI();
 		
 		if (this.gIO.isRemote ==true)
 		{	
