@@ -1409,10 +1409,12 @@ class Module:
     def reg(self, n):
         """Holding register n; an analog input's alarm limits of channel ch are E0h + ch (high) and
         E8h + ch (low), in whole units, the limits that @AAHI/@AALO set over DCON (see limit_key);
-        1EEh its LED display's mode ($AA8); an XV310's output ch's type code is 1A0h + ch, as $AA9N gives and
+        60h the counter of a 7012's input (@AARE); 1EEh its LED display's mode ($AA8); an XV310's output ch's type code is 1A0h + ch, as $AA9N gives and
         sets it."""
         if self.kind == 'A' and n == 0x1EE:
             return self.led[0]
+        if self.kind == 'A' and self.dio and n == 0x60:
+            return self.count(0) % 65536
         if self.id == 'XV310' and 0x1A0 <= n < 0x1B0:
             return self.out_range(n - 0x1A0) % 48
         if self.kind == 'A' and 0xE0 <= n < 0xF0:
@@ -1546,7 +1548,7 @@ class Module:
     def analog_coil(self, n, on=None):
         """An analog input's coils, the state its DCON commands keep: the alarm outputs (20h + n),
         their safe (60h + n) and power-on values (C0h + n), the alarm enabled and latching (105h,
-        106h; 107h on clears the latch) and the temperature unit (10Ah: on for Fahrenheit, on a
+        106h; 107h on clears the latch; on a 7012 109h on clears its counter) and the temperature unit (10Ah: on for Fahrenheit, on a
         tTH8 off). Reads coil n, or writes it when on is given; None for a coil it does not keep."""
         fahrenheit = not self.id.startswith('tTH')
         ps = int(self.settings.get('PS', '0000'), 16)  # power-on byte, safe byte
@@ -1568,6 +1570,8 @@ class Module:
             self.alarm, self.latched = (2 if on else 1) if self.alarm else 0, 0
         elif n == 0x107:
             self.latched = 0 if on else self.latched
+        elif n == 0x109 and self.dio:  # clears the input's counter, as @AACE
+            self.counts[0] = time.time() if on else self.counts.get(0, self.started)
         elif n == 0x10A:
             self.unit = 'F' if bool(on) == fahrenheit else 'C'
         else:
