@@ -1415,25 +1415,35 @@ class Module:
 
     def reg(self, n):
         """Holding register n; an analog input's alarm limits of channel ch are E0h + ch (high) and
-        E8h + ch (low), in whole units, the limits that @AAHI/@AALO set over DCON; 1EEh its LED
-        display's mode ($AA8); an XV310's output ch's type code is 1A0h + ch and its slew rate
-        120h + ch, as $AA9N gives and sets them."""
+        E8h + ch (low), in whole units, the limits that @AAHI/@AALO set over DCON (see limit_key);
+        60h the counter of a 7012's input (@AARE); 1EEh its LED display's mode ($AA8); an XV310's
+        output ch's type code is 1A0h + ch and its slew rate 120h + ch, as $AA9N gives and sets them."""
         if self.kind == 'A' and n == 0x1EE:
             return self.led[0]
+        if self.kind == 'A' and self.dio and n == 0x60:
+            return self.count(0) % 65536
         if self.id == 'XV310' and 0x1A0 <= n < 0x1B0:
             return self.out_range(n - 0x1A0) % 48
         if self.id == 'XV310' and 0x120 <= n < 0x130:
             return self.ao_range.get(n - 0x120, [self.type_code, 0])[1]
         if self.kind == 'A' and 0xE0 <= n < 0xF0:
-            hl, ch = 'HL'[n >= 0xE8], n & 7
-            low, high = RANGES.get(self.range_of(ch), (-10, 10))
+            hl, ch = self.limit_key(n)
+            low, high = RANGES.get(self.range_of(max(ch, 0)), (-10, 10))
             return int(self.alarm_limits.get((hl, ch), high if hl == 'H' else low)) & 0xFFFF
         if self.id.startswith(('LC291', 'iSN101')) and n in (1, 495, 0x1F0):  # index in force, index, beeper
             return int(self.settings.get('BA' if n == 0x1F0 else 'LT', '0A'), 16)
         if self.kind == 'O' and not self.id.startswith(('LC', 'XV')) and 0x40 <= n < 0x48:  # an output read back, in whole units as written
             return int(self.ao.get(n - 0x40, 0.0)) & 0xFFFF
-        value = self.pir_point(n, False) if self.id.startswith('PIR') else self.logger_reg(n)
+        value = self.pir_point(n, False) if self.id.startswith('PIR') else self.panel_point(n, False) if self.id == '87026P' else self.logger_reg(n)
         return self.holding.get(n, 0) if value is None else value
+
+    def limit_key(self, n):
+        """The alarm limit at holding register n (E0h-EFh): channel ch's high (E0h + ch) or low
+        (E8h + ch), or on a model with one pair of limits for the module (as its window reads
+        them) the low at E0h and the high at E1h."""
+        if self.id.startswith(('7011', '7012', '7013', '7014', '7016', '87016')) and n < 0xE2:
+            return 'LH'[n & 1], -1
+        return 'HL'[n >= 0xE8], n & 7
 
     def set_reg(self, n, value):
         if self.id == 'XV310' and 0x1A0 <= n < 0x1B0:
@@ -1441,14 +1451,14 @@ class Module:
         elif self.id == 'XV310' and 0x120 <= n < 0x130:
             self.ao_range[n - 0x120] = [self.ao_range.get(n - 0x120, [self.type_code, 0])[0], value]
         elif self.kind == 'A' and 0xE0 <= n < 0xF0:
-            self.alarm_limits[('HL'[n >= 0xE8], n & 7)] = float(value - 0x10000 if value & 0x8000 else value)
+            self.alarm_limits[self.limit_key(n)] = float(value - 0x10000 if value & 0x8000 else value)
         elif self.kind == 'A' and n == 0x1EE:
             self.led[0] = value
         elif self.kind == 'O' and not self.id.startswith(('LC', 'XV')) and (n < 8 or 0x20 <= n < 0x28):  # output n (20h + n with inputs)
             self.write_output('%02X' % self.addr, n & 7, float(value - 0x10000 if value & 0x8000 else value))
         elif self.id.startswith(('LC291', 'iSN101')) and n in (495, 0x1F0):
             self.leakage('@', '%02X' % self.addr, ('BA' if n == 0x1F0 else 'LT') + '%02X' % value)
-        elif (self.pir_point(n, False, value) if self.id.startswith('PIR') else self.logger_reg(n, value)) is None:
+        elif (self.pir_point(n, False, value) if self.id.startswith('PIR') else self.panel_point(n, False, value) if self.id == '87026P' else self.logger_reg(n, value)) is None:
             self.holding[n] = value
 
     def logger_reg(self, n, value=None):
@@ -1552,7 +1562,7 @@ class Module:
     def analog_coil(self, n, on=None):
         """An analog input's coils, the state its DCON commands keep: the alarm outputs (20h + n),
         their safe (60h + n) and power-on values (C0h + n), the alarm enabled and latching (105h,
-        106h; 107h on clears the latch) and the temperature unit (10Ah: on for Fahrenheit, on a
+        106h; 107h on clears the latch; on a 7012 109h on clears its counter) and the temperature unit (10Ah: on for Fahrenheit, on a
         tTH8 off). Reads coil n, or writes it when on is given; None for a coil it does not keep."""
         fahrenheit = not self.id.startswith('tTH')
         ps = int(self.settings.get('PS', '0000'), 16)  # power-on byte, safe byte
@@ -1574,6 +1584,8 @@ class Module:
             self.alarm, self.latched = (2 if on else 1) if self.alarm else 0, 0
         elif n == 0x107:
             self.latched = 0 if on else self.latched
+        elif n == 0x109 and self.dio:  # clears the input's counter, as @AACE
+            self.counts[0] = time.time() if on else self.counts.get(0, self.started)
         elif n == 0x10A:
             self.unit = 'F' if bool(on) == fahrenheit else 'C'
         else:
@@ -1601,6 +1613,32 @@ class Module:
         self.settings[key] = '%02X' % ((old | bit if value else old & ~bit) if coil else value)
         return True
 
+    def panel_point(self, n, coil, value=None):
+        """An AI alarm panel's (87026P) Modbus points, from the alarms its DCON commands keep:
+        coils the high and low alarm of input ch enabled (140h + ch, 148h + ch) and latching
+        (150h + ch, 158h + ch), holding registers their limits in whole units (E0h + ch, E8h + ch)
+        and the outputs they switch (140h + ch, 148h + ch). Reads point n, or writes it when value
+        is given; None for a point it does not keep."""
+        base = n & ~0xF
+        if base not in ((0x140, 0x150) if coil else (0xE0, 0x140)):
+            return None
+        if not hasattr(self, 'alarms'):
+            self.alarms, self.alarm_on = {}, {}
+        key = ('LH'[not n & 8], n & 7)
+        mode, limit, out = self.alarms.get(key, (0, '+00.000', 0))
+        if value is None:
+            return (int(mode > 0) if base == 0x140 else int(mode == 2)) if coil else int(float(limit)) & 0xFFFF if base == 0xE0 else out
+        if coil and base == 0x140:
+            mode = (mode or 1) if value else 0
+        elif coil:
+            mode = (2 if value else 1) if mode else 0
+        elif base == 0xE0:
+            limit = '%+07.3f' % (value - 0x10000 if value & 0x8000 else value)
+        else:
+            out = value
+        self.alarms[key], self.alarm_on[key] = (mode, limit, out), False
+        return True
+
     def leak_coil(self, n, on=None):
         """A leakage detector's coils, the state its DCON commands keep: the output (20h), the
         leak and open-wire alarms that are on (2E0h + ch), the alarm enabled (140h + ch) and
@@ -1623,7 +1661,7 @@ class Module:
         return None
 
     def coil(self, n):
-        value = self.leak_coil(n) if self.id.startswith(('LC291', 'iSN101')) else self.analog_coil(n) if self.kind == 'A' else self.pir_point(n, True) if self.id.startswith('PIR') else self.logger_coil(n)
+        value = self.leak_coil(n) if self.id.startswith(('LC291', 'iSN101')) else self.analog_coil(n) if self.kind == 'A' else self.pir_point(n, True) if self.id.startswith('PIR') else self.panel_point(n, True) if self.id == '87026P' else self.logger_coil(n)
         if value is not None:
             return value
         return (self.do >> n) & 1 if n < 8 else self.coils.get(n, 0)
@@ -1631,7 +1669,7 @@ class Module:
     def set_coil(self, n, on):
         if self.id.startswith(('LC291', 'iSN101')) and self.leak_coil(n, on):
             return
-        if self.kind == 'A' and self.analog_coil(n, on) or self.logger_coil(n, on) or self.id.startswith('PIR') and self.pir_point(n, True, on):
+        if self.kind == 'A' and self.analog_coil(n, on) or self.logger_coil(n, on) or self.id.startswith('PIR') and self.pir_point(n, True, on) or self.id == '87026P' and self.panel_point(n, True, on):
             return
         if n < 8:
             self.do = (self.do | (1 << n)) if on else (self.do & ~(1 << n))
