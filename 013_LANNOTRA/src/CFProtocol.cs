@@ -3802,9 +3802,7 @@ namespace LANNOTRA
 							if (hilo == 0)
 							{
 								listResponse = io.GetCmd("LOW_LEVEL_MIN_WIDTH", ref listIndexer);
-								// The list entry is rewritten with lead "241", the same prefix the
-								// trigger-level entries use.
-								listResponse1 = String.Format("241L{0}21F", cs);
+								listResponse1 = String.Format("240L{0}21F", cs);
 								
 								listResponse2 = io.UpdateCmd(ref listIndexer, "LOW_LEVEL_MIN_WIDTH", listResponse1);
 								io.UpdateDescr(ref io, "LOW_LEVEL_MIN_WIDTH", width.ToString()+"ms");
@@ -3812,7 +3810,7 @@ namespace LANNOTRA
 							else
 							{
 								listResponse = io.GetCmd("HIGH_LEVEL_MAX_WIDTH", ref listIndexer);
-								listResponse1 = String.Format("241H{0}21F", cs);
+								listResponse1 = String.Format("240H{0}21F", cs);
 								
 								listResponse2 = io.UpdateCmd(ref listIndexer, "HIGH_LEVEL_MAX_WIDTH", listResponse1);
 								io.UpdateDescr(ref io, "HIGH_LEVEL_MAX_WIDTH", width.ToString()+"ms");
