@@ -77,7 +77,9 @@ namespace LANNOTRA
             // waitFlag stays set while waiting and during the device work. It is cleared on every
             // path, including when waitReady fails.
             Var.waitFlag = true;
-            if (Var.waitReady())
+            if (gIO.isRemote)
+                iniCtrl.ToRemote();
+            else if (Var.waitReady())
             {
                 try
                 {

@@ -1996,7 +1996,9 @@ namespace LANNOTRA
         private void btnSetting_Click(object sender, System.EventArgs e) 
         {
             Var.waitFlag = true;
-            if (Var.waitReady() == true)
+            if (gIO.isRemote)
+                iniCtrl.ToRemote();
+            else if (Var.waitReady() == true)
             {
                 try
                 {

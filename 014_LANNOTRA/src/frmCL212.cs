@@ -563,7 +563,9 @@ namespace LANNOTRA
         {
             Var.waitFlag = true;
 
-            if(Var.waitReady())
+            if (gIO.isRemote)
+                iniCtrl.ToRemote();
+            else if(Var.waitReady())
             {
                 try
                 {

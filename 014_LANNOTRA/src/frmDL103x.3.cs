@@ -432,7 +432,9 @@ namespace LANNOTRA
         {
             Var.waitFlag = true;
             //=============
-            if (Var.waitReady())
+            if (gIO.isRemote)
+                iniCtrl.ToRemote();
+            else if (Var.waitReady())
             {
                 try
                 {

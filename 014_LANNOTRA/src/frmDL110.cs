@@ -629,7 +629,9 @@ namespace LANNOTRA
             Var.waitFlag = true;
             // waitFlag is raised before waiting, so that any poll in progress can let the write go
             // first. It is cleared on every path at the end.
-            if (Var.waitReady())
+            if (gIO.isRemote)
+                iniCtrl.ToRemote();
+            else if (Var.waitReady())
             {
                 try
                 {

@@ -347,7 +347,9 @@ namespace LANNOTRA
         private void btnSetting_Click(object sender, EventArgs e)
         {
             Var.waitFlag = true;
-           if (Var.waitReady())           
+           if (gIO.isRemote)
+               iniCtrl.ToRemote();
+           else if (Var.waitReady())           
            {
                 try
                 {
