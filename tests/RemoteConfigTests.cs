@@ -200,6 +200,7 @@ public class RemoteConfigTests : IClassFixture<StandIn>
                 Assert.False(StartTests.Find<TextBox>(dlg, "txtComment").Visible);
                 Assert.EndsWith("is not a module configuration file", StartTests.Find<StatusBar>(dlg, "statusBar").Text);
 
+                StartTests.Find<ComboBox>(dlg, "cboComport").SelectedItem = "COM" + StandIn.Port;
                 ChooseFile(dlg, file);
                 // The line's data format is the file's (N81), for the window to open the line with.
                 Assert.Equal(new object[] { (short)8, (short)1, (short)0 }, new object[] { dlg.io.useDataBit, dlg.io.useStopBit, dlg.io.useParity });
@@ -210,6 +211,14 @@ public class RemoteConfigTests : IClassFixture<StandIn>
                 Assert.Equal(new object[] { (short)0x0A, true, true }, new object[] { dlg.io.netAddress, dlg.io.isRemote, dlg.io.isOffline });
                 Assert.Equal("001.00", StartTests.Find<TextBox>(window, "txtTemperatureOffset").Text);
                 Assert.Equal(new[] { "Logger of the boiler room" }, OffLineIO.INIComment);
+                // Written to the INIT module (the stand-in's 7017, kept at 18h): the file's type
+                // code 00 and baud rate (code 0A, as searched).
+                window.Controls.Find("cboAddress", true).OfType<ComboBox>().Single(b => b.Parent is ConfigCtrl).SelectedIndex = 0x18;
+                StartTests.Click(window, "btnSetting");
+                short readCnt = 0, wT = 0;
+                string rec = string.Empty;
+                Assert.Equal(0, IOAPI.doDCONCmd(StandIn.Module("7017", 0x18, 0), new CmdDebug("TEST"), ref readCnt, "$182", ref rec, ref wT));
+                Assert.Equal("!18000A00", rec);
                 window.Close();
             });
         }
