@@ -68,10 +68,7 @@ public class DataLoggerTests : IClassFixture<StandIn>
     [InlineData("CL212", 0x15, 0)]
     public void OffsetWrittenOverModbus_ReadsBackOverDcon(string id, int address, int type)
     {
-        CIO rtu = StandIn.Module(id, (short)address, 0), dcon = StandIn.Module(id, (short)address, 0);
-        rtu.useProtocol = (short)ProtocolID.Modbus_RTU;
-        Document.LoadModuleINI(rtu.module.ID, ref rtu);
-        rtu.CheckProtocolSupport(ref rtu, false);
+        CIO rtu = StandIn.ModbusModule(id, (short)address), dcon = StandIn.Module(id, (short)address, 0);
         CmdDebug p = new CmdDebug("");
         double pm = 0;
         Assert.Equal(0, AIProtocol.SetPM25Offset(rtu, ref p, type, 12));
@@ -82,10 +79,7 @@ public class DataLoggerTests : IClassFixture<StandIn>
     [Fact]
     public void HumidityLatchSetOverModbus_LightsOverModbus_AndClears()
     {
-        CIO rtu = StandIn.Module("DL1038", 0x2A, 0);
-        rtu.useProtocol = (short)ProtocolID.Modbus_RTU;
-        Document.LoadModuleINI(rtu.module.ID, ref rtu);
-        rtu.CheckProtocolSupport(ref rtu, false);
+        CIO rtu = StandIn.ModbusModule("DL1038", 0x2A);
         CmdDebug p = new CmdDebug("");
         uint hi = 0, lo = 0;
         byte[] hiOn = new byte[17], loOn = new byte[17];

@@ -56,10 +56,7 @@ public class LCTests : IClassFixture<StandIn>
     [Fact]
     public void LC131OverModbus_ReadsItsInputsReversedAndBack_AndCountsTheirRises()
     {
-        CIO io = StandIn.Module("LC131", 0x32, 0);
-        io.useProtocol = (short)ProtocolID.Modbus_RTU;
-        Document.LoadModuleINI(io.module.ID, ref io);
-        io.CheckProtocolSupport(ref io, false);
+        CIO io = StandIn.ModbusModule("LC131", 0x32);
         CmdDebug p = new CmdDebug("");
         uint reversed = 0, di = 0, count = 0;
         Assert.Equal(0, DIOProtocol.SetDIReverseFlag(io, ref p, 1));
@@ -75,10 +72,7 @@ public class LCTests : IClassFixture<StandIn>
     [Fact]
     public void SC4104OverModbus_ReadsTheAlarmLimitSetOverDCON_AndWritesTheAlarmRange()
     {
-        CIO io = StandIn.Module("SC4104", 0x33, 0);
-        io.useProtocol = (short)ProtocolID.Modbus_RTU;
-        Document.LoadModuleINI(io.module.ID, ref io);
-        io.CheckProtocolSupport(ref io, false);
+        CIO io = StandIn.ModbusModule("SC4104", 0x33);
         Ask("SC4104", 0x33, "@33HI+030.00");
         CmdDebug p = new CmdDebug("");
         float limit = 0;

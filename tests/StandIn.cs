@@ -62,6 +62,18 @@ public class StandIn : IDisposable
         return io;
     }
 
+    /// <summary>
+    /// A module asked over Modbus RTU, with its command lists as the search gives them.
+    /// </summary>
+    public static CIO ModbusModule(string id, short address)
+    {
+        CIO io = Module(id, address, 0);
+        io.useProtocol = (short)ProtocolID.Modbus_RTU;
+        Document.LoadModuleINI(io.module.ID, ref io);
+        io.CheckProtocolSupport(ref io, false);
+        return io;
+    }
+
     public void Dispose()
     {
         IOAPI.uart_Close(Port);
