@@ -1617,13 +1617,17 @@ class Module:
         """An AI alarm panel's (87026P) Modbus points, from the alarms its DCON commands keep:
         coils the high and low alarm of input ch enabled (140h + ch, 148h + ch) and latching
         (150h + ch, 158h + ch), holding registers their limits in whole units (E0h + ch, E8h + ch)
-        and the outputs they switch (140h + ch, 148h + ch). Reads point n, or writes it when value
+        and the outputs they switch (140h + ch, 148h + ch); coils the alarms on, as @AARAO gives
+        them (low 120h + ch, high 130h + ch, read only). Reads point n, or writes it when value
         is given; None for a point it does not keep."""
         base = n & ~0xF
-        if base not in ((0x140, 0x150) if coil else (0xE0, 0x140)):
+        on = coil and value is None and base in (0x120, 0x130)
+        if not on and base not in ((0x140, 0x150) if coil else (0xE0, 0x140)):
             return None
         if not hasattr(self, 'alarms'):
             self.alarms, self.alarm_on = {}, {}
+        if on:
+            return int(self.alarms_on().get(('LH'[base == 0x130], n - base), False))
         key = ('LH'[not n & 8], n & 7)
         mode, limit, out = self.alarms.get(key, (0, '+00.000', 0))
         if value is None:

@@ -124,6 +124,13 @@ namespace LANNOTRA
             // (low 148h), latch coils 150h (158h), limits E0h (E8h), output-channel registers 140h
             // (148h), where the code falls back to; reads and disables name the block's first
             // address (GetModbusCmd adds the channel), the sets the channel's own.
+            // Its alarms on (GetAIAlarmON_HiLo), one coil per input as @AARAO gives them, where the
+            // code falls back to for it: low 120h, high 130h.
+            if (io.module.ID == "87026P")
+            {
+                Add(io, "LOW_ALARM_DO_ON", string.Format("01 01 01 20 00 {0:X2}", io.module.aiCh), "01 01 01 00");
+                Add(io, "HIGH_ALARM_DO_ON", string.Format("01 01 01 30 00 {0:X2}", io.module.aiCh), "01 01 01 00");
+            }
             if (io.module.ID == "87026P")
                 for (int ch = 0; ch < io.module.aiCh; ch++)
                     for (int b = 0; b <= 8; b += 8)

@@ -702,7 +702,7 @@ namespace LANNOTRA
                                 // This list also includes iSN101, which the matching high alarm
                                 // branch does not.
                                 if (io.module.ID.IndexOf("DL30") >= 0 || io.module.ID.IndexOf("CL21") >= 0 || io.module.ID.IndexOf("CL203") >= 0
-                                        || io.module.ID.IndexOf("iSN201") >= 0 || io.module.ID.IndexOf("iSN101") >= 0 || io.module.ID.IndexOf("DL102") >= 0 || io.module.ID.IndexOf("DL103") >= 0)
+                                        || io.module.ID.IndexOf("iSN201") >= 0 || io.module.ID.IndexOf("iSN101") >= 0 || io.module.ID.IndexOf("DL102") >= 0 || io.module.ID.IndexOf("DL103") >= 0 || io.module.ID == "87026P")
                                 {
                                     ret = ModFun.modReadCoils(io, ref p, addressNO, addressNO_1, io.module.aiCh, 4, recByte);
                                     LoCh = BitConverter.ToUInt32(recByte, 0);
@@ -770,7 +770,7 @@ namespace LANNOTRA
                                 byte[] recByte = new byte[4];
 
                                 if (io.module.ID.IndexOf("DL30") >= 0 || io.module.ID.IndexOf("CL21") >= 0 || io.module.ID.IndexOf("CL203") >= 0
-                                        || io.module.ID.IndexOf("iSN201") >= 0 || io.module.ID.IndexOf("DL102") >= 0 || io.module.ID.IndexOf("DL103") >= 0)
+                                        || io.module.ID.IndexOf("iSN201") >= 0 || io.module.ID.IndexOf("DL102") >= 0 || io.module.ID.IndexOf("DL103") >= 0 || io.module.ID == "87026P")
                                 {
                                     ret = ModFun.modReadCoils(io, ref p, addressNO, addressNO_1, io.module.aiCh, 4, recByte);
                                     HiCh = BitConverter.ToUInt32(recByte, 0);
