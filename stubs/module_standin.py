@@ -508,8 +508,8 @@ class Module:
         (PIR) and the AI alarm panels (AO modules with inputs, as the 87026P): settings that
         read back as written, and alarms computed from the inputs. None for a command it does
         not play."""
-        if lead == '$' and self.id.startswith(('LC', 'SC', 'PIR')):
-            return self.lc_setting(aa, rest)
+        if lead == '$' and (self.id.startswith(('LC', 'SC', 'PIR')) or self.id == '87026P' and rest in ('L0', 'L1', 'C')):
+            return self.lc_setting(aa, rest)  # an AI alarm panel: its DI latches
         if lead == '~' and self.id.startswith('LC13') and rest[:1] == 'D':
             self.latch_inputs()  # a reversal latches no edge: the latches go on from the inputs it reports
             reply = self.di_reverse(aa, rest)
