@@ -204,6 +204,8 @@ public class RemoteConfigTests : IClassFixture<StandIn>
                 ChooseFile(dlg, file);
                 // The line's data format is the file's (N81), for the window to open the line with.
                 Assert.Equal(new object[] { (short)8, (short)1, (short)0 }, new object[] { dlg.io.useDataBit, dlg.io.useStopBit, dlg.io.useParity });
+                // Its Modbus support is the model's, as for a model picked from the list.
+                Assert.Equal(1, dlg.io.supportedProtocol);
                 Assert.Equal("Logger of the boiler room\r\n", StartTests.Find<TextBox>(dlg, "txtComment").Text);
                 StartTests.Click(dlg, "btnOK");
                 frmDL10 window = Application.OpenForms.OfType<frmDL10>().Single();

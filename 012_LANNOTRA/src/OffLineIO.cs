@@ -56,8 +56,12 @@ namespace LANNOTRA
                 result = file + " is not a module configuration file";
                 return null;
             }
-            // The model's command tables; its offline commands are then the file's.
+            // The model's command tables, Modbus ones included as for a model picked from the
+            // list (they set supportedProtocol); its offline commands are then the file's.
+            short protocol = io.useProtocol;
+            io.useProtocol = 1;
             io.CheckProtocolSupport(ref io, false);
+            io.useProtocol = protocol;
             io.offlineTitleList = new List<string>();
             io.offlineCmdList = new List<string>();
             bool commands = false;
