@@ -162,10 +162,15 @@ def to_count(value, code):
     return int(round(n)) & 0xFFFF
 
 
+def signed16(value):
+    """A 16-bit register's value as a signed number."""
+    return value - 0x10000 if value & 0x8000 else value
+
+
 def from_count(count, code):
     low, high = RANGES.get(code, (-10, 10))
     if low < 0:
-        n = count - 0x10000 if count >= 0x8000 else count
+        n = signed16(count)
         return n * high / 32767 if n >= 0 else n * -low / 32768
     return low + count * (high - low) / 65535
 
@@ -673,7 +678,7 @@ class Module:
         code = 'A%dC%X' % (3 - (fc == 6), n - 0x120) if 0x120 <= n < 0x130 else {0xE1: 'HI', 0xE2: 'DT', 0xE3: 'PT'}.get(n)
         if fc == 4 or not code:
             return None
-        signed = value - 0x10000 if value & 0x8000 else value
+        signed = signed16(value)
         if fc == 6:
             tail = 'T%02X' % (value & 0xFF) if code[0] == 'A' else '%02X' % value if code == 'PT' else '%+07.2f' % (signed / 100)
             return self.temperature_alarm('', code + tail) == '!'
@@ -1451,11 +1456,11 @@ class Module:
         elif self.id == 'XV310' and 0x120 <= n < 0x130:
             self.ao_range[n - 0x120] = [self.ao_range.get(n - 0x120, [self.type_code, 0])[0], value]
         elif self.kind == 'A' and 0xE0 <= n < 0xF0:
-            self.alarm_limits[self.limit_key(n)] = float(value - 0x10000 if value & 0x8000 else value)
+            self.alarm_limits[self.limit_key(n)] = float(signed16(value))
         elif self.kind == 'A' and n == 0x1EE:
             self.led[0] = value
         elif self.kind == 'O' and not self.id.startswith(('LC', 'XV')) and (n < 8 or 0x20 <= n < 0x28):  # output n (20h + n with inputs)
-            self.write_output('%02X' % self.addr, n & 7, float(value - 0x10000 if value & 0x8000 else value))
+            self.write_output('%02X' % self.addr, n & 7, float(signed16(value)))
         elif self.id.startswith(('LC291', 'iSN101')) and n in (495, 0x1F0):
             self.leakage('@', '%02X' % self.addr, ('BA' if n == 0x1F0 else 'LT') + '%02X' % value)
         elif (self.pir_point(n, False, value) if self.id.startswith('PIR') else self.panel_point(n, False, value) if self.id == '87026P' else self.logger_reg(n, value)) is None:
@@ -1480,7 +1485,7 @@ class Module:
             (('DL102', 'DL103', 'DL30', 'CL201', 'CL202', 'CL203', 'CL21'), ['C2', 'HO', 'TO', 'CO', 'PO', 'P1O', 'P10O', 'VO']),
             (('CL20',), ['H2', 'HO', 'TO', None, None, None, None, 'VO']), (('DL110',), ['HO', 'TO', None, None, None, 'LO']),
             (('DL120',), ['LO']), (('DL10',), ['TO', 'HO'])) if self.id.startswith(ids)), [])
-        signed = value - 0x10000 if value is not None and value & 0x8000 else value
+        signed = value if value is None else signed16(value)
         if 0x1C0 <= n < 0x1C0 + len(codes) and codes[n - 0x1C0]:
             code = codes[n - 0x1C0]
             scale = 100 if code in ('HO', 'TO', 'H2', 'VO') else 1
@@ -1637,7 +1642,7 @@ class Module:
         elif coil:
             mode = (2 if value else 1) if mode else 0
         elif base == 0xE0:
-            limit = '%+07.3f' % (value - 0x10000 if value & 0x8000 else value)
+            limit = '%+07.3f' % signed16(value)
         else:
             out = value
         self.alarms[key], self.alarm_on[key] = (mode, limit, out), False
