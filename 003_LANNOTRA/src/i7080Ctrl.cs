@@ -407,18 +407,29 @@ namespace LANNOTRA
             if ((this.activated) && (this.gIO.TT != 81))
             {
                 Var.waitFlag = true;
-                if (Var.waitReady() == true)
+                try
                 {
-                    TextBox[] txtDes = { txtPreset0, txtPreset1 };
-                    CmdDebug mDbg = new CmdDebug("Set Preset Value " + chk.ToString());
-                    // Convert.ToUInt32 throws on empty, non-numeric or negative text and on values
-                    // above 4294967295. The preset is written before the max, so a bad max still
-                    // leaves the new preset in place.
-                    CFProtocol.SetPresetCounterValue_CF(this.gIO, ref mDbg, chk, System.Convert.ToUInt32(txtDes[chk].Text));
+                    if (Var.waitReady() == true)
+                    {
+                        TextBox[] txtDes = { txtPreset0, txtPreset1 };
+                        CmdDebug mDbg = new CmdDebug("Set Preset Value " + chk.ToString());
+                        // Convert.ToUInt32 throws on empty, non-numeric or negative text and on values
+                        // above 4294967295. The preset is written before the max, so a bad max still
+                        // leaves the new preset in place.
+                        CFProtocol.SetPresetCounterValue_CF(this.gIO, ref mDbg, chk, System.Convert.ToUInt32(txtDes[chk].Text));
 
-                    TextBox[] txtMax = { txtMax0, txtMax1 };
-                    mDbg = new CmdDebug("Set Max Value " + chk.ToString());
-                    CFProtocol.SetMaxCounter_CF(this.gIO, ref mDbg, chk, System.Convert.ToUInt32(txtMax[chk].Text));
+                        TextBox[] txtMax = { txtMax0, txtMax1 };
+                        mDbg = new CmdDebug("Set Max Value " + chk.ToString());
+                        CFProtocol.SetMaxCounter_CF(this.gIO, ref mDbg, chk, System.Convert.ToUInt32(txtMax[chk].Text));
+                    }
+                }
+                catch (FormatException ex)
+                {
+                    EventCenter.Raise(ex.Message, "Exception at SetCntConfig");
+                }
+                catch (OverflowException ex)
+                {
+                    EventCenter.Raise(ex.Message, "Exception at SetCntConfig");
                 }
                 Var.waitFlag = false;
             }
@@ -666,12 +677,23 @@ namespace LANNOTRA
                 // voltages are.
                 if (this.gIO.TT != 81)
                 {
-                    mDbg = new CmdDebug("Set Low Level Minimum Signal Width");
-                    // Convert.ToUInt32 throws on empty, non-numeric or negative text and on values
-                    // above 4294967295.
-                    CFProtocol.SetMinSignalWidth_CF(this.gIO, ref mDbg, 0, System.Convert.ToUInt32(this.txtWidth0.Text));
-                    mDbg = new CmdDebug("Set High Level Minimum Signal Width");
-                    CFProtocol.SetMinSignalWidth_CF(this.gIO, ref mDbg, 1, System.Convert.ToUInt32(this.txtWidth1.Text));
+                    try
+                    {
+                        mDbg = new CmdDebug("Set Low Level Minimum Signal Width");
+                        // Convert.ToUInt32 throws on empty, non-numeric or negative text and on values
+                        // above 4294967295.
+                        CFProtocol.SetMinSignalWidth_CF(this.gIO, ref mDbg, 0, System.Convert.ToUInt32(this.txtWidth0.Text));
+                        mDbg = new CmdDebug("Set High Level Minimum Signal Width");
+                        CFProtocol.SetMinSignalWidth_CF(this.gIO, ref mDbg, 1, System.Convert.ToUInt32(this.txtWidth1.Text));
+                    }
+                    catch (FormatException ex)
+                    {
+                        EventCenter.Raise(ex.Message, "Exception at btnFilter_Click");
+                    }
+                    catch (OverflowException ex)
+                    {
+                        EventCenter.Raise(ex.Message, "Exception at btnFilter_Click");
+                    }
                 }
 
                 // Reads back so text boxes and sliders show the module's values.
