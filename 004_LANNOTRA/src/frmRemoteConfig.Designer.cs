@@ -66,6 +66,8 @@ namespace LANNOTRA
 		{
 			if( disposing )
 			{
+				EventCenter.doConfigEvent -= new EventCenter.ConfigEventHandler(OnConfigEvent);
+				EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(OnExceptionMessage);
 				if( components != null ) 
 					components.Dispose();
 			}
