@@ -825,7 +825,8 @@ namespace LANNOTRA
 			UpdateSummarize();
 		}
 		public void UIRefresh(){
-			ioConfig.GetConfig(ref gIO, ref useTT, ref useFF);
+			if(ioConfig!=null)
+				ioConfig.GetConfig(ref gIO, ref useTT, ref useFF);
 			LoadConfig();
 			if(wdt!=null)
 				wdt.GetWDTConfig();
@@ -1985,6 +1986,7 @@ namespace LANNOTRA
 				canShutdown = true;
 				EventCenter.ProtocolChangedEvent -= new LANNOTRA.EventCenter.ProtocolChangedHandler(OnProtocolChanged);
 			}
+			else timer1.Enabled = true;
 		}
 
 		private void btnShowCmd_Click(object sender, System.EventArgs e)
