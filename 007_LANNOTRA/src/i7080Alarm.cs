@@ -806,10 +806,14 @@ namespace LANNOTRA
                 // cfCh must not exceed 2, the length of txtAlarmLimit.
                 for (short ch = 0; ch < gIO.module.cfCh; ch++)
                 {
-                    // Empty or non-numeric text throws FormatException, and a negative value or
-                    // one above 4294967295 throws OverflowException. Either way the rest of this
-                    // handler, including clearing waitFlag, does not run.
-                    limitVal = Convert.ToUInt32(txtAlarmLimit[ch].Text);
+                    // Empty or non-numeric text, a negative value or one above 4294967295 fails
+                    // the parse. The handler then clears waitFlag and returns without sending
+                    // the remaining settings.
+                    if (!uint.TryParse(txtAlarmLimit[ch].Text, out limitVal))
+                    {
+                        Var.waitFlag = false;
+                        return;
+                    }
 
                     CmdDebug cmd = new CmdDebug("SetAlarmLimit");
                     res = CFProtocol.SetAlarmHiLimit_CF(gIO, ref cmd, ch, limitVal);
