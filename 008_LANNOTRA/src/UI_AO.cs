@@ -2567,11 +2567,12 @@ namespace LANNOTRA
                                 {
                                     if (hardwareConfig)
                                     {
-                                        // For 2024 modules under hardware config the list holds
-                                        // only format 0 and format 2. So FF 0 maps to index 0 and
-                                        // any other value maps to index 1.
-                                        if (gIO.FF == 0) cboDataFormat.SelectedIndex = 0;
-                                        else cboDataFormat.SelectedIndex = 1;
+                                        // For 2024 modules under hardware config the entry is
+                                        // looked up by its text, since the list may hold more than
+                                        // format 0 and format 2. FF 0 selects format 0 and any
+                                        // other value selects format 2.
+                                        if (gIO.FF == 0) cboDataFormat.SelectedIndex = cboDataFormat.Items.IndexOf(Var.formatString[0]);
+                                        else cboDataFormat.SelectedIndex = cboDataFormat.Items.IndexOf(Var.formatString[2]);
                                     }
                                     else
                                     {
@@ -2585,8 +2586,8 @@ namespace LANNOTRA
                                 {
                                     if (hardwareConfig)
                                     {
-                                        if (gIO.FF == 0) cboDataFormat.SelectedIndex = 0;
-                                        else cboDataFormat.SelectedIndex = 1;
+                                        if (gIO.FF == 0) cboDataFormat.SelectedIndex = cboDataFormat.Items.IndexOf(Var.formatString[0]);
+                                        else cboDataFormat.SelectedIndex = cboDataFormat.Items.IndexOf(Var.formatString[2]);
                                     }
                                     else
                                     {
@@ -3049,7 +3050,8 @@ namespace LANNOTRA
             }
 
             // LC223 reads dimming settings only over Modbus. LC221 reads them only from firmware
-            // 41223, which matches when ConfigID shows those controls.
+            // 41223 over Modbus outside remote mode, which matches when ConfigID shows those
+            // controls.
             if (gIO.module.ID == "LC223")
             {
                 if (gIO.useProtocol > 0)
@@ -3061,7 +3063,7 @@ namespace LANNOTRA
                     LoadDimmBrighten(2, 1);
                 }
             }
-            else if (gIO.module.ID == "LC221" && Firmware >= 41223)
+            else if (gIO.module.ID == "LC221" && Firmware >= 41223 && !gIO.isRemote && gIO.useProtocol > 0)
             {
                 LoadDimmConfig();
                 LoadToggleOffTime();
@@ -3088,10 +3090,10 @@ namespace LANNOTRA
                 if (status == 0)
                 {
                     status = DIOProtocol.Get_DI_Dimming_type(gIO, ref cd, ref TYPE);
-                    // LC223 combines mode and type as MODE + TYPE * 2. For example, MODE 1 and
+                    // LC223 combines mode and type as MODE * 2 + TYPE. For example, MODE 1 and
                     // TYPE 1 give index 3. The type read's status is not checked, so a failed read
                     // uses TYPE 0.
-                    int idx = MODE + TYPE * 2;
+                    int idx = MODE * 2 + TYPE;
                     cboDimCtrl.SelectedIndex = idx;
                 }
             }
@@ -3470,6 +3472,7 @@ namespace LANNOTRA
                 canShutdown = true;
                 EventCenter.ProtocolChangedEvent -= new EventCenter.ProtocolChangedHandler(this.OnProtocolChanged);
             }
+            else timer1.Enabled = true;
         }
         #endregion
         private void btnShowCmd_Click(object sender, System.EventArgs e)
