@@ -2079,6 +2079,8 @@ namespace LANNOTRA
 			// The wait flag is set before waitReady and cleared on every path, including the early
 			// close.
 			Var.waitFlag = true;
+			try
+			{
 			if (LANNOTRA.Var.waitReady())
 			{	
 				if (gIO.isRemote == true)
@@ -2132,7 +2134,11 @@ namespace LANNOTRA
 				}
 				}//end if  isRemote
 			}
+			}
+			finally
+			{
 			LANNOTRA.Var.waitFlag = false;			
+			}
 			
 		}
 		
@@ -2241,7 +2247,7 @@ namespace LANNOTRA
 				diCnt.LoadCntEdgeUI();
 				diCnt.CheckDICntBytes(0);
 			}
-			ai.updateRefresh();
+			if (hasAI) ai.updateRefresh();
 			if (gIO.module.aoCh > 0) ao.updateRefresh();
 			if (wdt != null) wdt.GetWDTConfig();
 			UpdateSummarize();
@@ -2319,6 +2325,7 @@ namespace LANNOTRA
 				updateFinished = true;
 				EventCenter.ProtocolChangedEvent -= new EventCenter.ProtocolChangedHandler(OnProtocolChanged);
 			}
+			else timer1.Enabled = true;
 		}
 
 		private void btnShowCmd_Click(object sender, System.EventArgs e)
