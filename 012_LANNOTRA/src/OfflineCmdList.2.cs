@@ -1168,10 +1168,10 @@ namespace LANNOTRA
                     io.offlineCmdList.Add("40A2C7T0021F");
                     // CH8_TEMPERATURE_OFFSET
                     io.offlineTitleList.Add("CH8_TEMPERATURE_OFFSET");
-                    io.offlineCmdList.Add("40A2C7T0021F");
+                    io.offlineCmdList.Add("40A2C8T0021F");
                     // CH9_TEMPERATURE_OFFSET
                     io.offlineTitleList.Add("CH9_TEMPERATURE_OFFSET");
-                    io.offlineCmdList.Add("40A2C7T0021F");
+                    io.offlineCmdList.Add("40A2C9T0021F");
                     break;
                 // Both IDs share this body. It gives 24 entries for ten channels, with CJC offsets
                 // before input ranges.
@@ -3517,7 +3517,7 @@ namespace LANNOTRA
                     io.offlineCmdList.Add("23+00.0003EF");
                     // CH1_AO_POWER_ON_VALUE_EEP
                     io.offlineTitleList.Add("CH1_AO_POWER_ON_VALUE_EEP");
-                    io.offlineCmdList.Add("7E6P2+00.00021P");
+                    io.offlineCmdList.Add("7E6P1+00.00021P");
                     // CH1_AO_FOR_POWER
                     io.offlineTitleList.Add("CH1_AO_FOR_POWER");
                     io.offlineCmdList.Add("231+00.0003EF");
