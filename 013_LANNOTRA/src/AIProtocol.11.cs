@@ -702,9 +702,9 @@ namespace LANNOTRA {
 
           addr = 0x1C0;
 
-          // The value is multiplied by 100 and then truncated, so 0.015 is written as 1. Values
+          // The value is multiplied by 100 and rounded to the nearest whole number. Values
           // above 327.67 do not fit in a short.
-          err = ModFun.modWriteInt(io, ref p, addr, (short)(offset * 100.0));
+          err = ModFun.modWriteInt(io, ref p, addr, (short)Math.Round(offset * 100.0, MidpointRounding.AwayFromZero));
           if (err == 0) {
             err = 0; //ok
           }
@@ -863,7 +863,7 @@ namespace LANNOTRA {
 
           addr = 0x1C0;
 
-          err = ModFun.modWriteInt(io, ref p, addr, (short)(offset * 100.0));
+          err = ModFun.modWriteInt(io, ref p, addr, (short)Math.Round(offset * 100.0, MidpointRounding.AwayFromZero));
           if (err == 0) {
             err = 0; //ok
           }
@@ -1020,7 +1020,7 @@ namespace LANNOTRA {
 
           addr = 0x1C0;
 
-          err = ModFun.modWriteInt(io, ref p, addr, (short)(offset * 100.0));
+          err = ModFun.modWriteInt(io, ref p, addr, (short)Math.Round(offset * 100.0, MidpointRounding.AwayFromZero));
           if (err == 0) {
             err = 0; //ok
           }
