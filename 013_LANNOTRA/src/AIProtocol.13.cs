@@ -51,8 +51,8 @@ namespace LANNOTRA
                 }
                 p.cmd = cmd;
 
-                // When the module is offline no command is sent. err stays 0, so the reply check
-                // below runs on an empty rec.
+                // When the module is offline no command is sent. err stays 0, and the empty rec
+                // gives 12 below.
                 if (!io.isOffline)
                     err = IOAPI.doDCONCmd(io, p, ref huart, p.cmd, ref rec, ref responseTime);
                 if (err == 0)
@@ -61,7 +61,7 @@ namespace LANNOTRA
                     p.rec = rec;
                     // A DCON reply starts with one delimiter char and two hex address chars. The
                     // payload therefore begins at index 3.
-                    if (rec[0] == Var.RP_DELIMITER)
+                    if (rec.Length > 0 && rec[0] == Var.RP_DELIMITER)
                     {
                         // Update serial number
                         serialNo = rec.Substring(3, 16);
@@ -242,7 +242,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == Var.RP_DELIMITER)
+                    if (rec.Length > 0 && rec[0] == Var.RP_DELIMITER)
                     {
                         // Update sensor count
                         cnt = Convert.ToUInt16(rec.Substring(3, 2), 16);
@@ -319,7 +319,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == Var.RP_DELIMITER)
+                    if (rec.Length > 0 && rec[0] == Var.RP_DELIMITER)
                     {
                         // Update serial number
                         serialNo = rec.Substring(3, 16);
@@ -388,7 +388,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == Var.RP_DELIMITER)
+                    if (rec.Length > 0 && rec[0] == Var.RP_DELIMITER)
                     {
                         err = 0;
                     }
@@ -454,7 +454,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == Var.RP_DELIMITER)
+                    if (rec.Length > 0 && rec[0] == Var.RP_DELIMITER)
                     {
                         // Update sensor count
                         cnt = Convert.ToUInt16(rec.Substring(3, 2), 16);
@@ -530,7 +530,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == Var.RP_DELIMITER)
+                    if (rec.Length > 0 && rec[0] == Var.RP_DELIMITER)
                     {
                         // Update serial number
                         serialNo = rec.Substring(3, 16);
@@ -600,7 +600,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == Var.RP_DELIMITER)
+                    if (rec.Length > 0 && rec[0] == Var.RP_DELIMITER)
                     {
                         err = 0;
                     }
@@ -764,9 +764,9 @@ namespace LANNOTRA
                         // A stored entry ends in the delimiter's hex byte and one more char.
                         // Example: "40PT1E21F" gives "21", which is '!'.
                         string delimiter = Convert.ToChar(Convert.ToByte(cmdChar.Substring(cmdChar.Length - 3, 2), 16)).ToString();
-                        // The value is the two chars after "40PT". This assumes the two-digit
-                        // width written by the setter.
-                        string value = cmdChar.Substring(4, 2);
+                        // The value is the chars after "40PT", up to the trailing delimiter
+                        // byte and the final char.
+                        string value = cmdChar.Substring(4, cmdChar.Length - 7);
                         // A synthetic reply "!AA"+value is built so the parsing below is the same
                         // for stored and live replies. Example: address 1 gives "!011E".
                         rec = string.Format("{0}{1:X2}{2}", delimiter, io.netAddress, value);
@@ -953,7 +953,7 @@ namespace LANNOTRA
                         {
                             // The mapped path writes hundredths. Example: 25.5 gives 2550, which
                             // the getter divides back by 100.
-                            err = ModFun.modWriteInt(io, ref p, LoAddr, (short)(limit * 100.0f));
+                            err = ModFun.modWriteInt(io, ref p, LoAddr, (short)Math.Round(limit * 100.0f, MidpointRounding.AwayFromZero));
                         }
                         break;
                     }
@@ -1166,7 +1166,7 @@ namespace LANNOTRA
                         else
                         {
                             // The range is written in hundredths. Example: 2.5 gives 250.
-                            err = ModFun.modWriteInt(io, ref p, LoAddr, (short)(range * 100.0f));
+                            err = ModFun.modWriteInt(io, ref p, LoAddr, (short)Math.Round(range * 100.0f, MidpointRounding.AwayFromZero));
                         }
                         break;
                     }
