@@ -533,7 +533,7 @@ namespace LANNOTRA
 
                             // The stored entry is rebuilt around the reply's value digits, so a
                             // later offline read finds them at position 7.
-                            sb = "40A2C" + chIndex + "T" + ab + "21F";
+                            sb = "40A2C" + chIndex.ToString("X1") + "T" + ab + "21F";
 
                             string bsb = io.UpdateCmd(ref revIdx, tKey, sb);
                             io.UpdateDescr(ref io, tKey, Offset.ToString());
