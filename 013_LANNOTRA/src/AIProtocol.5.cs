@@ -662,7 +662,10 @@ namespace LANNOTRA
 
                                 case 0:
                                     // limit format 80000 = 8.0000 
-                                    msg = string.Format("+{0}", Utility.Float2Str(limit, 5, 0));
+                                    if (limit >= 0)
+                                        msg = string.Format("+{0}", Utility.Float2Str(limit, 5, 0));
+                                    else
+                                        msg = string.Format("-{0}", Utility.Float2Str(Math.Abs(limit), 5, 0));
                                     break;
 
                                 case 1:
@@ -717,16 +720,16 @@ namespace LANNOTRA
                             {
                                 if (HiLo == (short)Var.alarmHiLo.Low/*0*/)
                                 {
-                                    // Only the low four bits of the channel go into the command as
-                                    // a single hex digit, so channels 16 and above wrap around.
-                                    // For example, channel 17 is sent as C1.
-                                    tsCmd = string.Format("@{0:X2}LO{1}C{2:X}", io.netAddress, msg,
-                                                                                         chIndex & 0x0F);
+                                    // The channel goes into the command as one hex digit, or two
+                                    // on modules with more than 16 AI channels, as in the
+                                    // latch-clear command. For example, channel 17 is sent as C11.
+                                    tsCmd = string.Format(io.module.aiCh > 16 ? "@{0:X2}LO{1}C{2:X2}" : "@{0:X2}LO{1}C{2:X}", io.netAddress, msg,
+                                                                                         chIndex);
                                 }
                                 else
                                 {
-                                    tsCmd = string.Format("@{0:X2}HI{1}C{2:X}", io.netAddress, msg,
-                                                                                         chIndex & 0x0F);
+                                    tsCmd = string.Format(io.module.aiCh > 16 ? "@{0:X2}HI{1}C{2:X2}" : "@{0:X2}HI{1}C{2:X}", io.netAddress, msg,
+                                                                                         chIndex);
                                 }
                             }
                         }
