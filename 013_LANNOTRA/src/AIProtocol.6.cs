@@ -65,8 +65,8 @@ namespace LANNOTRA
                                 cstr = "SET_ALARM_STATUS";
                                 str = io.GetCmd(cstr, ref chkSumPos);
                                 // An empty command or a negative checksum position means the entry
-                                // is missing, which gives error 15. The unconditional assignment
-                                // after this block resets ret to 0 anyway.
+                                // is missing, which gives error 15. The assignment after this
+                                // block keeps that code.
                                 if (str == string.Empty || chkSumPos < 0)
                                 {
                                     ret = 15;
@@ -88,7 +88,7 @@ namespace LANNOTRA
                                     ret = 0;
                                 }
                             }
-                            ret = 0;
+                            if (ret != 15) ret = 0;
                         }
 
                         if (!io.isOffline)
@@ -438,10 +438,8 @@ namespace LANNOTRA
                         }
                         else
                         {
-                            byte[] recByte = new byte[1];
-                            // recByte holds a single byte, yet the loop reads n bytes from it, so
-                            // n above 1 relies on modReadCoils with more room than this buffer
-                            // provides.
+                            byte[] recByte = new byte[Math.Max((int)n, 1)];
+                            // recByte holds at least n bytes, one for each byte the loop reads.
                             ret = ModFun.modReadCoils(io, ref p, addressNO, addressNO_1, io.module.doCh, n, recByte);
                             if (ret == 0)
                             {
