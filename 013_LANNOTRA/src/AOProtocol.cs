@@ -1429,11 +1429,12 @@ namespace LANNOTRA
 
                                 cfgOutput = string.Empty;
 
+                                if (chIndex >= 0)
                                 switch (fmt)
                                 {
                                     case 0:
-                                        // aoPattern is indexed by chIndex, so chIndex -1 throws
-                                        // here.
+                                        // aoPattern is indexed by chIndex, so it is updated only
+                                        // for a non-negative chIndex.
                                         io.module.aoPattern[chIndex].fPowerOnValue = fValue;
                                         io.module.aoPattern[chIndex].hPowerOnValue = 0;
                                         cfgOutput = Var.formatString[fmt] + "," + fValue.ToString(Var.provider);
@@ -1993,6 +1994,7 @@ namespace LANNOTRA
 
                             cfgOutput = string.Empty;
 
+                            if (chIndex >= 0)
                             switch (fmt)
                             {
                                 case 0:
@@ -2111,8 +2113,8 @@ namespace LANNOTRA
 
         /// <summary>
         /// Sets a channel's range type code (tt) and slew rate (slw). Over ASCII both go in one
-        /// "$AA9" command. Over Modbus they are two separate writes, and the result of the
-        /// type-code write is overwritten by the slew-rate write.
+        /// "$AA9" command. Over Modbus they are two separate writes, and a failed type-code
+        /// write is reported even when the slew-rate write succeeds.
         /// </summary>
         public static short SetAOTypeSlew(CIO io, ref CmdDebug p, short chIndex, byte tt, byte slw)
         {
@@ -2302,6 +2304,7 @@ namespace LANNOTRA
 
 
 
+                short typeCheck = paraCheck;
                 p = new CmdDebug("");
                 p.cmdType = (sbyte)CmdDebug.DebugCmdType.DEBUG_CMD_AO_CONFIG_SET;
                 if (chIndex < 0)
@@ -2389,6 +2392,8 @@ namespace LANNOTRA
                     }
 
                 }
+                if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                    paraCheck = typeCheck;
             }
 
             return paraCheck;
