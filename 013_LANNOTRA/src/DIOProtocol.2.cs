@@ -108,8 +108,8 @@ namespace LANNOTRA
                     p.responseTime = respTime;
                     p.rec = re;
                     // A successful transport still fails with 12 unless the reply begins with '!'.
-                    // re must not be empty at this point.
-                    if (re.Substring(0, 1) == "!") return 0;
+                    // An empty reply also gives 12.
+                    if (re.StartsWith("!", StringComparison.Ordinal)) return 0;
                     else return 12;
                 }
                 else return ret;
@@ -211,12 +211,14 @@ namespace LANNOTRA
                         safeStr = halfSafe.Substring(2, halfSafe.Length - 5);
                         // The stored value is turned into a reply of the form "!AA<value>". This
                         // lets the parsing below handle offline and online answers the same way.
-                        // Up to 8 outputs, the value is padded to two hex digits followed by "00".
+                        // Up to 8 outputs, except on the two single-digit modules, the value is
+                        // padded to two hex digits followed by "00".
                         // For example, safeStr "5" with address 1 gives "!010500".
                         if (io.module.ID == "tDA1P1R1" || io.module.ID == "LC221") cmd = string.Format("{0}{1:X2}0{2}00", '!', io.netAddress, safeStr);
                         else
                         {
-                            if (io.module.doCh <= 8) cmd = string.Format("{0}{1:X2}{2:X2}00", '!', io.netAddress, Convert.ToUInt32(safeStr, 16));
+                            if (io.module.ID == "87211" || io.module.ID == "GPS721") cmd = string.Format("{0}{1:X2}{2}", '!', io.netAddress, safeStr);
+                            else if (io.module.doCh <= 8) cmd = string.Format("{0}{1:X2}{2:X2}00", '!', io.netAddress, Convert.ToUInt32(safeStr, 16));
                             else if (io.module.doCh > 8 && io.module.doCh <= 16)
                                 cmd = string.Format("{0}{1:X2}{2:X4}", '!', io.netAddress, Convert.ToUInt32(safeStr, 16));
                             else
@@ -240,7 +242,7 @@ namespace LANNOTRA
                     // The value always starts at index 3, after '!' and the two address digits.
                     // The reply must be long enough for each Substring below, or an exception is
                     // thrown.
-                    if (cmd.Substring(0, 1) == "!")
+                    if (cmd.StartsWith("!", StringComparison.Ordinal))
                     {
                         if (io.module.ID == "87211" || io.module.ID == "GPS721")
                         {
