@@ -208,7 +208,7 @@ namespace LANNOTRA
 					// A reply starting with '!' is a valid response. The two hex digits at
 					// positions 3 and 4 are the config byte. For example, "!0101..." gives Flag 1,
 					// and toBinary spreads its 8 bits into dioConfig[0..7].
-					if (cmd[0] == '!') {
+					if (cmd.Length > 0 && cmd[0] == '!') {
 						Flag = System.Convert.ToInt16(cmd.Substring(3, 2), 16);
 						
 						Protocol.toBinary((ushort) Flag, 8, io.module.dioConfig);
@@ -657,9 +657,9 @@ namespace LANNOTRA
 
 					errorCode = IOAPI.doModbusCmd(io, p, (short) sdBuf.Length, sdBuf, ref returnCode, recBuf, ref responseTime);
 					if (errorCode == 0) {
-						// This fallback reply is read without masking, unlike the address-70 path
-						// below, which keeps only bit 0.
-						DIFlag = recBuf[3];
+						// As in the address-70 path below, only bit 0 of this fallback reply is
+						// kept.
+						DIFlag = (short) ((short) recBuf[3] & 0x01);
 						p.responseTime = responseTime;
 						p.rec = Protocol.ModbusByteToStr(recBuf, returnCode);
 						errorCode = 0;
@@ -959,14 +959,14 @@ namespace LANNOTRA
 					}
 					
 					// In offline mode no command is sent, so errorCode keeps the result of storing
-					// the command. str is then empty and str[0] would throw.
+					// the command. If str is then empty, error 12 is returned.
 					if (!io.isOffline) {
 						errorCode = IOAPI.doDCONCmd(io, p, ref returnCode, p.cmd, ref str, ref responseTime);
 					}
 					if (errorCode == 0) {
 						p.responseTime = responseTime;
 						p.rec = str;
-						if (str[0] != '!') {
+						if (str.Length == 0 || str[0] != '!') {
 							errorCode = 12;
 						}
 					}
