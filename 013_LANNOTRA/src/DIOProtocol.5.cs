@@ -99,9 +99,9 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = recTemp;
-                    // An empty reply here would throw on index 0; recTemp is only non-empty after
-                    // a stored entry or a device reply.
-                    if (recTemp[0] == '!')
+                    // An empty reply is reported as 12; recTemp is only non-empty after a stored
+                    // entry or a device reply.
+                    if (recTemp.Length > 0 && recTemp[0] == '!')
                     {
                         // The four characters after the lead char and address are the duty value,
                         // parsed with the shared culture provider so the decimal separator is
@@ -255,8 +255,8 @@ namespace LANNOTRA
                     {
                         p.responseTime = responseTime;
                         p.rec = strDescr;
-                        // An empty strDescr would throw on index 0.
-                        if (strDescr[0] != '!')
+                        // An empty strDescr also gives 12.
+                        if (strDescr.Length == 0 || strDescr[0] != '!')
                         {
                             err = 12;
                         }
@@ -321,9 +321,9 @@ namespace LANNOTRA
                 cmdOffsetID = -1;
                 if (io.hasOfflineCmdList == true && io.module.remote8K == false)
                 {
-                    // This lookup uses "PWM_PERIOD" without a channel prefix, while the refresh
-                    // below writes "CH{n}_PWM_PERIOD".
-                    str2 = "PWM_PERIOD";
+                    // This lookup uses "CH{n}_PWM_PERIOD", the same key the refresh below
+                    // writes.
+                    str2 = String.Format("CH{0}_PWM_PERIOD", chIndex);
                     cmdOffset = io.GetCmd(str2, ref cmdOffsetID);
 
                     if (cmdOffset == string.Empty || cmdOffsetID < 0)
@@ -350,11 +350,11 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = recTemp;
-                    if (recTemp[0] == '!')
+                    if (recTemp.Length > 0 && recTemp[0] == '!')
                     {
-                        // Parsed with the current culture, unlike the duty parse, so a device
-                        // decimal point depends on the local settings.
-                        period = System.Convert.ToSingle(recTemp.Substring(3, 6));
+                        // Parsed with the shared culture provider, like the duty parse, so the
+                        // decimal separator is fixed.
+                        period = System.Convert.ToSingle(recTemp.Substring(3, 6), LANNOTRA.Var.provider);
 
                         if (io.hasOfflineCmdList == true && io.module.remote8K == false)
                         {
@@ -459,7 +459,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = responseTime;
                             p.rec = strDescr;
-                            if (strDescr[0] != '!')
+                            if (strDescr.Length == 0 || strDescr[0] != '!')
                             {
                                 err = 12;
                             }
@@ -579,7 +579,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = recTemp;
-                    if (recTemp[0] == '!')
+                    if (recTemp.Length > 0 && recTemp[0] == '!')
                     {
                         // The six characters after the address are a decimal frequency, not hex.
                         freq = System.Convert.ToUInt32(recTemp.Substring(3, 6));
@@ -711,7 +711,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = responseTime;
                             p.rec = strDescr;
-                            if (strDescr[0] != '!')
+                            if (strDescr.Length == 0 || strDescr[0] != '!')
                             {
                                 err = 12;
                             }
@@ -833,7 +833,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = recTemp;
-                    if (recTemp[0] == '!')
+                    if (recTemp.Length > 0 && recTemp[0] == '!')
                     {
                         // One decimal digit; any value other than 0 or 1 makes the pwmStr lookup
                         // below throw.
@@ -967,7 +967,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = responseTime;
                             p.rec = strDescr;
-                            if (strDescr[0] != '!')
+                            if (strDescr.Length == 0 || strDescr[0] != '!')
                             {
                                 err = 12;
                             }
@@ -1094,7 +1094,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = recTemp;
-                    if (recTemp[0] == '!')
+                    if (recTemp.Length > 0 && recTemp[0] == '!')
                     {
                         // The count is parsed as four hex digits, matching the "X4" write format.
                         cnt = System.Convert.ToInt32(recTemp.Substring(3, 4), 16);
