@@ -47,7 +47,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // A reply is '!', a two-character address, then four hex digits for the
                         // count. For example, "!0100FF" gives 255. Four digits limit the count to
@@ -138,7 +138,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = responseTime;
                             p.rec = rec;
-                            if (rec[0] != '!')
+                            if (rec.Length == 0 || rec[0] != '!')
                             {
                                 err = 12;
                             }
@@ -316,7 +316,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // The mode is the single digit after '!' and the address. A digit above 2
                         // would index past str below.
@@ -630,7 +630,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = responseTime;
                             p.rec = rec;
-                            if (rec[0] != '!')
+                            if (rec.Length == 0 || rec[0] != '!')
                             {
                                 err = 12;
                             }
@@ -775,7 +775,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = rec;
-                    if (rec[0] == '!')
+                    if (rec.Length > 0 && rec[0] == '!')
                     {
                         // Modules with 16 or more channels answer with two digits, start then
                         // stop. For example, "!0110" gives start 1 and stop 0.
@@ -1052,7 +1052,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = responseTime;
                             p.rec = rec;
-                            if (rec[0] != '!')
+                            if (rec.Length == 0 || rec[0] != '!')
                             {
                                 err = 12;
                             }
