@@ -65,8 +65,8 @@ namespace LANNOTRA
                     {
                         error = IOAPI.doDCONCmd(io, p, ref num, str10, ref str11, ref no_rec);
                     }
-                    // str11 must be non-empty at this point. An empty reply makes the index throw
-                    // rather than produce error 12.
+                    // With error 0, str11 must be non-empty at this point. An empty reply then
+                    // makes the index throw rather than produce error 12.
                     if ((error == 0) && (str11[0] == '!'))
                     {
                         p.responseTime = no_rec;
@@ -91,7 +91,7 @@ namespace LANNOTRA
                         }
                         error = 0;
                     }
-                    else if (str11[0] != '!')
+                    else if (error == 0)
                     {
                         error = 12;
                     }
@@ -181,14 +181,14 @@ namespace LANNOTRA
                     {
                         error = IOAPI.doDCONCmd(io, p, ref num, str10, ref pDevice, ref no_rec);
                     }
-                    // pDevice is filled by SetCmd or doDCONCmd. It must not be empty here, or the
-                    // index throws.
+                    // pDevice is filled by SetCmd or doDCONCmd. With error 0 it must not be empty
+                    // here, or the index throws.
                     if ((error == 0) && (pDevice[0] == '!'))
                     {
                         p.responseTime = no_rec;
                         p.rec = pDevice;
                     }
-                    else if (pDevice[0] != '!')
+                    else if (error == 0)
                     {
                         error = 12;
                     }
@@ -288,9 +288,8 @@ namespace LANNOTRA
                             }
                             error = 0;
                         }
-                        // A missing list entry is cleared here, so this method never returns 15.
+                        // A missing list entry leaves error at 15.
                         // With no entry and the module offline, pDevice stays empty.
-                        error = 0;
                     }
                     if (!io.isOffline)
                     {
@@ -338,7 +337,7 @@ namespace LANNOTRA
                         }
                         error = 0;
                     }
-                    else if (pDevice[0] != '!')
+                    else if (error == 0)
                     {
                         error = 12;
                     }
@@ -388,20 +387,26 @@ namespace LANNOTRA
                                 startingAddress = 1;
                                 u16Address = 0x106;
                             }
-                            // The mode coil's status code is not checked, and rsp may still hold
-                            // the enable coil's value. Coil 0 maps to Momentary (1) and coil 1 to
-                            // Latch (2).
+                            // The mode coil's status code becomes the error. Coil 0 maps to
+                            // Momentary (1) and coil 1 to Latch (2).
                             num4 = ModFun.modReadCoils(io, ref p, startingAddress, u16Address, 1, 1, rsp);
-                            // This assumes rsp[0] is 0 or 1. Any other value would step past the
-                            // end of strArray below.
-                            alarmStatus = (short) (rsp[0] + 1);
+                            error = num4;
+                            if (error == 0)
+                            {
+                                // This assumes rsp[0] is 0 or 1. Any other value would step past the
+                                // end of strArray below.
+                                alarmStatus = (short) (rsp[0] + 1);
+                            }
                         }
                         // p.cmdName is "DI_ALARM_MODE" here even when the enable coil was 0, so
                         // the description is always stored under the mode name.
-                        descr = strArray[alarmStatus];
-                        io.UpdateDescr(ref io, p.cmdName, descr);
-                        error = 0;
+                        if (error == 0)
+                        {
+                            descr = strArray[alarmStatus];
+                            io.UpdateDescr(ref io, p.cmdName, descr);
+                        }
                     }
+                    short modeError = error;
                     p = new CmdDebug("");
                     p.cmdType = -1;
                     p.cmdName = "DI_SHORT_CIRCUIT_ALARM";
@@ -412,7 +417,7 @@ namespace LANNOTRA
                         u16Address = 0x248;
                     }
                     // The short-circuit and alarm reads below run even when the mode read fails.
-                    // Only the error from the last read is returned.
+                    // An error from the enable or mode read is returned ahead of the last read's.
                     error = ModFun.modReadCoils(io, ref p, startingAddress, u16Address, 3, 1, rsp);
                     if (error == 0)
                     {
@@ -433,6 +438,10 @@ namespace LANNOTRA
                     {
                         diAlarm = rsp[0];
                         Protocol.toBinary(diAlarm, io.module.diCh, diBitArr);
+                    }
+                    if (modeError != 0)
+                    {
+                        error = modeError;
                     }
                     break;
                 }
@@ -682,7 +691,7 @@ namespace LANNOTRA
                         error = ModFun.modWriteSingleCoil(io, ref p, u16Address, true);
                     }
                     // The mode coil is written even for mode 0, and set to true then. Its status
-                    // code is discarded, so only the enable write decides the result.
+                    // code becomes the result when the enable write succeeds.
                     if (error == 0)
                     {
                         p = new CmdDebug("");
@@ -704,6 +713,7 @@ namespace LANNOTRA
                         {
                             statusCode = ModFun.modWriteSingleCoil(io, ref p, u16Address, true);
                         }
+                        error = statusCode;
                     }
                     break;
                 }
@@ -832,9 +842,9 @@ namespace LANNOTRA
                         {
                             idx = -1;
                             cmdName = string.Empty;
-                            // The list name here is "DOPWM_MODE", while SetDOPWMMode stores under
-                            // "DO_PWM_MODE". Reads only find entries saved under this exact name.
-                            cmdName = string.Format("DOPWM_MODE", new object[0]);
+                            // The list name here is "DO_PWM_MODE", the name SetDOPWMMode stores
+                            // under. Reads only find entries saved under this exact name.
+                            cmdName = string.Format("DO_PWM_MODE", new object[0]);
                             cmd = io.GetCmd(cmdName, ref idx);
                             if ((cmd == string.Empty) || (idx < 0))
                             {
@@ -872,7 +882,7 @@ namespace LANNOTRA
                                 {
                                     idx = -1;
                                     cmdName = string.Empty;
-                                    cmdName = string.Format("DOPWM_MODE", new object[0]);
+                                    cmdName = string.Format("DO_PWM_MODE", new object[0]);
                                     cmd = io.GetCmd(cmdName, ref idx);
                                     string str17 = str12.Substring(3);
                                     cmd = "24PM" + str17 + "21F";
@@ -961,9 +971,8 @@ namespace LANNOTRA
                     {
                         int num3 = -1;
                         string sTr = str10.Substring(3);
-                        // Stored as "SET_FILTER_WIDTH", while GetDIFIlterTime looks up
-                        // "FILTER_WIDTH".
-                        io.SetCmd(ref num3, string.Format("{0:X2}", Convert.ToByte(str10[0])), "SET_FILTER_WIDTH", sTr, ref pDevice);
+                        // Stored as "FILTER_WIDTH", the name GetDIFIlterTime looks up.
+                        io.SetCmd(ref num3, string.Format("{0:X2}", Convert.ToByte(str10[0])), "FILTER_WIDTH", sTr, ref pDevice);
                         if (num3 < 0)
                         {
                             error = 15;
@@ -1068,9 +1077,8 @@ namespace LANNOTRA
                             str11 = string.Format("{0}{1:X2}{2}", str6, io.netAddress, str7);
                             error = 0;
                         }
-                        // A missing list entry is cleared, so 15 is never returned. Offline with
+                        // A missing list entry leaves error at 15. Offline with
                         // no entry, str11 stays empty.
-                        error = 0;
                     }
                     if (!io.isOffline)
                     {
