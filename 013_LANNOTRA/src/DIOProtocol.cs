@@ -761,7 +761,9 @@ namespace LANNOTRA
                         // with stored value 5 gives "!010500".
                         string t1 = Convert.ToChar(Convert.ToByte(offlineCmd.Substring(offlineCmd.Length - 3, 2), 16)).ToString();
                         string t2 = offlineCmd.Substring(2, offlineCmd.Length - 5);
-                        if (io.module.doCh <= 8)
+                        if (io.module.ID == "87211" || io.module.ID == "GPS721")
+                            rec = "!" + string.Format("{0:X2}{1:X1}", io.netAddress, Convert.ToUInt32(t2, 16));
+                        else if (io.module.doCh <= 8)
                             rec = "!" + string.Format("{0:X2}{1:X2}00", io.netAddress, Convert.ToUInt32(t2,16));
                         else if (io.module.doCh > 8 && io.module.doCh <= 16)
                             rec = "!" + string.Format("{0:X2}{1:X4}", io.netAddress, Convert.ToUInt32(t2, 16));
