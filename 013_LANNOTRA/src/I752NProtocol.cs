@@ -160,9 +160,9 @@ namespace LANNOTRA
 
             if (io.module.moduleType == -1)
             {
-                // Here the checksum is formatted as two hex digits, while SetChecksum uses
-                // "{1:X}". The cache slicing above reads only one character.
-                cmdstr = string.Format("${0:X2}K{1:X2}", io.netAddress, checksum);
+                // The read command carries only the address, while SetChecksum appends the value
+                // with "{1:X}". The cache slicing above reads only one character.
+                cmdstr = string.Format("${0:X2}K", io.netAddress);
             }
             p.cmd = cmdstr;
 
