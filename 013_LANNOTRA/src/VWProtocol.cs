@@ -39,13 +39,13 @@ namespace LANNOTRA
                 // check below then decides the result.
                 if (!io.isOffline) //非Offline模式才下位机真正实际执行命令
                     IOStatus = IOAPI.doDCONCmd(io, p, ref insLen, p.cmd, ref rec, ref resTime);     //执行命令
-                // If rec is empty here, Substring throws instead of returning an error.
+                // If rec is empty here, the reply is treated as a wrong return code.
                 if (IOStatus == 0) //命令执行成功
                 {
                     p.responseTime = resTime;
                     p.rec = rec;
 
-                    if (rec.Substring(0, 1) == "!")    //返回正确响应命令
+                    if (rec.StartsWith("!"))    //返回正确响应命令
                         return (short)Var.LANNOTRA_SUCCESS;          //Successful execution
                     else
                         return (short)Error.ERR_RETURN_COMMAND; //Wrong return code
@@ -104,7 +104,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = resTime;
                     p.rec = rec;
-                    if (rec.Substring(0, 1) == "!")    //返回正确响应命令
+                    if (rec.StartsWith("!"))    //返回正确响应命令
                     {
                         // The index is the single digit after "!" and the two-digit address.
                         freqIndex = Convert.ToInt16(rec.Substring(3, 1));
@@ -172,7 +172,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = resTime;
                     p.rec = rec;
-                    if (rec.Substring(0, 1) == "!")    //返回正确响应命令
+                    if (rec.StartsWith("!"))    //返回正确响应命令
                         return (short)Var.LANNOTRA_SUCCESS;          //Successful execution
                     else
                         return (short)Error.ERR_RETURN_COMMAND; //Wrong return code
@@ -230,7 +230,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = resTime;
                     p.rec = rec;
-                    if (rec.Substring(0, 1) == "!")
+                    if (rec.StartsWith("!"))
                     {
                         // The two decimal digits at indices 3-4 are parsed in base 10, unlike the
                         // hex fields elsewhere.
