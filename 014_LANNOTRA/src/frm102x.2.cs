@@ -270,7 +270,14 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                UpdateAlarmConfig();
+                try
+                {
+                    UpdateAlarmConfig();
+                }
+                catch (System.Exception ex)
+                {
+                    EventCenter.Raise(ex.Message, "Exception at UpdateAlarmConfig");
+                }
             }
             Var.waitFlag = false;
         }
@@ -605,7 +612,7 @@ namespace LANNOTRA
             oDbg = new CmdDebug("SetBuzzerInterval");
             // Buzzer mode index 0 sends the number typed in txtBuzzerTime. Any other mode sends
             // the fixed value 251 in place of a typed time. Convert.ToInt16 throws on empty or
-            // non-numeric text, and nothing in this method catches it.
+            // non-numeric text, and btnSetAlarm_Click catches it.
             if (cboBuzzerMode.SelectedIndex == 0)
                 RetVal = AIProtocol.SetDL30xBuzzer(gIO, ref oDbg, Convert.ToInt16(txtBuzzerTime.Text));
             else
