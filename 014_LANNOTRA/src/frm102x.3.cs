@@ -461,7 +461,8 @@ namespace LANNOTRA
 		{ 
 			Var.waitFlag = true;
 			if (Var.waitReady ()) {
-				double nValue = Convert.ToDouble (txtHumidityOffset.Text);
+				double nValue;
+				if (!double.TryParse (txtHumidityOffset.Text, out nValue)) { Var.waitFlag = false; return; }
 				// rdo1th selects a step of 1; otherwise the step is 0.1. For example, 2.30 becomes
 				// 2.40.
 				if (rdo1th.Checked) nValue += 1 ;else nValue += 0.1;
@@ -494,7 +495,8 @@ namespace LANNOTRA
 		{
 			Var.waitFlag = true;
 			if (Var.waitReady ()) {
-				double nValue = Convert.ToDouble (txtHumidityOffset.Text);
+				double nValue;
+				if (!double.TryParse (txtHumidityOffset.Text, out nValue)) { Var.waitFlag = false; return; }
 				// This is the decrement counterpart of the up button. For example, 2.30 becomes
 				// 2.20 with a 0.1 step or 1.30 with a 1 step.
 				if (rdo1th.Checked) nValue -= 1 ;else nValue -= 0.1;
@@ -515,7 +517,8 @@ namespace LANNOTRA
 		{ 
 			Var.waitFlag = true;
 			if (Var.waitReady ()) {
-				double nValue = Convert.ToDouble (txtTemperatureOffset.Text);
+				double nValue;
+				if (!double.TryParse (txtTemperatureOffset.Text, out nValue)) { Var.waitFlag = false; return; }
 				// This uses the same step rule as for humidity: 1 when rdo1th is checked,
 				// otherwise 0.1.
 				if (rdo1th.Checked) nValue += 1 ;else nValue += 0.1;
@@ -546,7 +549,8 @@ namespace LANNOTRA
 		{
 			Var.waitFlag = true;
 			if (Var.waitReady ()) {
-				double nValue = Convert.ToDouble (txtTemperatureOffset.Text);
+				double nValue;
+				if (!double.TryParse (txtTemperatureOffset.Text, out nValue)) { Var.waitFlag = false; return; }
 				if (rdo1th.Checked) nValue -= 1 ;else nValue -= 0.1;
 				short Ret = 0;
 				CmdDebug cmdDebug = new CmdDebug("SetHumidityOffset");
