@@ -273,7 +273,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double hOffset = Convert.ToDouble(txtCO2Offset.Text);
+                double hOffset;
+                if (!double.TryParse(txtCO2Offset.Text, out hOffset)) { Var.waitFlag = false; return; }
                 string strTag = ((Button)sender).Tag.ToString();
 
                 if (strTag == "0")
@@ -325,7 +326,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double hOffset = Convert.ToDouble(txtCOOffset.Text);
+                double hOffset;
+                if (!double.TryParse(txtCOOffset.Text, out hOffset)) { Var.waitFlag = false; return; }
                 string strTag = ((Button)sender).Tag.ToString();
 
                 if (strTag == "0")
