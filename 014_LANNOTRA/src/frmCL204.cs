@@ -2218,7 +2218,14 @@ namespace LANNOTRA
             if (Var.waitReady() == true)
             {
                 // Set IO module
-                UpdateAlarmConfig();
+                try
+                {
+                    UpdateAlarmConfig();
+                }
+                catch (Exception exc)
+                {
+                    EventCenter.Raise(exc.Message, "Exception at SetAlarm");
+                }
             }
             Var.waitFlag = false;
         }
@@ -3015,7 +3022,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double newVal = Convert.ToDouble(txtHumidityOffset.Text);
+                double newVal = 0;
+                if (!Double.TryParse(txtHumidityOffset.Text, out newVal))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 if (rdo1th.Checked) newVal = newVal - 1;
                 else newVal = newVal - 0.1;
                 Int16 error = 0;
@@ -3034,7 +3046,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double newVal = Convert.ToDouble(txtTemperatureOffset.Text);
+                double newVal = 0;
+                if (!Double.TryParse(txtTemperatureOffset.Text, out newVal))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 if (rdo1th.Checked) newVal = newVal + 1;
                 else newVal = newVal + 0.1;
 
@@ -3066,7 +3083,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double newVal = Convert.ToDouble(txtTemperatureOffset.Text);
+                double newVal = 0;
+                if (!Double.TryParse(txtTemperatureOffset.Text, out newVal))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 if (rdo1th.Checked) newVal = newVal - 1;
                 else newVal = newVal - 0.1;
                 Int16 error = 0;
@@ -3198,7 +3220,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double newVal = Convert.ToDouble(txtTVOCOffset.Text);
+                double newVal = 0;
+                if (!Double.TryParse(txtTVOCOffset.Text, out newVal))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 String sign = ((System.Windows.Forms.Button)sender).Tag.ToString();
                 // Tag "0" is the + button and anything else is -. The step is 10 or 1 depending on
                 // the rdo10 choice. For example, 20 becomes 30 or 21.
@@ -4003,6 +4030,7 @@ namespace LANNOTRA
                 // Unsubscribed so that the event source no longer holds this form after it closes.
                 EventCenter.ProtocolChangedEvent -=OnProtocolChanged;
             }
+            else timer1.Enabled = true;
         }
 
         private void GetHCHOOffset()
@@ -4026,7 +4054,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                double newVal = Convert.ToDouble(txtHCHOOffset.Text);
+                double newVal = 0;
+                if (!Double.TryParse(txtHCHOOffset.Text, out newVal))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 String sign = ((System.Windows.Forms.Button)sender).Tag.ToString();
                 if (sign == "0")
                 {
