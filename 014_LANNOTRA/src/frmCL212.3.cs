@@ -19,7 +19,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double value = Convert.ToDouble(txtHumidityOffset.Text);
+                double value;
+                if (!double.TryParse(txtHumidityOffset.Text, out value))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 // With rdo1th checked the step is 1, otherwise 0.1; for example, 2.35 becomes 2.45
                 // in the fine step.
                 if (rdo1th.Checked)
@@ -68,7 +73,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double value = Convert.ToDouble(txtHumidityOffset.Text);
+                double value;
+                if (!double.TryParse(txtHumidityOffset.Text, out value))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 if (rdo1th.Checked)
                     value -= 1;
                 else
@@ -95,7 +105,12 @@ namespace LANNOTRA
             {
                 // The temperature offset is stepped from the text box, not from the module, so the
                 // box must be current before a click.
-                double value = Convert.ToDouble(txtTemperatureOffset.Text);
+                double value;
+                if (!double.TryParse(txtTemperatureOffset.Text, out value))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 if (rdo1th.Checked)
                     value += 1;
                 else
@@ -135,7 +150,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double value = Convert.ToDouble(txtTemperatureOffset.Text);
+                double value;
+                if (!double.TryParse(txtTemperatureOffset.Text, out value))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
                 if (rdo1th.Checked)
                     value -= 1;
                 else
@@ -296,7 +316,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double value = Convert.ToDouble(txtPMOffset.Text);
+                double value;
+                if (!double.TryParse(txtPMOffset.Text, out value))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
 
                 string str = ((Button)sender).Tag.ToString();
                 if (str == "0")
@@ -352,7 +377,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double value = Convert.ToDouble(txtCO2Offset.Text);
+                double value;
+                if (!double.TryParse(txtCO2Offset.Text, out value))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
 
                 string str = ((Button)sender).Tag.ToString();
                 if (str == "0")
@@ -406,7 +436,12 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double value = Convert.ToDouble(txtCOOffset.Text);
+                double value;
+                if (!double.TryParse(txtCOOffset.Text, out value))
+                {
+                    Var.waitFlag = false;
+                    return;
+                }
 
                 string str = ((Button)sender).Tag.ToString();
                 if (str == "0")
@@ -620,6 +655,8 @@ namespace LANNOTRA
                     {
                         foreach (string title in gIO.modGETTitleList)
                         {
+                            if (i >= gIO.tempDescList.Count)
+                                break;
                             // Modbus rows pair titles with tempDescList and cmdDescList by
                             // position i alone, so all three lists must be in the same order.
                             string display = string.Format("{0} = {1}", title, gIO.tempDescList[i]);
