@@ -841,7 +841,12 @@ namespace LANNOTRA
 			Var.waitFlag = true;
 			if (Var.waitReady())
 			{
-				double offset = Convert.ToDouble(txtTemperatureOffset.Text);
+				double offset;
+				if (!double.TryParse(txtTemperatureOffset.Text, out offset))
+				{
+					Var.waitFlag = false;
+					return;
+				}
 				// Step size comes from the radio pair: 1 when rdo1 is checked, otherwise 0.1; e.g.
 				// 2.30 becomes 2.40 with the 0.1 step.
 				if (rdo1.Checked)
@@ -880,7 +885,12 @@ namespace LANNOTRA
 			Var.waitFlag = true;
 			if (Var.waitReady())
 			{
-				double offset = Convert.ToDouble(txtTemperatureOffset.Text);
+				double offset;
+				if (!double.TryParse(txtTemperatureOffset.Text, out offset))
+				{
+					Var.waitFlag = false;
+					return;
+				}
 				if (rdo1.Checked)
 					offset = offset - 1;
 				else
@@ -1594,6 +1604,7 @@ namespace LANNOTRA
 				canShutdown = true;
 				EventCenter.ProtocolChangedEvent -= new EventCenter.ProtocolChangedHandler(OnProtocolChanged);
 			}
+			else timer1.Enabled = true;
 		}
 
 
@@ -1646,7 +1657,12 @@ namespace LANNOTRA
 			Var.waitFlag = true;
 			if (Var.waitReady())
 			{
-				double offset = Convert.ToDouble(txtHumidityOffset.Text);
+				double offset;
+				if (!double.TryParse(txtHumidityOffset.Text, out offset))
+				{
+					Var.waitFlag = false;
+					return;
+				}
 				if (rdo1.Checked)
 					offset = offset + 1;
 				else
@@ -1684,7 +1700,12 @@ namespace LANNOTRA
 			Var.waitFlag = true;
 			if (Var.waitReady())
 			{
-				double offset = Convert.ToDouble(txtHumidityOffset.Text);
+				double offset;
+				if (!double.TryParse(txtHumidityOffset.Text, out offset))
+				{
+					Var.waitFlag = false;
+					return;
+				}
 				if (rdo1.Checked)
 					offset = offset - 1;
 				else
