@@ -17,8 +17,8 @@ namespace LANNOTRA
             short st = 0;
 
             // Mode index 0 disables the alarm, so entry 0 is never sent; index 1 sends "M" and
-            // index 2 sends "L". A combo index of 3 or more, or -1 with nothing selected, throws
-            // IndexOutOfRangeException at C[st].
+            // index 2 sends "L". With nothing selected (-1) the channel's mode is left as the
+            // module has it. A combo index of 3 or more throws IndexOutOfRangeException at C[st].
             string[] C =  { "D", "M", "L" };
             short r = -1;
             // Position k in this array is bit k of the buzzer mask sent at the end, so the order
@@ -58,7 +58,7 @@ namespace LANNOTRA
                 // actual state.
                 r = AIProtocol.DisableAI_ChAlarm(gIO, ref Cmd, ChCO2);
             }
-            else
+            else if (st > 0)
             {
                 Cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 r = AIProtocol.EnableAI_ChAlarmMode(gIO, ref Cmd, ChCO2, C[st]);
@@ -76,7 +76,7 @@ namespace LANNOTRA
                 Cmd = new CmdDebug("DisableAI_ChAlarm");
                 r = AIProtocol.DisableAI_ChAlarm(gIO, ref Cmd, ChCO);
             }
-            else
+            else if (st > 0)
             {
                 Cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 r = AIProtocol.EnableAI_ChAlarmMode(gIO, ref Cmd, ChCO, C[st]);
@@ -94,7 +94,7 @@ namespace LANNOTRA
                 Cmd = new CmdDebug("DisableAI_ChAlarm");
                 r = AIProtocol.DisableAI_ChAlarm(gIO, ref Cmd, ChTVOC);
             }
-            else
+            else if (st > 0)
             {
                 Cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 r = AIProtocol.EnableAI_ChAlarmMode(gIO, ref Cmd, ChTVOC, C[st]);
@@ -111,7 +111,7 @@ namespace LANNOTRA
                 Cmd = new CmdDebug("DisableAI_ChAlarm");
                 r = AIProtocol.DisableAI_ChAlarm(gIO, ref Cmd, ChHumid);
             }
-            else
+            else if (st > 0)
             {
                 Cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 r = AIProtocol.EnableAI_ChAlarmMode(gIO, ref Cmd, ChHumid, C[st]);
@@ -133,7 +133,7 @@ namespace LANNOTRA
                 Cmd = new CmdDebug("DisableAI_ChAlarm");
                 r = AIProtocol.DisableAI_ChAlarm(gIO, ref Cmd, ChTempC);
             }
-            else
+            else if (st > 0)
             {
                 Cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 r = AIProtocol.EnableAI_ChAlarmMode(gIO, ref Cmd, ChTempC, C[st]);
@@ -151,7 +151,7 @@ namespace LANNOTRA
                 Cmd = new CmdDebug("DisableAI_ChAlarm");
                 r = AIProtocol.DisableAI_ChAlarm(gIO, ref Cmd, ChTempF);
             }
-            else
+            else if (st > 0)
             {
                 Cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 r = AIProtocol.EnableAI_ChAlarmMode(gIO, ref Cmd, ChTempF, C[st]);
@@ -169,7 +169,7 @@ namespace LANNOTRA
                 Cmd = new CmdDebug("DisableAI_ChAlarm");
                 r = AIProtocol.DisableAI_ChAlarm(gIO, ref Cmd, ChDewC);
             }
-            else
+            else if (st > 0)
             {
                 Cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 r = AIProtocol.EnableAI_ChAlarmMode(gIO, ref Cmd, ChDewC, C[st]);
@@ -187,7 +187,7 @@ namespace LANNOTRA
                 Cmd = new CmdDebug("DisableAI_ChAlarm");
                 r = AIProtocol.DisableAI_ChAlarm(gIO, ref Cmd, ChDewF);
             }
-            else
+            else if (st > 0)
             {
                 Cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 r = AIProtocol.EnableAI_ChAlarmMode(gIO, ref Cmd, ChDewF, C[st]);
@@ -205,7 +205,7 @@ namespace LANNOTRA
                 Cmd = new CmdDebug("DisableAI_ChAlarm");
                 r = AIProtocol.DisableAI_ChAlarm(gIO, ref Cmd, ChPM25);
             }
-            else
+            else if (st > 0)
             {
                 Cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 r = AIProtocol.EnableAI_ChAlarmMode(gIO, ref Cmd, ChPM25, C[st]);
@@ -220,7 +220,7 @@ namespace LANNOTRA
                 Cmd = new CmdDebug("DisableAI_ChAlarm");
                 r = AIProtocol.DisableAI_ChAlarm(gIO, ref Cmd, ChPM1);
             }
-            else
+            else if (st > 0)
             {
                 Cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 r = AIProtocol.EnableAI_ChAlarmMode(gIO, ref Cmd, ChPM1, C[st]);
@@ -235,7 +235,7 @@ namespace LANNOTRA
                 Cmd = new CmdDebug("DisableAI_ChAlarm");
                 r = AIProtocol.DisableAI_ChAlarm(gIO, ref Cmd, ChPM10);
             }
-            else
+            else if (st > 0)
             {
                 Cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 r = AIProtocol.EnableAI_ChAlarmMode(gIO, ref Cmd, ChPM10, C[st]);
@@ -250,7 +250,7 @@ namespace LANNOTRA
                 Cmd = new CmdDebug("DisableAI_ChAlarm");
                 r = AIProtocol.DisableAI_ChAlarm(gIO, ref Cmd, ChPCnt0);
             }
-            else
+            else if (st > 0)
             {
                 Cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 r = AIProtocol.EnableAI_ChAlarmMode(gIO, ref Cmd, ChPCnt0, C[st]);
@@ -265,7 +265,7 @@ namespace LANNOTRA
                 Cmd = new CmdDebug("DisableAI_ChAlarm");
                 r = AIProtocol.DisableAI_ChAlarm(gIO, ref Cmd, ChPCnt1);
             }
-            else
+            else if (st > 0)
             {
                 Cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 r = AIProtocol.EnableAI_ChAlarmMode(gIO, ref Cmd, ChPCnt1, C[st]);
@@ -280,7 +280,7 @@ namespace LANNOTRA
                 Cmd = new CmdDebug("DisableAI_ChAlarm");
                 r = AIProtocol.DisableAI_ChAlarm(gIO, ref Cmd, ChPCnt2);
             }
-            else
+            else if (st > 0)
             {
                 Cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 r = AIProtocol.EnableAI_ChAlarmMode(gIO, ref Cmd, ChPCnt2, C[st]);
@@ -295,7 +295,7 @@ namespace LANNOTRA
                 Cmd = new CmdDebug("DisableAI_ChAlarm");
                 r = AIProtocol.DisableAI_ChAlarm(gIO, ref Cmd, ChPCnt3);
             }
-            else
+            else if (st > 0)
             {
                 Cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 r = AIProtocol.EnableAI_ChAlarmMode(gIO, ref Cmd, ChPCnt3, C[st]);
@@ -310,7 +310,7 @@ namespace LANNOTRA
                 Cmd = new CmdDebug("DisableAI_ChAlarm");
                 r = AIProtocol.DisableAI_ChAlarm(gIO, ref Cmd, ChPCnt4);
             }
-            else
+            else if (st > 0)
             {
                 Cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 r = AIProtocol.EnableAI_ChAlarmMode(gIO, ref Cmd, ChPCnt4, C[st]);
@@ -325,7 +325,7 @@ namespace LANNOTRA
                 Cmd = new CmdDebug("DisableAI_ChAlarm");
                 r = AIProtocol.DisableAI_ChAlarm(gIO, ref Cmd, ChPCnt5);
             }
-            else
+            else if (st > 0)
             {
                 Cmd = new CmdDebug("EnableAI_ChAlarmMode");
                 r = AIProtocol.EnableAI_ChAlarmMode(gIO, ref Cmd, ChPCnt5, C[st]);
@@ -351,11 +351,14 @@ namespace LANNOTRA
             r = AIProtocol.SetDLBuzzerEnStatus(gIO, ref Cmd, iBuzzerEn);
 
             Cmd = new CmdDebug("SetBuzzerInterval");
-            // Convert.ToInt16 throws FormatException on empty or non-numeric text and
-            // OverflowException outside -32768..32767; this happens after the alarm settings and
-            // mask are already sent.
+            // Empty, non-numeric or out-of-range (-32768..32767) text leaves the buzzer interval
+            // unsent; the alarm settings and mask are already sent at this point.
             if (this.cboBuzzerMode.SelectedIndex== 0)
-                r = AIProtocol.SetDL30xBuzzer(gIO, ref Cmd, Convert.ToInt16(txtBuzzerTime.Text));
+            {
+                short iBuzzerTime;
+                if (short.TryParse(txtBuzzerTime.Text, out iBuzzerTime))
+                    r = AIProtocol.SetDL30xBuzzer(gIO, ref Cmd, iBuzzerTime);
+            }
             else// 0xfb
                 r = AIProtocol.SetDL30xBuzzer(gIO, ref Cmd,251);
             // Runs after all writes so the form shows the values the device reports rather than
