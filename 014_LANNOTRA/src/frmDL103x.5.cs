@@ -640,8 +640,8 @@ namespace LANNOTRA
 
             cmddebug = new CmdDebug("GetPower_Safe_AI");
             retStatus = AIProtocol.GetPower_Safe_AI(gIO, ref cmddebug, ref powerValue, ref safeValue);
-            // These fields are overwritten even when the read fails. In that case they receive the
-            // zero initial values.
+            if (retStatus != 0) return retStatus;
+            // These fields are overwritten only when the read succeeds.
             this.powerONValue = powerValue;
             this.safeValue = safeValue;
             // The bit arrays are unpacked using gIO.module.doCh, while the loop below uses DOCh.
