@@ -91,6 +91,8 @@ namespace LANNOTRA
             // the offset, read it back, then lower the flag. The read happens while the flag is
             // still held, so no other command can slip in between the write and the read.
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 double offset = Convert.ToDouble(txtTVOCOffset.Text);
@@ -122,7 +124,8 @@ namespace LANNOTRA
                     GetTVOCOffset();
                 }
             }
-            Var.waitFlag = false;
+            }
+            finally { Var.waitFlag = false; }
         }
         #endregion
 
@@ -146,6 +149,8 @@ namespace LANNOTRA
         private void SetHCHOOffset(object sender, EventArgs e)
         {
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 double offset = Convert.ToDouble(txtHCHOOffset.Text);
@@ -170,7 +175,8 @@ namespace LANNOTRA
                     GetHCHOOffset();
                 }
             }
-            Var.waitFlag = false;
+            }
+            finally { Var.waitFlag = false; }
         }
         #endregion
 
@@ -286,6 +292,8 @@ namespace LANNOTRA
         private void SetCO2Offset(object sender, EventArgs e)
         {
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 // The step rules are the same as for TVOC: Tag "0" goes up, anything else goes
@@ -312,7 +320,8 @@ namespace LANNOTRA
                     GetCO2Offset();
                 }
             }
-            Var.waitFlag = false;
+            }
+            finally { Var.waitFlag = false; }
         }
         private void GetCO2Offset()
         {
@@ -335,6 +344,8 @@ namespace LANNOTRA
         private void SetCOOffset(object sender, EventArgs e)
         {
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 // The step rules are the same as for TVOC and CO2.
@@ -360,7 +371,8 @@ namespace LANNOTRA
                     GetCOOffset();
                 }
             }
-            Var.waitFlag = false;
+            }
+            finally { Var.waitFlag = false; }
         }
         private void GetCOOffset()
         {
@@ -383,6 +395,8 @@ namespace LANNOTRA
         private void btnHumidityUp_Click(object sender, EventArgs e)
         {
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 // Humidity uses finer steps than the gases: 1 when rdo1th is checked, 0.1 when
@@ -401,7 +415,8 @@ namespace LANNOTRA
                     GetHumidityOffset();
                 }
             }
-            Var.waitFlag = false;
+            }
+            finally { Var.waitFlag = false; }
 
         }
         private void GetHumidityOffset()
@@ -421,6 +436,8 @@ namespace LANNOTRA
         private void btnHumidityDown_Click(object sender, EventArgs e)
         {
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 double offset = Convert.ToDouble(txtHumidityOffset.Text);
@@ -438,7 +455,8 @@ namespace LANNOTRA
                     GetHumidityOffset();
                 }
             }
-            Var.waitFlag = false;
+            }
+            finally { Var.waitFlag = false; }
         }
         #endregion
 
@@ -449,6 +467,8 @@ namespace LANNOTRA
         private void btnTemperatureUp_Click(object sender, EventArgs e)
         {
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 double offset = Convert.ToDouble(txtTemperatureOffset.Text);
@@ -467,7 +487,8 @@ namespace LANNOTRA
                     GetTemperatureOffset();
                 }
             }
-            Var.waitFlag = false;
+            }
+            finally { Var.waitFlag = false; }
         }
         private void GetTemperatureOffset()
         {
@@ -484,6 +505,8 @@ namespace LANNOTRA
         private void btnTemperatureDown_Click(object sender, EventArgs e)
         {
             Var.waitFlag = true;
+            try
+            {
             if (Var.waitReady())
             {
                 double offset = Convert.ToDouble(txtTemperatureOffset.Text);
@@ -500,7 +523,8 @@ namespace LANNOTRA
                     GetTemperatureOffset();
                 }
             }
-            Var.waitFlag = false;
+            }
+            finally { Var.waitFlag = false; }
         }
         #endregion 
     }
