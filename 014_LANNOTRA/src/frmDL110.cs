@@ -340,8 +340,8 @@ namespace LANNOTRA
             }
             else
             {
-				// wdt exists only for non-DL120 modules. RunMonitor and UIRefresh call it without
-				// a null check.
+				// wdt exists only for non-DL120 modules. RunMonitor calls it only when the module has
+				// DO channels, which the DL120 models lack; UIRefresh checks for null.
 				wdt = new WDTCtrl(gIO, OfflineFlag);
 				i = 0;
                 foreach (TabPage tb in tabAI.TabPages)
@@ -922,7 +922,7 @@ namespace LANNOTRA
             this.GetTemperatureOffset();
             this.GetHumidityOffset();
             GetPowerOnSafeConfig();
-			wdt.GetWDTConfig();
+			if (wdt != null) wdt.GetWDTConfig();
             this.GetAlarmConfig();
             this.UpdateSummarize();
 		}
@@ -1283,6 +1283,7 @@ namespace LANNOTRA
 				this.canShutdown = true;
                 EventCenter.ProtocolChangedEvent -= OnProtocolChanged;
             }            
+            else timer1.Enabled = true;
         }
 
         private void btnHumidityUp_Click(object sender, EventArgs e)
@@ -1291,8 +1292,9 @@ namespace LANNOTRA
             if (Var.waitReady())
             {
                 // The offset is computed from the displayed text, so a failed earlier read leaves
-                // an old or empty base. Text that cannot be parsed throws.
-                double offset = Convert.ToDouble(txtHumidityOffset.Text);
+                // an old or empty base. Text that cannot be parsed writes nothing.
+                double offset;
+                if (!double.TryParse(txtHumidityOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 // rdo1 picks a step of 1. Otherwise the step is 0.1. For example, 2.30 becomes
                 // 2.40.
                 if (rdo1.Checked)
@@ -1329,7 +1331,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtHumidityOffset.Text);
+                double offset;
+                if (!double.TryParse(txtHumidityOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked)
                     offset -= 1;
                 else
@@ -1351,7 +1354,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtTemperatureOffset.Text);
+                double offset;
+                if (!double.TryParse(txtTemperatureOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked)
                     offset += 1;
                 else
@@ -1384,7 +1388,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtTemperatureOffset.Text);
+                double offset;
+                if (!double.TryParse(txtTemperatureOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked)
                     offset -= 1;
                 else
@@ -1406,7 +1411,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtLuxOffset.Text);
+                double offset;
+                if (!double.TryParse(txtLuxOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 // The step is 1 or 10. For example, 50 becomes 60 with the 10-step option.
                 if (rdoLux1.Checked)
                     offset += 1;
@@ -1442,7 +1448,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtLuxOffset.Text);
+                double offset;
+                if (!double.TryParse(txtLuxOffset.Text, out offset)) { Var.waitFlag = false; return; }
                 if (rdoLux1.Checked)
                     offset -= 1;
                 else
@@ -1574,9 +1581,9 @@ namespace LANNOTRA
             sa = 0;
             cDebug = new CmdDebug("GetPower_Safe_AI");
             ret = AIProtocol.GetPower_Safe_AI(gIO, ref cDebug, ref po, ref sa);
+            if (ret != 0) return ret;
 
-            // These are overwritten even when the read fails. In that case po and sa stay 0 and
-            // every bit shows as cleared.
+            // These are overwritten only when the read succeeds.
             powerONValue = po;
             safeValue = sa;
             Protocol.toBinary(po, gIO.module.doCh, powerOnBit);
@@ -1864,7 +1871,10 @@ namespace LANNOTRA
                 // The combo index selects the mode letter. 0 disables the alarm, 1 maps to "M" and
                 // 2 to "L", matching the Disable/Momentary/Latched item order.
                 AlarmMode = (short)_cboHA[i].SelectedIndex;
-                if (AlarmMode == 0) {
+                if (AlarmMode < 0) {
+                    // No mode is selected, so the channel's mode is left as the module has it.
+                }
+                else if (AlarmMode == 0) {
                     cDebug = new CmdDebug("DisableAI_ChAlarm_" + i.ToString());
                     ret = AIProtocol.DisableAI_ChAlarm(gIO, ref cDebug, i);
                 }
@@ -1876,8 +1886,8 @@ namespace LANNOTRA
                 // Modbus carries limits as hundredths. For example, 25.5 entered is sent as 2550,
                 // while DCON sends the value as typed.
                 if (gIO.useProtocol > 0) {
-                    fh = Utility.Str2Float(_txtHH[i].Text) * 100;
-                    fl = Utility.Str2Float(_txtHL[i].Text) * 100;
+                    fh = (float)Math.Round(Utility.Str2Float(_txtHH[i].Text) * 100);
+                    fl = (float)Math.Round(Utility.Str2Float(_txtHL[i].Text) * 100);
                 }
                 else {
                     fh = Utility.Str2Float(_txtHH[i].Text);
@@ -1904,8 +1914,11 @@ namespace LANNOTRA
             cDebug = new CmdDebug("SetBuzzerInterval");
             // Index 0 sends the typed seconds, labelled 0 to 250. Any other choice sends 251,
             // which GetAlarmConfig reads back as "Continuously" because it is above 250.
-            if (cboBuzzer.SelectedIndex == 0)
-                ret = AIProtocol.SetDL30xBuzzer(gIO, ref cDebug, Convert.ToInt16(txtBuzzer.Text));
+            short buzzerTime = 0;
+            if (cboBuzzer.SelectedIndex == 0) {
+                if (short.TryParse(txtBuzzer.Text, out buzzerTime))
+                    ret = AIProtocol.SetDL30xBuzzer(gIO, ref cDebug, buzzerTime);
+            }
             else
                 ret = AIProtocol.SetDL30xBuzzer(gIO, ref cDebug, 251);
 
