@@ -175,4 +175,31 @@ public class ProtocolTests : IClassFixture<StandIn>
         Assert.Equal(0, CFProtocol.GetOutputAlarmState_CF(counter, ref p, 0, ref status, outputs));
         Assert.Equal(new byte[] { 0, 1 }, outputs);
     }
+
+    [Fact]
+    public void Offline_PwmPeriod_SetReadsBack()
+    {
+        CIO pwm = StandIn.Module("608832", 0x30, 0);
+        pwm.isOffline = true;
+        pwm.CheckProtocolSupport(ref pwm, false);
+        CmdDebug p = new CmdDebug("");
+        float period = 0;
+        Assert.Equal(0, DIOProtocol.SetPWMPeriod(pwm, ref p, 1, 12.5f));
+        Assert.Equal(0, DIOProtocol.GetPWMPeriod(pwm, ref p, 1, ref period));
+        Assert.Equal(12.5f, period);
+    }
+
+    [Fact]
+    public void Offline_SingleDigitSafeValue_SetReadsBack()
+    {
+        CIO io = StandIn.Module("87211", 0x30, 0);
+        io.module.doCh = 2;
+        io.isOffline = true;
+        io.CheckProtocolSupport(ref io, false);
+        CmdDebug p = new CmdDebug("");
+        uint safe = 0;
+        Assert.Equal(0, DIOProtocol.SetSafeValue(io, ref p, 2));
+        Assert.Equal(0, DIOProtocol.GetDOSafeValue(io, ref p, ref safe, new byte[2]));
+        Assert.Equal(2u, safe);
+    }
 }
