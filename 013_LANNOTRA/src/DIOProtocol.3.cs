@@ -383,7 +383,7 @@ namespace LANNOTRA
         {
           p.responseTime = (short) error;
           p.rec = str2;
-          if (str2[0] != '!')
+          if (str2.Length == 0 || str2[0] != '!')
             return 12;
         }
         return num;
@@ -509,7 +509,7 @@ namespace LANNOTRA
         {
           p.responseTime = (short) error;
           p.rec = str2;
-          if (str2[0] == '!')
+          if (str2.Length > 0 && str2[0] == '!')
           {
             // The enable flag is the single decimal digit right after "!AA".
             wdtEnable = Convert.ToInt16(str2.Substring(3, 1));
@@ -915,7 +915,7 @@ namespace LANNOTRA
       {
         p.responseTime = (short) error;
         p.rec = str2;
-        if (str2[0] != '!')
+        if (str2.Length == 0 || str2[0] != '!')
           num1 = (short) 12;
       }
       return num1;
