@@ -213,7 +213,7 @@ namespace LANNOTRA
                     if (res == 0) {
 						p.responseTime = responseTime;
 						p.rec = recStr;
-						if (recStr.Substring(0, 1) == "!") {
+						if (recStr.StartsWith("!", StringComparison.Ordinal)) {
 							return 0;
 						} else {
 							return 12;
@@ -299,7 +299,7 @@ namespace LANNOTRA
 					if (res == 0) {
 						p.responseTime = responseTime;
 						p.rec = tmpRecStr;
-						if (tmpRecStr.Substring(0, 1) == "!") {
+						if (tmpRecStr.StartsWith("!", StringComparison.Ordinal)) {
 							// A successful read is written back into the offline list in the
 							// stored form, so the list follows the module.
 							if (io.hasOfflineCmdList && !io.module.remote8K) {
@@ -391,7 +391,7 @@ namespace LANNOTRA
                     if (res == 0) {
 						p.responseTime = responseTime;
 						p.rec = recStr;
-						if (recStr.Substring(0, 1) == "!") {
+						if (recStr.StartsWith("!", StringComparison.Ordinal)) {
 							return 0;
 						} else {
 							return 12;
@@ -471,7 +471,7 @@ namespace LANNOTRA
 					if (res == 0) {
 						p.responseTime = responseTime;
 						p.rec = tmpRecStr;
-						if (tmpRecStr.Substring(0, 1) == "!") {
+						if (tmpRecStr.StartsWith("!", StringComparison.Ordinal)) {
 							if (io.hasOfflineCmdList && !io.module.remote8K) {
 								cmdIndex = -1;
 								cmdName = "PWM_SAFE_STATUS";
@@ -564,7 +564,7 @@ namespace LANNOTRA
 					if (res == 0) {
 						p.responseTime = responseTime;
 						p.rec = recStr;
-						if (recStr[0] != '!') {
+						if (recStr.Length == 0 || recStr[0] != '!') {
 							res = 12;
 						}
 					}
@@ -643,7 +643,7 @@ namespace LANNOTRA
 					if (res == 0) {
 						p.responseTime = responseTime;
 						p.rec = tmpRecStr;
-						if (tmpRecStr[0] == '!') {
+						if (tmpRecStr.Length > 0 && tmpRecStr[0] == '!') {
 							ushort byteValue = Convert.ToUInt16(tmpRecStr.Substring(3, 2), 16);
                             // The reply byte is spread over all 8 dioConfig entries, refreshing
                             // the cache. Only bits 1 and 2 are returned.
@@ -826,7 +826,7 @@ namespace LANNOTRA
                     if (res == 0) {
                         p.responseTime = responseTime;
                         p.rec = recStr;
-                        if (recStr[0] != '!') {
+                        if (recStr.Length == 0 || recStr[0] != '!') {
                             res = 12;
                         }
                     }
@@ -914,7 +914,7 @@ namespace LANNOTRA
 						res = IOAPI.doDCONCmd(io, p, ref cmdMode, cmdStr, ref recsStr, ref responseTime);
 					}
 
-					if (res == 0 && recsStr[0] == '!') {
+					if (res == 0 && recsStr.Length > 0 && recsStr[0] == '!') {
 						p.responseTime = responseTime;
 						p.rec = recsStr;
 						enableFlag = Convert.ToInt16(recsStr.Substring(3), 16);
@@ -1065,7 +1065,7 @@ namespace LANNOTRA
                     {
                         p.responseTime = responseTime;
                         p.rec = recStr;
-                        if (recStr[0] != '!')
+                        if (recStr.Length == 0 || recStr[0] != '!')
                         {
                             res = 12;
                         }
