@@ -70,7 +70,7 @@ namespace LANNOTRA
                     }
 
                     // 檢查命令並讀取資料, 資料格式: # AA K(值1) K(值2)
-                    if (err == 0 && rec[0] == '!')
+                    if (err == 0 && rec.Length > 0 && rec[0] == '!')
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
@@ -191,7 +191,7 @@ namespace LANNOTRA
                     }
 
                     // 檢查命令並讀取資料, 資料格式: # AA K(值1) K(值2)
-                    if (err == 0 && rec[0] == '!')
+                    if (err == 0 && rec.Length > 0 && rec[0] == '!')
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
@@ -280,7 +280,7 @@ namespace LANNOTRA
                     }
 
                     // 檢查命令並讀取資料, 資料格式: # AA K(值1) K(值2)
-                    if (err == 0 && rec[0] == '!')
+                    if (err == 0 && rec.Length > 0 && rec[0] == '!')
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
@@ -384,7 +384,7 @@ namespace LANNOTRA
                     }
 
                     // 檢查命令並讀取資料, 資料格式: # AA K(值1) K(值2)
-                    if (err == 0 && rec[0] == '!')
+                    if (err == 0 && rec.Length > 0 && rec[0] == '!')
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
@@ -469,7 +469,7 @@ namespace LANNOTRA
                     }
 
                     // 檢查命令並讀取資料, 資料格式: # AA K(值1) K(值2)
-                    if (err == 0 && rec[0] == '!')
+                    if (err == 0 && rec.Length > 0 && rec[0] == '!')
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
@@ -575,7 +575,7 @@ namespace LANNOTRA
                     }
 
                     // 檢查命令並讀取資料, 資料格式: # AA K(值1) K(值2)
-                    if (err == 0 && rec[0] == '!')
+                    if (err == 0 && rec.Length > 0 && rec[0] == '!')
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
@@ -675,7 +675,7 @@ namespace LANNOTRA
                     }
 
                     // 檢查命令並讀取資料, 資料格式: # AA K(值1) K(值2)
-                    if (err == 0 && rec[0] == '!')
+                    if (err == 0 && rec.Length > 0 && rec[0] == '!')
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
@@ -829,7 +829,7 @@ namespace LANNOTRA
                     }
 
                     // 檢查命令並讀取資料, 資料格式: # AA K(值1) K(值2)
-                    if (err == 0 && rec[0] == '!')
+                    if (err == 0 && rec.Length > 0 && rec[0] == '!')
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
@@ -915,7 +915,7 @@ namespace LANNOTRA
                     }
 
                     // 檢查命令並讀取資料, 資料格式: # AA K(值1) K(值2)
-                    if (err == 0 && rec[0] == '!')
+                    if (err == 0 && rec.Length > 0 && rec[0] == '!')
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
@@ -1200,7 +1200,7 @@ namespace LANNOTRA
                     err = IOAPI.doDCONCmd(io, p, ref tryTimes, cmd, ref rec,
                                                   ref responseTime);
 
-                    if (err == 0 && rec[0] == '!')
+                    if (err == 0 && rec.Length > 0 && rec[0] == '!')
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
@@ -1317,7 +1317,7 @@ namespace LANNOTRA
                     }
 
                     // 檢查命令並讀取資料, 資料格式: # AA K(值1) K(值2)
-                    if (err == 0 && rec[0] == '!')
+                    if (err == 0 && rec.Length > 0 && rec[0] == '!')
                     {
                         p.responseTime = responseTime;
                         p.rec = rec;
