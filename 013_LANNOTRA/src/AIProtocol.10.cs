@@ -922,10 +922,10 @@ namespace LANNOTRA
                     else addr = 449;
 
                     num = 6;
-                    // The value is truncated toward zero rather than rounded, so 1.239 becomes
-                    // 123. It only fits in Int16 for offsets between about -327.68 and 327.67, and
-                    // larger values wrap when cast.
-                    m_error = ModFun.modWriteInt(io, ref p, addr, (Int16)(offset * 100));
+                    // The value is rounded to hundredths, so 1.239 becomes 124. It only fits in
+                    // Int16 for offsets between about -327.68 and 327.67, and larger values wrap
+                    // when cast.
+                    m_error = ModFun.modWriteInt(io, ref p, addr, (Int16)Math.Round(offset * 100, MidpointRounding.AwayFromZero));
                     if (m_error == 0)
                     {
                         m_error = (Int16)0;
@@ -1137,9 +1137,9 @@ namespace LANNOTRA
                     else if (io.module.ID.IndexOf("DL110") >= 0 || io.module.ID.IndexOf("iSN201") >= 0) addr = 449;
                     else addr = 450;
 
-                    // The value is truncated to hundredths, and the same Int16 range limit applies
+                    // The value is rounded to hundredths, and the same Int16 range limit applies
                     // as for humidity.
-                    m_error = ModFun.modWriteInt(io, ref p, addr, (Int16)(offset * 100));
+                    m_error = ModFun.modWriteInt(io, ref p, addr, (Int16)Math.Round(offset * 100, MidpointRounding.AwayFromZero));
                     if (m_error == 0)
                     {
                         m_error = (Int16)0;
