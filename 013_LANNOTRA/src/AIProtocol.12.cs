@@ -229,10 +229,10 @@ namespace LANNOTRA
                     // A register of its own that the module's Modbus table gives the TVOC offset
                     // takes the place of 449, the humidity offset's on most models.
                     ModbusTool.GetModbusCmd(io, ref p, -1, 1, ref RegType, ref RegAddr);
-                    // The offset is scaled by 100 and truncated toward zero before the cast; for
-                    // example -1.257 is sent as -125. Values outside about ±327.67 do not fit in a
-                    // short.
-                    Err = ModFun.modWriteInt(io, ref p, RegAddr, (short)(offset * 100));
+                    // The offset is scaled by 100 and rounded to the nearest whole number before
+                    // the cast; for example -1.257 is sent as -126. Values outside about ±327.67 do
+                    // not fit in a short.
+                    Err = ModFun.modWriteInt(io, ref p, RegAddr, (short)Math.Round(offset * 100, MidpointRounding.AwayFromZero));
                     if (Err == Var.LANNOTRA_SUCCESS)
                     {
                         Err = Var.LANNOTRA_SUCCESS;
