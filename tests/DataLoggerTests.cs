@@ -52,6 +52,17 @@ public class DataLoggerTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void Offline_AlarmStatusWithoutItsEntry_GivesError15()
+    {
+        CIO io = new CIO("CL212", 1, 1);
+        io.CheckProtocolSupport(ref io, false);
+        io.isOffline = true;
+        CmdDebug p = new CmdDebug("");
+        short mode = 0, doVal = 0, diVal = 0;
+        Assert.Equal(15, AIProtocol.GetSimpleAI_AlarmStatus_DIO(io, ref p, ref mode, ref doVal, ref diVal));
+    }
+
+    [Fact]
     public void Offline_AlarmOutputsReadAllOff()
     {
         CIO io = new CIO("DL1038", 1, 1);
@@ -74,6 +85,21 @@ public class DataLoggerTests : IClassFixture<StandIn>
         Assert.Equal(0, AIProtocol.SetPM25Offset(rtu, ref p, type, 12));
         Assert.Equal(0, AIProtocol.GetPM25Offset(dcon, ref p, type, ref pm));
         Assert.Equal(12.0, pm);
+    }
+
+    [Fact]
+    public void HundredthsOffsetsWrittenOverModbus_ReadBackOverDcon()
+    {
+        CIO rtu = StandIn.ModbusModule("DL1038", 0x2A), dcon = StandIn.Module("DL1038", 0x2A, 0);
+        CmdDebug p = new CmdDebug("");
+        double humidity = 0, temperature = 0;
+        Assert.Equal(0, AIProtocol.SetDL30xHumidityOffset(rtu, ref p, 1.13));
+        Assert.Equal(0, AIProtocol.SetDL30xTemperatureOffset(rtu, ref p, -0.29));
+        Assert.Equal(0, AIProtocol.GetDL30xHumidityOffset(dcon, ref p, ref humidity));
+        Assert.Equal(0, AIProtocol.GetDL30xTemperatureOffset(dcon, ref p, ref temperature));
+        Assert.Equal(0, AIProtocol.SetDL30xHumidityOffset(rtu, ref p, 0));
+        Assert.Equal(0, AIProtocol.SetDL30xTemperatureOffset(rtu, ref p, 0));
+        Assert.Equal(new[] { 1.13, -0.29 }, new[] { humidity, temperature });
     }
 
     [Fact]
