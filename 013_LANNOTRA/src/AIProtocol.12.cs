@@ -754,9 +754,9 @@ namespace LANNOTRA
                                 if (chIndex == PubConst.MODULE_CHANNEL_1
                                     || chIndex == PubConst.MODULE_CHANNEL_2)
                                 {
-                                    // On these channels the plus sign is added even for negative
-                                    // limits, unlike the branches that check the sign first.
-                                    limitStr = string.Format("+{0}", Utility.Float2Str(limit, 5, 0));
+                                    // On these channels the limit is a whole number; the plus sign
+                                    // is added only when it is not negative.
+                                    limitStr = string.Format(limit >= 0.0 ? "+{0}" : "{0}", Utility.Float2Str(limit, 5, 0));
                                     if (HiLo == PubConst.ALARM_HI)
                                     { cmdLST1 = String.Format("@{0:X2}HI{1}C{2:X}", io.netAddress, limitStr, (chIndex & ((MyConst.MAX_CHANNEL_COUNT) - 1))); }
                                     else
@@ -778,7 +778,7 @@ namespace LANNOTRA
                             {
                                 if (chIndex == PubConst.MODULE_CHANNEL_1)
                                 {
-                                    limitStr = string.Format("+{0}", Utility.Float2Str(limit, 5, 0));
+                                    limitStr = string.Format(limit >= 0.0 ? "+{0}" : "{0}", Utility.Float2Str(limit, 5, 0));
                                     if (HiLo == PubConst.ALARM_HI)
                                     { cmdLST1 = String.Format("@{0:X2}HI{1}C{2:X}", io.netAddress, limitStr, (chIndex & ((MyConst.MAX_CHANNEL_COUNT) - 1))); }
                                     else
@@ -798,7 +798,7 @@ namespace LANNOTRA
                             }
                             else if (io.module.ID.IndexOf("DL1023") >= 0)
                             {
-                                limitStr = string.Format("+{0}", Utility.Float2Str(limit, 5, 0));
+                                limitStr = string.Format(limit >= 0.0 ? "+{0}" : "{0}", Utility.Float2Str(limit, 5, 0));
                                 // For this ID, channels 4 through 8 use the two-decimal format and
                                 // every other channel uses the whole-number format; the ranges
                                 // shift for the other DL10xx IDs below.
@@ -823,7 +823,7 @@ namespace LANNOTRA
                             }
                             else if (io.module.ID.IndexOf("DL1020") >= 0)
                             {
-                                limitStr = string.Format("+{0}", Utility.Float2Str(limit, 5, 0));
+                                limitStr = string.Format(limit >= 0.0 ? "+{0}" : "{0}", Utility.Float2Str(limit, 5, 0));
                                 if (chIndex < PubConst.MODULE_CHANNEL_2 || chIndex > PubConst.MODULE_CHANNEL_6)
                                 {
                                     if (HiLo == PubConst.ALARM_HI)
@@ -845,7 +845,7 @@ namespace LANNOTRA
                             }
                             else if (io.module.ID.IndexOf("DL1021") >= 0 || io.module.ID.IndexOf("DL1022") >= 0)
                             {
-                                limitStr = string.Format("+{0}", Utility.Float2Str(limit, 5, 0));
+                                limitStr = string.Format(limit >= 0.0 ? "+{0}" : "{0}", Utility.Float2Str(limit, 5, 0));
                                 if (chIndex < PubConst.MODULE_CHANNEL_3 || chIndex > PubConst.MODULE_CHANNEL_7)
                                 {
                                     if (HiLo == PubConst.ALARM_HI)
@@ -867,7 +867,7 @@ namespace LANNOTRA
                             }
                             else if (io.module.ID.IndexOf("DL1038") >= 0)
                             {
-                                limitStr = string.Format("+{0}", Utility.Float2Str(limit, 5, 0));
+                                limitStr = string.Format(limit >= 0.0 ? "+{0}" : "{0}", Utility.Float2Str(limit, 5, 0));
                                 string chStr = "0";
 
                                 // Modules with more than 16 analog inputs take a two-hex-digit
@@ -904,7 +904,7 @@ namespace LANNOTRA
                             {
                                 if (chIndex == PubConst.MODULE_CHANNEL_1)
                                 {
-                                    limitStr = string.Format("+{0}", Utility.Float2Str(limit, 5, 0));
+                                    limitStr = string.Format(limit >= 0.0 ? "+{0}" : "{0}", Utility.Float2Str(limit, 5, 0));
                                     if (HiLo == PubConst.ALARM_HI)
                                     { cmdLST1 = String.Format("@{0:X2}HI{1}C{2:X}", io.netAddress, limitStr, (chIndex & ((MyConst.MAX_CHANNEL_COUNT) - 1))); }
                                     else
@@ -1011,8 +1011,8 @@ namespace LANNOTRA
         #region GASAlarmLimit Get or Set
 
         /// <summary>
-        /// Gas module variant: every channel uses the five-digit whole-number format, and negative
-        /// limits still get a plus sign.
+        /// Gas module variant: every channel uses the five-digit whole-number format, with a plus
+        /// sign when the limit is not negative.
         /// </summary>
         public static short SetGASAlarmLimit(CIO io, ref CmdDebug p, short chIndex, short HiLo, float limit)
         {
@@ -1037,7 +1037,7 @@ namespace LANNOTRA
                         if (io.module.moduleType == PubConst.MODULE_TYPE_AI)
                         {
                             string limitStr = string.Empty;
-                            limitStr = string.Format("+{0}", Utility.Float2Str(limit, 5, 0));
+                            limitStr = string.Format(limit >= 0.0 ? "+{0}" : "{0}", Utility.Float2Str(limit, 5, 0));
                             if (HiLo == PubConst.ALARM_HI)
                             { cmdLST1 = String.Format("@{0:X2}HI{1}C{2:X}", io.netAddress, limitStr, (chIndex & ((MyConst.MAX_CHANNEL_COUNT) - 1))); }
                             else
