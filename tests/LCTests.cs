@@ -83,6 +83,15 @@ public class LCTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void SC4104OverModbus_WritesAHundredthsAlarmLimit()
+    {
+        CIO io = StandIn.ModbusModule("SC4104", 0x33);
+        CmdDebug p = new CmdDebug("");
+        Assert.Equal(0, AIProtocol.Set_SC_TemperatureAlarmLimit(io, ref p, (short)Var.alarmHiLo.High, 81.88f));
+        Assert.Equal("!33+081.88", Ask("SC4104", 0x33, "@33RH"));
+    }
+
+    [Fact]
     public void ControllerWindow_ShowsInputsOutputsAndTemperature_AndSendsAnOutputAnOffsetAndAnAlarmLimit()
     {
         frmMain main = new frmMain();
