@@ -604,7 +604,7 @@ namespace LANNOTRA
                     cmdDebug = new CmdDebug("DisableAI_ChAlarm");
                     ret = AIProtocol.DisableAI_ChAlarm(gIO, ref cmdDebug, ChCO);
                 }
-                else
+                else if (id > 0)
                 {
                     cmdDebug = new CmdDebug("EnableAI_ChAlarmMode");
                     ret = AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmdDebug, ChCO, cmdStr[id]);
@@ -623,7 +623,7 @@ namespace LANNOTRA
                     cmdDebug = new CmdDebug("DisableAI_ChAlarm");
                     ret = AIProtocol.DisableAI_ChAlarm(gIO, ref cmdDebug, ChCO2);
                 }
-                else
+                else if (id > 0)
                 {
                     cmdDebug = new CmdDebug("EnableAI_ChAlarmMode");
                     ret = AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmdDebug, ChCO2, cmdStr[id]);
@@ -641,7 +641,7 @@ namespace LANNOTRA
                     cmdDebug = new CmdDebug("DisableAI_ChAlarm");
                     ret = AIProtocol.DisableAI_ChAlarm(gIO, ref cmdDebug, ChHumid);
                 }
-                else
+                else if (id > 0)
                 {
                     cmdDebug = new CmdDebug("EnableAI_ChAlarmMode");
                     ret = AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmdDebug, ChHumid, cmdStr[id]);
@@ -658,7 +658,7 @@ namespace LANNOTRA
                     cmdDebug = new CmdDebug("DisableAI_ChAlarm");
                     ret = AIProtocol.DisableAI_ChAlarm(gIO, ref cmdDebug, ChTempC);
                 }
-                else
+                else if (id > 0)
                 {
                     cmdDebug = new CmdDebug("EnableAI_ChAlarmMode");
                     ret = AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmdDebug, ChTempC, cmdStr[id]);
@@ -675,7 +675,7 @@ namespace LANNOTRA
                     cmdDebug = new CmdDebug("DisableAI_ChAlarm");
                     ret = AIProtocol.DisableAI_ChAlarm(gIO, ref cmdDebug, ChTempF);
                 }
-                else
+                else if (id > 0)
                 {
                     cmdDebug = new CmdDebug("EnableAI_ChAlarmMode");
                     ret = AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmdDebug, ChTempF, cmdStr[id]);
@@ -692,7 +692,7 @@ namespace LANNOTRA
                     cmdDebug = new CmdDebug("DisableAI_ChAlarm");
                     ret = AIProtocol.DisableAI_ChAlarm(gIO, ref cmdDebug, ChDewC);
                 }
-                else
+                else if (id > 0)
                 {
                     cmdDebug = new CmdDebug("EnableAI_ChAlarmMode");
                     ret = AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmdDebug, ChDewC, cmdStr[id]);
@@ -709,7 +709,7 @@ namespace LANNOTRA
                     cmdDebug = new CmdDebug("DisableAI_ChAlarm");
                     ret = AIProtocol.DisableAI_ChAlarm(gIO, ref cmdDebug, ChDewF);
                 }
-                else
+                else if (id > 0)
                 {
                     cmdDebug = new CmdDebug("EnableAI_ChAlarmMode");
                     ret = AIProtocol.EnableAI_ChAlarmMode(gIO, ref cmdDebug, ChDewF, cmdStr[id]);
