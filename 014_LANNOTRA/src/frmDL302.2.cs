@@ -554,7 +554,7 @@ namespace LANNOTRA
 
         /// <summary>
         /// Reads the power-on and safe words and shows whichever one the radio buttons select. The
-        /// fields and bit arrays are updated even when the read returns an error.
+        /// fields and bit arrays are updated only when the read succeeds.
         /// </summary>
         private short GetPowerOnSafeConfig()
         {
@@ -565,6 +565,7 @@ namespace LANNOTRA
             CmdDebug cmdDebug = new CmdDebug("GetPower_Safe_AI");
 
             error = AIProtocol.GetPower_Safe_AI(gIO, ref cmdDebug, ref valPower, ref valSafe);
+            if (error != 0) return error;
             powerONValue = valPower;
             safeValue = valSafe;
 
@@ -625,10 +626,11 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                // The step is relative to the displayed offset, not to a fresh read, and the text
-                // must parse as a number. With rdo1 selected the step is 1, otherwise it is 0.1.
+                // The step is relative to the displayed offset, not to a fresh read; text that is not
+                // a number writes nothing. With rdo1 selected the step is 1, otherwise it is 0.1.
                 // For example, 2.30 becomes 2.40.
-                double val = Convert.ToDouble(txtHumidityOffset.Text);
+                double val;
+                if (!double.TryParse(txtHumidityOffset.Text, out val)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked) val = val + 1;
                 else val = val + 0.1;
 
@@ -664,7 +666,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double val = Convert.ToDouble(txtHumidityOffset.Text);
+                double val;
+                if (!double.TryParse(txtHumidityOffset.Text, out val)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked) val = val - 1;
                 else val = val - 0.1;
 
@@ -687,7 +690,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double val = Convert.ToDouble(txtTemperatureOffset.Text);
+                double val;
+                if (!double.TryParse(txtTemperatureOffset.Text, out val)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked) val = val + 1;
                 else val = val + 0.1;
 
@@ -721,7 +725,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double val = Convert.ToDouble(txtTemperatureOffset.Text);
+                double val;
+                if (!double.TryParse(txtTemperatureOffset.Text, out val)) { Var.waitFlag = false; return; }
                 if (rdo1.Checked) val = val - 1;
                 else val = val - 0.1;
 
