@@ -744,8 +744,9 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                // Throws on text that is not a number; waitFlag would then stay set.
-                double value = Convert.ToDouble(txtCO2Offset.Text);
+                // Text that is not a number writes nothing.
+                double value;
+                if (!double.TryParse(txtCO2Offset.Text, out value)) { Var.waitFlag = false; return; }
 
                 string button = ((Button)sender).Tag.ToString();
                 if (button == "0")
@@ -796,7 +797,8 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady())
             {
-                double value = Convert.ToDouble(txtCOOffset.Text);
+                double value;
+                if (!double.TryParse(txtCOOffset.Text, out value)) { Var.waitFlag = false; return; }
 
                 string button = ((Button)sender).Tag.ToString();
                 if (button == "0")
