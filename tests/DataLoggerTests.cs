@@ -17,6 +17,7 @@ public class DataLoggerTests : IClassFixture<StandIn>
     [InlineData(0x0C, "CL204", typeof(frmCL204))]
     [InlineData(0x0D, "CL212", typeof(frmCL212))]
     [InlineData(0x0E, "DL302", typeof(frmDL302))]
+    [InlineData(0x0A, "DL10", typeof(frmDL10))]
     [InlineData(0x0F, "DL1023", typeof(frm102x))]
     [InlineData(0x10, "DL1038", typeof(frmDL103x))]
     public void Window_ShowsReadings_SendsAnOffset_ListsCommands_AndSavesOffline(int address, string id, Type form)
@@ -33,6 +34,33 @@ public class DataLoggerTests : IClassFixture<StandIn>
             StartTests.Pump(offline, 5);
             main.Close();
             offline.Close();
+        }
+    }
+
+    [Fact]
+    public void AlarmSet_WithAModeLeftUnselected_WritesTheOtherChannels_AndReleasesTheWaitFlag()
+    {
+        frmMain main = new frmMain();
+        Form window = null;
+        try
+        {
+            Assert.Equal(1, main.Search(StartTests.Options(0x2C, 0x2C)));
+            main.OpenModule(main.ioList[0]);
+            window = Application.OpenForms.OfType<frmDL110>().Last();
+            StartTests.Pump(main, 5);
+            StartTests.Find<ComboBox>(window, "cboHumid").SelectedIndex = -1;
+            StartTests.Find<TextBox>(window, "txtTempHC").Text = "40";
+            StartTests.Click(window, "btnSetAlarm");
+            Assert.False(Var.waitFlag);
+            Assert.Equal("40", StartTests.Find<TextBox>(window, "txtTempHC").Text);
+            Assert.Equal(0, StartTests.Find<ComboBox>(window, "cboHumid").SelectedIndex);
+        }
+        finally
+        {
+            Var.waitFlag = false;
+            if (window != null) window.Close();
+            StartTests.Pump(main, 5);
+            main.Close();
         }
     }
 
