@@ -787,7 +787,14 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if(Var.waitReady())
             {
-                UpdateAlarmConfig();
+                try
+                {
+                    UpdateAlarmConfig();
+                }
+                catch (Exception ex)
+                {
+                    EventCenter.Raise(ex.Message, "Exception at UpdateAlarmConfig");
+                }
             }
             Var.waitFlag = false;
         }
