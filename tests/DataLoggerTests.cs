@@ -37,6 +37,33 @@ public class DataLoggerTests : IClassFixture<StandIn>
         }
     }
 
+    [Theory]
+    [InlineData(0x0F, "DL1023", typeof(frm102x))]
+    [InlineData(0x0C, "CL204", typeof(frmCL204))]
+    [InlineData(0x0D, "CL212", typeof(frmCL212))]
+    public void OffsetStep_WithNoNumberInTheBox_SendsNothing_AndLowersTheWaitFlag(int address, string id, Type form)
+    {
+        frmMain main = new frmMain();
+        try
+        {
+            Assert.Equal(1, main.Search(StartTests.Options((short)address, (short)address)));
+            Assert.Equal(id, main.ioList[0].module.ID);
+            Assert.NotNull(main.OpenModule(main.ioList[0]));
+            Form window = Application.OpenForms.Cast<Form>().Last(f => f.GetType() == form);
+            StartTests.Pump(main, 5);
+            StartTests.Find<TextBox>(window, "txtHumidityOffset").Text = "x";
+            StartTests.Click(window, "btnHumidityDown");
+            Assert.False(Var.waitFlag);
+            Assert.Equal("x", StartTests.Find<TextBox>(window, "txtHumidityOffset").Text);
+        }
+        finally
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType() == form).ToArray()) f.Close();
+            StartTests.Pump(main, 5);
+            main.Close();
+        }
+    }
+
     [Fact]
     public void AlarmSet_WithAModeLeftUnselected_WritesTheOtherChannels_AndReleasesTheWaitFlag()
     {
