@@ -1466,6 +1466,7 @@ namespace LANNOTRA
                 canShutdown = true;
                 EventCenter.ProtocolChangedEvent -= new EventCenter.ProtocolChangedHandler(OnProtocolChanged);
             }
+            else timer1.Enabled = true;
         }
 
         private void UI_CntFreq_Activated(object sender, EventArgs e)
