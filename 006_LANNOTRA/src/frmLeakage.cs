@@ -927,6 +927,7 @@ namespace LANNOTRA
                 canShutdown = true;
                 EventCenter.ProtocolChangedEvent -= new EventCenter.ProtocolChangedHandler(OnProtocolChanged);
             }
+            else timer1.Enabled = true;
         }
 
         private void cboAlarmThreshold_SelectedIndexChanged(object sender, System.EventArgs e)
