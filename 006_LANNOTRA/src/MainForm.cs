@@ -1014,6 +1014,7 @@ namespace LANNOTRA{
                 canShutdown = true;
 				EventCenter.ProtocolChangedEvent -= OnProtocolChanged;
             }
+            else timer1.Enabled = true;
         }        
         #endregion        
         private void btnShowCmd_Click(object sender, System.EventArgs e) {
