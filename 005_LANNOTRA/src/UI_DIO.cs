@@ -1563,6 +1563,7 @@ namespace LANNOTRA
                 updateFinished = true;
                 canShutdown = true;
             }
+            else timer1.Enabled = true;
         }
 
 		private void frmDIO_Activated(object sender, System.EventArgs e)
