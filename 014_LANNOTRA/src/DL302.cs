@@ -686,6 +686,7 @@ namespace LANNOTRA
                 canShutdown = true;
                 EventCenter.ProtocolChangedEvent -= new EventCenter.ProtocolChangedHandler(OnProtocolChanged);
             } 
+            else timer1.Enabled = true;
         }
 
         /// <summary>
