@@ -267,6 +267,7 @@ namespace LANNOTRA
                 canShutdown = true;
                 EventCenter.ProtocolChangedEvent -= OnProtocolChanged;
             }
+            else timer1.Enabled = true;
             
         }
 
