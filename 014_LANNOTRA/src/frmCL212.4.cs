@@ -218,6 +218,7 @@ namespace LANNOTRA
                 canShutdown = true;
                 EventCenter.ProtocolChangedEvent -= OnProtocolChanged;
             }
+            else timer1.Enabled = true;
         }
                
         
