@@ -622,6 +622,7 @@ namespace LANNOTRA
 
                 EventCenter.ProtocolChangedEvent -= OnProtocolChanged;
             }
+            else timer1.Enabled = true;
         }
 
         /// <summary>
