@@ -14,7 +14,7 @@ using Xunit;
 /// </summary>
 public class AOTests : IClassFixture<StandIn>
 {
-    const short PerChannel = 0x19, OneType = 0x1A;
+    const short PerChannel = 0x19, OneType = 0x1A, HardwareConfigured = 0x16;
 
     [Fact]
     public void Window_ShowsEachChannelsOutputAndType_WritesAnOutput_AndRefusesOneOutOfRange()
@@ -93,6 +93,38 @@ public class AOTests : IClassFixture<StandIn>
             slew.SelectedIndex = 0;
             plugin.DoRefresh();
             Assert.Equal("1 V/s", slew.Text);
+            window.Close();
+        }
+        finally
+        {
+            Close(main);
+        }
+    }
+
+    /// <summary>
+    /// A ZT-2024 whose DIP switches select hardware configuration, set to data format 1: the
+    /// window maps it to format 2 when it opens, and its polling keeps showing the format it uses
+    /// (the list holds all three formats).
+    /// </summary>
+    [Fact]
+    public void HardwareConfiguredZT2024_KeepsShowingTheDataFormatItUses()
+    {
+        CIO probe = Probe("ZT-2024", HardwareConfigured);
+        CmdDebug p = new CmdDebug("");
+        short readCnt = 0, wT = 0;
+        string rec = string.Empty, aa = HardwareConfigured.ToString("X2");
+        Assert.Equal(0, IOAPI.doDCONCmd(probe, p, ref readCnt, "$" + aa + "2", ref rec, ref wT));
+        Assert.Equal(0, IOAPI.doDCONCmd(probe, p, ref readCnt, "%" + aa + aa + rec.Substring(3, 4) + "01", ref rec, ref wT));
+        frmMain main = new frmMain();
+        try
+        {
+            IPlugin plugin;
+            Form window = Open(main, HardwareConfigured, "ZT-2024", out plugin);
+            ComboBox format = StartTests.Find<ComboBox>(window, "cboDataFormat");
+            Assert.Equal(Var.formatString[2], format.Text);
+            Pump(plugin, 3);
+            Assert.Equal(2, plugin.GetIO().FF & 3);
+            Assert.Equal(Var.formatString[2], format.Text);
             window.Close();
         }
         finally

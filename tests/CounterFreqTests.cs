@@ -123,6 +123,38 @@ public class CounterFreqTests : IClassFixture<StandIn>
     }
 
     /// <summary>
+    /// An empty or non-numeric alarm limit, preset or signal width is not sent, and the setting
+    /// buttons release the wait flag, so the polling goes on.
+    /// </summary>
+    [Fact]
+    public void EmptyOrNonNumericLimitPresetOrWidth_ReleasesTheWaitFlag()
+    {
+        frmMain main = new frmMain();
+        try
+        {
+            Assert.Equal(1, main.Search(StartTests.Options(Address, Address)));
+            Form window = Open(main, main.ioList[0]);
+            StartTests.Find<TextBox>(window, "txtAlarmLimit0").Text = "";
+            StartTests.Click(window, "btnSetAlarm");
+            Assert.False(Var.waitFlag);
+            StartTests.Find<TextBox>(window, "txtPreset0").Text = "abc";
+            StartTests.Click(window, "btnSetCF0");
+            Assert.False(Var.waitFlag);
+            StartTests.Find<TextBox>(window, "txtWidth0").Text = "";
+            StartTests.Click(window, "btnFilter");
+            Assert.False(Var.waitFlag);
+
+            int shown = Shown(window, "txtCnt1");
+            StartTests.Pump(main, 15);
+            Assert.True(Shown(window, "txtCnt1") > shown);
+        }
+        finally
+        {
+            CloseAll(main);
+        }
+    }
+
+    /// <summary>
     /// Alarm mode 0 over Modbus RTU: the alarm status read back, as the window's polling reads it,
     /// is a bit per channel (2: channel 1's alarm alone).
     /// </summary>
