@@ -17,6 +17,7 @@ public class DataLoggerTests : IClassFixture<StandIn>
     [InlineData(0x0C, "CL204", typeof(frmCL204))]
     [InlineData(0x0D, "CL212", typeof(frmCL212))]
     [InlineData(0x0E, "DL302", typeof(frmDL302))]
+    [InlineData(0x0A, "DL10", typeof(frmDL10))]
     [InlineData(0x0F, "DL1023", typeof(frm102x))]
     [InlineData(0x10, "DL1038", typeof(frmDL103x))]
     public void Window_ShowsReadings_SendsAnOffset_ListsCommands_AndSavesOffline(int address, string id, Type form)
@@ -36,6 +37,60 @@ public class DataLoggerTests : IClassFixture<StandIn>
         }
     }
 
+    [Theory]
+    [InlineData(0x0F, "DL1023", typeof(frm102x))]
+    [InlineData(0x0C, "CL204", typeof(frmCL204))]
+    [InlineData(0x0D, "CL212", typeof(frmCL212))]
+    public void OffsetStep_WithNoNumberInTheBox_SendsNothing_AndLowersTheWaitFlag(int address, string id, Type form)
+    {
+        frmMain main = new frmMain();
+        try
+        {
+            Assert.Equal(1, main.Search(StartTests.Options((short)address, (short)address)));
+            Assert.Equal(id, main.ioList[0].module.ID);
+            Assert.NotNull(main.OpenModule(main.ioList[0]));
+            Form window = Application.OpenForms.Cast<Form>().Last(f => f.GetType() == form);
+            StartTests.Pump(main, 5);
+            StartTests.Find<TextBox>(window, "txtHumidityOffset").Text = "x";
+            StartTests.Click(window, "btnHumidityDown");
+            Assert.False(Var.waitFlag);
+            Assert.Equal("x", StartTests.Find<TextBox>(window, "txtHumidityOffset").Text);
+        }
+        finally
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType() == form).ToArray()) f.Close();
+            StartTests.Pump(main, 5);
+            main.Close();
+        }
+    }
+
+    [Fact]
+    public void AlarmSet_WithAModeLeftUnselected_WritesTheOtherChannels_AndReleasesTheWaitFlag()
+    {
+        frmMain main = new frmMain();
+        Form window = null;
+        try
+        {
+            Assert.Equal(1, main.Search(StartTests.Options(0x2C, 0x2C)));
+            main.OpenModule(main.ioList[0]);
+            window = Application.OpenForms.OfType<frmDL110>().Last();
+            StartTests.Pump(main, 5);
+            StartTests.Find<ComboBox>(window, "cboHumid").SelectedIndex = -1;
+            StartTests.Find<TextBox>(window, "txtTempHC").Text = "40";
+            StartTests.Click(window, "btnSetAlarm");
+            Assert.False(Var.waitFlag);
+            Assert.Equal("40", StartTests.Find<TextBox>(window, "txtTempHC").Text);
+            Assert.Equal(0, StartTests.Find<ComboBox>(window, "cboHumid").SelectedIndex);
+        }
+        finally
+        {
+            Var.waitFlag = false;
+            if (window != null) window.Close();
+            StartTests.Pump(main, 5);
+            main.Close();
+        }
+    }
+
     [Fact]
     public void Offline_OffsetsReadBackAsWritten()
     {
@@ -49,6 +104,17 @@ public class DataLoggerTests : IClassFixture<StandIn>
         Assert.Equal(0, AIProtocol.SetCO2Offset(io, ref p, -25));
         Assert.Equal(0, AIProtocol.GetCO2Offset(io, ref p, ref co2));
         Assert.Equal(new[] { 10.0, -25.0 }, new[] { pm, co2 });
+    }
+
+    [Fact]
+    public void Offline_AlarmStatusWithoutItsEntry_GivesError15()
+    {
+        CIO io = new CIO("CL212", 1, 1);
+        io.CheckProtocolSupport(ref io, false);
+        io.isOffline = true;
+        CmdDebug p = new CmdDebug("");
+        short mode = 0, doVal = 0, diVal = 0;
+        Assert.Equal(15, AIProtocol.GetSimpleAI_AlarmStatus_DIO(io, ref p, ref mode, ref doVal, ref diVal));
     }
 
     [Fact]
@@ -74,6 +140,21 @@ public class DataLoggerTests : IClassFixture<StandIn>
         Assert.Equal(0, AIProtocol.SetPM25Offset(rtu, ref p, type, 12));
         Assert.Equal(0, AIProtocol.GetPM25Offset(dcon, ref p, type, ref pm));
         Assert.Equal(12.0, pm);
+    }
+
+    [Fact]
+    public void HundredthsOffsetsWrittenOverModbus_ReadBackOverDcon()
+    {
+        CIO rtu = StandIn.ModbusModule("DL1038", 0x2A), dcon = StandIn.Module("DL1038", 0x2A, 0);
+        CmdDebug p = new CmdDebug("");
+        double humidity = 0, temperature = 0;
+        Assert.Equal(0, AIProtocol.SetDL30xHumidityOffset(rtu, ref p, 1.13));
+        Assert.Equal(0, AIProtocol.SetDL30xTemperatureOffset(rtu, ref p, -0.29));
+        Assert.Equal(0, AIProtocol.GetDL30xHumidityOffset(dcon, ref p, ref humidity));
+        Assert.Equal(0, AIProtocol.GetDL30xTemperatureOffset(dcon, ref p, ref temperature));
+        Assert.Equal(0, AIProtocol.SetDL30xHumidityOffset(rtu, ref p, 0));
+        Assert.Equal(0, AIProtocol.SetDL30xTemperatureOffset(rtu, ref p, 0));
+        Assert.Equal(new[] { 1.13, -0.29 }, new[] { humidity, temperature });
     }
 
     [Fact]
