@@ -5,7 +5,7 @@ using LANNOTRA;
 using Xunit;
 
 /// <summary>
-/// The voltage/current analog input window (011: plugin AI_VC, window frmAI_VC), opened from the
+/// The voltage/current analog input window (plugin AI_VC, window frmAI_VC), opened from the
 /// main window on the 7003 the stand-in plays at 1B (eight inputs with a range each, four alarm
 /// outputs): live readings, a channel's range and an alarm limit sent and read back, and the
 /// offline command file of the window opened from a saved list; on the 7017 at 01 (one type code

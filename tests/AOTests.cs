@@ -7,7 +7,7 @@ using LANNOTRA;
 using Xunit;
 
 /// <summary>
-/// The analog output window of 008 (plugin AO), opened from the main window on the modules the
+/// The analog output window (plugin AO), opened from the main window on the modules the
 /// stand-in plays: a 97024 (a type code and slew rate per channel) and a 7024 (one type code,
 /// its slew rate in the configuration). What the window shows is checked against what the
 /// stand-in holds, read with a second CIO on the same line.

@@ -6,7 +6,7 @@ using LANNOTRA;
 using Xunit;
 
 /// <summary>
-/// The counter/frequency window of 009 (plugin CounterFreq, UI_CntFreq with its i7080Ctrl and
+/// The counter/frequency window (plugin CounterFreq, UI_CntFreq with its i7080Ctrl and
 /// i7080Alarm) opened from the main window on the 7080 the stand-in plays at address 08: live
 /// counts, a counter cleared and the counter/frequency mode switched, an alarm limit sent and
 /// read back, and the offline command file of the window opened from a saved list (with a preset

@@ -7,7 +7,7 @@ using LANNOTRA;
 using Xunit;
 
 /// <summary>
-/// The digital I/O window of 005 (plugin DIO), opened from the main window on the modules the
+/// The digital I/O window (plugin DIO), opened from the main window on the modules the
 /// stand-in plays: a 7051 (16 inputs), a 7067 (7 relay outputs) and a 7050 (7 outputs wired to 8
 /// inputs). What the window shows is checked against what the stand-in holds, read with a
 /// second CIO on the same line.

@@ -6,7 +6,7 @@ using LANNOTRA;
 using Xunit;
 
 /// <summary>
-/// The data-logger windows of 014, each opened from the main window on the module the stand-in
+/// The data-logger windows, each opened from the main window on the module the stand-in
 /// plays: live readings, a temperature offset sent and read back and kept in the module's command
 /// record, and the offline command file of the window opened from a saved list.
 /// </summary>

@@ -8,7 +8,7 @@ using LANNOTRA;
 using Xunit;
 
 /// <summary>
-/// The windows of 006, each opened from the main window on the module the stand-in plays: the
+/// The LC, SC, PIR and leakage windows, each opened from the main window on the module the stand-in plays: the
 /// leakage detector (frmLeakage), the five-channel monitor (MainForm) and the lighting and smart
 /// controllers (frm_LC, on an SC4104); and each window opened offline from a saved search result.
 /// An LC131's inputs, DI reverse and counters over Modbus RTU; an SC4104's temperature alarm.

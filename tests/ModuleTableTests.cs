@@ -7,7 +7,7 @@ using LANNOTRA;
 using Xunit;
 
 /// <summary>
-/// The module table (012_LANNOTRA/system/modules.ini) against the stand-in: a model added to
+/// The module table (system/modules.ini) against the stand-in: a model added to
 /// each window, found by Search, opens that window and polls without an exception; a model that
 /// no offline command list holds is not opened offline.
 /// </summary>

@@ -2,7 +2,7 @@ using LANNOTRA;
 using Xunit;
 
 /// <summary>
-/// The module commands of 013 against the module stand-in, set up as the module windows set
+/// The module commands (the protocol classes) against the module stand-in, set up as the module windows set
 /// their module up (channel counts, patterns).
 /// </summary>
 public class ProtocolTests : IClassFixture<StandIn>

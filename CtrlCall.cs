@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace LANNOTRA
 {
     /// <summary>
-    /// How the module controls of the LC/SC/PIR windows (006) and the AI alarm panels (008) call
+    /// How the module controls of the LC/SC/PIR windows and the AI alarm panels call
     /// the protocol functions. Many protocol functions index the reply before they check it, so
     /// an empty or short reply (a silent line, or offline a command the offline command list
     /// lacks) throws instead of giving a result code; Run turns that into OtherError. Text words
