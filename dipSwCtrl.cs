@@ -13,7 +13,7 @@ namespace LANNOTRA
     /// address label at the bottom left of the control.
     ///
     /// What the bits mean is taken from the windows that show them:
-    /// - Four-switch modules (frmDL110 CL modules, DL302.cs, frm102x.cs, frmCL204.cs,
+    /// - Four-switch modules (frmDL110 CL modules, frmDL302.Monitor.cs, frm102x.cs, frmCL204.cs,
     ///   frmCL212.cs, frm_LC.cs LC101/LC102/LC104/PIR through onlyF/onlyM, UI_AO.cs LC221 and,
     ///   for the Z series, ConfigCtrl.UpdateZTSoftwareConfig): bit 1 = 1 selects software
     ///   configuration, 0 hardware configuration. The other bits are protocol (DCON/Modbus RTU),
