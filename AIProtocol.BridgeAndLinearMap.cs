@@ -547,8 +547,8 @@ namespace LANNOTRA
                     return Define.Err_InvalidRangeCode;
             }
 
-            string lomTarget = string.Empty;
-            string himTarget = string.Empty;
+            string lowTargetText = string.Empty;
+            string highTargetText = string.Empty;
             // The layout of each target value depends on its magnitude. 10000 and above uses 4,1,
             // like the 1000 to 9999 band. For example, -250.5 falls in the 100 band and is
             // formatted with 3,2.
@@ -566,37 +566,37 @@ namespace LANNOTRA
             else if (tempLo >= 10000)
             {
                 if (fTargetLow >= 0)
-                    lomTarget = string.Format("+{0}", Utility.Float2Str(fTargetLow, 4, 1));
+                    lowTargetText = string.Format("+{0}", Utility.Float2Str(fTargetLow, 4, 1));
                 else
-                    lomTarget = string.Format("{0}", Utility.Float2Str(fTargetLow, 4, 1));
+                    lowTargetText = string.Format("{0}", Utility.Float2Str(fTargetLow, 4, 1));
             }
             else if (tempLo >= 1000 && tempLo < 10000)
             {
                 if (fTargetLow >= 0)
-                    lomTarget = string.Format("+{0}", Utility.Float2Str(fTargetLow, 4, 1));
+                    lowTargetText = string.Format("+{0}", Utility.Float2Str(fTargetLow, 4, 1));
                 else
-                    lomTarget = string.Format("{0}", Utility.Float2Str(fTargetLow, 4, 1));
+                    lowTargetText = string.Format("{0}", Utility.Float2Str(fTargetLow, 4, 1));
             }
             else if (tempLo >= 100 && tempLo < 1000)
             {
                 if (fTargetLow >= 0)
-                    lomTarget = string.Format("+{0}", Utility.Float2Str(fTargetLow, 3, 2));
+                    lowTargetText = string.Format("+{0}", Utility.Float2Str(fTargetLow, 3, 2));
                 else
-                    lomTarget = string.Format("{0}", Utility.Float2Str(fTargetLow, 3, 2));
+                    lowTargetText = string.Format("{0}", Utility.Float2Str(fTargetLow, 3, 2));
             }
             else if (tempLo >= 10 && tempLo < 100)
             {
                 if (fTargetLow >= 0)
-                    lomTarget = string.Format("+{0}", Utility.Float2Str(fTargetLow, 2, 3));
+                    lowTargetText = string.Format("+{0}", Utility.Float2Str(fTargetLow, 2, 3));
                 else
-                    lomTarget = string.Format("{0}", Utility.Float2Str(fTargetLow, 2, 3));
+                    lowTargetText = string.Format("{0}", Utility.Float2Str(fTargetLow, 2, 3));
             }
             else if (tempLo >= 0 && tempLo < 10)
             {
                 if (fTargetLow >= 0)
-                    lomTarget = string.Format("+{0}", Utility.Float2Str(fTargetLow, 1, 4));
+                    lowTargetText = string.Format("+{0}", Utility.Float2Str(fTargetLow, 1, 4));
                 else
-                    lomTarget = string.Format("{0}", Utility.Float2Str(fTargetLow, 1, 4));
+                    lowTargetText = string.Format("{0}", Utility.Float2Str(fTargetLow, 1, 4));
             }
 
             // The high target uses the same magnitude bands and limits as the low target.
@@ -611,38 +611,38 @@ namespace LANNOTRA
             else if (tempHi >= 10000)
             {
                 if (fTargetHigh >= 0)
-                    himTarget = string.Format("+{0}", Utility.Float2Str(fTargetHigh, 4, 1));
+                    highTargetText = string.Format("+{0}", Utility.Float2Str(fTargetHigh, 4, 1));
                 else
-                    himTarget = string.Format("{0}", Utility.Float2Str(fTargetHigh, 4, 1));
+                    highTargetText = string.Format("{0}", Utility.Float2Str(fTargetHigh, 4, 1));
 
             }
             else if (tempHi >= 1000 && tempHi < 10000)
             {
                 if (fTargetHigh >= 0)
-                    himTarget = string.Format("+{0}", Utility.Float2Str(fTargetHigh, 4, 1));
+                    highTargetText = string.Format("+{0}", Utility.Float2Str(fTargetHigh, 4, 1));
                 else
-                    himTarget = string.Format("{0}", Utility.Float2Str(fTargetHigh, 4, 1));
+                    highTargetText = string.Format("{0}", Utility.Float2Str(fTargetHigh, 4, 1));
             }
             else if (tempHi >= 100 && tempHi < 1000)
             {
                 if (fTargetHigh >= 0)
-                    himTarget = string.Format("+{0}", Utility.Float2Str(fTargetHigh, 3, 2));
+                    highTargetText = string.Format("+{0}", Utility.Float2Str(fTargetHigh, 3, 2));
                 else
-                    himTarget = string.Format("{0}", Utility.Float2Str(fTargetHigh, 3, 2));
+                    highTargetText = string.Format("{0}", Utility.Float2Str(fTargetHigh, 3, 2));
             }
             else if (tempHi >= 10 && tempHi < 100)
             {
                 if (fTargetHigh >= 0)
-                    himTarget = string.Format("+{0}", Utility.Float2Str(fTargetHigh, 2, 3));
+                    highTargetText = string.Format("+{0}", Utility.Float2Str(fTargetHigh, 2, 3));
                 else
-                    himTarget = string.Format("{0}", Utility.Float2Str(fTargetHigh, 2, 3));
+                    highTargetText = string.Format("{0}", Utility.Float2Str(fTargetHigh, 2, 3));
             }
             else if (tempHi >= 0 && tempHi < 10)
             {
                 if (fTargetHigh >= 0)
-                    himTarget = string.Format("+{0}", Utility.Float2Str(fTargetHigh, 1, 4));
+                    highTargetText = string.Format("+{0}", Utility.Float2Str(fTargetHigh, 1, 4));
                 else
-                    himTarget = string.Format("{0}", Utility.Float2Str(fTargetHigh, 1, 4));
+                    highTargetText = string.Format("{0}", Utility.Float2Str(fTargetHigh, 1, 4));
             }
 
             // The ranges are validated and formatted before the protocol is checked, so bad input
@@ -763,11 +763,11 @@ namespace LANNOTRA
                         if (io.module.moduleType == Standard.DeviceI7000)
                         {
                             if (io.module.ID.Substring(0,4) == Var.Module7014)
-                                cmd0 = string.Format("${0:X2}7{1}", io.netAddress, lomTarget + himTarget);  //${addr}7r+xx.xxxr+xx.xxx
+                                cmd0 = string.Format("${0:X2}7{1}", io.netAddress, lowTargetText + highTargetText);  //${addr}7r+xx.xxxr+xx.xxx
                             else if (io.module.ID == Var.Module87016)
-                                cmd0 = string.Format("@{0:X2}7C{1:X1}{2}", io.netAddress,chIndex, lomTarget + himTarget);  //@{addr}7C{ch}r+xx.xxxr+xx.xxx
+                                cmd0 = string.Format("@{0:X2}7C{1:X1}{2}", io.netAddress,chIndex, lowTargetText + highTargetText);  //@{addr}7C{ch}r+xx.xxxr+xx.xxx
                             else
-                                cmd0 = string.Format("@{0:X2}7{1}", io.netAddress, lomTarget + himTarget);  //@{addr}7r+xx.xxxr+xx.xxx
+                                cmd0 = string.Format("@{0:X2}7{1}", io.netAddress, lowTargetText + highTargetText);  //@{addr}7r+xx.xxxr+xx.xxx
                         }
 
                         p.cmd = cmd0;
@@ -781,7 +781,7 @@ namespace LANNOTRA
                             // are 7C{ch}L and 7C{ch}H.
                             if (io.module.ID == Var.Module87016)
                             {
-                                data1 = string.Format("7C{0:X1}L{1}", chIndex, lomTarget);
+                                data1 = string.Format("7C{0:X1}L{1}", chIndex, lowTargetText);
                                 module1 = string.Format("CH{0}_LO_TARGET_LINEAR_MAP", chIndex);
 
                                 io.SetCmd(ref index,
@@ -793,7 +793,7 @@ namespace LANNOTRA
                                     err = Var.LANNOTRA_SUCCESS;
 
                                 index = -1;
-                                data1 = string.Format("7C{0:X1}H{1}", chIndex, himTarget);
+                                data1 = string.Format("7C{0:X1}H{1}", chIndex, highTargetText);
                                 module1 = string.Format("CH{0}_HI_TARGET_LINEAR_MAP", chIndex);
 
                                 io.SetCmd(ref index,
@@ -806,7 +806,7 @@ namespace LANNOTRA
                             }
                             else if (io.module.ID.Substring(0, 4) == Var.Module7016)
                             {
-                                data1 = string.Format("7{0}{1}", lomTarget, himTarget);
+                                data1 = string.Format("7{0}{1}", lowTargetText, highTargetText);
                                 module1 = string.Format("7016_TARGET_LINEAR_MAP");
 
                                 io.SetCmd(ref index,
@@ -819,7 +819,7 @@ namespace LANNOTRA
                             }
                             else if (io.module.ID.Substring(0, 4) == Var.Module7014)
                             {
-                                data1 = string.Format("7{0}{1}", lomTarget, himTarget);
+                                data1 = string.Format("7{0}{1}", lowTargetText, highTargetText);
                                 module1 = string.Format("7014_TARGET_LINEAR_MAP");
 
                                 io.SetCmd(ref index,

@@ -19,11 +19,11 @@ namespace LANNOTRA
         {
             short Err = Var.LANNOTRA_SUCCESS;
             short retryTimes = 0;
-            short reponseTime = 0;
+            short responseTime = 0;
 
             int idx = -1;
             string offset_str = string.Empty;
-            string edtChain = string.Empty;
+            string cmdName = string.Empty;
             string cmd = string.Empty;
 
             p.cmdType = CMD_TYPE_READ;
@@ -48,8 +48,8 @@ namespace LANNOTRA
                         if (io.hasOfflineCmdList && !io.module.remote8K)
                         {
                             // get offline command list if exist
-                            edtChain = "SENSOR_TVOC_OFFSET";
-                            cmd = io.GetCmd(edtChain, ref idx);
+                            cmdName = "SENSOR_TVOC_OFFSET";
+                            cmd = io.GetCmd(cmdName, ref idx);
                             if (cmd == string.Empty || idx < 0)
                                 Err = PubConst.RET_PROTOCOL_1_OFFINE_CMD_LIST_ITEM_NO_FOUND;
                             else
@@ -75,12 +75,12 @@ namespace LANNOTRA
                         // list, and its error code replaces any "item not found" error set above.
                         if (!io.isOffline)
                         {
-                            Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recTVOC_OFF, ref reponseTime);
+                            Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recTVOC_OFF, ref responseTime);
                         }
                        
                         if (Err == Var.LANNOTRA_SUCCESS)
                         {
-                            p.responseTime = reponseTime;
+                            p.responseTime = responseTime;
                             p.rec = recTVOC_OFF;
                             // An empty reply, which can happen when offline and no list entry was
                             // found, throws on this index rather than returning an error code.
@@ -97,17 +97,17 @@ namespace LANNOTRA
                                 if (io.hasOfflineCmdList && !io.module.remote8K)
                                 {
                                     idx = -1;
-                                    edtChain = "SENSOR_TVOC_OFFSET";
-                                    cmd = io.GetCmd(edtChain, ref idx);
+                                    cmdName = "SENSOR_TVOC_OFFSET";
+                                    cmd = io.GetCmd(cmdName, ref idx);
                                     string offlineCMD1 = recTVOC_OFF.Substring(3);
                                     // The refreshed list entry keeps the same shape the parser
                                     // above expects: four leading characters, the value, then a
                                     // three-character tail whose first two hex digits are read
                                     // back as the reply prefix.
                                     cmd = "40VO" + offlineCMD1 + "21F";
-                                    string retStr = io.UpdateCmd(ref idx, edtChain, cmd);
+                                    string retStr = io.UpdateCmd(ref idx, cmdName, cmd);
                                     offset_str = offset.ToString();
-                                    io.UpdateDescr(ref io, edtChain, offset_str);
+                                    io.UpdateDescr(ref io, cmdName, offset_str);
                                 }
                             }
                         }
@@ -153,7 +153,7 @@ namespace LANNOTRA
         {
             short Err = Var.LANNOTRA_SUCCESS;
             short retryTimes = 0;
-            short reponseTime = 0;
+            short responseTime = 0;
 
             p.cmdType = CMD_TYPE_WRITE;
             p.cmdName = "SENSOR_TVOC_OFFSET";
@@ -183,10 +183,10 @@ namespace LANNOTRA
                             // The command minus its first three characters (the lead character and
                             // two address digits) is what gets stored in the offline list.
                             cmdStr1 = cmd.Substring(3);
-                            string edtChain = "SENSOR_TVOC_OFFSET";
+                            string cmdName = "SENSOR_TVOC_OFFSET";
                             // The lead character of the command is stored as its two-digit hex
                             // code alongside the stored text.
-                            io.SetCmd(ref idx1, String.Format("{0:X2}", System.Convert.ToByte(cmd[0])), edtChain, cmdStr1, ref rec);
+                            io.SetCmd(ref idx1, String.Format("{0:X2}", System.Convert.ToByte(cmd[0])), cmdName, cmdStr1, ref rec);
                             if (idx1 < 0)
                                 Err = PubConst.RET_PROTOCOL_1_OFFINE_CMD_LIST_ITEM_NO_FOUND;
                             else
@@ -197,12 +197,12 @@ namespace LANNOTRA
                         // reply check is skipped.
                         if (!io.isOffline)
                         {
-                            Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref rec, ref reponseTime);
+                            Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref rec, ref responseTime);
                         }
 
                         if (Err == Var.LANNOTRA_SUCCESS)
                         {
-                            p.responseTime = reponseTime;
+                            p.responseTime = responseTime;
                             p.rec = rec;
                             // An empty reply throws on this index instead of returning an error
                             // code.
@@ -260,11 +260,11 @@ namespace LANNOTRA
         {
             short Err = Var.LANNOTRA_SUCCESS;
             short retryTimes = 0;
-            short reponseTime = 0;
+            short responseTime = 0;
 
             int idx = -1;
             string rStr = string.Empty;
-            string edtChain = string.Empty;
+            string cmdName = string.Empty;
             string cmd = string.Empty;
 
             p.cmdName = "LEAKAGE_INDEX";
@@ -299,8 +299,8 @@ namespace LANNOTRA
                             if (io.hasOfflineCmdList && !io.module.remote8K)
                             {
                                 // get offline command list if exist
-                                edtChain = "LEAKAGE_INDEX";
-                                cmd = io.GetCmd(edtChain, ref idx);
+                                cmdName = "LEAKAGE_INDEX";
+                                cmd = io.GetCmd(cmdName, ref idx);
                                 if (cmd == string.Empty || idx < 0)
                                     Err = PubConst.RET_PROTOCOL_1_OFFINE_CMD_LIST_ITEM_NO_FOUND;
                                 else
@@ -317,12 +317,12 @@ namespace LANNOTRA
                         }
                         if (!io.isOffline)
                         {
-                            Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recLST1, ref reponseTime);
+                            Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recLST1, ref responseTime);
                         }
 
                         if (Err == Var.LANNOTRA_SUCCESS)
                         {
-                            p.responseTime = reponseTime;
+                            p.responseTime = responseTime;
                             p.rec = recLST1;
                             if (recLST1[0] != '!')
                             {
@@ -338,15 +338,15 @@ namespace LANNOTRA
                                     if (io.hasOfflineCmdList && !io.module.remote8K)
                                     {
                                         idx = -1;
-                                        edtChain = "LEAKAGE_INDEX";
-                                        cmd = io.GetCmd(edtChain, ref idx);
+                                        cmdName = "LEAKAGE_INDEX";
+                                        cmd = io.GetCmd(cmdName, ref idx);
                                         string offlineCMD1 = recLST1.Substring(3);
                                         // The refreshed entry takes everything after the address,
                                         // not just the two digits parsed above.
                                         cmd = "40LT" + offlineCMD1 + "21F";
-                                        string retStr = io.UpdateCmd(ref idx, edtChain, cmd);
+                                        string retStr = io.UpdateCmd(ref idx, cmdName, cmd);
                                         rStr = lIndex.ToString();
-                                        io.UpdateDescr(ref io, edtChain, rStr);
+                                        io.UpdateDescr(ref io, cmdName, rStr);
                                     }
                                 }
                                 Err = Var.LANNOTRA_SUCCESS;
@@ -398,7 +398,7 @@ namespace LANNOTRA
         {
             short Err = Var.LANNOTRA_SUCCESS;
             short retryTimes = 0;
-            short reponseTime = 0;
+            short responseTime = 0;
 
             p.cmdType = CMD_TYPE_WRITE;
             p.cmdName = "LEAKAGE_INDEX";
@@ -426,8 +426,8 @@ namespace LANNOTRA
                             int idx1 = -1;
                             string cmdStr1 = string.Empty;
                             cmdStr1 = cmdLST1.Substring(3);
-                            string edtChain = "LEAKAGE_INDEX";
-                            io.SetCmd(ref idx1, String.Format("{0:X2}", System.Convert.ToByte(cmdLST1[0])), edtChain, cmdStr1, ref recLST1);
+                            string cmdName = "LEAKAGE_INDEX";
+                            io.SetCmd(ref idx1, String.Format("{0:X2}", System.Convert.ToByte(cmdLST1[0])), cmdName, cmdStr1, ref recLST1);
                             if (idx1 < 0)
                                 Err = PubConst.RET_PROTOCOL_1_OFFINE_CMD_LIST_ITEM_NO_FOUND;
                             else
@@ -435,12 +435,12 @@ namespace LANNOTRA
                         }
                         if (!io.isOffline)
                         {
-                            Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recLST1, ref reponseTime);
+                            Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recLST1, ref responseTime);
                         }
 
                         if (Err == Var.LANNOTRA_SUCCESS)
                         {
-                            p.responseTime = reponseTime;
+                            p.responseTime = responseTime;
                             p.rec = recLST1;
                             if (recLST1[0] != '!')
                             {
@@ -491,11 +491,11 @@ namespace LANNOTRA
         {
             short Err = Var.LANNOTRA_SUCCESS;
             short retryTimes = 0;
-            short reponseTime = 0;
+            short responseTime = 0;
 
             int idx = -1;
             string rStr = string.Empty;
-            string edtChain = string.Empty;
+            string cmdName = string.Empty;
             p.cmdType = CMD_TYPE_READ;
             string cmd = string.Empty;
 
@@ -519,8 +519,8 @@ namespace LANNOTRA
                         if (io.hasOfflineCmdList && !io.module.remote8K)
                         {
                             // get offline command list if exist
-                            edtChain = "BEEP_CONFIG";
-                            cmd = io.GetCmd(edtChain, ref idx);
+                            cmdName = "BEEP_CONFIG";
+                            cmd = io.GetCmd(cmdName, ref idx);
                             if (cmd == string.Empty || idx < 0)
                                 Err = PubConst.RET_PROTOCOL_1_OFFINE_CMD_LIST_ITEM_NO_FOUND;
                             else
@@ -533,12 +533,12 @@ namespace LANNOTRA
                         }
                         if (!io.isOffline)
                         {
-                            Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recLST1, ref reponseTime);
+                            Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recLST1, ref responseTime);
                         }
 
                         if (Err == Var.LANNOTRA_SUCCESS)
                         {
-                            p.responseTime = reponseTime;
+                            p.responseTime = responseTime;
                             p.rec = recLST1;
                             if (recLST1[0] != '!')
                             {
@@ -552,13 +552,13 @@ namespace LANNOTRA
                                 if (io.hasOfflineCmdList && !io.module.remote8K)
                                 {
                                     idx = -1;
-                                    edtChain = "BEEP_CONFIG";
-                                    cmd = io.GetCmd(edtChain, ref idx);
+                                    cmdName = "BEEP_CONFIG";
+                                    cmd = io.GetCmd(cmdName, ref idx);
                                     string offlineCMD1 = recLST1.Substring(3);
                                     cmd = "40BA" + offlineCMD1 + "21F";
-                                    string retStr = io.UpdateCmd(ref idx, edtChain, cmd);
+                                    string retStr = io.UpdateCmd(ref idx, cmdName, cmd);
                                     rStr = time.ToString() + "ms";
-                                    io.UpdateDescr(ref io, edtChain, rStr);
+                                    io.UpdateDescr(ref io, cmdName, rStr);
                                 }
                             }
                         }
@@ -599,7 +599,7 @@ namespace LANNOTRA
         {
             short Err = Var.LANNOTRA_SUCCESS;
             short retryTimes = 0;
-            short reponseTime = 0;
+            short responseTime = 0;
 
             p.cmdType = CMD_TYPE_WRITE;
             p.cmdName = "BEEP_CONFIG";
@@ -627,8 +627,8 @@ namespace LANNOTRA
                             int idx1 = -1;
                             string cmdStr1 = string.Empty;
                             cmdStr1 = cmdLST1.Substring(3);
-                            string edtChain = "BEEP_CONFIG";
-                            io.SetCmd(ref idx1, String.Format("{0:X2}", System.Convert.ToByte(cmdLST1[0])), edtChain, cmdStr1, ref recLST1);
+                            string cmdName = "BEEP_CONFIG";
+                            io.SetCmd(ref idx1, String.Format("{0:X2}", System.Convert.ToByte(cmdLST1[0])), cmdName, cmdStr1, ref recLST1);
                             if (idx1 < 0)
                                 Err = PubConst.RET_PROTOCOL_1_OFFINE_CMD_LIST_ITEM_NO_FOUND;
                             else
@@ -636,12 +636,12 @@ namespace LANNOTRA
                         }
                         if (!io.isOffline)
                         {
-                            Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recLST1, ref reponseTime);
+                            Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recLST1, ref responseTime);
                         }
 
                         if (Err == Var.LANNOTRA_SUCCESS)
                         {
-                            p.responseTime = reponseTime;
+                            p.responseTime = responseTime;
                             p.rec = recLST1;
                             if (recLST1[0] != '!')
                             {
@@ -694,10 +694,10 @@ namespace LANNOTRA
         {
             short Err = Var.LANNOTRA_SUCCESS;
             short retryTimes = 0;
-            short reponseTime = 0;
+            short responseTime = 0;
 
             int idx = -1;
-            string edtChain = string.Empty;
+            string cmdName = string.Empty;
             p.cmdType = CMD_TYPE_WRITE;
             // The command name is built from the channel and the high or low index; HiLo is used
             // directly as an array index, so it must lie within HiLoStr.
@@ -939,9 +939,9 @@ namespace LANNOTRA
                             else
                                 edtItemStr = string.Format("CH{0}_HIGH_ALARM_LIMIT", chIndex);
 
-                            // The reply is received into edtChain, and that reply is checked
+                            // The reply is received into cmdName, and that reply is checked
                             // below; recLST1 is not used in this method.
-                            io.SetCmd(ref idx, String.Format("{0:X2}", System.Convert.ToByte(cmdLST1[0])), edtItemStr, cmdStr1, ref edtChain);
+                            io.SetCmd(ref idx, String.Format("{0:X2}", System.Convert.ToByte(cmdLST1[0])), edtItemStr, cmdStr1, ref cmdName);
                             if (idx < 0)
                                 Err = PubConst.RET_PROTOCOL_1_OFFINE_CMD_LIST_ITEM_NO_FOUND;
                             else
@@ -949,14 +949,14 @@ namespace LANNOTRA
                         }
                         if (!io.isOffline)
                         {
-                            Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref edtChain, ref reponseTime);
+                            Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref cmdName, ref responseTime);
                         }
 
                         if (Err == Var.LANNOTRA_SUCCESS)
                         {
-                            p.responseTime = reponseTime;
-                            p.rec = edtChain;
-                            if (edtChain[0] != '!')
+                            p.responseTime = responseTime;
+                            p.rec = cmdName;
+                            if (cmdName[0] != '!')
                             {
                                 Err = PubConst.RET_PROTOCOL_1_RESPONSE_DATA_IS_NOT_CORRECT;
                             }
@@ -1018,10 +1018,10 @@ namespace LANNOTRA
         {
             short Err = Var.LANNOTRA_SUCCESS;
             short retryTimes = 0;
-            short reponseTime = 0;
+            short responseTime = 0;
 
             int idx = -1;
-            string edtChain = string.Empty;
+            string cmdName = string.Empty;
             p.cmdType = CMD_TYPE_WRITE;
             p.cmdName = Var.CHStr(chIndex) + Var.HiLoStr[HiLo] + "ALARM_LIMIT";
 
@@ -1056,7 +1056,7 @@ namespace LANNOTRA
                             else
                                 edtItemStr = string.Format("CH{0}_HIGH_ALARM_LIMIT", chIndex);
 
-                            io.SetCmd(ref idx, String.Format("{0:X2}", System.Convert.ToByte(cmdLST1[0])), edtItemStr, cmdStr1, ref edtChain);
+                            io.SetCmd(ref idx, String.Format("{0:X2}", System.Convert.ToByte(cmdLST1[0])), edtItemStr, cmdStr1, ref cmdName);
                             if (idx < 0)
                                 Err = PubConst.RET_PROTOCOL_1_OFFINE_CMD_LIST_ITEM_NO_FOUND;
                             else
@@ -1064,14 +1064,14 @@ namespace LANNOTRA
                         }
                         if (!io.isOffline)
                         {
-                            Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref edtChain, ref reponseTime);
+                            Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref cmdName, ref responseTime);
                         }
 
                         if (Err == Var.LANNOTRA_SUCCESS)
                         {
-                            p.responseTime = reponseTime;
-                            p.rec = edtChain;
-                            if (edtChain[0] != '!')
+                            p.responseTime = responseTime;
+                            p.rec = cmdName;
+                            if (cmdName[0] != '!')
                             {
                                 Err = PubConst.RET_PROTOCOL_1_RESPONSE_DATA_IS_NOT_CORRECT;
                             }
@@ -1117,11 +1117,11 @@ namespace LANNOTRA
         {
             short Err = Var.LANNOTRA_SUCCESS;
             short retryTimes = 0;
-            short reponseTime = 0;
+            short responseTime = 0;
 
             int idx = -1;
             string rStr = string.Empty;
-            string edtChain = string.Empty;
+            string cmdName = string.Empty;
             p.cmdType = CMD_TYPE_READ;
             p.cmdName = "PORT_" + port.ToString() + "_SENSOR_COUNT";
 
@@ -1144,12 +1144,12 @@ namespace LANNOTRA
                 }
                 if (!io.isOffline)
                 {
-                    Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recLST1, ref reponseTime);
+                    Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recLST1, ref responseTime);
                 }
 
                 if (Err == Var.LANNOTRA_SUCCESS)
                 {
-                    p.responseTime = reponseTime;
+                    p.responseTime = responseTime;
                     p.rec = recLST1;
                     // The count is the two hex digits after the prefix and address; for example
                     // "!010C" gives 12.
@@ -1190,7 +1190,7 @@ namespace LANNOTRA
         {
             short Err = Var.LANNOTRA_SUCCESS;
             short retryTimes = 0;
-            short reponseTime = 0;
+            short responseTime = 0;
 
             p.cmdType = CMD_TYPE_WRITE;
             if (io.useProtocol < (short)ProtocolID.Modbus_RTU)
@@ -1206,12 +1206,12 @@ namespace LANNOTRA
 
                 if (!io.isOffline)
                 {
-                    Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recLST1, ref reponseTime);
+                    Err = IOAPI.doDCONCmd(io, p, ref retryTimes, p.cmd, ref recLST1, ref responseTime);
                 }
 
                 if (Err == Var.LANNOTRA_SUCCESS)
                 {
-                    p.responseTime = reponseTime;
+                    p.responseTime = responseTime;
                     p.rec = recLST1;
                     if (recLST1[0] == '!')
                     {

@@ -58,7 +58,7 @@ namespace LANNOTRA
                             // reply must start with '!' to count as accepted.
                             if (strResp[0] != '!')
                             {
-                                res = Res.INVALID_RESPONCE;
+                                res = Res.INVALID_RESPONSE;
                             }
 
                         }
@@ -86,7 +86,7 @@ namespace LANNOTRA
                             p.rec = strResp;
                             if (strResp[0] != '!')
                             {
-                                res = Res.INVALID_RESPONCE;
+                                res = Res.INVALID_RESPONSE;
                             }
 
                         }
@@ -116,7 +116,7 @@ namespace LANNOTRA
                             p.rec = strResp;
                             if (strResp[0] != '!')
                             {
-                                res = Res.INVALID_RESPONCE;
+                                res = Res.INVALID_RESPONSE;
                             }
 
                         }
@@ -367,7 +367,7 @@ namespace LANNOTRA
                             p.rec = strResp;
                             if (strResp[0] != '!')
                             {
-                                res = Res.INVALID_RESPONCE;
+                                res = Res.INVALID_RESPONSE;
                             }
                             else  
                             {
@@ -419,7 +419,7 @@ namespace LANNOTRA
                             p.rec = strResp;
                             if (strResp[0] != '!')
                             {
-                                res = Res.INVALID_RESPONCE;
+                                res = Res.INVALID_RESPONSE;
                             }
                             else  
                             {
@@ -464,7 +464,7 @@ namespace LANNOTRA
                             p.rec = strResp;
                             if (strResp[0] != '!')
                             {
-                                res = Res.INVALID_RESPONCE;
+                                res = Res.INVALID_RESPONSE;
                             }
                             else  
                             {                       
@@ -689,7 +689,7 @@ namespace LANNOTRA
                             p.rec = strResp;
                             if (strResp[0] != '!')
                             {
-                                res = Res.INVALID_RESPONCE;
+                                res = Res.INVALID_RESPONSE;
                             }
 
                         }
@@ -770,7 +770,7 @@ namespace LANNOTRA
                             p.rec = strResp;
                             if (strResp[0] != '!')
                             {
-                                res = Res.INVALID_RESPONCE;
+                                res = Res.INVALID_RESPONSE;
                             }
                             else  
                             {

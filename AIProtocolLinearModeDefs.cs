@@ -18,7 +18,7 @@ namespace LANNOTRA
     {
         public const short NOT_SUPPORTED = 3;
         public const short CMD_NOT_EXIST = 5;
-        public const short INVALID_RESPONCE = 6;
+        public const short INVALID_RESPONSE = 6;
     }
 
     /// <summary>

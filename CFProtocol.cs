@@ -1933,7 +1933,7 @@ namespace LANNOTRA
 				case 0:
 				{
 					string cmdprotocol = string.Empty;
-					string cmdprotocoll = string.Empty;
+					string cmdText = string.Empty;
 					string protocolResponse1 = string.Empty;
 					string protocolResponse2 = string.Empty;
 					
@@ -1945,19 +1945,19 @@ namespace LANNOTRA
 							{
 								case 0:
 									cmdprotocol = string.Format("@{0:X2}DA0",io.netAddress);
-									cmdprotocoll = string.Format("@{0:X2}DA1",io.netAddress);
+									cmdText = string.Format("@{0:X2}DA1",io.netAddress);
 									break;
 								case 1:
 									cmdprotocol = string.Format("@{0:X2}EA0",io.netAddress);
-									cmdprotocoll = string.Format("@{0:X2}DA1",io.netAddress);
+									cmdText = string.Format("@{0:X2}DA1",io.netAddress);
 									break;
 								case 2:
 									cmdprotocol = string.Format("@{0:X2}DA0",io.netAddress);
-									cmdprotocoll = string.Format("@{0:X2}EA1",io.netAddress);
+									cmdText = string.Format("@{0:X2}EA1",io.netAddress);
 									break;
 								case 3:
 									cmdprotocol = string.Format("@{0:X2}EA0",io.netAddress);
-									cmdprotocoll = string.Format("@{0:X2}EA1",io.netAddress);
+									cmdText = string.Format("@{0:X2}EA1",io.netAddress);
 									break;
 							}
 							p = new CmdDebug("");
@@ -1991,14 +1991,14 @@ namespace LANNOTRA
 							System.Threading.Thread.Sleep(10);
 
 							p = new CmdDebug("");
-							p.cmd = cmdprotocoll;
+							p.cmd = cmdText;
 							p.cmdType = 11;
 							p.cmdName = "CH1_CF_ALARM_STATUS";  
 							
 							if (io.hasOfflineCmdList && !io.module.remote8K)
 							{
 								listIndexer = -1;
-								string cmd = cmdprotocoll.Substring(3);								
+								string cmd = cmdText.Substring(3);								
 								// The list code is taken from the first command, which has the
 								// same lead character as the second.
 								io.SetCmd(ref listIndexer, string.Format("{0:X2}",Convert.ToByte(cmdprotocol[0])), "CH1_CF_ALARM_STATUS", cmd, ref protocolResponse);
@@ -2013,7 +2013,7 @@ namespace LANNOTRA
 							{
 								// Only the second command's status is returned, so an error on the
 								// first is lost.
-								nError = IOAPI.doDCONCmd(io, p,ref responseLen,cmdprotocoll, ref protocolResponse2, ref retTime);
+								nError = IOAPI.doDCONCmd(io, p,ref responseLen,cmdText, ref protocolResponse2, ref retTime);
 							}
 							if (nError == 0)
 							{
@@ -2068,19 +2068,19 @@ namespace LANNOTRA
 							{
 								case 0:
 									cmdprotocol = string.Format("@{0:X2}S{1:X1}DA0",io.netAddress,io.slotLocate);
-									cmdprotocoll = string.Format("@{0:X2}S{1:X1}DA1",io.netAddress,io.slotLocate);
+									cmdText = string.Format("@{0:X2}S{1:X1}DA1",io.netAddress,io.slotLocate);
 									break;
 								case 1:
 									cmdprotocol = string.Format("@{0:X2}S{1:X1}EA0",io.netAddress,io.slotLocate);
-									cmdprotocoll = string.Format("@{0:X2}S{1:X1}DA1",io.netAddress,io.slotLocate);
+									cmdText = string.Format("@{0:X2}S{1:X1}DA1",io.netAddress,io.slotLocate);
 									break;
 								case 2:
 									cmdprotocol = string.Format("@{0:X2}S{1:X1}DA0",io.netAddress,io.slotLocate);
-									cmdprotocoll = string.Format("@{0:X2}S{1:X1}EA1",io.netAddress,io.slotLocate);
+									cmdText = string.Format("@{0:X2}S{1:X1}EA1",io.netAddress,io.slotLocate);
 									break;
 								case 3:
 									cmdprotocol = string.Format("@{0:X2}S{1:X1}EA0",io.netAddress,io.slotLocate);
-									cmdprotocoll = string.Format("@{0:X2}S{1:X1}EA1",io.netAddress,io.slotLocate);
+									cmdText = string.Format("@{0:X2}S{1:X1}EA1",io.netAddress,io.slotLocate);
 									break;
 							}
 							p = new CmdDebug("");
@@ -2099,10 +2099,10 @@ namespace LANNOTRA
 							System.Threading.Thread.Sleep(10);
 
 							p = new CmdDebug("");
-							p.cmd = cmdprotocoll;
+							p.cmd = cmdText;
 							p.cmdType = 11;
 							p.cmdName = "CH1_CF_ALARM_STATUS";
-							nError = IOAPI.doDCONCmd(io, p,ref responseLen,cmdprotocoll, ref protocolResponse2, ref retTime);
+							nError = IOAPI.doDCONCmd(io, p,ref responseLen,cmdText, ref protocolResponse2, ref retTime);
 							if (nError == 0)
 							{
 								p.responseTime = retTime;

@@ -610,7 +610,7 @@ namespace LANNOTRA
             else
             {
                 string modTablePath = Platform.GetAppPath() + "\\modbus\\" + this.module.ID + "_ModbusTable.txt";
-                List<RegPair> byxBuffer = new List<RegPair>(); bool matchxFind = false;
+                List<RegPair> fc46Buffer = new List<RegPair>(); bool inFc46Section = false;
                 List<RegPair> doBuffer = new List<RegPair>(); bool matchFind = false;
                 List<RegPair> diBuffer = new List<RegPair>(); bool match2Find = false;
                 List<RegPair> aiBuffer = new List<RegPair>(); bool match3Find = false;
@@ -726,7 +726,7 @@ namespace LANNOTRA
                                 // order and go first in the result.
                                 diPair.Val = -1;
                                 diPair.mod = p;
-                                byxBuffer.Add(diPair);
+                                fc46Buffer.Add(diPair);
                                 break;
                             }
 
@@ -734,9 +734,9 @@ namespace LANNOTRA
                 }
                 // Result order is 0x46, then DO, DI, AO and AI, each sorted by raw refAddr. The
                 // text file from ReWorkFile uses the same section order.
-                if (byxBuffer.Count > 0)
+                if (fc46Buffer.Count > 0)
                 {
-                    foreach (RegPair fp in byxBuffer)
+                    foreach (RegPair fp in fc46Buffer)
                     {
                         sortedModPool.Add(fp.mod); //Update User Interface
                     }
@@ -964,7 +964,7 @@ namespace LANNOTRA
         }
         private void ReWorkFile(string iniFile)
         {
-            List<RegPair> byxBuffer = new List<RegPair>(); bool matchxFind = false;
+            List<RegPair> fc46Buffer = new List<RegPair>(); bool inFc46Section = false;
             List<RegPair> doBuffer = new List<RegPair>(); bool matchFind = false;
             List<RegPair> diBuffer = new List<RegPair>(); bool match2Find = false;
             List<RegPair> aiBuffer = new List<RegPair>(); bool match3Find = false;
@@ -985,13 +985,13 @@ namespace LANNOTRA
                     // section is active. Lines before the first header are ignored.
                     if (tempBuffer.IndexOf("0x46_Registers") >= 0)
                     {
-                        matchxFind = true;
+                        inFc46Section = true;
                         matchFind = false;
                         match2Find = false;
                         match3Find = false;
                         match4Find = false;
                     }
-                    if (matchxFind)
+                    if (inFc46Section)
                     {
                         if (tempBuffer.IndexOf("=") >= 0)
                         {
@@ -1001,12 +1001,12 @@ namespace LANNOTRA
                             RegPair doPair = new RegPair();
                             doPair.Key = cmdPair[0];
                             doPair.Val = -1;
-                            byxBuffer.Add(doPair);
+                            fc46Buffer.Add(doPair);
                         }
                     }
                     if (tempBuffer.IndexOf("DI_Registers") >= 0)
                     {
-                        matchxFind = false;
+                        inFc46Section = false;
                         matchFind = true;
                         match2Find = false;
                         match3Find = false;
@@ -1025,7 +1025,7 @@ namespace LANNOTRA
                     }
                     if (tempBuffer.IndexOf("DO_Registers") >= 0)
                     {
-                        matchxFind = false;
+                        inFc46Section = false;
                         matchFind = false;
                         match2Find = true;
                         match3Find = false;
@@ -1044,7 +1044,7 @@ namespace LANNOTRA
                     }
                     if (tempBuffer.IndexOf("AI_Registers") >= 0)
                     {
-                        matchxFind = false;
+                        inFc46Section = false;
                         matchFind = false;
                         match2Find = false;
                         match3Find = true;
@@ -1063,7 +1063,7 @@ namespace LANNOTRA
                     }
                     if (tempBuffer.IndexOf("AO_Registers") >= 0)
                     {
-                        matchxFind = false;
+                        inFc46Section = false;
                         matchFind = false;
                         match2Find = false;
                         match3Find = false;                       
@@ -1083,10 +1083,10 @@ namespace LANNOTRA
                 }
                 sr.Close();
                 StreamWriter ww = new StreamWriter(modTablePath, false, Encoding.Default);
-                if (byxBuffer.Count > 0)
+                if (fc46Buffer.Count > 0)
                 {
                     ww.WriteLine("\n\n********************************[0x46_Registers]********************************");
-                    foreach (RegPair p in byxBuffer)
+                    foreach (RegPair p in fc46Buffer)
                     {
                         ww.WriteLine("XXXXX = " + p.Key);
                     }

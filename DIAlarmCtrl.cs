@@ -10,9 +10,9 @@ namespace LANNOTRA
     /// beside the DI counters and above the DO control): the alarm mode (Disable, Momentary,
     /// Latch), which inputs raise an alarm, which inputs raise a short-circuit alarm, and the
     /// alarms now on. The settings are read when the control is made and after each write, with
-    /// DIOProtocol.ReadDIAlarmStatus (@AADI, which also gives the mode), GetDIChAlarmConig
-    /// (@AAAD) and GetDIChShortCircuitAlarmConig (@AAAS), and written with SetDIAlarmMode
-    /// (@AADA, @AAEAM, @AAEAL), SetDIChAlarmConig (@AAADhh) and SetDIChShortCircuitAlarmConig
+    /// DIOProtocol.ReadDIAlarmStatus (@AADI, which also gives the mode), GetDIChAlarmConfig
+    /// (@AAAD) and GetDIChShortCircuitAlarmConfig (@AAAS), and written with SetDIAlarmMode
+    /// (@AADA, @AAEAM, @AAEAL), SetDIChAlarmConfig (@AAADhh) and SetDIChShortCircuitAlarmConfig
     /// (@AAAShh); offline those functions answer from and write to the offline command list
     /// (SET_ALARM_STATUS, DI_CHALARM, DI_CHSHORTALARM). Clear Latch sends ClearDIAlarmLatch
     /// (@AACA).
@@ -281,14 +281,14 @@ namespace LANNOTRA
             uint val = 0;
             byte[] bits = new byte[Math.Max(1, Inputs)];
             CmdDebug p = new CmdDebug("GetDIChAlarmConig");
-            short ret = CtrlCall.Run(gIO, () => DIOProtocol.GetDIChAlarmConig(gIO, ref p, ref val, bits), out error);
+            short ret = CtrlCall.Run(gIO, () => DIOProtocol.GetDIChAlarmConfig(gIO, ref p, ref val, bits), out error);
             if (ret == 0) ShowChecks(ckAlarm, bits);
             else if (first == 0) { first = ret; lbResult.Text = "Alarm inputs read failed: " + error; }
 
             uint shortVal = 0;
             byte[] shortBits = new byte[Math.Max(1, Inputs)];
             p = new CmdDebug("GetDIChShortCircuitAlarmConig");
-            ret = CtrlCall.Run(gIO, () => DIOProtocol.GetDIChShortCircuitAlarmConig(gIO, ref p, ref shortVal, shortBits), out error);
+            ret = CtrlCall.Run(gIO, () => DIOProtocol.GetDIChShortCircuitAlarmConfig(gIO, ref p, ref shortVal, shortBits), out error);
             if (ret == 0) ShowChecks(ckShort, shortBits);
             else if (first == 0) { first = ret; lbResult.Text = "Short-circuit inputs read failed: " + error; }
 
@@ -343,13 +343,13 @@ namespace LANNOTRA
                 {
                     short mask = Mask(ckAlarm);
                     p = new CmdDebug("SetDIChAlarmConig");
-                    ret = CtrlCall.Run(gIO, () => DIOProtocol.SetDIChAlarmConig(gIO, ref p, mask), out error);
+                    ret = CtrlCall.Run(gIO, () => DIOProtocol.SetDIChAlarmConfig(gIO, ref p, mask), out error);
                 }
                 if (ret == 0)
                 {
                     short mask = Mask(ckShort);
                     p = new CmdDebug("SetDIChShortCircuitAlarmConig");
-                    ret = CtrlCall.Run(gIO, () => DIOProtocol.SetDIChShortCircuitAlarmConig(gIO, ref p, mask), out error);
+                    ret = CtrlCall.Run(gIO, () => DIOProtocol.SetDIChShortCircuitAlarmConfig(gIO, ref p, mask), out error);
                 }
                 if (ret != 0)
                 {

@@ -9,7 +9,7 @@ namespace LANNOTRA
         /// entry per channel in bitArr. Returns 0 on success, 12 when the reply does not start with
         /// '!', 13 for an unknown protocol and 15 when the offline list has no entry.
         /// </summary>
-        public static short GetDIChAlarmConig(CIO io, ref CmdDebug p, ref uint val, byte[] bitArr)
+        public static short GetDIChAlarmConfig(CIO io, ref CmdDebug p, ref uint val, byte[] bitArr)
         {
             short num = 0;
             short no_rec = 0;
@@ -137,7 +137,7 @@ namespace LANNOTRA
         /// Writes the channel alarm mask given in status. The ASCII path formats it as two hex
         /// digits; the Modbus path writes it to coils.
         /// </summary>
-        public static short SetDIChAlarmConig(CIO io, ref CmdDebug p, short status)
+        public static short SetDIChAlarmConfig(CIO io, ref CmdDebug p, short status)
         {
             short num = 0;
             short no_rec = 0;
@@ -937,7 +937,7 @@ namespace LANNOTRA
         /// Sets the DI filter time. The ASCII width depends on the module ID: 4 hex digits for ID
         /// 608532 and 2 for all others.
         /// </summary>
-        public static short SetDIFIlterTime(CIO io, ref CmdDebug p, ushort filterTime)
+        public static short SetDIFilterTime(CIO io, ref CmdDebug p, ushort filterTime)
         {
             short num = 0;
             short no_rec = 0;
@@ -971,7 +971,7 @@ namespace LANNOTRA
                     {
                         int num3 = -1;
                         string sTr = str10.Substring(3);
-                        // Stored as "FILTER_WIDTH", the name GetDIFIlterTime looks up.
+                        // Stored as "FILTER_WIDTH", the name GetDIFilterTime looks up.
                         io.SetCmd(ref num3, string.Format("{0:X2}", Convert.ToByte(str10[0])), "FILTER_WIDTH", sTr, ref pDevice);
                         if (num3 < 0)
                         {
@@ -1026,9 +1026,9 @@ namespace LANNOTRA
 
         /// <summary>
         /// Reads the DI filter time. It parses 4 or 2 hex digits depending on the module ID, using
-        /// the same rule as SetDIFIlterTime.
+        /// the same rule as SetDIFilterTime.
         /// </summary>
-        public static short GetDIFIlterTime(CIO io, ref CmdDebug p, ref ushort filterTime)
+        public static short GetDIFilterTime(CIO io, ref CmdDebug p, ref ushort filterTime)
         {
             short num = 0;
             short no_rec = 0;

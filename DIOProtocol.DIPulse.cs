@@ -164,7 +164,7 @@ namespace LANNOTRA
 						if( io.useProtocol < (int)ProtocolID.Modbus_TCP)
 						{
 
-								string  NLrec = string.Empty;
+								string  reply = string.Empty;
 
 								//*********protocol 0 cmd ****************
 								if(io.module.moduleType==((int)moduleKind.DI_Pulse))
@@ -182,17 +182,17 @@ namespace LANNOTRA
 
 								if(!io.isOffline)
 								{
-										ret = IOAPI.doDCONCmd(io ,p , ref retCode , p.cmd ,ref NLrec , ref timeoutS);
+										ret = IOAPI.doDCONCmd(io ,p , ref retCode , p.cmd ,ref reply , ref timeoutS);
 								}
 								if(ret==0 && !io.isOffline)
 								{
 										p.responseTime = timeoutS;		
-										p.rec = NLrec;
+										p.rec = reply;
 										//Protocol return '!'
-										if(NLrec[0] == '!'){
+										if(reply[0] == '!'){
 												// Four characters from index 3 are parsed as a
 												// decimal number using Var.provider.
-												duty = System.Convert.ToSingle(NLrec.Substring(3 ,4) ,Var.provider );
+												duty = System.Convert.ToSingle(reply.Substring(3 ,4) ,Var.provider );
 												ret = 0;
 										}
 										else ret = ((int)errCode.MODULE_ERR_STR_ERR);

@@ -1148,7 +1148,7 @@ namespace LANNOTRA
         /// <summary>
         /// 讀DI ChshortAlarm配置值
         /// </summary>
-        public static short GetDIChShortCircuitAlarmConig(CIO io, ref CmdDebug p, ref uint val,
+        public static short GetDIChShortCircuitAlarmConfig(CIO io, ref CmdDebug p, ref uint val,
                                                       byte[] bitArr)
         {
             short err = 0;
@@ -1272,7 +1272,7 @@ namespace LANNOTRA
         //=========================
         // 設置DI通道短路報警配置
         //=========================
-        public static short SetDIChShortCircuitAlarmConig(CIO io, ref CmdDebug p
+        public static short SetDIChShortCircuitAlarmConfig(CIO io, ref CmdDebug p
                                                                , short status)
         {
             short tryTimes = 0;

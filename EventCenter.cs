@@ -160,7 +160,7 @@ public static class EventCenter
     /// <summary>
     /// Same as Raise, but it also carries the module the exception belongs to.
     /// </summary>
-    public static void OnIORase(CIO io, string exceptionSource, string msg)
+    public static void OnIORaise(CIO io, string exceptionSource, string msg)
     {
         IOExceptionEvent(io, exceptionSource, msg);
     }

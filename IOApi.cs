@@ -20,7 +20,7 @@ namespace LANNOTRA
         public static String assemName = assemN.Name;
         public static String assemVer = assemN.Version.ToString();
         public static UInt32 gTicks = Platform.TicksCount();
-        public static List<ClientInterface> ActivedClientList = new List<ClientInterface>();
+        public static List<ClientInterface> ActivatedClientList = new List<ClientInterface>();
 
         public static string GetPacPortPath(string portName)
         {
@@ -269,8 +269,8 @@ namespace LANNOTRA
          * */
         public static void releaseAllCOMPort()
         {
-            // Only clients flagged as activated are closed. They stay in ActivedClientList.
-            foreach (ClientInterface sItem in ActivedClientList)
+            // Only clients flagged as activated are closed. They stay in ActivatedClientList.
+            foreach (ClientInterface sItem in ActivatedClientList)
             {
                 if (sItem.sOption.activated)
                 {
@@ -292,9 +292,9 @@ namespace LANNOTRA
             {
                 bool portisused = false;
 
-                for (int i = 0; i < ActivedClientList.Count; i++)
+                for (int i = 0; i < ActivatedClientList.Count; i++)
                 {
-                    ClientInterface mI = ActivedClientList[i];
+                    ClientInterface mI = ActivatedClientList[i];
                     if (mI != null)
                     {
                         if (mI.interfaceType == (Int16)InterfaceType.COMPORT)
@@ -382,9 +382,9 @@ namespace LANNOTRA
                     uIO.DiscardInBuffer();
                     uIO.DiscardOutBuffer();
                     ClientInterface mI = new ClientInterface((Int16)InterfaceType.COMPORT, (Int32)port, uIO);
-                    ActivedClientList.Add(mI);
+                    ActivatedClientList.Add(mI);
 
-                    string theString = String.Format("Add Client port ={0}, name={1} count={2}", port, mI._IOPort.PortName, ActivedClientList.Count);
+                    string theString = String.Format("Add Client port ={0}, name={1} count={2}", port, mI._IOPort.PortName, ActivatedClientList.Count);
                 }
             }
             catch (System.IO.IOException ex1)
@@ -404,9 +404,9 @@ namespace LANNOTRA
             {
                 bool portisused = false;
 
-                for (int i = 0; i < ActivedClientList.Count; i++)
+                for (int i = 0; i < ActivatedClientList.Count; i++)
                 {
-                    ClientInterface mI = ActivedClientList[i];
+                    ClientInterface mI = ActivatedClientList[i];
                     if (mI.interfaceType == (Int16)InterfaceType.COMPORT)
                     {
                         if (mI.portIndex == port)
@@ -437,7 +437,7 @@ namespace LANNOTRA
                         uIO.DiscardOutBuffer();
                         ClientInterface mI = new ClientInterface((Int16)InterfaceType.COMPORT, (Int32)port, uIO);
                         mI.connectedState = true;
-                        ActivedClientList.Add(mI);
+                        ActivatedClientList.Add(mI);
                     }
                     catch (System.IO.IOException ex2)
                     {
@@ -461,9 +461,9 @@ namespace LANNOTRA
         public static bool uart_Create(Int16 port, Int32 baudrate, Byte databit, Byte parity, Byte stopbit)
         {
             bool portisused = false;
-            for (int i = 0; i < ActivedClientList.Count; i++)
+            for (int i = 0; i < ActivatedClientList.Count; i++)
             {
-                ClientInterface mI = ActivedClientList[i];
+                ClientInterface mI = ActivatedClientList[i];
                 if (mI.interfaceType == (Int16)InterfaceType.COMPORT)
                 {
                     if (mI.portIndex == port)
@@ -482,7 +482,7 @@ namespace LANNOTRA
                 uIO.StopBits = (System.IO.Ports.StopBits)stopbit;
                 uIO.Parity = (System.IO.Ports.Parity)parity;
                 ClientInterface mI = new ClientInterface((Int16)InterfaceType.COMPORT, (Int32)port, uIO);
-                ActivedClientList.Add(mI);
+                ActivatedClientList.Add(mI);
             }
             return true;
         }
@@ -560,11 +560,11 @@ namespace LANNOTRA
         public static bool uart_Close(Int16 port)
         {
             bool qRet = false;
-            if (ActivedClientList.Count > 0)
+            if (ActivatedClientList.Count > 0)
             {
-                for (int i = 0; i < ActivedClientList.Count; i++)
+                for (int i = 0; i < ActivatedClientList.Count; i++)
                 {
-                    ClientInterface mI = ActivedClientList[i];
+                    ClientInterface mI = ActivatedClientList[i];
                     if (mI.interfaceType == (Int16)InterfaceType.COMPORT)
                     {
                         if (mI._IOPort.IsOpen)
@@ -737,7 +737,7 @@ namespace LANNOTRA
 
                                     if (!io.quit)
                                     {
-                                        EventCenter.OnIORase(io, "Send Command[" + IOAPI.AscArr2Str(qMsg) + "] to COM" + io.usePort.ToString() + " Error", ex2.Message);
+                                        EventCenter.OnIORaise(io, "Send Command[" + IOAPI.AscArr2Str(qMsg) + "] to COM" + io.usePort.ToString() + " Error", ex2.Message);
                                     }
                                     return -3;
                                 }
@@ -966,7 +966,7 @@ namespace LANNOTRA
                                     }
                                     else
                                     {
-                                        EventCenter.OnIORase(io, "Exception Receive DCON Response from COM" + io.usePort.ToString() + " Failed", ex2.Message);
+                                        EventCenter.OnIORaise(io, "Exception Receive DCON Response from COM" + io.usePort.ToString() + " Failed", ex2.Message);
                                     }
                                 }
                                 return -3;
@@ -1244,7 +1244,7 @@ namespace LANNOTRA
                                         }
                                         else
                                         {
-                                            EventCenter.OnIORase(io, "Send Command[" + IOAPI.AscArr2Str(qMsg) + "] to COM" + io.usePort.ToString() + " Error", ex2.Message);
+                                            EventCenter.OnIORaise(io, "Send Command[" + IOAPI.AscArr2Str(qMsg) + "] to COM" + io.usePort.ToString() + " Error", ex2.Message);
 
                                         }
                                     }
@@ -1588,7 +1588,7 @@ namespace LANNOTRA
                             catch (System.IO.IOException ex2)
                             {
                                 if (!io.quit)
-                                    EventCenter.OnIORase(io, "Exception Receive DCON Response from COM" + io.usePort.ToString() + " Failed", ex2.Message);
+                                    EventCenter.OnIORaise(io, "Exception Receive DCON Response from COM" + io.usePort.ToString() + " Failed", ex2.Message);
                                 Var.lockUI = false;
                                 return -3;
                             }
@@ -3019,7 +3019,7 @@ namespace LANNOTRA
                             if (io.doModel)
                                 EventCenter.Raise("Exception to Read Comport data " + ex2.Message , "Read Comport read bytes Error");
                             else
-                                EventCenter.OnIORase(io, "Exception to Read Comport data " + ex2.Message , "Read Comport read bytes Error");
+                                EventCenter.OnIORaise(io, "Exception to Read Comport data " + ex2.Message , "Read Comport read bytes Error");
                         }
                     }
                 }
@@ -3160,7 +3160,7 @@ namespace LANNOTRA
                         if (io.doModel)
                             EventCenter.Raise("Exception to TCP data " + ex2.Message, "Read TCP bytes Error");
                         else
-                            EventCenter.OnIORase(io, "Exception to TCP data " + ex2.Message, "Read TCP bytes Error");
+                            EventCenter.OnIORaise(io, "Exception to TCP data " + ex2.Message, "Read TCP bytes Error");
                     }
                     // On an I/O error the link is rebuilt after 3 s and -15 is returned, so the
                     // caller's retry loop continues on a fresh socket.
@@ -3289,7 +3289,7 @@ namespace LANNOTRA
                                 if (io.doModel)
                                     EventCenter.Raise("Exception to Read Comport data " + ex2.Message, "Read Comport read bytes Error");
                                 else
-                                    EventCenter.OnIORase(io, "Exception to Read Comport data " + ex2.Message, "Read Comport read bytes Error");
+                                    EventCenter.OnIORaise(io, "Exception to Read Comport data " + ex2.Message, "Read Comport read bytes Error");
                             }
                         }
                     }
@@ -3324,11 +3324,11 @@ namespace LANNOTRA
         {
             ClientInterface mI = null;
 
-            if (ActivedClientList.Count > 0)
+            if (ActivatedClientList.Count > 0)
             {
-                for (int i = 0; i < ActivedClientList.Count; i++)
+                for (int i = 0; i < ActivatedClientList.Count; i++)
                 {
-                    mI = ActivedClientList[i];
+                    mI = ActivatedClientList[i];
                     if (mI.interfaceType == io.useInterface && mI.portIndex == io.usePort)
                     {
                         break;
@@ -3344,11 +3344,11 @@ namespace LANNOTRA
         {
             ClientInterface mI = null;
 
-            if (ActivedClientList.Count > 0)
+            if (ActivatedClientList.Count > 0)
             {
-                for (int i = 0; i < ActivedClientList.Count; i++)
+                for (int i = 0; i < ActivatedClientList.Count; i++)
                 {
-                    mI = ActivedClientList[i];
+                    mI = ActivatedClientList[i];
                     if (mI.interfaceType == interfaceType && mI.portIndex == portIndex)
                     {
                         break;
@@ -3504,7 +3504,7 @@ namespace LANNOTRA
                         catch (System.IO.IOException ex2)
                         {
                             if (!io.quit)
-                                EventCenter.OnIORase(io, "Exception to Read Comport data " + ex2.Message, "Read Comport read bytes Error");
+                                EventCenter.OnIORaise(io, "Exception to Read Comport data " + ex2.Message, "Read Comport read bytes Error");
                         }
                     }
                     io.failedCnt++;
@@ -3732,7 +3732,7 @@ namespace LANNOTRA
                         catch (System.IO.IOException ex2)
                         {
                             if (!io.quit)
-                                EventCenter.OnIORase(io, "Exception to Read Comport data " + ex2.Message, "Read Comport read bytes Error");
+                                EventCenter.OnIORaise(io, "Exception to Read Comport data " + ex2.Message, "Read Comport read bytes Error");
                         }
                         if (sSpace >= timeoutLimitCnt)
                         {
@@ -3889,7 +3889,7 @@ namespace LANNOTRA
                         catch (System.IO.IOException ex2)
                         {
                             if (!io.quit)
-                                EventCenter.OnIORase(io, "Exception to Read Comport data " + ex2.Message, "Read Comport read bytes Error");
+                                EventCenter.OnIORaise(io, "Exception to Read Comport data " + ex2.Message, "Read Comport read bytes Error");
                         }
                     }
                 }
@@ -3921,10 +3921,10 @@ namespace LANNOTRA
             System.Text.Encoding unicodeEncoding = System.Text.Encoding.Unicode;
             // The string is first taken as UTF-16 and then converted to ASCII. Characters above
             // 127 become '?'.
-            byte[] quicode = IOAPI.Str2Arr(s);
+            byte[] unicodeBytes = IOAPI.Str2Arr(s);
 
             // Convert the Unicode byte[] to an ASCII byte[].
-            return System.Text.Encoding.Convert(unicodeEncoding, asciiEncoding, quicode);
+            return System.Text.Encoding.Convert(unicodeEncoding, asciiEncoding, unicodeBytes);
         }
         /*
          * Change Ascii byte array to string

@@ -15,7 +15,7 @@ namespace LANNOTRA{
 		public bool updateFinished = true;
         double startLoopTime = 0;
         public bool canShutdown = false;
-        bool timerActived = false;
+        bool timerActivated = false;
         public MainForm(CIO io,bool ifOffline){
 			System.Reflection.Assembly selfAssembly = System.Reflection.Assembly.GetExecutingAssembly();
             System.Reflection.AssemblyName aname = selfAssembly.GetName();
@@ -261,7 +261,7 @@ namespace LANNOTRA{
                     Device.updateFinished = false;
                     if (hasDipSW) {
                         step = 0;
-                        dipSW.UpdateDipSwich(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref customTempFunc);
+                        dipSW.UpdateDipSwitch(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref customTempFunc);
                         step = 1;
                         ioConfig.UpdateHardwareConfigUI(hardwareConfig);
                         // The bit labels and the enable state of btnSetting are driven by the

@@ -1091,7 +1091,7 @@ namespace LANNOTRA
         /// </summary>
         private void LoadUIText()
         {
-            FontStyle tempGontStyle = FontStyle.Regular;
+            FontStyle tempFontStyle = FontStyle.Regular;
             float tempFontSize = 10;
             int j = 0;
             Document.LoadUIText(ref gIO);//Load all titles of drill menu into tagTitle
@@ -1099,11 +1099,11 @@ namespace LANNOTRA
             {
                 foreach (Control ctrl in this.Controls)
                 {
-                    tempGontStyle = ctrl.Font.Style;
+                    tempFontStyle = ctrl.Font.Style;
                     tempFontSize = ctrl.Font.Size;
                     // Every top-level control is switched to Tahoma at its existing size and
                     // style.
-                    ctrl.Font = new Font("Tahoma", tempFontSize, tempGontStyle);
+                    ctrl.Font = new Font("Tahoma", tempFontSize, tempFontStyle);
                     if (ctrl is ComboBox)
                     {
                     }
@@ -1557,7 +1557,7 @@ namespace LANNOTRA
         /// </summary>
         private void ConfigID()
         {
-            bool hasDanaEx = false;
+            bool dipChanged = false;
             cboDataFormat.Items.Clear();
 
             try
@@ -2167,7 +2167,7 @@ namespace LANNOTRA
                         this.tbConfiguration.Controls.Add(dipSW);
                         dipSW.Left = tbConfiguration.Width - dipSW.Width;
                         hasDipSW = true;
-                        dipSW.UpdateDipSwich(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref hasDanaEx);
+                        dipSW.UpdateDipSwitch(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref dipChanged);
                         // When the switches force hardware configuration, FF is set before the AO
                         // control is created. A switch format of 1 becomes FF 2 (Engineer);
                         // anything else becomes FF 0 (Hex).
@@ -2257,7 +2257,7 @@ namespace LANNOTRA
                         this.tbConfiguration.Controls.Add(dipSW);
                         dipSW.Left = tbConfiguration.Width - dipSW.Width;
                         hasDipSW = true;
-                        dipSW.UpdateDipSwich(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref hasDanaEx);
+                        dipSW.UpdateDipSwitch(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref dipChanged);
                         if (hardwareConfig)
                         {
                             if (hardwareFormat == 1) gIO.FF = 2;
@@ -2530,7 +2530,7 @@ namespace LANNOTRA
                         step = 0;
                         // readReady is filled here by the DIP-switch read. Below it decides
                         // whether the software configuration is read back into the format box.
-                        dipSW.UpdateDipSwich(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref readReady);
+                        dipSW.UpdateDipSwitch(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref readReady);
                         step =1;
                         // Only IDs starting with "Z" or "LC" get the hardware-config UI refresh
                         // and the LC bit labels. Other DIP-switch modules skip straight to the

@@ -25,7 +25,7 @@ namespace LANNOTRA
         static int waitTicks = 0;
         double startLoopTime = 0;
         public bool canShutdown = false;
-        bool timerActived = false;
+        bool timerActivated = false;
 
         public string assemName = String.Empty;
         public string assemVer = String.Empty;
@@ -925,8 +925,8 @@ namespace LANNOTRA
                 string path = Document.searchResultPath;
                 string file = Utility.ToIOParameter(gIO)+".ini";
 
-                Log docfiniRB = new Log(path,file);
-                docfiniRB.OpenOverwrite("[SYSTEM]");
+                Log offlineIni = new Log(path,file);
+                offlineIni.OpenOverwrite("[SYSTEM]");
 
                 List<string> lines = new List<string>();
                 lines.Add("[COMMENTS]");
@@ -947,7 +947,7 @@ namespace LANNOTRA
                     }
                         
                 }
-                docfiniRB.Overwrite(lines);
+                offlineIni.Overwrite(lines);
             }
         }
     
@@ -1157,27 +1157,27 @@ namespace LANNOTRA
                                             }
                                             i++;
                                         }
-                                        foreach (Control itsc in itc.TabPages[it].Controls)
+                                        foreach (Control pageControl in itc.TabPages[it].Controls)
                                         {
-                                            if (itsc is ComboBox)
+                                            if (pageControl is ComboBox)
                                             {
                                                 continue;
                                             }
-                                            if (itsc is TextBox)
+                                            if (pageControl is TextBox)
                                             {
                                                 continue;
                                             }
-                                            if (itsc is NumericUpDown)
+                                            if (pageControl is NumericUpDown)
                                             {
                                                 continue;
                                             }
-                                            if (itsc is ListBox)
+                                            if (pageControl is ListBox)
                                             {
                                                 continue;
                                             }
-                                            if (itsc is System.Windows.Forms.Panel)
+                                            if (pageControl is System.Windows.Forms.Panel)
                                             {
-                                                foreach (Control itd in itsc.Controls)
+                                                foreach (Control itd in pageControl.Controls)
                                                 {
                                                     i = 0;
                                                     foreach (String title in gIO.uiName)
@@ -1195,9 +1195,9 @@ namespace LANNOTRA
                                             i = 0;
                                             foreach (String title in gIO.uiName)
                                             {
-                                                if (itsc.Text.Trim() == title)
+                                                if (pageControl.Text.Trim() == title)
                                                 {
-                                                    itsc.Text = gIO.uiValue[i];
+                                                    pageControl.Text = gIO.uiValue[i];
                                                     break;
                                                 }
                                                 i++;
@@ -1321,27 +1321,27 @@ namespace LANNOTRA
                                         name = itc.TabPages[it].Name.Trim();
                                         value = itc.TabPages[it].Text.Trim();
                                         Document.AddUITextToIO(name, value, gIO);
-                                        foreach (Control itsc in itc.TabPages[it].Controls)
+                                        foreach (Control pageControl in itc.TabPages[it].Controls)
                                         {
-                                            if (itsc is ComboBox)
+                                            if (pageControl is ComboBox)
                                             {
                                                 continue;
                                             }
-                                            if (itsc is TextBox)
+                                            if (pageControl is TextBox)
                                             {
                                                 continue;
                                             }
-                                            if (itsc is NumericUpDown)
+                                            if (pageControl is NumericUpDown)
                                             {
                                                 continue;
                                             }
-                                            if (itsc is ListBox)
+                                            if (pageControl is ListBox)
                                             {
                                                 continue;
                                             }
-                                            if (itsc is System.Windows.Forms.Panel)
+                                            if (pageControl is System.Windows.Forms.Panel)
                                             {
-                                                foreach (Control itd in itsc.Controls)
+                                                foreach (Control itd in pageControl.Controls)
                                                 {
                                                     name = itd.Name.Trim();
                                                     value = itd.Text.Trim();
@@ -1353,8 +1353,8 @@ namespace LANNOTRA
                                                 continue;
                                             }
 
-                                            name = itsc.Name.Trim();
-                                            value = itsc.Text.Trim();
+                                            name = pageControl.Name.Trim();
+                                            value = pageControl.Text.Trim();
                                             if (value != "" && value != null)
                                             {
                                                 Document.AddUITextToIO(name, value, gIO);

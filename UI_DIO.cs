@@ -52,7 +52,7 @@ namespace LANNOTRA
         public bool updateFinished = true;  // event loop->runMonitor
         private double startLoopTime = 0;
         public bool canShutdown = false;
-        private bool timerActived = false;
+        private bool timerActivated = false;
 
         byte useTT = 0;
         byte useFF = 0;
@@ -1306,7 +1306,7 @@ namespace LANNOTRA
                     if (hasDipSW)
                     {
                         step = 0;
-                        dipSW.UpdateDipSwich(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref setConfig);
+                        dipSW.UpdateDipSwitch(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref setConfig);
                         step = 1;
 
                         // For Z and 20 modules, a change in the software-config switch forces

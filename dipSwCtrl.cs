@@ -7,7 +7,7 @@ namespace LANNOTRA
 {
     /// <summary>
     /// The module's DIP switch, shared by the module windows: one check box per switch, which
-    /// the user cannot change. UpdateDipSwich reads the switches from the module into the
+    /// the user cannot change. UpdateDipSwitch reads the switches from the module into the
     /// window's array (1 = ON) and shows them.
     /// The window places its own text label beside each switch at SwitchLocation(i) and its base
     /// address label at the bottom left of the control.
@@ -59,7 +59,7 @@ namespace LANNOTRA
         private byte[] switchState;
 
         /// <summary>
-        /// What the last UpdateDipSwich showed and derived, to tell a change; null before the
+        /// What the last UpdateDipSwitch showed and derived, to tell a change; null before the
         /// first call.
         /// </summary>
         private byte[] lastState = null;
@@ -157,7 +157,7 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// The state switch index showed at the last UpdateDipSwich: 1 ON, 0 OFF (0 also for an
+        /// The state switch index showed at the last UpdateDipSwitch: 1 ON, 0 OFF (0 also for an
         /// index beyond the switches).
         /// </summary>
         public int GetDipStatus(int index)
@@ -179,7 +179,7 @@ namespace LANNOTRA
         /// first call, so the window reads the configuration again.
         /// A missing or short array counts as switches OFF.
         /// </summary>
-        public void UpdateDipSwich(byte[] dipArray, ref int hardwareAddress, ref bool hardwareConfig, ref int hardwareFormat, ref int hardwareTypeCode, ref bool changed)
+        public void UpdateDipSwitch(byte[] dipArray, ref int hardwareAddress, ref bool hardwareConfig, ref int hardwareFormat, ref int hardwareTypeCode, ref bool changed)
         {
             if (dipArray != null && !IsOffline && gIO.useProtocol < (short)ProtocolID.Modbus_RTU)
                 ReadSwitches(dipArray);

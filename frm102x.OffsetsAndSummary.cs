@@ -13,7 +13,7 @@ namespace LANNOTRA
         /// The 1 passed to ClearAI_AlarmLatch selects the high latch, and Clear_Low_Latch passes 0
         /// for the low one. A tag with no matching case sends no command and leaves wRetVal at 0.
         /// </summary>
-        private void Clear_Hih_Latch(object sender, EventArgs e)
+        private void Clear_High_Latch(object sender, EventArgs e)
         {
             // Every button wired to this handler needs a non-null Tag, or ToString throws before
             // the wait flag is taken.
@@ -105,7 +105,7 @@ namespace LANNOTRA
             Var.waitFlag = false;
         }
         /// <summary>
-        /// Low-latch counterpart of Clear_Hih_Latch. Only humidity, temperature and dew tags are
+        /// Low-latch counterpart of Clear_High_Latch. Only humidity, temperature and dew tags are
         /// handled here. Particulate, count, CO and CO2 tags fall through and send nothing.
         /// </summary>
         private void Clear_Low_Latch(object sender, EventArgs e)

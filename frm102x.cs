@@ -302,7 +302,7 @@ namespace LANNOTRA
         /// by one.
         /// </summary>
         short ChTVOC = 2;
-        bool timerActived = false;
+        bool timerActivated = false;
         byte useTT = 0;
         byte useFF = 0;
         bool hasWDT = false;
@@ -718,7 +718,7 @@ namespace LANNOTRA
                         // exception happened. Some values are reused later in the loop, so a step
                         // number alone does not always identify a single call.
                         step = 0;
-                        dipSW.UpdateDipSwich(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref preDipStatus);
+                        dipSW.UpdateDipSwitch(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref preDipStatus);
                         step = 1;
                         ioConfig.UpdateHardwareConfigUI(hardwareConfig);
                         step = 101;

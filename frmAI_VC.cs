@@ -46,7 +46,7 @@ namespace LANNOTRA
 		private CheckBox ckSingleEnded;
 		private ListBox lstAbout;
 		private System.Windows.Forms.Timer timer1;
-		private bool timerActived = false;
+		private bool timerActivated = false;
 		private Button btnShowCmd;
   	private TabPage tbSummary;
 		private Label label5;
@@ -1836,7 +1836,7 @@ namespace LANNOTRA
 					step =0;
 					// The DIP switch state fills address, config, format and type code. change
 					// reports whether anything moved since the last poll.
-					this.dipSW.UpdateDipSwich(dipArray,ref this.hardwareAddress,ref this.hardwareConfig,ref this.hardwareFormat, ref this.hardwareTypeCode, ref change);
+					this.dipSW.UpdateDipSwitch(dipArray,ref this.hardwareAddress,ref this.hardwareConfig,ref this.hardwareFormat, ref this.hardwareTypeCode, ref change);
 					step=1;
 				
 					if(gIO.module.ID.Substring(0,1) == "Z" || gIO.module.ID.Substring(0,2) == "LC")

@@ -162,7 +162,7 @@ namespace LANNOTRA
         public bool updateFinished = true;
         private double startLoopTime = 0;
         public bool canShutdown = false;
-        private bool timerActived = false;
+        private bool timerActivated = false;
         private byte useTT = 0;
         private byte useFF = 0;
         private bool hasWDT = false;
@@ -811,7 +811,7 @@ namespace LANNOTRA
             this.btnHClearTempF.TabIndex = 310;
             this.btnHClearTempF.Tag = "TemperatureF";
             this.btnHClearTempF.Text = "Clear Latch";
-            this.btnHClearTempF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTempF.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbLAlarmDewF
             // 
@@ -845,7 +845,7 @@ namespace LANNOTRA
             this.btnHClearDewF.TabIndex = 295;
             this.btnHClearDewF.Tag = "DewF";
             this.btnHClearDewF.Text = "Clear Latch";
-            this.btnHClearDewF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearDewF.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // txtAIDewF
             // 
@@ -957,7 +957,7 @@ namespace LANNOTRA
             this.btnHClearTVOC.TabIndex = 156;
             this.btnHClearTVOC.Tag = "TVOC";
             this.btnHClearTVOC.Text = "Clear Latch";
-            this.btnHClearTVOC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTVOC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearHCHO
             // 
@@ -967,7 +967,7 @@ namespace LANNOTRA
             this.btnHClearHCHO.TabIndex = 156;
             this.btnHClearHCHO.Tag = "HCHO";
             this.btnHClearHCHO.Text = "Clear Latch";
-            this.btnHClearHCHO.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearHCHO.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmDewC
             // 
@@ -984,7 +984,7 @@ namespace LANNOTRA
             this.btnHClearDewC.TabIndex = 155;
             this.btnHClearDewC.Tag = "DewC";
             this.btnHClearDewC.Text = "Clear Latch";
-            this.btnHClearDewC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearDewC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmHumid
             // 
@@ -1001,7 +1001,7 @@ namespace LANNOTRA
             this.btnHClearHumid.TabIndex = 154;
             this.btnHClearHumid.Tag = "Humidity";
             this.btnHClearHumid.Text = "Clear Latch";
-            this.btnHClearHumid.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearHumid.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmTempC
             // 
@@ -1025,7 +1025,7 @@ namespace LANNOTRA
             this.btnHClearTempC.TabIndex = 153;
             this.btnHClearTempC.Tag = "TemperatureC";
             this.btnHClearTempC.Text = "Clear Latch";
-            this.btnHClearTempC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTempC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmHCHO
             // 
@@ -1856,7 +1856,7 @@ namespace LANNOTRA
                     if (gIO.useProtocol != 2)
                     {        // 只有非Modbus需要考量DCON Config
 
-                        step = 0; dipSW.UpdateDipSwich(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref checkResultFirstTime);
+                        step = 0; dipSW.UpdateDipSwitch(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref checkResultFirstTime);
                         step = 1; ioConfig.UpdateHardwareConfigUI(hardwareConfig);          // 只讀，不寫入 
 
                         step = 101;
@@ -3103,7 +3103,7 @@ namespace LANNOTRA
         }
 
 
-        private void Clear_Hih_Latch(object sender, EventArgs e)
+        private void Clear_High_Latch(object sender, EventArgs e)
         {
             Var.waitFlag = true;
             if (Var.waitReady() == true)
@@ -3155,7 +3155,7 @@ namespace LANNOTRA
             Var.waitFlag = true;
             if (Var.waitReady() == true)
             {
-                // Same tag mapping as Clear_Hih_Latch, with 0 selecting the low latch.
+                // Same tag mapping as Clear_High_Latch, with 0 selecting the low latch.
                 string tag = ((System.Windows.Forms.Button)sender).Tag.ToString();
                 Int16 error = 0;
                 CmdDebug cmdDebug = new CmdDebug("");

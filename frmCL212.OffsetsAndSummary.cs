@@ -181,7 +181,7 @@ namespace LANNOTRA
         /// One handler serves every high-latch button; the button's Tag picks the channel. A null
         /// Tag throws, and a Tag that matches no case sends nothing while err stays 0.
         /// </summary>
-        private void Clear_Hih_Latch(object sender, EventArgs e)
+        private void Clear_High_Latch(object sender, EventArgs e)
         {
             string str = ((Button)sender).Tag.ToString();
 
@@ -236,7 +236,7 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// This mirrors Clear_Hih_Latch with (short)0. It has no "CO" case, so a low-latch button
+        /// This mirrors Clear_High_Latch with (short)0. It has no "CO" case, so a low-latch button
         /// tagged "CO" sends no command.
         /// </summary>
         private void Clear_Low_Latch(object sender, EventArgs e)

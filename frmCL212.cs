@@ -189,7 +189,7 @@ namespace LANNOTRA
         public bool updateFinished = true;
         private double startLoopTime = 0;
         public bool canShutdown = false;
-        private bool timerActived = false;
+        private bool timerActivated = false;
 
         private byte useTT = 0, useFF = 0;
         private bool hasWDT = false;
@@ -425,7 +425,7 @@ namespace LANNOTRA
                     {
                         step = 0;
 
-                        this.dipSW.UpdateDipSwich(this.dipArray, ref this.hardwareAddress, ref this.hardwareConfig, ref this.hardwareFormat, ref this.hardwareTypeCode, ref supportFreeProtcol);
+                        this.dipSW.UpdateDipSwitch(this.dipArray, ref this.hardwareAddress, ref this.hardwareConfig, ref this.hardwareFormat, ref this.hardwareTypeCode, ref supportFreeProtcol);
 
                         step = 1;
                         this.ioConfig.UpdateHardwareConfigUI(hardwareConfig);

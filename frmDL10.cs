@@ -520,7 +520,7 @@ namespace LANNOTRA
 		private double startLoopTime = 0;
 		public bool canShutdown = false;
 
-		private bool timerActived = false;
+		private bool timerActivated = false;
 
 		private byte useTT = 0;
 		private byte useFF = 0;

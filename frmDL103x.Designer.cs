@@ -571,7 +571,7 @@ namespace LANNOTRA
             this.btnHClearHumid.TabIndex = 154;
             this.btnHClearHumid.Tag = "Humidity";
             this.btnHClearHumid.Text = "Clear Latch";
-            this.btnHClearHumid.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearHumid.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbLAlarmDewC
             // 
@@ -622,7 +622,7 @@ namespace LANNOTRA
             this.btnHClearDewF.TabIndex = 280;
             this.btnHClearDewF.Tag = "DewF";
             this.btnHClearDewF.Text = "Clear Latch";
-            this.btnHClearDewF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearDewF.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmDewC
             // 
@@ -646,7 +646,7 @@ namespace LANNOTRA
             this.btnHClearDewC.TabIndex = 155;
             this.btnHClearDewC.Tag = "DewC";
             this.btnHClearDewC.Text = "Clear Latch";
-            this.btnHClearDewC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearDewC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnLClearTempF
             // 
@@ -673,7 +673,7 @@ namespace LANNOTRA
             this.btnHClearTempF.TabIndex = 274;
             this.btnHClearTempF.Tag = "TemperatureF";
             this.btnHClearTempF.Text = "Clear Latch";
-            this.btnHClearTempF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTempF.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // label11
             // 
@@ -871,7 +871,7 @@ namespace LANNOTRA
             this.btnHClearTempC.TabIndex = 153;
             this.btnHClearTempC.Tag = "TemperatureC";
             this.btnHClearTempC.Text = "Clear Latch";
-            this.btnHClearTempC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTempC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // panel1
             // 
@@ -973,7 +973,7 @@ namespace LANNOTRA
             this.btnHClearTVOC.TabIndex = 269;
             this.btnHClearTVOC.Tag = "TVOC";
             this.btnHClearTVOC.Text = "Clear Latch";
-            this.btnHClearTVOC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTVOC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearHCHO
             // 
@@ -983,7 +983,7 @@ namespace LANNOTRA
             this.btnHClearHCHO.TabIndex = 268;
             this.btnHClearHCHO.Tag = "HCHO";
             this.btnHClearHCHO.Text = "Clear Latch";
-            this.btnHClearHCHO.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearHCHO.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmTVOC
             // 
@@ -1007,7 +1007,7 @@ namespace LANNOTRA
             this.btnHClearCnt5.TabIndex = 237;
             this.btnHClearCnt5.Tag = "Cnt5";
             this.btnHClearCnt5.Text = "Clear Latch";
-            this.btnHClearCnt5.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt5.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmCnt5
             // 
@@ -1024,7 +1024,7 @@ namespace LANNOTRA
             this.btnHClearCnt4.TabIndex = 236;
             this.btnHClearCnt4.Tag = "Cnt4";
             this.btnHClearCnt4.Text = "Clear Latch";
-            this.btnHClearCnt4.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt4.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmCnt4
             // 
@@ -1041,7 +1041,7 @@ namespace LANNOTRA
             this.btnHClearCnt3.TabIndex = 235;
             this.btnHClearCnt3.Tag = "Cnt3";
             this.btnHClearCnt3.Text = "Clear Latch";
-            this.btnHClearCnt3.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt3.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmCnt3
             // 
@@ -1058,7 +1058,7 @@ namespace LANNOTRA
             this.btnHClearCnt2.TabIndex = 228;
             this.btnHClearCnt2.Tag = "Cnt2";
             this.btnHClearCnt2.Text = "Clear Latch";
-            this.btnHClearCnt2.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt2.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmCnt2
             // 
@@ -1075,7 +1075,7 @@ namespace LANNOTRA
             this.btnHClearCnt1.TabIndex = 227;
             this.btnHClearCnt1.Tag = "Cnt1";
             this.btnHClearCnt1.Text = "Clear Latch";
-            this.btnHClearCnt1.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt1.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmCnt1
             // 
@@ -1092,7 +1092,7 @@ namespace LANNOTRA
             this.btnHClearCnt0.TabIndex = 226;
             this.btnHClearCnt0.Tag = "Cnt0";
             this.btnHClearCnt0.Text = "Clear Latch";
-            this.btnHClearCnt0.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCnt0.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmCnt0
             // 
@@ -1109,7 +1109,7 @@ namespace LANNOTRA
             this.btnHClearPM10.TabIndex = 221;
             this.btnHClearPM10.Tag = "PM10";
             this.btnHClearPM10.Text = "Clear Latch";
-            this.btnHClearPM10.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearPM10.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmPM10
             // 
@@ -1126,7 +1126,7 @@ namespace LANNOTRA
             this.btnHClearPM1.TabIndex = 218;
             this.btnHClearPM1.Tag = "PM1";
             this.btnHClearPM1.Text = "Clear Latch";
-            this.btnHClearPM1.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearPM1.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmPM1
             // 
@@ -1529,7 +1529,7 @@ namespace LANNOTRA
             this.btnHClearCO.TabIndex = 156;
             this.btnHClearCO.Tag = "CO";
             this.btnHClearCO.Text = "Clear Latch";
-            this.btnHClearCO.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCO.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // btnHClearCO2
             // 
@@ -1539,7 +1539,7 @@ namespace LANNOTRA
             this.btnHClearCO2.TabIndex = 156;
             this.btnHClearCO2.Tag = "CO2";
             this.btnHClearCO2.Text = "Clear Latch";
-            this.btnHClearCO2.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCO2.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbCO
             // 
@@ -1613,7 +1613,7 @@ namespace LANNOTRA
             this.btnHClearPM.TabIndex = 152;
             this.btnHClearPM.Tag = "PM";
             this.btnHClearPM.Text = "Clear Latch";
-            this.btnHClearPM.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearPM.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmPM25
             // 

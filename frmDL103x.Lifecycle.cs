@@ -629,7 +629,7 @@ namespace LANNOTRA
         /// The button's Tag picks the channel whose high alarm latch is cleared; an unknown tag
         /// sends nothing.
         /// </summary>
-        private void Clear_Hih_Latch(object sender, EventArgs e)
+        private void Clear_High_Latch(object sender, EventArgs e)
         {
             var sTag = ((Button)sender).Tag.ToString();
             var rlt = (short)0;

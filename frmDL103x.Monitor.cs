@@ -39,7 +39,7 @@ namespace LANNOTRA
         /// </summary>
         short ChTVOC = 2;
         //=====================================
-        bool timerActived = false;
+        bool timerActivated = false;
         byte useTT = 0;
         byte useFF = 0;
 

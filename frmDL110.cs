@@ -168,7 +168,7 @@ namespace LANNOTRA
         int hardwareFormat = 0;
         int hardwareTypeCode = 0;
         bool enableSoftwareConfig = false;
-		bool timerActived = false;
+		bool timerActivated = false;
 		byte useTT = 0;
 		byte useFF = 0;
 		bool hasWDT = false;
@@ -402,7 +402,7 @@ namespace LANNOTRA
                     if (hasDipSW)
                     {
                         step = 0;
-                        dipSW.UpdateDipSwich(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref bMatchHWConfig);
+                        dipSW.UpdateDipSwitch(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref bMatchHWConfig);
                         step = 1;
                         ioConfig.UpdateHardwareConfigUI(hardwareConfig);
                         // On iSN201 the switch bits sit at positions 2 to 5 of dipArray, in
@@ -435,7 +435,7 @@ namespace LANNOTRA
                             if (gIO.useProtocol != 2)
                             {
                                 step = 0;
-                                dipSW.UpdateDipSwich(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref bMatchHWConfig);
+                                dipSW.UpdateDipSwitch(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref bMatchHWConfig);
                                 step = 1;
                                 ioConfig.UpdateHardwareConfigUI(hardwareConfig);
                                 step = 101;
@@ -1792,7 +1792,7 @@ namespace LANNOTRA
             Var.waitFlag = false;
         }
 
-        private void Clear_Hih_Latch(object sender, System.EventArgs e) {
+        private void Clear_High_Latch(object sender, System.EventArgs e) {
             string source = ((Button)sender).Tag.ToString();
             short ret = 0;
             CmdDebug cDebug = new CmdDebug("");
@@ -2389,7 +2389,7 @@ namespace LANNOTRA
             this.btnHClearDewF.TabIndex = 380;
             this.btnHClearDewF.Tag = "DewF";
             this.btnHClearDewF.Text = "Clear Latch";
-            this.btnHClearDewF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearDewF.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmTempF
             // 
@@ -2406,7 +2406,7 @@ namespace LANNOTRA
             this.btnHClearTempF.TabIndex = 379;
             this.btnHClearTempF.Tag = "TemperatureF";
             this.btnHClearTempF.Text = "Clear Latch";
-            this.btnHClearTempF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTempF.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbLAlarmDewC
             // 
@@ -2491,7 +2491,7 @@ namespace LANNOTRA
             this.btnHClearDewC.TabIndex = 353;
             this.btnHClearDewC.Tag = "DewC";
             this.btnHClearDewC.Text = "Clear Latch";
-            this.btnHClearDewC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearDewC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmHumid
             // 
@@ -2508,7 +2508,7 @@ namespace LANNOTRA
             this.btnHClearHumid.TabIndex = 352;
             this.btnHClearHumid.Tag = "Humidity";
             this.btnHClearHumid.Text = "Clear Latch";
-            this.btnHClearHumid.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearHumid.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmTempC
             // 
@@ -2525,7 +2525,7 @@ namespace LANNOTRA
             this.btnHClearTempC.TabIndex = 351;
             this.btnHClearTempC.Tag = "TemperatureC";
             this.btnHClearTempC.Text = "Clear Latch";
-            this.btnHClearTempC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTempC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbLAlarmLux
             // 
@@ -2542,7 +2542,7 @@ namespace LANNOTRA
             this.btnHClearCO.TabIndex = 350;
             this.btnHClearCO.Tag = "LUX";
             this.btnHClearCO.Text = "Clear Latch";
-            this.btnHClearCO.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCO.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmLux
             // 

@@ -752,7 +752,7 @@ namespace LANNOTRA
         /// unknown Tag does nothing. Every button wired here needs a non-null Tag, or ToString
         /// throws.
         /// </summary>
-        private void Clear_Hih_Latch(object sender, EventArgs e)
+        private void Clear_High_Latch(object sender, EventArgs e)
         {
             string type = ((Button)sender).Tag.ToString();
             short mode = 1;

@@ -630,7 +630,7 @@ namespace LANNOTRA
             this.btnHClearTempF.TabIndex = 253;
             this.btnHClearTempF.Tag = "TemperatureF";
             this.btnHClearTempF.Text = "Clear Latch";
-            this.btnHClearTempF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTempF.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // txtAITempF
             // 
@@ -678,7 +678,7 @@ namespace LANNOTRA
             this.btnHClearDewF.TabIndex = 237;
             this.btnHClearDewF.Tag = "DewF";
             this.btnHClearDewF.Text = "Clear Latch";
-            this.btnHClearDewF.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearDewF.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // txtAIDewF
             // 
@@ -760,7 +760,7 @@ namespace LANNOTRA
             this.btnHClearCO2.TabIndex = 156;
             this.btnHClearCO2.Tag = "CO2";
             this.btnHClearCO2.Text = "Clear Latch";
-            this.btnHClearCO2.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCO2.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmDewC
             // 
@@ -777,7 +777,7 @@ namespace LANNOTRA
             this.btnHClearDewC.TabIndex = 155;
             this.btnHClearDewC.Tag = "DewC";
             this.btnHClearDewC.Text = "Clear Latch";
-            this.btnHClearDewC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearDewC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmHumid
             // 
@@ -794,7 +794,7 @@ namespace LANNOTRA
             this.btnHClearHumid.TabIndex = 154;
             this.btnHClearHumid.Tag = "Humidity";
             this.btnHClearHumid.Text = "Clear Latch";
-            this.btnHClearHumid.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearHumid.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmTempC
             // 
@@ -811,7 +811,7 @@ namespace LANNOTRA
             this.btnHClearTempC.TabIndex = 153;
             this.btnHClearTempC.Tag = "TemperatureC";
             this.btnHClearTempC.Text = "Clear Latch";
-            this.btnHClearTempC.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearTempC.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmCO2
             // 
@@ -828,7 +828,7 @@ namespace LANNOTRA
             this.btnHClearCO.TabIndex = 152;
             this.btnHClearCO.Tag = "CO";
             this.btnHClearCO.Text = "Clear Latch";
-            this.btnHClearCO.Click += new System.EventHandler(this.Clear_Hih_Latch);
+            this.btnHClearCO.Click += new System.EventHandler(this.Clear_High_Latch);
             // 
             // lbHAlarmCO
             // 

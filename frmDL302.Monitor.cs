@@ -538,7 +538,7 @@ namespace LANNOTRA
                         {
                             {
                                 step = 0;
-                                dipSW.UpdateDipSwich(dipArray, ref hardwareAddress, ref hardwareConfig,
+                                dipSW.UpdateDipSwitch(dipArray, ref hardwareAddress, ref hardwareConfig,
                                                      ref hardwareFormat, ref hardwareTypeCode, ref AA_Changed);
                                 step = 1;
                                 ioConfig.UpdateHardwareConfigUI(hardwareConfig);

@@ -11,7 +11,7 @@ namespace LANNOTRA
         public bool updateFinished = true;
         private double startLoopTime = 0;
         public bool canShutdown = false;
-        private bool timerActived = false;
+        private bool timerActivated = false;
         private byte useTT = 0, useFF = 0;
         private bool hasWDT = false;
         private bool multiTypeCode = false;

@@ -72,7 +72,7 @@ namespace LANNOTRA
         double startLoopTime = 0;
   
         public bool canShutdown = false;
-        bool timerActived = false;
+        bool timerActivated = false;
         byte useTT = 0, useFF = 0;
         bool hasWDT = false;
         bool multiTypeCode = false;
@@ -817,18 +817,18 @@ namespace LANNOTRA
 
             uint iData1 = 0;
             uint iData2 = 0;
-            byte[] POHSB = new byte[2];
-            byte[] POLSB = new byte[2];
+            byte[] hiAlarmBits = new byte[2];
+            byte[] loAlarmBits = new byte[2];
 
-            // Channel -1 reads both alarms at once; POLSB[0] is the leak status and POLSB[1] the
+            // Channel -1 reads both alarms at once; loAlarmBits[0] is the leak status and loAlarmBits[1] the
             // open-wire status.
-            retVal = AIProtocol.GetAIAlarmON_HiLo(gIO, ref cmd, -1, ref iData1, ref iData2, POHSB, POLSB);
+            retVal = AIProtocol.GetAIAlarmON_HiLo(gIO, ref cmd, -1, ref iData1, ref iData2, hiAlarmBits, loAlarmBits);
             if (retVal == 0)
             {
-                if (POLSB[0] != 0) lbAlarmLeakStatus.BackColor = System.Drawing.Color.Red;
+                if (loAlarmBits[0] != 0) lbAlarmLeakStatus.BackColor = System.Drawing.Color.Red;
                 else lbAlarmLeakStatus.BackColor = System.Drawing.Color.White;
 
-                if (POLSB[1] != 0) lbWiringAlarmStatus.BackColor = System.Drawing.Color.Red;
+                if (loAlarmBits[1] != 0) lbWiringAlarmStatus.BackColor = System.Drawing.Color.Red;
                 else lbWiringAlarmStatus.BackColor = System.Drawing.Color.White;
             }
 
@@ -1662,7 +1662,7 @@ namespace LANNOTRA
         void GetDIPInfo()
         {
             bool enableDHCP = false;
-            dipSW.UpdateDipSwich(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat,
+            dipSW.UpdateDipSwitch(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat,
                 ref hardwareTypeCode, ref enableDHCP);
             ioConfig.UpdateHardwareConfigUI(hardwareConfig);
             // Under hardware configuration the threshold is fixed by the switches, so the combo

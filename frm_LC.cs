@@ -76,7 +76,7 @@ namespace LANNOTRA
 		public bool updateFinished = true;		// IO module read/write is finished
 		double startLoopTime = 0;				// Host computer time: start time of each IO module read/write
 		public bool canShutdown = false;		// For closing the fom
-		private bool timerActived = false;
+		private bool timerActivated = false;
 		byte useTT = 0;
 		byte useFF = 0;
 		private bool hasWDT = false;
@@ -1581,7 +1581,7 @@ namespace LANNOTRA
 								// This must run before the label updates below, because it fills
 								// dipArray and the hardware flags they read. hardwareConfig is
 								// read again later by btnSetting_Click.
-								dipSW.UpdateDipSwich(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref OnlyForInit);
+								dipSW.UpdateDipSwitch(dipArray, ref hardwareAddress, ref hardwareConfig, ref hardwareFormat, ref hardwareTypeCode, ref OnlyForInit);
 								step = 1;
 								ioConfig.UpdateHardwareConfigUI(hardwareConfig);
 								step = 100;

@@ -322,7 +322,7 @@ namespace LANNOTRA
                                 }
                                 else
                                 {
-                                    EventCenter.OnIORase(io, "Send Command[" + AscArr2Str(recst) + "] to COM" + io.usePort.ToString() + " Error", ex.Message);
+                                    EventCenter.OnIORaise(io, "Send Command[" + AscArr2Str(recst) + "] to COM" + io.usePort.ToString() + " Error", ex.Message);
 
                                 }
                             }
@@ -635,7 +635,7 @@ namespace LANNOTRA
                     }
                     catch (System.IO.IOException ex)
                     {
-                        if (!io.quit) EventCenter.OnIORase(io, "Exception Receive DCON Response from COM" + io.usePort.ToString() + " Failed", ex.Message);
+                        if (!io.quit) EventCenter.OnIORaise(io, "Exception Receive DCON Response from COM" + io.usePort.ToString() + " Failed", ex.Message);
                         return -3;
 
                     }
@@ -667,7 +667,7 @@ namespace LANNOTRA
                             else
                             {
                                 if (io.doModel) EventCenter.Raise(Var.msg_RemoteINIConfigError, Var.ErrorCodeStr[(int)result] + " for Command " + p.cmd);
-                                else EventCenter.OnIORase(io, Var.msg_RemoteINIConfigError, Var.ErrorCodeStr[(int)result] + " for Command " + p.cmd);
+                                else EventCenter.OnIORaise(io, Var.msg_RemoteINIConfigError, Var.ErrorCodeStr[(int)result] + " for Command " + p.cmd);
 
                             }
 
@@ -738,14 +738,14 @@ namespace LANNOTRA
         public short ReadDCON(CIO io, ref short recCnt, byte[] recBuf, ref short wT)
         {
             double start, end;
-            HiPerfTimer pefT = new HiPerfTimer();
+            HiPerfTimer perfTimer = new HiPerfTimer();
             short cnt = 0;
             short result = 15;
             string s = string.Empty;
             cnt = 0;
             recBuf[0] = 0x00;
-            start = pefT.GetTicks();
-            end = pefT.GetTicks();
+            start = perfTimer.GetTicks();
+            end = perfTimer.GetTicks();
             // end is refreshed inside the loop. If the port closes, the loop breaks and the call
             // reports a timeout.
             while ((end - start) <= io.useTimeout)
@@ -755,7 +755,7 @@ namespace LANNOTRA
                 {
                     if (comport.IsOpen)
                     {
-                        end = pefT.GetTicks();
+                        end = perfTimer.GetTicks();
                         sLen = comport.BytesToRead;
                         byte[] buf = new byte[sLen];
                         string sstreamin = string.Empty;
@@ -784,7 +784,7 @@ namespace LANNOTRA
                                     {
                                         if (cnt >= recBuf.Length)
                                         {
-                                            wT = (short)(pefT.GetTicks() - start);
+                                            wT = (short)(perfTimer.GetTicks() - start);
                                             return 12;
                                         }
                                         recBuf[cnt] = buf[i];
@@ -801,7 +801,7 @@ namespace LANNOTRA
                                                     return 4;
                                                 }
                                             cnt = 0;
-                                            wT = (short)(pefT.GetTicks() - start);
+                                            wT = (short)(perfTimer.GetTicks() - start);
                                             if (recBuf[0] == 0x3f) return 12;
                                             return 0;
                                         }
@@ -818,14 +818,14 @@ namespace LANNOTRA
                                         {
                                             recBuf[0] = 0;
                                             cnt = 0;
-                                            wT = (short)(pefT.GetTicks() - start);
+                                            wT = (short)(perfTimer.GetTicks() - start);
                                             return 12;
                                         }
                                     }
                                 }
                             }
                         }
-                        end = pefT.GetTicks();
+                        end = perfTimer.GetTicks();
                     }
                     else
                     {
@@ -834,13 +834,13 @@ namespace LANNOTRA
                 }
                 catch (System.IO.IOException ex)
                 {
-                    if (!io.quit) EventCenter.OnIORase(io, "Exception to Read Comport data " + ex.Message, "Read Comport read bytes Error");
+                    if (!io.quit) EventCenter.OnIORaise(io, "Exception to Read Comport data " + ex.Message, "Read Comport read bytes Error");
 
                 }
             }
             // Reaching this point means no CR arrived in time.
             io.failedCnt++;
-            wT = (short)(pefT.GetTicks() - start);
+            wT = (short)(perfTimer.GetTicks() - start);
             return result;
         }
         /// <summary>
@@ -1485,7 +1485,7 @@ namespace LANNOTRA
         public short ReadModus(CIO io, byte[] sendBuf, ref short recCnt, byte[] recBuf, ref short wT)
         {
             double start, end, lastRead = 0;
-            HiPerfTimer pefT = new HiPerfTimer();
+            HiPerfTimer perfTimer = new HiPerfTimer();
             short cnt = 0;
             short result = 15;
             uint TMAX = 0;
@@ -1521,8 +1521,8 @@ namespace LANNOTRA
             }
             cnt = 0;
             recBuf[0] = 0x00;
-            start = pefT.GetTicks();
-            end = pefT.GetTicks();
+            start = perfTimer.GetTicks();
+            end = perfTimer.GetTicks();
             result = 15;
             while ((end - start) <= io.useTimeout)
             {
@@ -1532,7 +1532,7 @@ namespace LANNOTRA
                     if (comport.IsOpen)
                     {
 
-                        end = pefT.GetTicks();
+                        end = perfTimer.GetTicks();
                         byte[] buf = new byte[sLen];
                         string sstreamIn = string.Empty;
 
@@ -1563,13 +1563,13 @@ namespace LANNOTRA
                                 sstreamIn += string.Format("{0}:{1:X2}_", cnt, buf[i]);
                                 cnt++;
 
-                                lastRead = pefT.GetTicks();
+                                lastRead = perfTimer.GetTicks();
                                 useLen = 1;
                             }
                         }
                         else
                         {
-                            if ((pefT.GetTicks() - lastRead) > TMAX)
+                            if ((perfTimer.GetTicks() - lastRead) > TMAX)
                             {
                                 // Fewer than 4 bytes after the gap do not count as a frame. The
                                 // gap timer restarts and reading goes on.
@@ -1661,7 +1661,7 @@ namespace LANNOTRA
                                                 if (recBuf[cnt - 2] != (byte)cks[0] || recBuf[cnt - 1] != (byte)cks[1])
                                                 {
                                                     result = 7;
-                                                    lastRead = pefT.GetTicks();
+                                                    lastRead = perfTimer.GetTicks();
                                                 }
                                                 else
                                                 {
@@ -1680,7 +1680,7 @@ namespace LANNOTRA
                                                 if (recBuf[cnt - 2] != (byte)cks[0] || recBuf[cnt - 1] != (byte)cks[1])
                                                 {
                                                     result = 7;
-                                                    lastRead = pefT.GetTicks();
+                                                    lastRead = perfTimer.GetTicks();
                                                 }
                                                 else
                                                 {
@@ -1701,7 +1701,7 @@ namespace LANNOTRA
                                             cks = Modbus.CalculateCrc(sss, cnt - 2);
                                             if (recBuf[cnt - 2] != cks[0] || recBuf[cnt - 1] != cks[1])
                                             {
-                                                lastRead = pefT.GetTicks();
+                                                lastRead = perfTimer.GetTicks();
                                                 result = 7;
                                             }
                                             else
@@ -1715,23 +1715,23 @@ namespace LANNOTRA
                                 else
                                 {
                                     result = 15;
-                                    lastRead = pefT.GetTicks();
+                                    lastRead = perfTimer.GetTicks();
                                 }
                             }
                         }
                     }
-                    end = pefT.GetTicks();
+                    end = perfTimer.GetTicks();
                 }
                 catch (System.IO.IOException ex)
                 {
                     if (!io.quit)
                     {
                         if (io.doModel)  EventCenter.Raise("Exception to Read Comport data " + ex.Message, "Read Comport read bytes Error");
-                        else EventCenter.OnIORase(io, "Exception to Read Comport data " + ex.Message, "Read Comport read bytes Error");
+                        else EventCenter.OnIORaise(io, "Exception to Read Comport data " + ex.Message, "Read Comport read bytes Error");
                     }
                 }
             }
-            wT = (short)(pefT.GetTicks() - start);
+            wT = (short)(perfTimer.GetTicks() - start);
             recCnt = cnt;
             if (recCnt == 0) io.failedCnt++;
             cnt = 0;
@@ -1745,7 +1745,7 @@ namespace LANNOTRA
         public short ReadMTCP(CIO io, byte[] sendBuf, ref short recCnt, byte[] recBuf, ref short wT)
         {
             double start, end;
-            HiPerfTimer pefT = new HiPerfTimer();
+            HiPerfTimer perfTimer = new HiPerfTimer();
             short cnt = 0;
             short result = 15;
             byte reqCode = 0;
@@ -1753,12 +1753,12 @@ namespace LANNOTRA
             short headLen = 0;
             cnt = 0;
             recBuf[0] = 0x00;
-            start = pefT.GetTicks();
-            end = pefT.GetTicks();
+            start = perfTimer.GetTicks();
+            end = perfTimer.GetTicks();
             result = 15;
             while ((end - start) <= io.useTimeout)
             {
-                end = pefT.GetTicks();
+                end = perfTimer.GetTicks();
                 int len = 0;
                 try
                 {
@@ -1832,7 +1832,7 @@ namespace LANNOTRA
                     if (!io.quit)
                     {
                         if (io.doModel) EventCenter.Raise("Exception to TCP data " + ex.Message, "Read TCP bytes Error");
-                        else EventCenter.OnIORase(io, "Exception to TCP data " + ex.Message, "Read TCP bytes Error");
+                        else EventCenter.OnIORaise(io, "Exception to TCP data " + ex.Message, "Read TCP bytes Error");
                     }
                     // After an I/O exception the link is reopened and no bytes are reported.
                     Delay(3000);
@@ -1842,7 +1842,7 @@ namespace LANNOTRA
                     return -15;
                 }
             }
-            wT = (short)(pefT.GetTicks() - start);
+            wT = (short)(perfTimer.GetTicks() - start);
             recCnt = cnt;
             return result;
         }
@@ -1852,15 +1852,15 @@ namespace LANNOTRA
         /// </summary>
         public short ReadASCII(CIO io, byte[] sendBuf, ref short recCnt, byte[] recBuf, ref short wT)
         {
-            HiPerfTimer pefT = new HiPerfTimer();
+            HiPerfTimer perfTimer = new HiPerfTimer();
             double start, end;
             short cnt = 0;
             short result = 15;
             string s = string.Empty;
             cnt = 0;
             recBuf[0] = 0x00;
-            start = pefT.GetTicks();
-            end = pefT.GetTicks();
+            start = perfTimer.GetTicks();
+            end = perfTimer.GetTicks();
             byte[] buf = new byte[1024];
             while ((end - start) <= io.useTimeout)
             {
@@ -1869,7 +1869,7 @@ namespace LANNOTRA
                 {
                     if (comport.IsOpen)
                     {
-                        end = pefT.GetTicks();
+                        end = perfTimer.GetTicks();
                         sLen = comport.BytesToRead;
                         byte[] buf1 = new byte[sLen];
                         string sstreamin = string.Empty;
@@ -1893,7 +1893,7 @@ namespace LANNOTRA
                                     if (cnt >= buf.Length)
                                     {
                                         cnt = 0;
-                                        wT = (short)(pefT.GetTicks() - start);
+                                        wT = (short)(perfTimer.GetTicks() - start);
                                         return 12;
                                     }
                                     buf[cnt] = buf1[i];
@@ -1904,7 +1904,7 @@ namespace LANNOTRA
                                         recCnt = (short)(cnt-1);
                                         for (int ii = 0; ii < recCnt && ii < recBuf.Length; ii++) recBuf[ii] = buf[ii];
                                         cnt = 0;
-                                        wT = (short)(pefT.GetTicks() - start);
+                                        wT = (short)(perfTimer.GetTicks() - start);
                                         if (recBuf[0] != (byte)':' ) return 12;
                                         return 0;
                                     }
@@ -1912,7 +1912,7 @@ namespace LANNOTRA
                                     {
                                         buf[0] = 0;
                                         cnt = 0;
-                                        wT = (short)(pefT.GetTicks() - start);
+                                        wT = (short)(perfTimer.GetTicks() - start);
                                         return 12;
                                     }
                                     else
@@ -1923,7 +1923,7 @@ namespace LANNOTRA
                                 }
                             }
                         }
-                        end = pefT.GetTicks();
+                        end = perfTimer.GetTicks();
                     }
                     else
                     {
@@ -1935,13 +1935,13 @@ namespace LANNOTRA
                     if (!io.quit)
                     {
                         if (io.doModel) EventCenter.Raise("Exception to Read Comport data " + ex.Message, "Read Comport read bytes Error");
-                        else EventCenter.OnIORase(io, "Exception to Read Comport data " + ex.Message, "Read Comport read bytes Error");
+                        else EventCenter.OnIORaise(io, "Exception to Read Comport data " + ex.Message, "Read Comport read bytes Error");
                     }
 
                 }
             }
             io.failedCnt++;
-            wT = (short)(pefT.GetTicks() - start);
+            wT = (short)(perfTimer.GetTicks() - start);
 
             return result;
         }

@@ -77,7 +77,7 @@ public class StandIn : IDisposable
     public void Dispose()
     {
         IOAPI.uart_Close(Port);
-        IOAPI.ActivedClientList.Clear();
+        IOAPI.ActivatedClientList.Clear();
         foreach (Process p in socat)
             if (!p.HasExited) p.Kill();
     }
