@@ -73,7 +73,7 @@ namespace LANNOTRA
                             CMDg = string.Empty;
                             string sv = string.Empty;
                             string tv = string.Empty;
-                            string svhi = string.Empty;
+                            string leadChar = string.Empty;
 
                             if (io.module.ID == "87016")
                             {
@@ -89,7 +89,7 @@ namespace LANNOTRA
                                     // reply's lead character. A stored tail of "21F" gives 0x21,
                                     // which is '!', so the built offline reply passes the same '!'
                                     // check that a live reply must pass.
-                                    svhi = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
+                                    leadChar = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
                                     // A stored per-channel command is "406C", the channel digit,
                                     // then 'L' or 'H', which is six characters. The 7-character
                                     // value therefore starts at index 6.
@@ -99,7 +99,7 @@ namespace LANNOTRA
                                     // low value, then the 7-character high value appended below.
                                     // Parsing later reads the values at offsets 3 and 10, so both
                                     // pieces must stay exactly 7 characters wide.
-                                    offNet = string.Format("{0}{1:X2}{2}", svhi, io.netAddress, tv);
+                                    offNet = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, tv);
                                     returnValue = Var.LANNOTRA_SUCCESS;
                                 }
 
@@ -112,7 +112,7 @@ namespace LANNOTRA
                                     returnValue = ERROR.OfflineEmpty;
                                 else
                                 {
-                                    svhi = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
+                                    leadChar = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
                                     sv = CMDg.Substring(6, 7);
                                     // The high value is appended after the low value so that the
                                     // reply matches the two-value live layout.
@@ -129,12 +129,12 @@ namespace LANNOTRA
                                     returnValue = ERROR.OfflineEmpty;
                                 else
                                 {
-                                    svhi = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
+                                    leadChar = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
                                     // The combined stored command is "406" or "246" followed by
                                     // both 7-character values, so 14 characters from index 3 hold
                                     // the low and high values together.
                                     tv = CMDg.Substring(3, 14);
-                                    offNet = string.Format("{0}{1:X2}{2}", svhi, io.netAddress, tv);
+                                    offNet = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, tv);
                                     returnValue = Var.LANNOTRA_SUCCESS;
                                 }
                             }
@@ -147,9 +147,9 @@ namespace LANNOTRA
                                     returnValue = ERROR.OfflineEmpty;
                                 else
                                 {
-                                    svhi = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
+                                    leadChar = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
                                     tv = CMDg.Substring(3, 14);
-                                    offNet = string.Format("{0}{1:X2}{2}", svhi, io.netAddress, tv);
+                                    offNet = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, tv);
                                     returnValue = Var.LANNOTRA_SUCCESS;
                                 }
                             }
@@ -281,7 +281,7 @@ namespace LANNOTRA
                             cmd = string.Empty;
                             CMDg = string.Empty;
                             string tv = string.Empty;
-                            string tvhi = string.Empty;
+                            string leadChar = string.Empty;
 
                             if (io.module.ID == "87016")
                             {
@@ -292,13 +292,13 @@ namespace LANNOTRA
                                     returnValue = ERROR.OfflineEmpty;
                                 else
                                 {
-                                    tvhi = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
+                                    leadChar = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
                                     tv = CMDg.Substring(6, 7);
                                     // The target entries are laid out the same way as the source
                                     // entries. The values sit at index 6 for per-channel entries
                                     // and at index 3 for combined entries, with the '!' lead taken
                                     // from the "21" tail.
-                                    offNet = string.Format("{0}{1:X2}{2}", tvhi, io.netAddress, tv);
+                                    offNet = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, tv);
                                     returnValue = Var.LANNOTRA_SUCCESS;
                                 }
 
@@ -311,7 +311,7 @@ namespace LANNOTRA
                                     returnValue = ERROR.OfflineEmpty;
                                 else
                                 {
-                                    tvhi = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
+                                    leadChar = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
                                     tv = CMDg.Substring(6, 7);
                                     offNet += tv;
                                     returnValue = Var.LANNOTRA_SUCCESS;
@@ -326,9 +326,9 @@ namespace LANNOTRA
                                     returnValue = ERROR.OfflineEmpty;
                                 else
                                 {
-                                    tvhi = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
+                                    leadChar = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
                                     tv = CMDg.Substring(3, 14);
-                                    offNet = string.Format("{0}{1:X2}{2}", tvhi, io.netAddress, tv);
+                                    offNet = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, tv);
                                     returnValue = Var.LANNOTRA_SUCCESS;
                                 }
                             }
@@ -341,9 +341,9 @@ namespace LANNOTRA
                                     returnValue = ERROR.OfflineEmpty;
                                 else
                                 {
-                                    tvhi = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
+                                    leadChar = Convert.ToChar(Convert.ToByte(CMDg.Substring(CMDg.Length - 3, 2), 16)).ToString();
                                     tv = CMDg.Substring(3, 14);
-                                    offNet = string.Format("{0}{1:X2}{2}", tvhi, io.netAddress, tv);
+                                    offNet = string.Format("{0}{1:X2}{2}", leadChar, io.netAddress, tv);
                                     returnValue = Var.LANNOTRA_SUCCESS;
                                 }
                             }

@@ -1643,8 +1643,8 @@ namespace LANNOTRA
             this.Name = "frmCL212";
             this.Text = "frmLC212";
             this.Load += new System.EventHandler(this.frmCL212_Load);
-            this.Activated += new System.EventHandler(this.frmLC302_Activated);
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.frmLC302_Closing);
+            this.Activated += new System.EventHandler(this.frmCL212_Activated);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.frmCL212_Closing);
             this.tbDO.ResumeLayout(false);
             this.panelDO.ResumeLayout(false);
             this.tabAI.ResumeLayout(false);

@@ -128,7 +128,7 @@ namespace LANNOTRA
         /// frmActivated makes this run only on the first activation, so polling is started once,
         /// not each time the window regains focus.
         /// </summary>
-        private void frmLC302_Activated(object sender, EventArgs e)
+        private void frmCL212_Activated(object sender, EventArgs e)
         {
             if (!frmActivated)
             {
@@ -187,7 +187,7 @@ namespace LANNOTRA
         /// sleeping 100 ms, gives the polling side a moment to finish its current pass before
         /// updateFinished is read below.
         /// </summary>
-        private void frmLC302_Closing(object sender, CancelEventArgs e)
+        private void frmCL212_Closing(object sender, CancelEventArgs e)
         {
             runFlag = false;
             gIO.hasFinishFirstUpdate = false;

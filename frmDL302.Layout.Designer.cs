@@ -1505,9 +1505,9 @@ namespace LANNOTRA
             this.MinimizeBox = false;
             this.Name = "frmDL302";
             this.Text = "frmDL302";
-            this.Load += new System.EventHandler(this.frmLC302_Load);
-            this.Activated += new System.EventHandler(this.frmLC302_Activated);
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.frmLC302_Closing);
+            this.Load += new System.EventHandler(this.frmDL302_Load);
+            this.Activated += new System.EventHandler(this.frmDL302_Activated);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.frmDL302_Closing);
             this.tbDO.ResumeLayout(false);
             this.panelDO.ResumeLayout(false);
             this.tabAI.ResumeLayout(false);

@@ -65,7 +65,7 @@ namespace LANNOTRA
         /// moves from the configuration tab onto the form next to Exit, and the INI comment control
         /// is shown beside it; locally the INI control is created but hidden.
         /// </summary>
-        private void frmLC302_Load(object sender, System.EventArgs e)
+        private void frmDL302_Load(object sender, System.EventArgs e)
         {
 
             if(!gIO.module.ru87K)
@@ -599,7 +599,7 @@ namespace LANNOTRA
         #endregion
         #endregion
 
-        private void frmLC302_Activated(object sender, System.EventArgs e)
+        private void frmDL302_Activated(object sender, System.EventArgs e)
         {
             // Only the first activation starts monitoring; later focus changes do nothing.
             if (!frmActivated)
@@ -653,7 +653,7 @@ namespace LANNOTRA
         /// Stops monitoring and waits briefly for a running pass; if the pass is still busy the
         /// shutdown steps are left for timer1_Tick.
         /// </summary>
-        void frmLC302_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        void frmDL302_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             runFlag = false;
             gIO.hasFinishFirstUpdate = false;
