@@ -1160,7 +1160,7 @@ namespace LANNOTRA
                         // the layout the length check above expects.
                         s = "243" + strMAC + "21F";
 
-                        string imsi = io.UpdateCmd(ref revIdx, tKey, s);
+                        io.UpdateCmd(ref revIdx, tKey, s);
 
                         string detail = SelCh.ToString();
                         io.UpdateDescr(ref io, tKey, detail);

@@ -67,7 +67,7 @@ namespace LANNOTRA
                                 // then the digits). The parsing below then works the same offline
                                 // and online.
                                 str2 = string.Format("{0}{1:X2}{2}", str1, io.netAddress, str5);
-                                rc = (short)Var.LANNOTRA_SUCCESS;
+                                rc = Var.LANNOTRA_SUCCESS;
                             }
                         }
 
@@ -77,7 +77,7 @@ namespace LANNOTRA
                         {
                             rc = IOAPI.doDCONCmd(io, p, ref to, p.cmd, ref str2, ref retry);
                         }
-                        if (rc == (short)Var.LANNOTRA_SUCCESS)// OK
+                        if (rc == Var.LANNOTRA_SUCCESS)// OK
                         {
                             p.responseTime = retry;
                             p.rec = str2;
@@ -138,7 +138,7 @@ namespace LANNOTRA
                                     str4 = "40RT" + str5 + "21F";
                                     str1 = io.UpdateCmd(ref k, str3, str4);
                                 }
-                                rc = (short)Var.LANNOTRA_SUCCESS;
+                                rc = Var.LANNOTRA_SUCCESS;
                             }
                         }
                     }
@@ -175,7 +175,7 @@ namespace LANNOTRA
                         {
                             str = string.Format("{0:D4}/{1:D2}/{2:D2} {3:D2}:{4:D2}:{5:D2}", year, month, day, hour, minute, second);
                         }
-                        rc = (short)Var.LANNOTRA_SUCCESS;
+                        rc = Var.LANNOTRA_SUCCESS;
                     }
                     break;
                 default:
@@ -248,7 +248,7 @@ namespace LANNOTRA
                             }
                             else
                             {
-                                rc = (short)Var.LANNOTRA_SUCCESS;
+                                rc = Var.LANNOTRA_SUCCESS;
                             }
                         }
 
@@ -257,7 +257,7 @@ namespace LANNOTRA
                             rc = IOAPI.doDCONCmd(io, p, ref to, p.cmd, ref rec, ref retry);
                         }
 
-                        if (rc == (short)Var.LANNOTRA_SUCCESS)// OK
+                        if (rc == Var.LANNOTRA_SUCCESS)// OK
                         {
                             p.responseTime = retry;
                             p.rec = rec;
@@ -267,7 +267,7 @@ namespace LANNOTRA
                             }
                             else
                             {
-                                rc = (short)Var.LANNOTRA_SUCCESS;
+                                rc = Var.LANNOTRA_SUCCESS;
                             }
                         }
                     }
@@ -295,7 +295,7 @@ namespace LANNOTRA
                         rc = ModFun.modWriteRegisters(io, ref p, addr, 6, cmd2);
                         if (rc == 0)
                         {
-                            rc = (short)Var.LANNOTRA_SUCCESS;
+                            rc = Var.LANNOTRA_SUCCESS;
                         }
                     }
                     break;
@@ -347,13 +347,13 @@ namespace LANNOTRA
                             // Offline, there is no device, so a success reply is made up and the
                             // offline command list is not touched.
                             rec = "!01";
-                            rc = (short)Var.LANNOTRA_SUCCESS;
+                            rc = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
                             rc = IOAPI.doDCONCmd(io, p, ref to, cmd, ref rec, ref retry);
                         }
-                        if (rc == (short)Var.LANNOTRA_SUCCESS)// OK
+                        if (rc == Var.LANNOTRA_SUCCESS)// OK
                         {
                             p.responseTime = retry;
                             p.rec = rec;
@@ -394,13 +394,13 @@ namespace LANNOTRA
                         byte[] cmd2 = Protocol.ModbusStrToByte(p.cmd);
                         byte[] rec = new byte[1024];
                         rc = IOAPI.doModbusCmd(io, p, (short)cmd2.Length, cmd2, ref to, rec, ref retry);
-                        if (rc == (short)Var.LANNOTRA_SUCCESS)
+                        if (rc == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = retry;
                             // `to` is the received byte count, so only the bytes actually received
                             // are shown.
                             p.rec = Protocol.ModbusByteToStr(rec, to);
-                            rc = (short)Var.LANNOTRA_SUCCESS;
+                            rc = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -467,7 +467,7 @@ namespace LANNOTRA
                             }
                             else
                             {
-                                rc = (short)Var.LANNOTRA_SUCCESS;
+                                rc = Var.LANNOTRA_SUCCESS;
                             }
                         }
 
@@ -476,7 +476,7 @@ namespace LANNOTRA
                             rc = IOAPI.doDCONCmd(io, p, ref to, p.cmd, ref rec, ref retry);
                         }
 
-                        if (rc == (short)Var.LANNOTRA_SUCCESS)// OK
+                        if (rc == Var.LANNOTRA_SUCCESS)// OK
                         {
                             p.responseTime = retry;
                             p.rec = rec;
@@ -516,11 +516,11 @@ namespace LANNOTRA
                         byte[] cmd2 = Protocol.ModbusStrToByte(p.cmd);
                         byte[] rec2 = new byte[1024];
                         rc = IOAPI.doModbusCmd(io, p, (short)cmd2.Length, cmd2, ref to, rec2, ref retry);
-                        if (rc == (short)Var.LANNOTRA_SUCCESS)
+                        if (rc == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = retry;
                             p.rec = Protocol.ModbusByteToStr(rec2, to);
-                            rc = (short)Var.LANNOTRA_SUCCESS;
+                            rc = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -539,11 +539,11 @@ namespace LANNOTRA
                             byte[] cmd2 = Protocol.ModbusStrToByte(p.cmd);
                             byte[] rec2 = new byte[1024];
                             rc = IOAPI.doModbusCmd(io, p, (short)cmd2.Length, cmd2, ref to, rec2, ref retry);
-                            if (rc == (short)Var.LANNOTRA_SUCCESS)
+                            if (rc == Var.LANNOTRA_SUCCESS)
                             {
                                 p.responseTime = retry;
                                 p.rec = Protocol.ModbusByteToStr(rec2, to);
-                                rc = (short)Var.LANNOTRA_SUCCESS;
+                                rc = Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {
@@ -613,7 +613,7 @@ namespace LANNOTRA
                             // mode digit.
                             str5 = str2.Substring(3, 1);
                             str2 = string.Format("{0}{1:X2}{2}", str1, io.netAddress, str5);
-                            rc = (short)Var.LANNOTRA_SUCCESS;
+                            rc = Var.LANNOTRA_SUCCESS;
                         }
                     }
 
@@ -621,7 +621,7 @@ namespace LANNOTRA
                     {
                         rc = IOAPI.doDCONCmd(io, p, ref to, p.cmd, ref str2, ref retry);
                     }
-                    if (rc == (short)Var.LANNOTRA_SUCCESS)// OK
+                    if (rc == Var.LANNOTRA_SUCCESS)// OK
                     {
                         p.responseTime = retry;
                         p.rec = str2;
@@ -643,7 +643,7 @@ namespace LANNOTRA
                                 str5 = ledMode.ToString();
                                 io.UpdateDescr(ref io, "SET_LED_MODE", str5);
                             }
-                            rc = (short)Var.LANNOTRA_SUCCESS;
+                            rc = Var.LANNOTRA_SUCCESS;
                         }
                         else
                             rc = (short)ErrorDef.ERR_InvalidChecksum;     // error
@@ -675,7 +675,7 @@ namespace LANNOTRA
                         byte[] cmd2 = Protocol.ModbusStrToByte(p.cmd);
                         byte[] rec = new byte[1024];
                         rc = IOAPI.doModbusCmd(io, p, (short)cmd2.Length, cmd2, ref to, rec, ref retry);
-                        if (rc == (short)Var.LANNOTRA_SUCCESS)
+                        if (rc == Var.LANNOTRA_SUCCESS)
                         {
                             if (io.module.ID.IndexOf("7033") >= 0)
                             {
@@ -689,7 +689,7 @@ namespace LANNOTRA
                                 ledMode = rec[4];
                             p.responseTime = retry;
                             p.rec = Protocol.ModbusByteToStr(rec, to);
-                            rc = (short)Var.LANNOTRA_SUCCESS;
+                            rc = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -705,13 +705,13 @@ namespace LANNOTRA
                         byte[] cmd2 = Protocol.ModbusStrToByte(p.cmd);
                         byte[] rec = new byte[1024];
                         rc = IOAPI.doModbusCmd(io, p, (short)cmd2.Length, cmd2, ref to, rec, ref retry);
-                        if (rc == (short)Var.LANNOTRA_SUCCESS)
+                        if (rc == Var.LANNOTRA_SUCCESS)
                         {
                             ledMode = rec[3];
                             ledFormat = rec[4];
                             p.responseTime = retry;
                             p.rec = Protocol.ModbusByteToStr(rec, to);
-                            rc = (short)Var.LANNOTRA_SUCCESS;
+                            rc = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -731,7 +731,7 @@ namespace LANNOTRA
                         if (rc == 0)
                         {
                             ledMode = (short)cmd;
-                            rc = (short)Var.LANNOTRA_SUCCESS;
+                            rc = Var.LANNOTRA_SUCCESS;
                         }
                         str = ledMode.ToString();
                         io.UpdateDescr(ref io, p.cmdName, str);
@@ -788,11 +788,11 @@ namespace LANNOTRA
                         byte[] cmd2 = Protocol.ModbusStrToByte(p.cmd);
                         byte[] rec = new byte[1024];
                         rc = IOAPI.doModbusCmd(io, p, (short)cmd2.Length, cmd2, ref to, rec, ref retry);
-                        if (rc == (short)Var.LANNOTRA_SUCCESS)
+                        if (rc == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = retry;
                             p.rec = Protocol.ModbusByteToStr(rec, to);
-                            rc = (short)Var.LANNOTRA_SUCCESS;
+                            rc = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -849,7 +849,7 @@ namespace LANNOTRA
                         // Send Command
                         p.cmd = str1;
                         rc = IOAPI.doDCONCmd(io, p, ref to, str1, ref str2, ref retry);
-                        if (rc == (short)Var.LANNOTRA_SUCCESS)// OK
+                        if (rc == Var.LANNOTRA_SUCCESS)// OK
                         {
                             // Parsed before the '!' check, so an error reply that is too short or
                             // not numeric throws here rather than returning an error code.
@@ -880,12 +880,12 @@ namespace LANNOTRA
                         byte[] cmd2 = Protocol.ModbusStrToByte(p.cmd);
                         byte[] rec = new byte[1024];
                         rc = IOAPI.doModbusCmd(io, p, (short)cmd2.Length, cmd2, ref to, rec, ref retry);
-                        if (rc == (short)Var.LANNOTRA_SUCCESS)
+                        if (rc == Var.LANNOTRA_SUCCESS)
                         {
                             EnStatus = rec[3];
                             p.responseTime = retry;
                             p.rec = Protocol.ModbusByteToStr(rec, to);
-                            rc = (short)Var.LANNOTRA_SUCCESS;
+                            rc = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -900,7 +900,7 @@ namespace LANNOTRA
                         if (rc == 0)
                         {
                             EnStatus = cmd[0];
-                            rc = (short)Var.LANNOTRA_SUCCESS;
+                            rc = Var.LANNOTRA_SUCCESS;
                         }
                     }
                     // EnStatus is used as an index into Var.checksumStr, so it must lie within

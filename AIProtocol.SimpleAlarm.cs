@@ -52,7 +52,7 @@ namespace LANNOTRA
                         string _str2 = _str1.Substring(3, 4);
                         recDCON = string.Format("{0}{1:X2}{2}", _str, io.netAddress, _str2);
 
-                        err = (short)Var.LANNOTRA_SUCCESS;
+                        err = Var.LANNOTRA_SUCCESS;
                     }
                 }
                 // When online, the live reply overwrites the offline one, and err is reset by the
@@ -63,7 +63,7 @@ namespace LANNOTRA
                     err = IOAPI.doDCONCmd(io, p, ref totalOk, p.cmd, ref recDCON,
                                                                         ref responseTime);
                 }
-                if (err == (short)Var.LANNOTRA_SUCCESS)
+                if (err == Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = responseTime;
                     p.rec = recDCON;
@@ -91,7 +91,7 @@ namespace LANNOTRA
                             io.module.doPattern.SafeValue = (ushort)SA;
                             io.module.doPattern.PowerOnValue = (ushort)PO;
                         }
-                        err = (short)Var.LANNOTRA_SUCCESS;
+                        err = Var.LANNOTRA_SUCCESS;
                     }
                     else err = (short)ErrCode.INCORRECT_FORMAT;
                 }
@@ -139,7 +139,7 @@ namespace LANNOTRA
                             byte[] r = new byte[1024];
                             err = IOAPI.doModbusCmd(io, p, (short)cmdByte.Length, cmdByte, ref totalOk, r, ref responseTime);
 
-                            if (err == (short)Var.LANNOTRA_SUCCESS)
+                            if (err == Var.LANNOTRA_SUCCESS)
                             {
                                 // In a read-coils reply the data starts at byte 3, after the
                                 // address, function and byte count, so only the first 8 coils are
@@ -147,7 +147,7 @@ namespace LANNOTRA
                                 SA = r[3];
                                 p.responseTime = responseTime;
                                 p.rec = Protocol.ModbusByteToStr(r, totalOk);
-                                err = (short)Var.LANNOTRA_SUCCESS;
+                                err = Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {
@@ -163,11 +163,11 @@ namespace LANNOTRA
                             short count = (short)io.module.doCh;
                             err = ModFun.modReadCoils(io, ref p, addr, regs, count, 1, modbusValues);
 
-                            if (err == (short)Var.LANNOTRA_SUCCESS)
+                            if (err == Var.LANNOTRA_SUCCESS)
                             {
                                 SA = (ushort)modbusValues[0];
 
-                                err = (short)Var.LANNOTRA_SUCCESS;
+                                err = Var.LANNOTRA_SUCCESS;
                             }
                         }
                         // This runs even when the read failed, so on error it stores whatever SA
@@ -204,13 +204,13 @@ namespace LANNOTRA
                     byte[] r = new byte[1024];
                     err = IOAPI.doModbusCmd(io, p, (short)cmdByte.Length, cmdByte, ref totalOk, r, ref responseTime);
 
-                    if (err == (short)Var.LANNOTRA_SUCCESS)
+                    if (err == Var.LANNOTRA_SUCCESS)
                     {
                         PO = r[3];
 
                         p.responseTime = responseTime;
                         p.rec = Protocol.ModbusByteToStr(r, totalOk);
-                        err = (short)Var.LANNOTRA_SUCCESS;
+                        err = Var.LANNOTRA_SUCCESS;
                     }
                     else
                     {
@@ -224,11 +224,11 @@ namespace LANNOTRA
                     short count = (short)io.module.doCh;
                     err = ModFun.modReadCoils(io, ref p, addr, regs, count, 1, modbusValues);
 
-                    if (err == (short)Var.LANNOTRA_SUCCESS)
+                    if (err == Var.LANNOTRA_SUCCESS)
                     {
                         PO = (ushort)modbusValues[0];
 
-                        err = (short)Var.LANNOTRA_SUCCESS;
+                        err = Var.LANNOTRA_SUCCESS;
                     }
                 }
                 
@@ -271,14 +271,14 @@ namespace LANNOTRA
                     if (io.hasOfflineCmdList && !io.module.remote8K)
                     {
                         _str = "!010000";
-                        err = (short)Var.LANNOTRA_SUCCESS;
+                        err = Var.LANNOTRA_SUCCESS;
                     }
                     if (!io.isOffline)
                     {
                         err = IOAPI.doDCONCmd(io, p, ref totalOk, tsCmd,
                                                                              ref _str, ref responseTime);
                     }
-                    if (err == (short)Var.LANNOTRA_SUCCESS)
+                    if (err == Var.LANNOTRA_SUCCESS)
                     {
                         p.responseTime = responseTime;
                         p.rec = _str;
@@ -287,7 +287,7 @@ namespace LANNOTRA
                             // The reply layout is delimiter, two address characters, then two hex
                             // digits. For example, "!0101" gives alarmON=1.
                             alarmON = Convert.ToInt16(_str.Substring(3, 2), 16);
-                            err = (short)Var.LANNOTRA_SUCCESS;
+                            err = Var.LANNOTRA_SUCCESS;
                         }
                         else err = (short)ErrCode.INCORRECT_FORMAT;
                     }
@@ -315,7 +315,7 @@ namespace LANNOTRA
 
                     err = ModFun.modReadCoils(io, ref p, addr, regs, (short)1, 1, tmp);
 
-                    if (err == (short)Var.LANNOTRA_SUCCESS)
+                    if (err == Var.LANNOTRA_SUCCESS)
                     {
 
                         // Only the first coil's bit is meaningful because the count is 1, but the
@@ -397,20 +397,20 @@ namespace LANNOTRA
                         if (io.isOffline)
                         {
                             _str = "!01";
-                            err = (short)Var.LANNOTRA_SUCCESS;
+                            err = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
                             err = IOAPI.doDCONCmd(io, p, ref totalOk, tsCmd,
                                                                                  ref _str, ref responseTime);
 
-                            if (err == (short)Var.LANNOTRA_SUCCESS)
+                            if (err == Var.LANNOTRA_SUCCESS)
                             {
                                 p.responseTime = responseTime;
                                 p.rec = _str;
                                 if (_str[0] == (char)Var.Delimiter.DCNormalDelimiter)
                                 {
-                                    err = (short)Var.LANNOTRA_SUCCESS;
+                                    err = Var.LANNOTRA_SUCCESS;
                                 }
                                 else err = (short)ErrCode.INCORRECT_FORMAT;
                             }
@@ -760,7 +760,7 @@ namespace LANNOTRA
                             io.SetCmd(ref whichCmd, string.Format("{0:X2}", Convert.ToByte(tsCmd[0])), _str, updateValue, ref recDCON);
 
                             if (whichCmd < 0) err = (short)ErrCode.ID_NOT_FOUND;
-                            else err = (short)Var.LANNOTRA_SUCCESS;
+                            else err = Var.LANNOTRA_SUCCESS;
                         }
 
                         if (!io.isOffline)
@@ -772,13 +772,13 @@ namespace LANNOTRA
                                                                                  ref responseTime);
                         }
 
-                        if (err == (short)Var.LANNOTRA_SUCCESS)
+                        if (err == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = recDCON;
                             if (recDCON[0] == (char)Var.Delimiter.DCNormalDelimiter)
                             {
-                                err = (short)Var.LANNOTRA_SUCCESS;
+                                err = Var.LANNOTRA_SUCCESS;
                             }
                             else err = (short)ErrCode.INCORRECT_FORMAT;
                         }
@@ -916,7 +916,7 @@ namespace LANNOTRA
                         string _str3 = _str1.Substring(4, 7);
                         recDCON = string.Format("{0}{1:X2}{2}", _str2, io.netAddress, _str3);
 
-                        err = (short)Var.LANNOTRA_SUCCESS;
+                        err = Var.LANNOTRA_SUCCESS;
                     }
                 }
                 if (!io.isOffline)
@@ -924,7 +924,7 @@ namespace LANNOTRA
                     err = IOAPI.doDCONCmd(io, p, ref totalOk, p.cmd, ref recDCON,
                                                                             ref responseTime);
                 }
-                if (err == (short)Var.LANNOTRA_SUCCESS)
+                if (err == Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = responseTime;
                     p.rec = recDCON;
@@ -1020,7 +1020,7 @@ namespace LANNOTRA
                             msg = limit.ToString();
                             io.UpdateDescr(ref io, _str, msg);
                         }
-                        err = (short)Var.LANNOTRA_SUCCESS;
+                        err = Var.LANNOTRA_SUCCESS;
                     }
                     else err = (short)ErrCode.INCORRECT_FORMAT;
                 }
@@ -1063,12 +1063,12 @@ namespace LANNOTRA
 
                 ushort value = 0;
                 err = ModFun.modReadInt(io, ref p, regs, addr, ref value);
-                if (err == (short)Var.LANNOTRA_SUCCESS)
+                if (err == Var.LANNOTRA_SUCCESS)
                 {
                     // The register is read as signed 16-bit, so 0xFFF6 becomes -10. Decimals are
                     // not restored.
                     limit = (short)value;
-                    err = (short)Var.LANNOTRA_SUCCESS;
+                    err = Var.LANNOTRA_SUCCESS;
                 }
 
                 // This runs even on a failed read, and then shows the caller's incoming limit
@@ -1116,7 +1116,7 @@ namespace LANNOTRA
                             io.SetCmd(ref whichCmd, string.Format("{0:X2}", Convert.ToByte(tsCmd[0])),
                                                            "SET_ALARM_STATUS", updateValue, ref _str);
                             if (whichCmd < 0) err = (short)ErrCode.ID_NOT_FOUND;
-                            else err = (short)Var.LANNOTRA_SUCCESS;
+                            else err = Var.LANNOTRA_SUCCESS;
                             // In offline-list mode the debug name is changed to match the stored
                             // entry "ALARM_STATUS". The command itself is not changed.
                             p.cmdName = "ALARM_STATUS";
@@ -1128,13 +1128,13 @@ namespace LANNOTRA
                                                                                  ref responseTime);
                         }
 
-                        if (err == (short)Var.LANNOTRA_SUCCESS)
+                        if (err == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = _str;
                             if (_str[0] == (char)Var.Delimiter.DCNormalDelimiter)
                             {
-                                err = (short)Var.LANNOTRA_SUCCESS;
+                                err = Var.LANNOTRA_SUCCESS;
                             }
                             else err = (short)ErrCode.INCORRECT_FORMAT;
                         }
@@ -1162,11 +1162,11 @@ namespace LANNOTRA
                         byte[] cmdByte = Protocol.ModbusStrToByte(p.cmd);
                         byte[] r = new byte[1024];
                         err = IOAPI.doModbusCmd(io, p, (short)cmdByte.Length, cmdByte, ref totalOk, r, ref responseTime);
-                        if (err == (short)Var.LANNOTRA_SUCCESS)
+                        if (err == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = responseTime;
                             p.rec = Protocol.ModbusByteToStr(r, totalOk);
-                            err = (short)Var.LANNOTRA_SUCCESS;
+                            err = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -1184,9 +1184,9 @@ namespace LANNOTRA
 
                         err = ModFun.modWriteCoils(io, ref p, sAddress, 2, 1, modbusValues);
 
-                        if (err == (short)Var.LANNOTRA_SUCCESS)
+                        if (err == Var.LANNOTRA_SUCCESS)
                         {
-                            err = (short)Var.LANNOTRA_SUCCESS;
+                            err = Var.LANNOTRA_SUCCESS;
                         }
                     }
                     break;

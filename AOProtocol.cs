@@ -316,7 +316,7 @@ namespace LANNOTRA
                         if (cfgCmdIndex < 0)
                             paraCheck = (short)ErrCode.PARACHECK_ERR;
                         else
-                            paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                            paraCheck = Var.LANNOTRA_SUCCESS;
 
                     }
                     else
@@ -325,7 +325,7 @@ namespace LANNOTRA
                         // simulated so that the success check below passes when the module is
                         // offline.
                         output = ">";
-                        paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                        paraCheck = Var.LANNOTRA_SUCCESS;
                     }
 
 
@@ -342,7 +342,7 @@ namespace LANNOTRA
                 // Without an offline list and with the module offline, paraCheck stays 0. The code
                 // then reads output, which is still empty, and Substring(0, 1) throws. This path
                 // assumes output has been filled.
-                if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                if (paraCheck == Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = nTimeOut;
                     p.rec = output;
@@ -362,7 +362,7 @@ namespace LANNOTRA
                                 EventCenter.OnIOConfigEvent(io, (ushort)IOEventFlag.EF_CONMOD, "Host WDT Timeout", "Module Enter Safe Value,Clear WDT Status Before Output");
 
                         }
-                        return (short)Var.LANNOTRA_SUCCESS;
+                        return Var.LANNOTRA_SUCCESS;
 
                     }
                     else
@@ -429,7 +429,7 @@ namespace LANNOTRA
                 }
 
 
-                if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                if (paraCheck == Var.LANNOTRA_SUCCESS)
                 {
                     // Here the watchdog state comes only from io.wdtTimeout, because Modbus has no
                     // "!" reply to test.
@@ -439,7 +439,7 @@ namespace LANNOTRA
                         if (io.wdtTimeout)
                             EventCenter.OnIOConfigEvent(io, (ushort)IOEventFlag.EF_CONMOD, "Host WDT Timeout", "Module Enter Safe Value,Clear WDT Status Before Output");
                     }
-                    paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                    paraCheck = Var.LANNOTRA_SUCCESS;
                 }
 
                 return paraCheck;
@@ -547,7 +547,7 @@ namespace LANNOTRA
                         else
                             token = cfgCmd.Substring(5, cfgCmd.Length - 8);
                         output = string.Format("{0}{1:X2}{2}", sTemp, io.netAddress, token);
-                        paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                        paraCheck = Var.LANNOTRA_SUCCESS;
                     }
                 }
 
@@ -556,7 +556,7 @@ namespace LANNOTRA
                     paraCheck = IOAPI.doDCONCmd(io, p, ref nRetry, p.cmd, ref output, ref nTimeOut);
                 }
 
-                if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                if (paraCheck == Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = nTimeOut;
                     p.rec = output;
@@ -583,7 +583,7 @@ namespace LANNOTRA
                             // not depend on the machine culture.
                             fValue = Convert.ToSingle(output.Substring(3), Var.provider);
                         }
-                        paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                        paraCheck = Var.LANNOTRA_SUCCESS;
                     }
                     else
                         paraCheck = (short)ErrCode.ERR_CommandError;
@@ -607,7 +607,7 @@ namespace LANNOTRA
                 modeAddr = 0;
 
                 paraCheck = ModFun.modReadInt(io, ref p, Len, fun, ref modeAddr);
-                if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                if (paraCheck == Var.LANNOTRA_SUCCESS)
                 {
                     // The 16-bit register is signed, as written, so 0xFFFF gives -1. Other formats
                     // than 2 give it as a float, with no scaling.
@@ -681,7 +681,7 @@ namespace LANNOTRA
                         sTemp = Convert.ToChar(Convert.ToByte(cfgCmd_h.Substring(cfgCmd_h.Length - 3, 2), 16)).ToString();
                         pszMask = cfgCmd_h.Substring(5, cfgCmd_h.Length - 8);
                         output = string.Format("{0}{1:X2}{2}", sTemp, io.netAddress, pszMask);
-                        paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                        paraCheck = Var.LANNOTRA_SUCCESS;
                     }
                 }
 
@@ -690,7 +690,7 @@ namespace LANNOTRA
                     paraCheck = IOAPI.doDCONCmd(io, p, ref nRetry, p.cmd, ref output, ref nTimeOut);
                 }
 
-                if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                if (paraCheck == Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = nTimeOut;
                     p.rec = output;
@@ -709,7 +709,7 @@ namespace LANNOTRA
                                 return (short)ErrCode.ERR_ResponseLength;
                             fValue = Convert.ToSingle(output.Substring(3), Var.provider);
                         }
-                        paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                        paraCheck = Var.LANNOTRA_SUCCESS;
                     }
                     else
                         paraCheck = (short)ErrCode.ERR_CommandError;
@@ -735,7 +735,7 @@ namespace LANNOTRA
                 modeAddr = 0; //var to hold return value
 
                 paraCheck = ModFun.modReadInt(io, ref p, Len, fun, ref modeAddr);
-                if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                if (paraCheck == Var.LANNOTRA_SUCCESS)
                 {
                     if (fmt == 2)
                         lValue = (short)modeAddr;
@@ -792,7 +792,7 @@ namespace LANNOTRA
                     paraCheck = IOAPI.doDCONCmd(io, p, ref nRetry, output_h, ref output, ref nTimeOut);
 
                     //Process Return value
-                    if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                    if (paraCheck == Var.LANNOTRA_SUCCESS)
                     {
                         p.responseTime = nTimeOut;
                         p.rec = output;
@@ -803,7 +803,7 @@ namespace LANNOTRA
                             // throw.
                             ChStatus = Convert.ToUInt32(output.Substring(3, 2), 16);
                             Protocol.toBinary(ChStatus, io.module.aoCh, ChBitArr);
-                            paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                            paraCheck = Var.LANNOTRA_SUCCESS;
                         }
                         else
                             paraCheck = (short)ErrCode.ERR_CommandError;
@@ -828,13 +828,13 @@ namespace LANNOTRA
                         paraCheck = ModFun.modReadCoils(io, ref p, fun, vAddr, io.module.aoCh, 1, rData);
 
                         //Process Return value
-                        if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                        if (paraCheck == Var.LANNOTRA_SUCCESS)
                         {
                             // Only the first coil byte is used, so modules with more than 8 AO
                             // channels lose the higher bits.
                             ChStatus = rData[0];
                             Protocol.toBinary(ChStatus, io.module.aoCh, ChBitArr);
-                            paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                            paraCheck = Var.LANNOTRA_SUCCESS;
 
                         }
                     }
@@ -880,7 +880,7 @@ namespace LANNOTRA
                 paraCheck = IOAPI.doDCONCmd(io, p, ref nRetry, output_h, ref output, ref nTimeOut);
 
                 //Process Return value
-                if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                if (paraCheck == Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = nTimeOut;
                     p.rec = output;
@@ -890,7 +890,7 @@ namespace LANNOTRA
                         // digits overflow and throw.
                         status = Convert.ToInt16(output.Substring(3), 16);
                         Protocol.toBinary((uint)status, io.module.aoCh, bitArr);
-                        paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                        paraCheck = Var.LANNOTRA_SUCCESS;
                     }
                     else
                         paraCheck = (short)ErrCode.ERR_CommandError;
@@ -1165,7 +1165,7 @@ namespace LANNOTRA
                         paraCheck = (short)ErrCode.PARACHECK_ERR;
                     else
                     {
-                        paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                        paraCheck = Var.LANNOTRA_SUCCESS;
                     }
                 }
 
@@ -1174,14 +1174,14 @@ namespace LANNOTRA
                     paraCheck = IOAPI.doDCONCmd(io, p, ref nRetry, p.cmd, ref output, ref nTimeOut);
                 }
 
-                if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                if (paraCheck == Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = nTimeOut;
                     p.rec = output;
                     if ((output.Substring(0, 1) == "!"))
                     {
 
-                        return (short)Var.LANNOTRA_SUCCESS;
+                        return Var.LANNOTRA_SUCCESS;
 
                     }
                     else
@@ -1229,13 +1229,13 @@ namespace LANNOTRA
                     sData = Protocol.ModbusStrToByte(p.cmd);
                     rData = new byte[1024];
                     paraCheck = IOAPI.doModbusCmd(io, p, (short)sData.Length, sData, ref nRetry, rData, ref nTimeOut);
-                    if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                    if (paraCheck == Var.LANNOTRA_SUCCESS)
                     {
                         p.responseTime = nTimeOut;
                         // nRetry is passed as the byte count to render. This relies on doModbusCmd
                         // returning the received length in that ref.
                         p.rec = Protocol.ModbusByteToStr(rData, nRetry);
-                        paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                        paraCheck = Var.LANNOTRA_SUCCESS;
                     }
                     else
                     {
@@ -1320,7 +1320,7 @@ namespace LANNOTRA
                         token = cfgCmd_h.Substring(3, cfgCmd_h.Length - 6);
                         output = string.Format("{0}{1:X2}{2}", sTemp, io.netAddress, token);
 
-                        paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                        paraCheck = Var.LANNOTRA_SUCCESS;
                     }
 
                 }
@@ -1330,7 +1330,7 @@ namespace LANNOTRA
                     paraCheck = IOAPI.doDCONCmd(io, p, ref nRetry, p.cmd, ref output, ref nTimeOut);
                 }
 
-                if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                if (paraCheck == Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = nTimeOut;
                     p.rec = output;
@@ -1453,7 +1453,7 @@ namespace LANNOTRA
                                 io.UpdateDescr(ref io, sTemp, cfgOutput);
                             }
                         }
-                        paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                        paraCheck = Var.LANNOTRA_SUCCESS;
                     }
                     else
                         paraCheck = (short)ErrCode.ERR_CommandError;
@@ -1486,7 +1486,7 @@ namespace LANNOTRA
                     byte[] sData = Protocol.ModbusStrToByte(p.cmd);
                     byte[] rData = new byte[1024];
                     paraCheck = IOAPI.doModbusCmd(io, p, (short)sData.Length, sData, ref nRetry, rData, ref nTimeOut);
-                    if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                    if (paraCheck == Var.LANNOTRA_SUCCESS)
                     {
                         if (fmt == 2)
                             lValue = rData[3] * 256 + rData[4];
@@ -1495,7 +1495,7 @@ namespace LANNOTRA
 
                         p.responseTime = nTimeOut;
                         p.rec = Protocol.ModbusByteToStr(rData, nRetry);
-                        paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                        paraCheck = Var.LANNOTRA_SUCCESS;
                     }
                     else
                     {
@@ -1507,14 +1507,14 @@ namespace LANNOTRA
                 {
                     ushort uVal = 0;
                     paraCheck = ModFun.modReadInt(io, ref p, fun, Len, ref uVal);
-                    if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                    if (paraCheck == Var.LANNOTRA_SUCCESS)
                     {
                         if (fmt == 2)
                             lValue = (short)uVal;
                         else
                             fValue = (short)uVal;
 
-                        paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                        paraCheck = Var.LANNOTRA_SUCCESS;
 
                     }
                 }
@@ -1757,7 +1757,7 @@ namespace LANNOTRA
                     if (cfgCmdIndex < 0)
                         paraCheck = (short)ErrCode.PARACHECK_ERR;
                     else
-                        paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                        paraCheck = Var.LANNOTRA_SUCCESS;
                 }
 
                 if (!io.isOffline)
@@ -1765,14 +1765,14 @@ namespace LANNOTRA
                     paraCheck = IOAPI.doDCONCmd(io, p, ref nRetry, p.cmd, ref output, ref nTimeOut);
                 }
 
-                if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                if (paraCheck == Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = nTimeOut;
                     p.rec = output;
                     if ((output.Substring(0, 1) == "!"))
                     {
 
-                        return (short)Var.LANNOTRA_SUCCESS;
+                        return Var.LANNOTRA_SUCCESS;
 
                     }
                     else
@@ -1811,11 +1811,11 @@ namespace LANNOTRA
                     sData = Protocol.ModbusStrToByte(p.cmd);
                     rData = new byte[1024];
                     paraCheck = IOAPI.doModbusCmd(io, p, (short)sData.Length, sData, ref nRetry, rData, ref nTimeOut);
-                    if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                    if (paraCheck == Var.LANNOTRA_SUCCESS)
                     {
                         p.responseTime = nTimeOut;
                         p.rec = Protocol.ModbusByteToStr(rData, nRetry);
-                        paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                        paraCheck = Var.LANNOTRA_SUCCESS;
                     }
                     else
                     {
@@ -1906,7 +1906,7 @@ namespace LANNOTRA
                             sdata = sTemp.Substring(3, sTemp.Length - 6);
                         }
                         output = string.Format("{0}{1:X2}{2}", outputs, io.netAddress, sdata);
-                        paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                        paraCheck = Var.LANNOTRA_SUCCESS;
                     }
 
                 }
@@ -1916,7 +1916,7 @@ namespace LANNOTRA
                     paraCheck = IOAPI.doDCONCmd(io, p, ref nRetry, p.cmd, ref output, ref nTimeOut);
                 }
 
-                if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                if (paraCheck == Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = nTimeOut;
                     p.rec = output;
@@ -2017,7 +2017,7 @@ namespace LANNOTRA
 
                             io.UpdateDescr(ref io, sTemp, cfgOutput);
                         }
-                        paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                        paraCheck = Var.LANNOTRA_SUCCESS;
                     }
                     else
                         paraCheck = (short)ErrCode.ERR_CommandError;
@@ -2048,7 +2048,7 @@ namespace LANNOTRA
                     byte[] sData = Protocol.ModbusStrToByte(p.cmd);
                     byte[] rData = new byte[1024];
                     paraCheck = IOAPI.doModbusCmd(io, p, (short)sData.Length, sData, ref nRetry, rData, ref nTimeOut);
-                    if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                    if (paraCheck == Var.LANNOTRA_SUCCESS)
                     {
                         if (fmt == 2)
                             lValue = rData[3] * 256 + rData[4];
@@ -2057,7 +2057,7 @@ namespace LANNOTRA
 
                         p.responseTime = nTimeOut;
                         p.rec = Protocol.ModbusByteToStr(rData, nRetry);
-                        paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                        paraCheck = Var.LANNOTRA_SUCCESS;
                     }
                     else
                     {
@@ -2069,7 +2069,7 @@ namespace LANNOTRA
                 {
                     ushort sVal = 0x00;
                     paraCheck = ModFun.modReadInt(io, ref p, fun, Len, ref sVal);
-                    if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                    if (paraCheck == Var.LANNOTRA_SUCCESS)
                     {
                         if (fmt == 2)
                             lValue = (short)sVal;
@@ -2169,7 +2169,7 @@ namespace LANNOTRA
                     if (cfgCmdIndex < 0)
                         paraCheck = (short)ErrCode.PARACHECK_ERR;
                     else
-                        paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                        paraCheck = Var.LANNOTRA_SUCCESS;
                 }
 
                 if (!io.isOffline)
@@ -2177,14 +2177,14 @@ namespace LANNOTRA
                     paraCheck = IOAPI.doDCONCmd(io, p, ref nRetry, p.cmd, ref output, ref nTimeOut);
                 }
 
-                if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                if (paraCheck == Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = nTimeOut;
                     p.rec = output;
 
                     if ((output.Substring(0, 1)) == "!")
                     {
-                        return (short)Var.LANNOTRA_SUCCESS;
+                        return Var.LANNOTRA_SUCCESS;
 
                     }
                     else
@@ -2257,11 +2257,11 @@ namespace LANNOTRA
                         rData = new byte[1024];
                         paraCheck = IOAPI.doModbusCmd(io, p, (short)sData.Length, sData, ref nRetry, rData, ref nTimeOut);
 
-                        if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                        if (paraCheck == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = nTimeOut;
                             p.rec = Protocol.ModbusByteToStr(rData, nRetry);
-                            paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                            paraCheck = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -2283,11 +2283,11 @@ namespace LANNOTRA
                         rData = new byte[1024];
                         paraCheck = IOAPI.doModbusCmd(io, p, (short)sData.Length, sData, ref nRetry, rData, ref nTimeOut);
 
-                        if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                        if (paraCheck == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = nTimeOut;
                             p.rec = Protocol.ModbusByteToStr(rData, nRetry);
-                            paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                            paraCheck = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -2346,11 +2346,11 @@ namespace LANNOTRA
                         rData = new byte[1024];
                         paraCheck = IOAPI.doModbusCmd(io, p, (short)sData.Length, sData, ref nRetry, rData, ref nTimeOut);
 
-                        if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                        if (paraCheck == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = nTimeOut;
                             p.rec = Protocol.ModbusByteToStr(rData, nRetry);
-                            paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                            paraCheck = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -2373,11 +2373,11 @@ namespace LANNOTRA
                         rData = new byte[1024];
                         paraCheck = IOAPI.doModbusCmd(io, p, (short)sData.Length, sData, ref nRetry, rData, ref nTimeOut);
 
-                        if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                        if (paraCheck == Var.LANNOTRA_SUCCESS)
                         {
                             p.responseTime = nTimeOut;
                             p.rec = Protocol.ModbusByteToStr(rData, nRetry);
-                            paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                            paraCheck = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -2392,7 +2392,7 @@ namespace LANNOTRA
                     }
 
                 }
-                if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                if (paraCheck == Var.LANNOTRA_SUCCESS)
                     paraCheck = typeCheck;
             }
 
@@ -2459,7 +2459,7 @@ namespace LANNOTRA
                             sdata = outputs.Substring(4, 2);
 
                         output = string.Format("{0}{1:X2}{2}", sTemp, io.netAddress, sdata);
-                        paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                        paraCheck = Var.LANNOTRA_SUCCESS;
                     }
                 }
 
@@ -2468,7 +2468,7 @@ namespace LANNOTRA
                     paraCheck = IOAPI.doDCONCmd(io, p, ref nRetry, p.cmd, ref output, ref nTimeOut);
                 }
 
-                if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                if (paraCheck == Var.LANNOTRA_SUCCESS)
                 {
                     p.responseTime = nTimeOut;
                     p.rec = output;
@@ -2524,7 +2524,7 @@ namespace LANNOTRA
 
                             io.UpdateDescr(ref io, sTemp, cfgOutput);
                         }
-                        paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                        paraCheck = Var.LANNOTRA_SUCCESS;
                     }
                     else
                         paraCheck = (short)ErrCode.ERR_CommandError;
@@ -2569,7 +2569,7 @@ namespace LANNOTRA
                         }
                         ushort uVal = 0;
                         paraCheck = ModFun.modReadInt(io, ref p, fun, Len, ref uVal);
-                        if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                        if (paraCheck == Var.LANNOTRA_SUCCESS)
                         {
                             tt = (byte)uVal;
                         }
@@ -2586,13 +2586,13 @@ namespace LANNOTRA
                         byte[] rData = new byte[1024];
                         paraCheck = IOAPI.doModbusCmd(io, p, (short)sData.Length, sData, ref nRetry, rData, ref nTimeOut);
 
-                        if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                        if (paraCheck == Var.LANNOTRA_SUCCESS)
                         {
                             tt = rData[3];
 
                             p.responseTime = nTimeOut;
                             p.rec = Protocol.ModbusByteToStr(rData, nRetry);
-                            paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                            paraCheck = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -2613,13 +2613,13 @@ namespace LANNOTRA
                         byte[] rData = new byte[1024];
                         paraCheck = IOAPI.doModbusCmd(io, p, (short)sData.Length, sData, ref nRetry, rData, ref nTimeOut);
 
-                        if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                        if (paraCheck == Var.LANNOTRA_SUCCESS)
                         {
                             tt = rData[3];
 
                             p.responseTime = nTimeOut;
                             p.rec = Protocol.ModbusByteToStr(rData, nRetry);
-                            paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                            paraCheck = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -2631,7 +2631,7 @@ namespace LANNOTRA
                     {
                         ushort uVal = 0;
                         paraCheck = ModFun.modReadInt(io, ref p, fun, Len, ref uVal);
-                        if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                        if (paraCheck == Var.LANNOTRA_SUCCESS)
                         {
                             tt = (byte)uVal;
                         }
@@ -2690,7 +2690,7 @@ namespace LANNOTRA
                         Len = (ushort)(0x120 + chIndex);
                         ushort uVal = 0;
                         paraCheck = ModFun.modReadInt(io, ref p, fun, Len, ref uVal);
-                        if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                        if (paraCheck == Var.LANNOTRA_SUCCESS)
                         {
                             slw = (byte)uVal;
                         }
@@ -2709,13 +2709,13 @@ namespace LANNOTRA
                         byte[] rData = new byte[1024];
                         paraCheck = IOAPI.doModbusCmd(io, p, (short)sData.Length, sData, ref nRetry, rData, ref nTimeOut);
 
-                        if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                        if (paraCheck == Var.LANNOTRA_SUCCESS)
                         {
                             slw = rData[3];
 
                             p.responseTime = nTimeOut;
                             p.rec = Protocol.ModbusByteToStr(rData, nRetry);
-                            paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                            paraCheck = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -2741,13 +2741,13 @@ namespace LANNOTRA
                         byte[] rData = new byte[1024];
                         paraCheck = IOAPI.doModbusCmd(io, p, (short)sData.Length, sData, ref nRetry, rData, ref nTimeOut);
 
-                        if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                        if (paraCheck == Var.LANNOTRA_SUCCESS)
                         {
                             slw = rData[3];
 
                             p.responseTime = nTimeOut;
                             p.rec = Protocol.ModbusByteToStr(rData, nRetry);
-                            paraCheck = (short)Var.LANNOTRA_SUCCESS;
+                            paraCheck = Var.LANNOTRA_SUCCESS;
                         }
                         else
                         {
@@ -2760,7 +2760,7 @@ namespace LANNOTRA
                     {
                         ushort uVal = 0;
                         paraCheck = ModFun.modReadInt(io, ref p, fun, Len, ref uVal);
-                        if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+                        if (paraCheck == Var.LANNOTRA_SUCCESS)
                         {
                             slw = (byte)uVal;
                         }
@@ -2826,7 +2826,7 @@ namespace LANNOTRA
 
             paraCheck = ModFun.modReadInt(io, ref p, fun, Len, ref PTOValue);
 
-            if (paraCheck == (short)Var.LANNOTRA_SUCCESS)
+            if (paraCheck == Var.LANNOTRA_SUCCESS)
             {
                 Utility.toBinary(PTOValue, 16, testArr);
 

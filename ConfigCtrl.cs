@@ -321,7 +321,7 @@ namespace LANNOTRA
                     && parity == io.parityIndex && tt == (byte)(io.TT & 0xFF))
                     return 0;
                 EventCenter.Raise("The configuration of " + io.module.ID + " can not be written over " + Var.protocolStr[io.useProtocol] + " from here.", "Set module configuration failed");
-                return 3;
+                return ERROR.NotSupported;
             }
 
             string cmd = string.Format("%{0:X2}{1:X2}{2:X2}{3:X2}{4:X2}", io.netAddress, address, tt, cc, ff);
@@ -429,7 +429,7 @@ namespace LANNOTRA
             if (ret == 0 && !ParseConfigReply(rec, ref rtt, ref rcc, ref rff))
             {
                 EventCenter.Raise("Reply [" + rec + "] to " + p.cmd, "Read module configuration failed");
-                return 4;
+                return Var.RESPONSE_FORMAT_WRONG;
             }
             if (ret == 0)
             {

@@ -88,7 +88,7 @@ namespace LANNOTRA
         public static short modWriteSingleCoil(CIO io, ref CmdDebug p, UInt16 address, bool on)
         {
             short readCnt = 0;
-            return Exchange(io, ref p, Request(io, 5, address, on ? 0xFF00 : 0, 0), new byte[256], ref readCnt);
+            return Exchange(io, ref p, Request(io, Var.MOD_WRITE_COIL_SINGLE, address, on ? 0xFF00 : 0, 0), new byte[256], ref readCnt);
         }
 
         /// <summary>
@@ -109,7 +109,7 @@ namespace LANNOTRA
         public static short modWriteInt(CIO io, ref CmdDebug p, UInt16 address, Int16 value)
         {
             short readCnt = 0;
-            return Exchange(io, ref p, Request(io, 6, address, (UInt16)value, 0), new byte[256], ref readCnt);
+            return Exchange(io, ref p, Request(io, Var.MOD_WRITE_SINGLE, address, (UInt16)value, 0), new byte[256], ref readCnt);
         }
 
         /// <summary>

@@ -24,14 +24,14 @@ namespace LANNOTRA
             }
             p.cmd = cmd;
             iCh = IOAPI.doDCONCmd(io, p, ref insLen, cmd, ref rec, ref resTime); //执行命令
-            if (iCh == (short)Var.LANNOTRA_SUCCESS)
+            if (iCh == Var.LANNOTRA_SUCCESS)
             {
                 // If the exchange fails, the status from doDCONCmd is returned as is, and
                 // configStr is left unchanged.
                 if (rec[0] == '!')
                 {
                     configStr = rec.Substring(3);
-                    iCh = (short)Var.LANNOTRA_SUCCESS;
+                    iCh = Var.LANNOTRA_SUCCESS;
                 }
                 else
                     iCh = (short)Error.ERR_RETURN_COMMAND;
@@ -53,14 +53,14 @@ namespace LANNOTRA
                 }
                 p.cmd = cmd;
                 IOStatus = IOAPI.doDCONCmd(io, p, ref insLen, cmd, ref rec, ref resTime);     //执行命令
-                if (IOStatus == (short)Var.LANNOTRA_SUCCESS) //命令执行成功
+                if (IOStatus == Var.LANNOTRA_SUCCESS) //命令执行成功
                 {
                     p.responseTime = resTime;
                     p.rec = rec;
                     if (rec[0] == '!')
                     {
                         tempID = rec.Substring(3);
-                        IOStatus = (short)Var.LANNOTRA_SUCCESS;
+                        IOStatus = Var.LANNOTRA_SUCCESS;
                     }
                     else
                         IOStatus = (short)Error.ERR_RETURN_COMMAND;
@@ -90,7 +90,7 @@ namespace LANNOTRA
                         }
                         p.cmd = cmd;
                         IOStatus = IOAPI.doDCONCmd(io, p, ref insLen, cmd, ref rec, ref resTime);     //执行命令
-                        if (IOStatus == (short)Var.LANNOTRA_SUCCESS) //命令执行成功
+                        if (IOStatus == Var.LANNOTRA_SUCCESS) //命令执行成功
                         {
                             p.responseTime = resTime;
                             p.rec = rec;
@@ -125,14 +125,14 @@ namespace LANNOTRA
                 }
                 p.cmd = cmd;
                 IOStatus = IOAPI.doDCONCmd(io, p, ref insLen, cmd, ref rec, ref resTime);     //执行命令
-                if (IOStatus == (short)Var.LANNOTRA_SUCCESS) //命令执行成功
+                if (IOStatus == Var.LANNOTRA_SUCCESS) //命令执行成功
                 {
                     p.responseTime = resTime;
                     p.rec = rec;
                     if (rec[0] == '!')
                     {
                         tempID = rec.Substring(3);
-                        IOStatus = (short)Var.LANNOTRA_SUCCESS;
+                        IOStatus = Var.LANNOTRA_SUCCESS;
                     }
                     else
                         IOStatus = (short)Error.ERR_RETURN_COMMAND;
@@ -164,7 +164,7 @@ namespace LANNOTRA
                         }
                         p.cmd = cmd;
                         IOStatus = IOAPI.doDCONCmd(io, p, ref insLen, cmd, ref rec, ref resTime);     //执行命令
-                        if (IOStatus == (short)Var.LANNOTRA_SUCCESS) //命令执行成功
+                        if (IOStatus == Var.LANNOTRA_SUCCESS) //命令执行成功
                         {
                             p.responseTime = resTime;
                             p.rec = rec;
@@ -199,7 +199,7 @@ namespace LANNOTRA
                 }
                 p.cmd = cmd;
                 IOStatus = IOAPI.doDCONCmd(io, p, ref insLen, cmd, ref rec, ref resTime);     //执行命令
-                if (IOStatus == (short)Var.LANNOTRA_SUCCESS) //命令执行成功
+                if (IOStatus == Var.LANNOTRA_SUCCESS) //命令执行成功
                 {
                     p.responseTime = resTime;
                     p.rec = rec;
@@ -222,7 +222,7 @@ namespace LANNOTRA
                         // The major part fills the high byte and the minor part the low byte, so a
                         // minor value above 0xFF would overlap the major part.
                         verLng = verH * 0x100 + verL;
-                        IOStatus = (short)Var.LANNOTRA_SUCCESS;
+                        IOStatus = Var.LANNOTRA_SUCCESS;
                     }
                     else
                         IOStatus = (short)Error.ERR_RETURN_COMMAND;
@@ -250,7 +250,7 @@ namespace LANNOTRA
                 }
                 p.cmd = cmd;
                 IOStatus = IOAPI.doDCONCmd(io, p, ref insLen, cmd, ref rec, ref resTime);     //执行命令
-                if (IOStatus == (short)Var.LANNOTRA_SUCCESS) //命令执行成功
+                if (IOStatus == Var.LANNOTRA_SUCCESS) //命令执行成功
                 {
                     p.responseTime = resTime;
                     p.rec = rec;
@@ -290,7 +290,7 @@ namespace LANNOTRA
                         // same shape that SetHotSwapSlotCmd takes as input.
                         cmdStr = String.Format("{0:X2}", byteArr[0]) + rec.Substring(6, slen - 3) + String.Format("{0:X2}", byteArr[byteArr.Length - 2]) + Convert.ToChar(byteArr[byteArr.Length - 1]);
                         cmdStatus = Convert.ToInt16(rec.Substring(buffSize - 1, 1), 16);
-                        IOStatus = (short)Var.LANNOTRA_SUCCESS;
+                        IOStatus = Var.LANNOTRA_SUCCESS;
                     }
                     else
                         IOStatus = (short)Error.ERR_RETURN_COMMAND;
@@ -350,7 +350,7 @@ namespace LANNOTRA
                         }
                         p.cmd = cmd;
                         IOStatus = IOAPI.doDCONCmd(io, p, ref insLen, cmd, ref rec, ref resTime);     //执行命令
-                        if (IOStatus == (short)Var.LANNOTRA_SUCCESS) //命令执行成功
+                        if (IOStatus == Var.LANNOTRA_SUCCESS) //命令执行成功
                         {
                             p.responseTime = resTime;
                             p.rec = rec;
@@ -384,14 +384,14 @@ namespace LANNOTRA
                 }
                 p.cmd = cmd;
                 IOStatus = IOAPI.doDCONCmd(io, p, ref insLen, cmd, ref rec, ref resTime);     //执行命令
-                if (IOStatus == (short)Var.LANNOTRA_SUCCESS) //命令执行成功
+                if (IOStatus == Var.LANNOTRA_SUCCESS) //命令执行成功
                 {
                     p.responseTime = resTime;
                     p.rec = rec;
                     if (rec[0] == '!')
                     {
                         status = Convert.ToInt16(rec.Substring(3, 2), 16);
-                        IOStatus = (short)Var.LANNOTRA_SUCCESS;
+                        IOStatus = Var.LANNOTRA_SUCCESS;
                     }
                     else
                         IOStatus = (short)Error.ERR_RETURN_COMMAND;
@@ -417,7 +417,7 @@ namespace LANNOTRA
                 }
                 p.cmd = cmd;
                 IOStatus = IOAPI.doDCONCmd(io, p, ref insLen, cmd, ref rec, ref resTime);     //执行命令
-                if (IOStatus == (short)Var.LANNOTRA_SUCCESS) //命令执行成功
+                if (IOStatus == Var.LANNOTRA_SUCCESS) //命令执行成功
                 {
                     p.responseTime = resTime;
                     p.rec = rec;
@@ -425,7 +425,7 @@ namespace LANNOTRA
                     {
                         // The reset time arrives as two hex digits, so it ranges from 0 to 255.
                         resetTime = Convert.ToInt16(rec.Substring(3, 2), 16);
-                        IOStatus = (short)Var.LANNOTRA_SUCCESS;
+                        IOStatus = Var.LANNOTRA_SUCCESS;
                         // The description text is refreshed only after a valid '!' reply.
                         io.UpdateDescr(ref io, "RUIO_RESET_TIME", resetTime.ToString() + "ms");
                     }
@@ -456,7 +456,7 @@ namespace LANNOTRA
                 }
                 p.cmd = cmd;
                 IOStatus = IOAPI.doDCONCmd(io, p, ref insLen, cmd, ref rec, ref resTime);     //执行命令
-                if (IOStatus == (short)Var.LANNOTRA_SUCCESS) //命令执行成功
+                if (IOStatus == Var.LANNOTRA_SUCCESS) //命令执行成功
                 {
                     p.responseTime = resTime;
                     p.rec = rec;
@@ -476,7 +476,7 @@ namespace LANNOTRA
                             verL = Convert.ToUInt32(rec.Substring(6, 2), 16);
                         }
                         verLng = verH * 0x100 + verL;
-                        IOStatus = (short)Var.LANNOTRA_SUCCESS;
+                        IOStatus = Var.LANNOTRA_SUCCESS;
                     }
                     else
                         IOStatus = (short)Error.ERR_RETURN_COMMAND;
@@ -507,7 +507,7 @@ namespace LANNOTRA
                         }
                         p.cmd = cmd;
                         IOStatus = IOAPI.doDCONCmd(io, p, ref insLen, cmd, ref rec, ref resTime);     //执行命令
-                        if (IOStatus == (short)Var.LANNOTRA_SUCCESS) //命令执行成功
+                        if (IOStatus == Var.LANNOTRA_SUCCESS) //命令执行成功
                         {
                             p.responseTime = resTime;
                             p.rec = rec;
@@ -544,7 +544,7 @@ namespace LANNOTRA
                         }
                         p.cmd = cmd;
                         IOStatus = IOAPI.doDCONCmd(io, p, ref insLen, cmd, ref rec, ref resTime);     //执行命令
-                        if (IOStatus == (short)Var.LANNOTRA_SUCCESS) //命令执行成功
+                        if (IOStatus == Var.LANNOTRA_SUCCESS) //命令执行成功
                         {
                             p.responseTime = resTime;
                             p.rec = rec;
@@ -591,13 +591,13 @@ namespace LANNOTRA
                         }
                         p.cmd = cmd;
                         IOStatus = IOAPI.doDCONCmd(io, p, ref insLen, cmd, ref rec, ref resTime);     //执行命令
-                        if (IOStatus == (short)Var.LANNOTRA_SUCCESS) //命令执行成功
+                        if (IOStatus == Var.LANNOTRA_SUCCESS) //命令执行成功
                         {
                             p.responseTime = resTime;
                             p.rec = rec;
                             if (rec[0] == '!')
                             {
-                                IOStatus = (short)Var.LANNOTRA_SUCCESS;
+                                IOStatus = Var.LANNOTRA_SUCCESS;
                             }
                             else
                             {
@@ -637,7 +637,7 @@ namespace LANNOTRA
                 }
                 p.cmd = cmd;
                 IOStatus = IOAPI.doDCONCmd(io, p, ref insLen, cmd, ref rec, ref resTime);     //执行命令
-                if (IOStatus == (short)Var.LANNOTRA_SUCCESS) //命令执行成功
+                if (IOStatus == Var.LANNOTRA_SUCCESS) //命令执行成功
                 {
                     p.responseTime = resTime;
                     p.rec = rec;
@@ -646,7 +646,7 @@ namespace LANNOTRA
                         // The count is two hex digits (0-255), even though the parameter is a
                         // ushort.
                         cmdCnt = Convert.ToUInt16(rec.Substring(3, 2), 16);
-                        IOStatus = (short)Var.LANNOTRA_SUCCESS;
+                        IOStatus = Var.LANNOTRA_SUCCESS;
                     }
                     else
                         IOStatus = (short)Error.ERR_RETURN_COMMAND;
@@ -676,7 +676,7 @@ namespace LANNOTRA
                         }
                         p.cmd = cmd;
                         IOStatus = IOAPI.doDCONCmd(io, p, ref insLen, cmd, ref rec, ref resTime);     //执行命令
-                        if (IOStatus == (short)Var.LANNOTRA_SUCCESS) //命令执行成功
+                        if (IOStatus == Var.LANNOTRA_SUCCESS) //命令执行成功
                         {
                             p.responseTime = resTime;
                             p.rec = rec;
@@ -709,7 +709,7 @@ namespace LANNOTRA
                 }
                 p.cmd = cmd;
                 IOStatus = IOAPI.doDCONCmd(io, p, ref insLen, cmd, ref rec, ref resTime);     //执行命令
-                if (IOStatus == (short)Var.LANNOTRA_SUCCESS) //命令执行成功
+                if (IOStatus == Var.LANNOTRA_SUCCESS) //命令执行成功
                 {
                     p.responseTime = resTime;
                     p.rec = rec;
@@ -720,7 +720,7 @@ namespace LANNOTRA
                         dipVal = (byte)(~Convert.ToByte(rec.Substring(3, 2), 16)); //为了拨码等于1等于ON和软件保持一致，你那边所有的设计和应用都是以1就是ON和OFF为设计思路
                         // dipBit receives the 8 bits and must hold at least 8 entries.
                         Protocol.toBinary(dipVal, 8, dipBit);
-                        IOStatus = (short)Var.LANNOTRA_SUCCESS;
+                        IOStatus = Var.LANNOTRA_SUCCESS;
                     }
                     else
                         IOStatus = (short)Error.ERR_RETURN_COMMAND;

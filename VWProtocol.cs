@@ -46,7 +46,7 @@ namespace LANNOTRA
                     p.rec = rec;
 
                     if (rec.StartsWith("!"))    //返回正确响应命令
-                        return (short)Var.LANNOTRA_SUCCESS;          //Successful execution
+                        return Var.LANNOTRA_SUCCESS;          //Successful execution
                     else
                         return (short)Error.ERR_RETURN_COMMAND; //Wrong return code
                 }
@@ -94,7 +94,7 @@ namespace LANNOTRA
                             string s1 = Convert.ToChar(Convert.ToByte(cmdGet.Substring(cmdGet.Length - 3, 2), 16)).ToString();
                             string s2 = cmdGet.Substring(4, 1);
                             rec = string.Format("{0}{1:X2}{2}", s1, io.netAddress, s2);
-                            IOStatus = (short)Var.LANNOTRA_SUCCESS;
+                            IOStatus = Var.LANNOTRA_SUCCESS;
                         }
                     }
                 }
@@ -124,7 +124,7 @@ namespace LANNOTRA
                             io.UpdateDescr(ref io, "VW_FREQUENCY_INDEX", s);
                             #endregion
                         }
-                        return (short)Var.LANNOTRA_SUCCESS;          //Successful execution
+                        return Var.LANNOTRA_SUCCESS;          //Successful execution
                     }
                     else //Wrong return code
                         return (short)Error.ERR_RETURN_COMMAND; //Wrong return code
@@ -164,16 +164,16 @@ namespace LANNOTRA
                         if (iCh < (int)0) //设置不成功
                             IOStatus = (short)Error.ERR_FEEDBACK_CALCULATE;
                         else
-                            IOStatus = (short)Var.LANNOTRA_SUCCESS;  //Success
+                            IOStatus = Var.LANNOTRA_SUCCESS;  //Success
                     }
                 if (!io.isOffline) //非Offline模式才下位机真正实际执行命令
                     IOStatus = IOAPI.doDCONCmd(io, p, ref insLen, p.cmd, ref rec, ref resTime);     //执行命令
-                if (IOStatus == (short)Var.LANNOTRA_SUCCESS) //命令执行成功
+                if (IOStatus == Var.LANNOTRA_SUCCESS) //命令执行成功
                 {
                     p.responseTime = resTime;
                     p.rec = rec;
                     if (rec.StartsWith("!"))    //返回正确响应命令
-                        return (short)Var.LANNOTRA_SUCCESS;          //Successful execution
+                        return Var.LANNOTRA_SUCCESS;          //Successful execution
                     else
                         return (short)Error.ERR_RETURN_COMMAND; //Wrong return code
                 }
@@ -220,7 +220,7 @@ namespace LANNOTRA
                             // command.
                             string s2 = cmdGet.Substring(3, 2);
                             rec = string.Format("{0}{1:X2}{2}", s1, io.netAddress, s2);
-                            IOStatus = (short)Var.LANNOTRA_SUCCESS;
+                            IOStatus = Var.LANNOTRA_SUCCESS;
                         }
                     }
                 }
@@ -250,7 +250,7 @@ namespace LANNOTRA
                             io.UpdateDescr(ref io, "VW_TRIGGER_TIME", s);
                             #endregion
                         }
-                        return (short)Var.LANNOTRA_SUCCESS; //Successful execution
+                        return Var.LANNOTRA_SUCCESS; //Successful execution
                     }
                     else //Wrong return code
                         return (short)Error.ERR_RETURN_COMMAND; //Wrong return code
@@ -285,7 +285,7 @@ namespace LANNOTRA
                 // applies to the thermistor, RTD and resistance reads.
                 if (io.isOffline)
                 {
-                    IOStatus = (short)Var.LANNOTRA_SUCCESS;
+                    IOStatus = Var.LANNOTRA_SUCCESS;
                     freq = 0;
                 }
                 else
@@ -301,7 +301,7 @@ namespace LANNOTRA
                             // using Var.provider so the decimal separator does not depend on the
                             // machine culture.
                             freq = Convert.ToSingle(rec.Substring(3, 8), Var.provider); //跳过响应符号
-                            IOStatus = (short)Var.LANNOTRA_SUCCESS;
+                            IOStatus = Var.LANNOTRA_SUCCESS;
                         }
                         else
                             IOStatus = (short)Error.ERR_RETURN_COMMAND;
@@ -330,7 +330,7 @@ namespace LANNOTRA
                 p.cmd = cmd;
                 if (io.isOffline)
                 {
-                    IOStatus = (short)Var.LANNOTRA_SUCCESS;
+                    IOStatus = Var.LANNOTRA_SUCCESS;
                     temper = 0;
                 }
                 else
@@ -343,7 +343,7 @@ namespace LANNOTRA
                         if (rec[0] == '!')
                         {
                             temper = Convert.ToSingle(rec.Substring(3, 8), Var.provider); //跳过响应符号
-                            IOStatus = (short)Var.LANNOTRA_SUCCESS;
+                            IOStatus = Var.LANNOTRA_SUCCESS;
                         }
                         else
                             IOStatus = (short)Error.ERR_RETURN_COMMAND;
@@ -372,7 +372,7 @@ namespace LANNOTRA
                 p.cmd = cmd;
                 if (io.isOffline)
                 {
-                    IOStatus = (short)Var.LANNOTRA_SUCCESS;
+                    IOStatus = Var.LANNOTRA_SUCCESS;
                     temper = 0;
                 }
                 else
@@ -385,7 +385,7 @@ namespace LANNOTRA
                         if (rec[0] == '!')
                         {
                             temper = Convert.ToSingle(rec.Substring(3, 8), Var.provider); //跳过响应符号
-                            IOStatus = (short)Var.LANNOTRA_SUCCESS;
+                            IOStatus = Var.LANNOTRA_SUCCESS;
                         }
                         else
                             IOStatus = (short)Error.ERR_RETURN_COMMAND;
@@ -414,7 +414,7 @@ namespace LANNOTRA
                 p.cmd = cmd;
                 if (io.isOffline)
                 {
-                    IOStatus = (short)Var.LANNOTRA_SUCCESS;
+                    IOStatus = Var.LANNOTRA_SUCCESS;
                     ohm = 0;
                 }
                 else
@@ -429,7 +429,7 @@ namespace LANNOTRA
                             // The resistance field is 9 characters wide, one more than the
                             // frequency and temperature fields.
                             ohm = Convert.ToSingle(rec.Substring(3, 9), Var.provider); //跳过响应符号
-                            IOStatus = (short)Var.LANNOTRA_SUCCESS;
+                            IOStatus = Var.LANNOTRA_SUCCESS;
                         }
                         else
                             IOStatus = (short)Error.ERR_RETURN_COMMAND;

@@ -252,7 +252,7 @@ namespace LANNOTRA
                 return ret;
             uint bits;
             if (rec.Length < 7 || rec[0] != '!' || !uint.TryParse(rec.Substring(3, 4), System.Globalization.NumberStyles.HexNumber, null, out bits))
-                return 4;
+                return Var.RESPONSE_FORMAT_WRONG;
             Protocol.toBinary(bits, Math.Min(16, dipArray.Length), dipArray);
             return 0;
         }
