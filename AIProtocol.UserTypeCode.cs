@@ -19,7 +19,7 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
        
-                case ProtocalType.None:
+                case ProtocolType.None:
                 case (short)ProtocolID.DCON:
                     {
                         string strCmd = string.Empty;
@@ -123,7 +123,7 @@ namespace LANNOTRA
                     }
                     break;
                 case (short)ProtocolID.Modbus_TCP:
-                case ProtocalType.UDP:
+                case ProtocolType.UDP:
                 case (short)ProtocolID.Modbus_RTU:
                     {
            
@@ -329,7 +329,7 @@ namespace LANNOTRA
             p.cmdType = (short)Var.dType.analog_get;
             switch (io.useProtocol)
             {
-                case ProtocalType.None:
+                case ProtocolType.None:
                 case (short)ProtocolID.DCON:
                     {
                         string strCmd = string.Empty;
@@ -484,7 +484,7 @@ namespace LANNOTRA
                     }
                     break;
                 case (short)ProtocolID.Modbus_TCP:
-                case ProtocalType.UDP:
+                case ProtocolType.UDP:
                 case (short)ProtocolID.Modbus_RTU:
                     {
                         p = new CmdDebug("");
@@ -657,7 +657,7 @@ namespace LANNOTRA
             switch (io.useProtocol)
             {
                 
-                case ProtocalType.None:
+                case ProtocolType.None:
                 case (short)ProtocolID.DCON:
                     if (io.module.moduleType == (int)ModuleType.I7000)
                     {
@@ -696,7 +696,7 @@ namespace LANNOTRA
                     }
                     break;
                 case (short)ProtocolID.Modbus_TCP:
-                case ProtocalType.UDP:
+                case ProtocolType.UDP:
                 case (short)ProtocolID.Modbus_RTU:
                     {
                         UInt16 startReg = 0, registerCount = 3;
@@ -735,7 +735,7 @@ namespace LANNOTRA
             p.cmdName = "BUZZER_INTERVAL";
             switch (io.useProtocol)
             {
-                case ProtocalType.None:
+                case ProtocolType.None:
                 case (short)ProtocolID.DCON:
                     if (io.module.moduleType == (int)ModuleType.I7000)
                     {
@@ -799,7 +799,7 @@ namespace LANNOTRA
                     }
                     break;
                 case (short)ProtocolID.Modbus_TCP:
-                case ProtocalType.UDP:
+                case ProtocolType.UDP:
                 case (short)ProtocolID.Modbus_RTU:
                     {
                         UInt16 startReg = 0, registerCount = 3;

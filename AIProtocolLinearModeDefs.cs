@@ -32,7 +32,7 @@ namespace LANNOTRA
     /// <summary>
     /// CIO.useProtocol values with no ProtocolID: undecided, and UDP.
     /// </summary>
-    public static class ProtocalType
+    public static class ProtocolType
     {
         public const short None = -1;
         public const short UDP = 4;

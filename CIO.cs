@@ -1752,13 +1752,13 @@ namespace LANNOTRA
         /// </summary>
         /// <param name="raw"></param>
         /// <param name="length"></param>
-        /// <param name="seperator"></param>
+        /// <param name="separator"></param>
         /// <returns></returns>
-        private string formatStr(string raw, int length, string seperator)
+        private string formatStr(string raw, int length, string separator)
         {
             // Pads the command to 16 columns so the "=>" separators line up. A longer command is
             // not cut and simply pushes the separator right.
-            return raw.PadRight(length, ' ') + seperator;
+            return raw.PadRight(length, ' ') + separator;
         }
         /// <summary>
         /// Sort DCOn
