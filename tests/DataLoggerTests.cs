@@ -17,7 +17,6 @@ public class DataLoggerTests : IClassFixture<StandIn>
     [InlineData(0x0C, "CL204", typeof(frmCL204))]
     [InlineData(0x0D, "CL212", typeof(frmCL212))]
     [InlineData(0x0E, "DL302", typeof(frmDL302))]
-    [InlineData(0x0A, "DL10", typeof(frmDL10))]
     [InlineData(0x0F, "DL1023", typeof(frm102x))]
     [InlineData(0x10, "DL1038", typeof(frmDL103x))]
     public void Window_ShowsReadings_SendsAnOffset_ListsCommands_AndSavesOffline(int address, string id, Type form)
@@ -38,6 +37,7 @@ public class DataLoggerTests : IClassFixture<StandIn>
     }
 
     [Theory]
+    [InlineData(0x0A, "DL10", typeof(frmDL10))]
     [InlineData(0x0F, "DL1023", typeof(frm102x))]
     [InlineData(0x0C, "CL204", typeof(frmCL204))]
     [InlineData(0x0D, "CL212", typeof(frmCL212))]
