@@ -217,9 +217,10 @@ namespace LANNOTRA
                                 // The offline list is rewritten from the mode just read, keeping
                                 // the same "40" prefix and "21F" tail as the entries that SetCmd
                                 // stores.
-                                if (AlarmMode == 0) cmd = "40DAC" + chIndex.ToString(io.module.aiCh > 16 ? "X2" : "X1") + "21F";
-                                else if (AlarmMode == 1) cmd = "40EAMC" + chIndex.ToString(io.module.aiCh > 16 ? "X2" : "X1") + "21F";
-                                else cmd = "40EALC" + chIndex.ToString(io.module.aiCh > 16 ? "X2" : "X1") + "21F";
+                                string ch = chIndex.ToString(io.module.aiCh > 16 ? "X2" : "X1");
+                                if (AlarmMode == 0) cmd = "40DAC" + ch + "21F";
+                                else if (AlarmMode == 1) cmd = "40EAMC" + ch + "21F";
+                                else cmd = "40EALC" + ch + "21F";
                                 string oldCmd = io.UpdateCmd(ref index, descr, cmd);
                                 str = s[AlarmMode];
                                 io.UpdateDescr(ref io, descr, str);
