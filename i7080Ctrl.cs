@@ -423,11 +423,7 @@ namespace LANNOTRA
                         CFProtocol.SetMaxCounter_CF(this.gIO, ref mDbg, chk, System.Convert.ToUInt32(txtMax[chk].Text));
                     }
                 }
-                catch (FormatException ex)
-                {
-                    EventCenter.Raise(ex.Message, "Exception at SetCntConfig");
-                }
-                catch (OverflowException ex)
+                catch (Exception ex) when (ex is FormatException || ex is OverflowException)
                 {
                     EventCenter.Raise(ex.Message, "Exception at SetCntConfig");
                 }
@@ -686,11 +682,7 @@ namespace LANNOTRA
                         mDbg = new CmdDebug("Set High Level Minimum Signal Width");
                         CFProtocol.SetMinSignalWidth_CF(this.gIO, ref mDbg, 1, System.Convert.ToUInt32(this.txtWidth1.Text));
                     }
-                    catch (FormatException ex)
-                    {
-                        EventCenter.Raise(ex.Message, "Exception at btnFilter_Click");
-                    }
-                    catch (OverflowException ex)
+                    catch (Exception ex) when (ex is FormatException || ex is OverflowException)
                     {
                         EventCenter.Raise(ex.Message, "Exception at btnFilter_Click");
                     }
