@@ -1886,8 +1886,8 @@ namespace LANNOTRA
                 // Modbus carries limits as hundredths. For example, 25.5 entered is sent as 2550,
                 // while DCON sends the value as typed.
                 if (gIO.useProtocol > 0) {
-                    fh = (float)Math.Round(Utility.Str2Float(_txtHH[i].Text) * 100);
-                    fl = (float)Math.Round(Utility.Str2Float(_txtHL[i].Text) * 100);
+                    fh = (float)Math.Round(Utility.Str2Float(_txtHH[i].Text) * 100, MidpointRounding.AwayFromZero);
+                    fl = (float)Math.Round(Utility.Str2Float(_txtHL[i].Text) * 100, MidpointRounding.AwayFromZero);
                 }
                 else {
                     fh = Utility.Str2Float(_txtHH[i].Text);
