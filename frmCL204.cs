@@ -2245,10 +2245,12 @@ namespace LANNOTRA
             string[] modeCommand = new string[3] { "D", "M", "L" };
             Int16 error = -1;
             CmdDebug cmdDebug = new CmdDebug("");
-            // The position in this array is the bit position in the buzzer mask. The order HCHO,
-            // TVOC, Humid, TempC, TempF, DewC, DewF is the same as in GetAlarmConfig and must stay
-            // so.
-            CheckBox[] ckBuzzer = new CheckBox[7] { ckHHCHO, ckHTVOC, ckHHum, ckHTemC, ckHTemF, ckHDewC, ckHDewF };
+            // Each box sits at its channel's bit in the buzzer mask. On CL207 and CL208 the missing
+            // gas's box shares its number with the next channel, which is set after it and takes
+            // the place; GetAlarmConfig sets them the same way.
+            CheckBox[] ckBuzzer = new CheckBox[7];
+            ckBuzzer[ChHCHO] = ckHHCHO; ckBuzzer[ChTVOC] = ckHTVOC; ckBuzzer[ChHumid] = ckHHum; ckBuzzer[ChTempC] = ckHTemC;
+            ckBuzzer[ChTempF] = ckHTemF; ckBuzzer[ChDewC] = ckHDewC; ckBuzzer[ChDewF] = ckHDewF;
 
 
             if (ID.IndexOf("CL208") < 0) // 有 HCHO
@@ -2431,7 +2433,9 @@ namespace LANNOTRA
 
             CmdDebug cmdDebug = new CmdDebug("");
             bool anyAlarm = false;
-            CheckBox[] ckBuzzer = new CheckBox[7] { ckHHCHO, ckHTVOC, ckHHum, ckHTemC, ckHTemF, ckHDewC, ckHDewF };
+            CheckBox[] ckBuzzer = new CheckBox[7];
+            ckBuzzer[ChHCHO] = ckHHCHO; ckBuzzer[ChTVOC] = ckHTVOC; ckBuzzer[ChHumid] = ckHHum; ckBuzzer[ChTempC] = ckHTemC;
+            ckBuzzer[ChTempF] = ckHTemF; ckBuzzer[ChDewC] = ckHDewC; ckBuzzer[ChDewF] = ckHDewF;
 
 
             if (ID.IndexOf("CL208") < 0) // 有 HCHO

@@ -92,6 +92,34 @@ public class DataLoggerTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void BuzzerTickedForHumidityOnACL207_SetsTheHumidityChannelsBit()
+    {
+        frmMain main = new frmMain();
+        Form window = null;
+        try
+        {
+            Assert.Equal(1, main.Search(StartTests.Options(0x44, 0x44)));
+            main.OpenModule(main.ioList[0]);
+            window = Application.OpenForms.OfType<frmCL204>().Last();
+            StartTests.Pump(main, 5);
+            StartTests.Find<CheckBox>(window, "ckHHum").Checked = true;
+            StartTests.Click(window, "btnSetAlarm");
+            short readCnt = 0, wT = 0;
+            string rec = string.Empty;
+            Assert.Equal(0, IOAPI.doDCONCmd(StandIn.Module("CL207", 0x44, 0), new CmdDebug("TEST"), ref readCnt, "@44BE", ref rec, ref wT));
+            Assert.Equal("!4402", rec);
+            Assert.True(StartTests.Find<CheckBox>(window, "ckHHum").Checked);
+        }
+        finally
+        {
+            Var.waitFlag = false;
+            if (window != null) window.Close();
+            StartTests.Pump(main, 5);
+            main.Close();
+        }
+    }
+
+    [Fact]
     public void Offline_OffsetsReadBackAsWritten()
     {
         CIO io = new CIO("CL212", 1, 1);
