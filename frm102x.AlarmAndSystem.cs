@@ -247,9 +247,9 @@ namespace LANNOTRA
 			// A buzzer time above 250 is shown as the second buzzer mode, with no time field. A
 			// value of 250 or less is shown as mode 0 with the time in seconds.
 			if (nBuzzerTime > 250) { 
-				txtBuzzer.Visible = false;
-				lbSec.Visible = false;
-				cboBuzzer.SelectedIndex = 1;
+				txtBuzzerTime.Visible = false;
+				lbTimeSec.Visible = false;
+				cboBuzzerMode.SelectedIndex = 1;
 
 			} else {
 				txtBuzzerTime.Visible = true;

@@ -496,9 +496,9 @@ namespace LANNOTRA
             // UpdateAlarmConfig. Values from 0 to 250 are shown as seconds.
             if (buzzerTime > 250)
             {
-                txtBuzzer.Visible = false;
-                lbSec.Visible = false;
-                cboBuzzer.SelectedIndex = 1;
+                txtBuzzerTime.Visible = false;
+                lbTimeSec.Visible = false;
+                cboBuzzerMode.SelectedIndex = 1;
             }
             else
             {

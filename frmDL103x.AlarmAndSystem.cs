@@ -407,9 +407,9 @@ namespace LANNOTRA
             // example 30 shows "30".
             if (buzzerTime > 250)
             {
-                this.txtBuzzer.Visible = false;
-                this.lbSec.Visible = false;
-                this.cboBuzzer.SelectedIndex = 1;
+                this.txtBuzzerTime.Visible = false;
+                this.lbTimeSec.Visible = false;
+                this.cboBuzzerMode.SelectedIndex = 1;
             }
             else
             {

@@ -64,6 +64,33 @@ public class DataLoggerTests : IClassFixture<StandIn>
         }
     }
 
+    [Theory]
+    [InlineData(0x0D, "CL212", typeof(frmCL212))]
+    [InlineData(0x0F, "DL1023", typeof(frm102x))]
+    [InlineData(0x10, "DL1038", typeof(frmDL103x))]
+    public void BuzzerOffInTheModule_ShowsContinuouslyOnTheAlarmPage(int address, string id, Type form)
+    {
+        frmMain main = new frmMain();
+        short readCnt = 0, wT = 0;
+        string rec = string.Empty;
+        try
+        {
+            Assert.Equal(0, IOAPI.doDCONCmd(StandIn.Module(id, (short)address, 0), new CmdDebug("TEST"), ref readCnt, string.Format("@{0:X2}BAFB", address), ref rec, ref wT));
+            Assert.Equal(1, main.Search(StartTests.Options((short)address, (short)address)));
+            main.OpenModule(main.ioList[0]);
+            Form window = Application.OpenForms.Cast<Form>().Last(f => f.GetType() == form);
+            StartTests.Pump(main, 5);
+            Assert.Equal(1, StartTests.Find<ComboBox>(window, "cboBuzzerMode").SelectedIndex);
+        }
+        finally
+        {
+            IOAPI.doDCONCmd(StandIn.Module(id, (short)address, 0), new CmdDebug("TEST"), ref readCnt, string.Format("@{0:X2}BA0A", address), ref rec, ref wT);
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType() == form).ToArray()) f.Close();
+            StartTests.Pump(main, 5);
+            main.Close();
+        }
+    }
+
     [Fact]
     public void AlarmSet_WithAModeLeftUnselected_WritesTheOtherChannels_AndReleasesTheWaitFlag()
     {
