@@ -334,14 +334,16 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Convert.ToInt16 throws on empty or non-numeric text. A value outside the trackbar range
-        /// makes the Value setter throw.
+        /// Empty or non-numeric text, or a value outside the trackbar range, leaves the trackbar
+        /// where it is.
         /// </summary>
         private void txtBuzzer_TextChanged(object sender, EventArgs e)
         {
             // Setting Value raises trkBuzzer_ValueChanged, which writes the text back. The loop
             // stops because the text is then unchanged.
-            trkBuzzer.Value = Convert.ToInt16(txtBuzzer.Text);
+            short value;
+            if (short.TryParse(txtBuzzer.Text, out value) && value >= trkBuzzer.Minimum && value <= trkBuzzer.Maximum)
+                trkBuzzer.Value = value;
         }
 
         private void trkBackLight_ValueChanged(object sender, EventArgs e)
@@ -351,7 +353,9 @@ namespace LANNOTRA
 
         private void txtBackLight_TextChanged(object sender, EventArgs e)
         {
-            trkBackLight.Value = Convert.ToInt16(txtBackLight.Text);
+            short value;
+            if (short.TryParse(txtBackLight.Text, out value) && value >= trkBackLight.Minimum && value <= trkBackLight.Maximum)
+                trkBackLight.Value = value;
         }
 
         #endregion

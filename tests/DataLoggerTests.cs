@@ -92,6 +92,33 @@ public class DataLoggerTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void DL302BuzzerAndBacklightBoxes_ClearedOrOutOfRange_LeaveTheirSliders_ThenMoveThem()
+    {
+        frmMain main = new frmMain();
+        Form window = null;
+        try
+        {
+            Assert.Equal(1, main.Search(StartTests.Options(0x0E, 0x0E)));
+            main.OpenModule(main.ioList[0]);
+            window = Application.OpenForms.OfType<frmDL302>().Last();
+            StartTests.Pump(main, 5);
+            foreach (string text in new[] { "", "300", "12" })
+            {
+                StartTests.Find<TextBox>(window, "txtBuzzer").Text = text;
+                StartTests.Find<TextBox>(window, "txtBackLight").Text = text;
+            }
+            Assert.Equal(12, StartTests.Find<TrackBar>(window, "trkBuzzer").Value);
+            Assert.Equal(12, StartTests.Find<TrackBar>(window, "trkBackLight").Value);
+        }
+        finally
+        {
+            if (window != null) window.Close();
+            StartTests.Pump(main, 5);
+            main.Close();
+        }
+    }
+
+    [Fact]
     public void AlarmSet_WithAModeLeftUnselected_WritesTheOtherChannels_AndReleasesTheWaitFlag()
     {
         frmMain main = new frmMain();
