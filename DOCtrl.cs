@@ -281,6 +281,7 @@ namespace LANNOTRA
         #region EnableAlarmLock
         public void EnableAlarmLock(byte[] lockBit)
         {
+            lockOutput = false;
             for (int idx = 0; idx < gIO.module.doCh; idx++)
             {
                 if (lockBit[idx] == 1)
@@ -290,7 +291,6 @@ namespace LANNOTRA
                 }
                 else
                 {
-                    lockOutput = false;
                     btnDO[idx].Enabled = true;
                 }
             }
