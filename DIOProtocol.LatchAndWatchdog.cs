@@ -432,9 +432,9 @@ namespace LANNOTRA
         if (!ModbusTool.GetModbusCmd(io, ref p, -1, 1, ref func, ref adr))
         {
           Document.TLog(io.module.ID, p.cmdName + " not supported");
-          // The enable flag travels in the last byte of a multiple-coil write: 00 when wdtEnable
-          // <= 0, otherwise 02.
-          p.cmd = wdtEnable <= (short) 0 ? string.Format("{0:X2}", (object) io.netAddress) + " 0F 01 03 00 01 01 00" : string.Format("{0:X2}", (object) io.netAddress) + " 0F 01 03 00 01 01 02";
+          // The enable flag travels in the last byte of a two-coil write from 103h: 00 when
+          // wdtEnable <= 0, otherwise 02, bit 1 being the enable coil 104h.
+          p.cmd = wdtEnable <= (short) 0 ? string.Format("{0:X2}", (object) io.netAddress) + " 0F 01 03 00 02 01 00" : string.Format("{0:X2}", (object) io.netAddress) + " 0F 01 03 00 02 01 02";
           byte[] cmd = Protocol.ModbusStrToByte(p.cmd);
           byte[] receive = new byte[1024];
           num = IOAPI.doModbusCmd(io, p, (short) cmd.Length, cmd, ref responseTime, receive, ref error);

@@ -72,6 +72,17 @@ public class ProtocolTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void Watchdog_EnabledOverModbusWithoutACommandList_ReadsBackOn()
+    {
+        CIO io = Dio((short)ProtocolID.Modbus_RTU);
+        CmdDebug p = new CmdDebug("");
+        short time = 0, enable = 0;
+        Assert.Equal(0, DIOProtocol.SetWDTTimer(io, ref p, 0x2A, 1));
+        Assert.Equal(0, DIOProtocol.GetWDTTimer(io, ref p, ref time, ref enable));
+        Assert.Equal(new short[] { 0x2A, 1 }, new[] { time, enable });
+    }
+
+    [Fact]
     public void AnalogOutput_WrittenReadBack()
     {
         CIO io = StandIn.Module("7024", 6, 0);
