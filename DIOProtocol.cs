@@ -798,11 +798,11 @@ namespace LANNOTRA
                                 {
                                     Protocol.GetFirmware(io, ref tmp);
                                     string[] tmps = tmp.Split('.');
-                                    // A dotted version sums its two parts, each read as hex; for
-                                    // example, "A1.10" gives 0xA1 + 0x10 = 0xB1. A version without
-                                    // a dot is parsed as decimal.
+                                    // A dotted version reads as DCONDatabase.ToFirmware reads it;
+                                    // for example, "A2.00" gives 0xA200. A version without a dot
+                                    // is parsed as decimal.
                                     if (tmps.Length == 2)
-                                        tmp1 = Convert.ToUInt32(tmps[0],16) + Convert.ToUInt32(tmps[1],16);
+                                        tmp1 = (uint) DCONDatabase.ToFirmware(tmp);
                                     else if (tmps.Length == 1)
                                         tmp1 = Convert.ToUInt32(tmp);
                                     else

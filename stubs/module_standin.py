@@ -78,7 +78,7 @@ LEAK_TABLE = [25.019, 50.005, 75.076, 100.053, 125.3, 150.518, 175.242, 200.789,
 # first such input toggles every DIO_TICK s, the next every 2 * DIO_TICK s, and so on).
 DIO_MODELS = {'7050': (8, 7), '7051': (16, 0), '7060': (4, 4), '7067': (0, 7)}
 DIO_MODELS.update({'7041': (14, 0), '7044': (4, 8), '7052': (8, 0), '7053': (16, 0), '7055': (8, 8),
-                   '7063': (8, 3), '7065': (4, 5), '7066': (0, 7)})
+                   '7063': (8, 3), '7065': (4, 5), '7066': (0, 7), '87057': (0, 16)})
 # Analog modules and boards with inputs and outputs of their own, as their windows number them.
 DIO_MODELS.update({'7054': (8, 16), '7012': (1, 1), '7024R': (5, 0), 'XV303': (4, 4), 'XV306': (4, 4),
                    'XV307': (4, 4), 'XV308': (8, 8), 'XV310': (4, 4)})
@@ -86,9 +86,10 @@ DIO_TICK = 0.5
 
 # Firmware by model, as the windows' own checks read it ("B2.09" is B209h): those of the features
 # played, over Modbus a B version (the 7017's two data formats need B2.09, the digital I/O's delay
-# and parity B2.00, the 7022/7024/87026's engineering format B1.02, the 7080's WDT above B2.06).
+# and parity B2.00, the 7022/7024/87026's engineering format B1.02, the 7080's WDT above B2.06,
+# the 87057's values high byte first A2.00).
 # Other models A1.0, below the LC221's dimming (A1.07) and the leakage wiring alarm (A1.03).
-FIRMWARE = {'7017': 'B2.09', '7050': 'B2.00', '7051': 'B2.00', '7060': 'B2.00', '7067': 'B2.00',
+FIRMWARE = {'7017': 'B2.09', '7050': 'B2.00', '7051': 'B2.00', '7060': 'B2.00', '7067': 'B2.00', '87057': 'A2.00',
             '7022': 'B1.02', '7024': 'B1.02', '87026': 'B1.02',
             '7080': 'B2.07', '7080B': 'B2.07', '7080D': 'B2.07', '7080BD': 'B2.07'}
 
