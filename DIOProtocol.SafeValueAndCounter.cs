@@ -264,11 +264,11 @@ namespace LANNOTRA
                                     Protocol.GetFirmware(io, ref FW);
                                     string[] strFW = FW.Split('.');
                                     FWUint32 = 0;
-                                    // A version with two dot-separated parts becomes the sum of
-                                    // both parts read as hex, not a concatenation. A version with
-                                    // one part is read as a decimal number. Offline, the value is
-                                    // 0, which takes the swapped branch.
-                                    if (strFW.Length == 2) FWUint32 = Convert.ToUInt32(strFW[0], 16) + Convert.ToUInt32(strFW[1], 16);
+                                    // A version with two dot-separated parts reads as
+                                    // DCONDatabase.ToFirmware reads it ("A2.00" gives 0xA200). A
+                                    // version with one part is read as a decimal number. Offline,
+                                    // the value is 0, which takes the swapped branch.
+                                    if (strFW.Length == 2) FWUint32 = (uint) DCONDatabase.ToFirmware(FW);
                                     else if (strFW.Length == 1) FWUint32 = Convert.ToUInt32(FW);
                                 }
 

@@ -197,17 +197,20 @@ public class DIOTests : IClassFixture<StandIn>
 
     /// <summary>
     /// A 87057 of firmware A2.00 with its DI configuration's byte-order bit off answers its
-    /// sixteen outputs' power-on value high byte first.
+    /// sixteen outputs' power-on and safe values high byte first.
     /// </summary>
     [Fact]
-    public void SixteenOutputs_PowerOnValueReadsBackInTheFirmwaresByteOrder()
+    public void SixteenOutputs_PowerOnAndSafeValuesReadBackInTheFirmwaresByteOrder()
     {
         CIO probe = Probe("87057", 0x2B, 0, 16);
         CmdDebug p = new CmdDebug("");
         uint value = 0;
         Assert.Equal(0, DIOProtocol.WriteDO(probe, ref p, 0x1234));
         Assert.Equal(0, DIOProtocol.SetDOPowerON(probe, ref p, 0x1234));
+        Assert.Equal(0, DIOProtocol.SetSafeValue(probe, ref p, 0x1234));
         Assert.Equal(0, DIOProtocol.GetDOPowerON(probe, ref p, ref value, new byte[16]));
+        Assert.Equal(0x1234u, value);
+        Assert.Equal(0, DIOProtocol.GetDOSafeValue(probe, ref p, ref value, new byte[16]));
         Assert.Equal(0x1234u, value);
     }
 
