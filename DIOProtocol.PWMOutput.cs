@@ -213,14 +213,15 @@ namespace LANNOTRA
                 {                    
                     string tmp1 = string.Empty;
                     string strDescr = string.Empty;
-                    // Only moduleType -1 builds a command; for other module types tmp1 stays
-                    // empty.
+                    // A slot module (moduleType not -1) adds "S" and its slot, as the other PWM
+                    // commands do.
                     if (io.module.moduleType == -1)
                     {
                         // The period is formatted by Float2Str with arguments 3 and 2, with the
                         // channel always in two hex digits.
                         tmp1 = string.Format("${0:X2}C{1:X2}W{2}", io.netAddress, chIndex, LANNOTRA.Utility.Float2Str(period, 3, 2));
                     }
+                    else tmp1 = string.Format("${0:X2}S{1:X1}C{2:X1}W{3}", io.netAddress, io.slotLocate, chIndex, LANNOTRA.Utility.Float2Str(period, 3, 2));
                         
                     p.cmd = tmp1;
                     if (io.hasOfflineCmdList == true && io.module.remote8K == false)
@@ -313,9 +314,10 @@ namespace LANNOTRA
                 string tmp1 = string.Empty;
                 if (io.module.moduleType == -1)
                 {
-                    // With moduleType other than -1 the command stays empty.
+                    // A slot module (moduleType not -1) adds "S" and its slot.
                     tmp1 = string.Format("${0:X2}C{1:X2}W", io.netAddress, chIndex);
                 }
+                else tmp1 = string.Format("${0:X2}S{1:X1}C{2:X1}W", io.netAddress, io.slotLocate, chIndex);
 
                 p.cmd = tmp1;
                 cmdOffsetID = -1;

@@ -201,6 +201,19 @@ public class ProtocolTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void Offline_PwmPeriodOfASlotModule_NamesItsSlot()
+    {
+        CIO pwm = StandIn.Module("608832", 0x30, 0);
+        pwm.module.moduleType = CIO.ModuleType.Local;
+        pwm.slotLocate = 2;
+        pwm.isOffline = true;
+        pwm.CheckProtocolSupport(ref pwm, false);
+        CmdDebug p = new CmdDebug("");
+        Assert.Equal(0, DIOProtocol.SetPWMPeriod(pwm, ref p, 1, 12.5f));
+        Assert.Equal("$30S2C1W012.50", p.cmd);
+    }
+
+    [Fact]
     public void Offline_SingleDigitSafeValue_SetReadsBack()
     {
         CIO io = StandIn.Module("87211", 0x30, 0);
