@@ -6702,6 +6702,8 @@ namespace LANNOTRA
 					}						
 				}
 
+				if (nError != 0)
+					return nError;
 				regAddr = 1;
 				numReg = 40; // 0x28
 				valnum = 1;
@@ -6747,8 +6749,7 @@ namespace LANNOTRA
 
                 Protocol.toBinary(diXOR, io.module.cfCh, diXORBit);
                 Protocol.toBinary(diLPF, io.module.cfCh, diLPFBit);
-				// The Modbus path always returns 13, even after successful reads.
-				return 13;
+				return nError;
 			}
 		}
 

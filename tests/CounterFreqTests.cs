@@ -172,6 +172,18 @@ public class CounterFreqTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void DIXorAndLowPassMasks_ReadOverModbus()
+    {
+        CIO io = StandIn.Module("7080", 0x38, 0);
+        io.module.cfCh = 2;
+        io.useProtocol = (short)ProtocolID.Modbus_RTU;
+        CmdDebug p = new CmdDebug("");
+        uint xor = 1, lpf = 1;
+        Assert.Equal(0, CFProtocol.ReadDI_XOR_LPF(io, ref p, ref xor, ref lpf, new byte[2], new byte[2]));
+        Assert.Equal(new uint[] { 0, 0 }, new[] { xor, lpf });
+    }
+
+    [Fact]
     public void SavedList_OpensOffline_AndTheWindowWritesItsOfflineCommandFile()
     {
         frmMain main = new frmMain(), offline = new frmMain();
