@@ -1480,8 +1480,8 @@ namespace LANNOTRA
             // supplied it.
             cmdstr = data;
 
-            // This starts as 128 zero bytes, so if parsing fails below, the frame sent is 128
-            // zeros to address 0.
+            // This starts as 128 zero bytes; a frame text that fails to parse below sends
+            // nothing and returns 2.
             byte[] modbusAddr = new byte[128];
             byte[] tmpRecv = new byte[1024];
 
@@ -1521,6 +1521,8 @@ namespace LANNOTRA
                         catch (Exception ex)
                         {
                             EventCenter.Raise("Command String Format Error", ex.Message);
+                            io.useProtocol = 0;
+                            return 2;
                         }
 
                         // The first frame byte is the Modbus slave id, and it replaces
@@ -1545,6 +1547,8 @@ namespace LANNOTRA
                         catch (Exception ex)
                         {
                             EventCenter.Raise("Command String Format Error", ex.Message);
+                            io.useProtocol = 0;
+                            return 2;
                         }
                         io.netAddress = modbusAddr[0];
                         errorCode = IOAPI.doModbusCmd(io, p, (short)modbusAddr.Length, modbusAddr, ref status, tmpRecv, ref returnLength);

@@ -110,6 +110,16 @@ public class ProtocolTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void Converter_BypassOfAModbusFrameThatDoesNotParse_SendsNothing()
+    {
+        CIO io = StandIn.Module("7521", 0x50, 0);
+        CmdDebug p = new CmdDebug("");
+        string recv = string.Empty;
+        Assert.Equal(2, I752NProtocol.SendByPass(io, ref p, 1, 5, ":01GZ", ref recv));
+        Assert.Equal(new short[] { 0x50, 0 }, new[] { io.netAddress, io.useProtocol });
+    }
+
+    [Fact]
     public void RU87_HotSwapCommand_OfASavedUnit_StoredAndReadBack()
     {
         string path = System.IO.Path.GetTempFileName();
