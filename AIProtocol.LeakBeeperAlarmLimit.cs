@@ -1152,8 +1152,8 @@ namespace LANNOTRA
                     p.responseTime = responseTime;
                     p.rec = recLST1;
                     // The count is the two hex digits after the prefix and address; for example
-                    // "!010C" gives 12.
-                    if (recLST1[0] == '!')
+                    // "!010C" gives 12. Offline nothing is sent and the empty reply is refused.
+                    if (recLST1.Length > 0 && recLST1[0] == '!')
                     {
                         sensorCnt = System.Convert.ToUInt16(recLST1.Substring(3, 2), 16);
                         Err = Var.LANNOTRA_SUCCESS;

@@ -197,6 +197,19 @@ public class ProtocolTests : IClassFixture<StandIn>
         Assert.Equal(new byte[] { 0, 1 }, outputs);
     }
 
+    [Theory]
+    [InlineData(false)]
+    public void Offline_SensorPortCommand_IsRefused(bool rescan)
+    {
+        CIO io = StandIn.Module("87004", 0x30, 0);
+        io.isOffline = true;
+        io.CheckProtocolSupport(ref io, false);
+        CmdDebug p = new CmdDebug("");
+        ushort count = 0;
+        Assert.Equal(PubConst.RET_PROTOCOL_1_RESPONSE_DATA_IS_NOT_CORRECT,
+            rescan ? AIProtocol.ReScanCH_Sensor(io, ref p, 0) : AIProtocol.GetCH_SensorCnt(io, ref p, 0, ref count));
+    }
+
     [Fact]
     public void Offline_PwmPeriod_SetReadsBack()
     {
