@@ -1184,7 +1184,7 @@ namespace LANNOTRA
 
         /// <summary>
         /// Asks the module to rescan the sensors on one port. In ASCII mode with the module offline
-        /// nothing is sent, the reply stays empty, and the index check below throws.
+        /// nothing is sent, and the empty reply is refused by the check below.
         /// </summary>
         public static short ReScanCH_Sensor(CIO io, ref CmdDebug p, int port)
         {
@@ -1213,7 +1213,7 @@ namespace LANNOTRA
                 {
                     p.responseTime = responseTime;
                     p.rec = recLST1;
-                    if (recLST1[0] == '!')
+                    if (recLST1.Length > 0 && recLST1[0] == '!')
                     {
                         Err = Var.LANNOTRA_SUCCESS;
                     }

@@ -199,6 +199,7 @@ public class ProtocolTests : IClassFixture<StandIn>
 
     [Theory]
     [InlineData(false)]
+    [InlineData(true)]
     public void Offline_SensorPortCommand_IsRefused(bool rescan)
     {
         CIO io = StandIn.Module("87004", 0x30, 0);
