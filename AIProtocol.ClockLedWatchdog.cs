@@ -851,16 +851,14 @@ namespace LANNOTRA
                         rc = IOAPI.doDCONCmd(io, p, ref to, str1, ref str2, ref retry);
                         if (rc == Var.LANNOTRA_SUCCESS)// OK
                         {
-                            // Parsed before the '!' check, so an error reply that is too short or
-                            // not numeric throws here rather than returning an error code.
-                            EnStatus = Convert.ToInt16(str2.Substring(3, 2));
-
                             p.responseTime = retry;
                             p.rec = str2;
                             if (str2[0] != '!')
                             {
                                 rc = (short)ErrorDef.ERR_InvalidChecksum;     // error
                             }
+                            else
+                                EnStatus = Convert.ToInt16(str2.Substring(3, 2));
                         }
                     }
                     break;
