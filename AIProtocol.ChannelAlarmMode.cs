@@ -275,10 +275,9 @@ namespace LANNOTRA
                         }
                         result = ModFun.modReadCoils(io, ref p, quantity, startAddress, 1, 1, data);
                         // A mode coil value of 0 or 1 is shifted by one, so it becomes mode 1
-                        // (momentary) or 2 (latch); the read result is discarded and success is
-                        // always returned.
-                        AlarmMode = (short)(data[0]+1);
-                        result = Var.LANNOTRA_SUCCESS;
+                        // (momentary) or 2 (latch); a failed read keeps its code and the mode.
+                        if (result == Var.LANNOTRA_SUCCESS)
+                            AlarmMode = (short)(data[0]+1);
                     }
                     str = String.Format("{0}", s[AlarmMode]);
                     io.UpdateDescr(ref io, p.cmdName, str);
