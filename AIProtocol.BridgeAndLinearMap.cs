@@ -736,8 +736,7 @@ namespace LANNOTRA
                         }
 
                         // The online send replaces any offline-list result. A failure in this
-                        // first step does not stop the target step below, and its code is then
-                        // overwritten.
+                        // first step is returned before the target step below.
                         if (!io.isOffline)
                         {
                             err = IOAPI.doDCONCmd(io, p, ref err1, p.cmd, ref rec0, ref err2);
@@ -753,6 +752,8 @@ namespace LANNOTRA
                                 err = Define.Err_InvalidActionResponse;
                             }
                         }
+                        if (err != Var.LANNOTRA_SUCCESS)
+                            return err;
 
                         // The pause separates the source command from the target command sent
                         // next.

@@ -12,7 +12,8 @@ edges (cleared on request), can be reported reversed, and count pulses; the outp
 and safe values are taken from the outputs (DCON) or written (Modbus) and read back.
 Analog modules keep their data format, channel ranges and enable mask, alarm mode and limits,
 LED display, temperature unit, and for outputs the power-on and safe values and each channel's
-range and slew rate (an output beyond its range is refused); a thermistor module (7005,
+range and slew rate (an output beyond its range is refused), a 7016 its linear map's source and
+target ranges (a source beyond its input range is refused); a thermistor module (7005,
 87005, tTH8) reads temperatures and keeps its offsets, user-defined curves and response
 delay. The 7003 plays as such an analog input module, its alarms
 driving outputs 0-3, which keep power-on and safe values. Over Modbus an analog input reads in
@@ -1240,6 +1241,16 @@ class Module:
                 return '!' + aa
             if rest == 'D':
                 return '!%s%d' % (aa, self.unit == 'F')
+        m = re.match(r'^([67])((?:[+-][0-9.]{6}){2})?$', rest) if lead == '@' and self.id.startswith('7016') else None
+        if m:  # a 7016's linear map: @AA6 reads or sets the source range, @AA7 the target range
+            low, high = RANGES.get(self.type_code, (-10, 10))
+            values = m.group(2)
+            if values and m.group(1) == '6' and not low <= float(values[:7]) <= float(values[7:]) <= high:
+                return '?' + aa
+            if values:
+                self.settings['LM' + m.group(1)] = values
+                return '!' + aa
+            return '!' + aa + self.settings.get('LM' + m.group(1), '%+07.3f%+07.3f' % (low, high))
         if lead == '@' and ('17Z' in self.id or '17D' in self.id) and rest in ('S', 'S0', 'S1'):
             # a 7017Z's/7017D's inputs: differential (@AAS0) or twice as many single-ended (@AAS1)
             if rest == 'S':

@@ -97,6 +97,17 @@ public class ProtocolTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void LinearMap_SourceBeyondTheInputRange_IsRefused_AndTheTargetIsNotSet()
+    {
+        CIO io = StandIn.Module("7016", 0x27, 0);
+        CmdDebug p = new CmdDebug("");
+        Assert.NotEqual(0, AIProtocol.SetLinearMapConfig(io, ref p, 8, 0, 0f, 12f, 0f, 100f));
+        float sl = 0, sh = 0, tl = 0, th = 0;
+        Assert.Equal(0, AIProtocol.GetLinearMapConfig(io, ref p, 0, ref sl, ref sh, ref tl, ref th));
+        Assert.Equal(new[] { -10f, 10f }, new[] { tl, th });
+    }
+
+    [Fact]
     public void Converter_PortBaudRate_SetReadsBack()
     {
         CIO io = StandIn.Module("7521", 0x50, 0);
