@@ -864,13 +864,14 @@ namespace LANNOTRA
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
                         UInt16[] datasend = new UInt16[4];
                         Int16 sendCount = 4;
-                        // The casts to UInt16 drop the fractional part, so 1.75 is written as 1.
-                        // Both branches write the four values in the same order: source low,
-                        // source high, target low, target high.
-                        datasend[0] = (UInt16)fSourceLow;
-                        datasend[1] = (UInt16)fSourceHigh;
-                        datasend[2] = (UInt16)fTargetLow;
-                        datasend[3] = (UInt16)fTargetHigh;
+                        // The casts to Int16 drop the fractional part, so 1.75 is written as 1,
+                        // and keep a negative value as its two's complement, as
+                        // GetLinearMapConfig reads it back. Both branches write the four values
+                        // in the same order: source low, source high, target low, target high.
+                        datasend[0] = (UInt16)(Int16)fSourceLow;
+                        datasend[1] = (UInt16)(Int16)fSourceHigh;
+                        datasend[2] = (UInt16)(Int16)fTargetLow;
+                        datasend[3] = (UInt16)(Int16)fTargetHigh;
 
                         err = ModFun.modWriteRegisters(io, ref p, val, sendCount, datasend);
                     }
@@ -878,10 +879,10 @@ namespace LANNOTRA
                     {
                         UInt16[] datasend = new UInt16[4];
                         Int16 sendCount = 4;
-                        datasend[0] = (UInt16)fSourceLow;
-                        datasend[1] = (UInt16)fSourceHigh;
-                        datasend[2] = (UInt16)fTargetLow;
-                        datasend[3] = (UInt16)fTargetHigh;
+                        datasend[0] = (UInt16)(Int16)fSourceLow;
+                        datasend[1] = (UInt16)(Int16)fSourceHigh;
+                        datasend[2] = (UInt16)(Int16)fTargetLow;
+                        datasend[3] = (UInt16)(Int16)fTargetHigh;
 
                         err = ModFun.modWriteRegisters(io, ref p, val, sendCount, datasend);
                     }
