@@ -3331,11 +3331,11 @@ namespace LANNOTRA
                     mI = ActivatedClientList[i];
                     if (mI.interfaceType == io.useInterface && mI.portIndex == io.usePort)
                     {
-                        break;
+                        return mI;
                     }
                 }
             }
-            return mI;
+            return null;
         }
         /*
          * Have to specify interface of client;

@@ -45,6 +45,14 @@ public class TransportTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void DconExchange_OnAPortThatIsNotOpen_FailsInsteadOfUsingAnotherPort()
+    {
+        string rec;
+        Assert.Equal(-2, Dcon(new CIO("7017", 1, StandIn.UartPort) { useBaudrate = 10 }, "$01M", out rec));
+        Assert.Equal(string.Empty, rec);
+    }
+
+    [Fact]
     public void ModbusRtuExchange_WrittenRegisterReadsBack()
     {
         CIO io = StandIn.Module("7017", 1, 0);
