@@ -3351,11 +3351,11 @@ namespace LANNOTRA
                     mI = ActivatedClientList[i];
                     if (mI.interfaceType == interfaceType && mI.portIndex == portIndex)
                     {
-                        break;
+                        return mI;
                     }
                 }
             }
-            return mI;
+            return null;
         }
 
         /// <summary>

@@ -53,6 +53,14 @@ public class TransportTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void ChangeBaudrate_OfAPortThatIsNotOpen_LeavesTheOpenPortAlone()
+    {
+        int baudrate = IOAPI.ActivatedClientList[0]._IOPort.BaudRate;
+        Assert.Equal(0, IOAPI.uart_ChangeBaudrate(StandIn.UartPort, 9600));
+        Assert.Equal(baudrate, IOAPI.ActivatedClientList[0]._IOPort.BaudRate);
+    }
+
+    [Fact]
     public void ModbusRtuExchange_WrittenRegisterReadsBack()
     {
         CIO io = StandIn.Module("7017", 1, 0);
