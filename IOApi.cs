@@ -860,8 +860,7 @@ namespace LANNOTRA
                                             if (p.cmdType == (Int16)Var.dType.analog_get)
                                             {
                                                 // An analog reading shorter than four characters
-                                                // counts as a length error (code 12). The method
-                                                // still returns success at the end of this block.
+                                                // counts as a length error (code 12).
                                                 if (rec.Length < 4)
                                                 {
                                                     qRet = 12;
@@ -882,6 +881,7 @@ namespace LANNOTRA
                                                             EventCenter.OnIOConfigEvent(io, 1, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + cmd + " ]; [ " + rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[qRet] + ")");
                                                         }
                                                     }
+                                                    return qRet;
                                                 }
                                                 else
                                                 {
@@ -1498,6 +1498,8 @@ namespace LANNOTRA
                                                             EventCenter.OnIOConfigEvent(io, 1, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + cmd + " ]; [ " + rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[qRet] + ")");
                                                         }
                                                     }
+                                                    Var.lockUI = false;
+                                                    return qRet;
                                                 }
                                                 else
                                                 {
@@ -1565,8 +1567,7 @@ namespace LANNOTRA
                                             }
                                         }
                                         // Any reply that reaches here is marked "No Error" and
-                                        // returns success. This overwrites a "Response Length
-                                        // Error" status set above.
+                                        // returns success.
                                         curR.recStatus = "No Error";
                                         Var.lockUI = false;
                                         return Var.LANNOTRA_SUCCESS;

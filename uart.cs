@@ -522,7 +522,7 @@ namespace LANNOTRA
                                                                 EventCenter.OnIOConfigEvent(io, 1, System.DateTime.Now.ToShortTimeString() + " :: " + p.logName + "[ " + cmd + " ]; [ " + rec + " ]; [ " + wT.ToString() + " ms]", " (" + Var.ErrorCodeStr[(int)result] + ")");
                                                             }
                                                         }
-
+                                                        return result;
                                                     }
                                                     else
                                                     {
@@ -604,9 +604,7 @@ namespace LANNOTRA
                                                 break;
                                         }//switch
 
-                                        // Every path that reaches this point reports success,
-                                        // including the GET length failure above, which has
-                                        // already raised its event.
+                                        // Every path that reaches this point reports success.
                                         d.recStatus = "No Error";
                                         return 0;
                                     }

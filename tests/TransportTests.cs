@@ -92,4 +92,24 @@ public class TransportTests : IClassFixture<StandIn>
             line.Close();
         }
     }
+
+    [Fact]
+    public void DconGet_WithAReplyShorterThanFourCharacters_IsAResponseError()
+    {
+        // The unit keeps no EEPROM card ID for slot 0, so it answers "!51" and no more.
+        CmdDebug p = new CmdDebug("EEP_ID") { cmd = "~51HM0", cmdType = (short)Var.dType.analog_get };
+        short readCnt = 0, wT = 0;
+        string rec = string.Empty;
+        Assert.Equal(12, IOAPI.doDCONCmd(StandIn.Module("RU-87P4", 0x51, 0), p, ref readCnt, p.cmd, ref rec, ref wT));
+        uart line = new uart(StandIn.UartPort);
+        Assert.True(line.Open(115200, 8, 0, 1));
+        try
+        {
+            Assert.Equal(12, line.doDCONCmd(StandIn.Module("RU-87P4", 0x51, 0), p, ref readCnt, p.cmd, ref rec, ref wT));
+        }
+        finally
+        {
+            line.Close();
+        }
+    }
 }
