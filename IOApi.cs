@@ -2756,9 +2756,9 @@ namespace LANNOTRA
                     }
                 } while (io.retry > 0);
                 Var.lockUI = false;
-                // The TCP path returns success after the loop, including when all retries ended
-                // without a valid reply.
-                return Var.LANNOTRA_SUCCESS;
+                // The last TCP attempt's result is returned, an error code when no attempt
+                // succeeded.
+                return qRet;
             }
         }
         /// <summary>

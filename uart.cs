@@ -1472,7 +1472,7 @@ namespace LANNOTRA
 
 
                 } while (io.retry > 0);
-                return 0;
+                return result;
             }
         }
         /// <summary>

@@ -1,3 +1,6 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using LANNOTRA;
 using Xunit;
 
@@ -70,6 +73,35 @@ public class TransportTests : IClassFixture<StandIn>
         Assert.Equal(0, Rtu(io, new byte[] { 1, 3, 0, 5, 0, 1 }, out reply, out n));
         Assert.Equal(new byte[] { 1, 3, 2, 0x12, 0x34 }, new[] { reply[0], reply[1], reply[2], reply[3], reply[4] });
         Assert.Equal(7, Rtu(StandIn.Module("7017", 5, 0), new byte[] { 5, 3, 0, 5, 0, 1 }, out reply, out n));
+    }
+
+    [Fact]
+    public void ModbusTcpExchange_WithAPeerThatNeverReplies_IsATimeout()
+    {
+        // The peer takes each connection and closes it without a reply.
+        TcpListener peer = new TcpListener(IPAddress.Loopback, 0);
+        peer.Start();
+        new Thread(() => { try { while (true) peer.AcceptTcpClient().Close(); } catch (SocketException) { } }) { IsBackground = true }.Start();
+        CIO io = StandIn.Module("7017", 1, 0);
+        io.useInterface = 1;
+        io.IP = "127.0.0.1";
+        io.tcpPort = ((IPEndPoint)peer.LocalEndpoint).Port;
+        io.useProtocol = (short)ProtocolID.Modbus_TCP;
+        Assert.True(io.OpenTCP());
+        try
+        {
+            short readCnt = 0, wT = 0;
+            byte[] request = { 1, 3, 0, 5, 0, 1 };
+            io.retry = 1;
+            Assert.Equal(15, IOAPI.doModbusCmd(io, new CmdDebug("TEST"), 6, request, ref readCnt, new byte[256], ref wT));
+            io.retry = 1;
+            Assert.Equal(15, new uart(StandIn.UartPort).doModbusCmd(io, new CmdDebug("TEST"), 6, request, ref readCnt, new byte[256], ref wT));
+        }
+        finally
+        {
+            io.CloseTCP();
+            peer.Stop();
+        }
     }
 
     [Fact]
