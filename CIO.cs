@@ -1261,15 +1261,15 @@ namespace LANNOTRA
                         p.hasDefined = false;
                     }
                 }
-                if (needWDTFuns)
-                {
-                    fs.WriteLine(formatStr("~002", 16, "=> ") + "GET_WDT_STATUS_TIMER");
-                    fs.WriteLine(formatStr("~0030FA", 16, "=> ") + "SET_WDT_STATUS_TIMER");            
-                    fs.WriteLine(formatStr("~000", 16, "=> ") + "READ_WDT_STATUS");
-                    fs.WriteLine(formatStr("~001", 16, "=> ") + "CLEAR_WDT_FLAG");
-                    fs.WriteLine(formatStr("~**", 16, "=> ") + "HOST_OK");
-                    saveCounter = saveCounter + 5;
-                }
+            }
+            if (needWDTFuns)
+            {
+                fs.WriteLine(formatStr("~002", 16, "=> ") + "GET_WDT_STATUS_TIMER");
+                fs.WriteLine(formatStr("~0030FA", 16, "=> ") + "SET_WDT_STATUS_TIMER");            
+                fs.WriteLine(formatStr("~000", 16, "=> ") + "READ_WDT_STATUS");
+                fs.WriteLine(formatStr("~001", 16, "=> ") + "CLEAR_WDT_FLAG");
+                fs.WriteLine(formatStr("~**", 16, "=> ") + "HOST_OK");
+                saveCounter = saveCounter + 5;
             }
             fs.Flush();
             fs.Close();

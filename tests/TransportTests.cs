@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -45,6 +47,36 @@ public class TransportTests : IClassFixture<StandIn>
         Assert.Equal(17, Dcon(StandIn.Module("7017", 3, 1), "$03M", out rec));
         Assert.Equal(15, Dcon(StandIn.Module("7017", 0x20, 0), "$20M", out rec));
         Assert.Equal(12, Dcon(StandIn.Module("7017", 1, 0), "$01Z", out rec));
+    }
+
+    [Fact]
+    public void DconTable_OfAModuleWithSeveralWatchdogCommands_ListsTheWatchdogLinesOnce()
+    {
+        CIO io = StandIn.Module("7017", 1, 0);
+        string rec = string.Empty;
+        short readCnt = 0, wT = 0;
+        foreach (string[] c in new[] { new[] { "WDT_STATUS_TIMER", "~012" }, new[] { "WDT_FLAG", "~011" }, new[] { "HOST_OK", "~**" } })
+        {
+            CmdDebug p = new CmdDebug(c[0]) { cmd = c[1], cmdType = (short)Var.dType.check_exist };
+            Assert.Equal(0, IOAPI.doDCONCmd(io, p, ref readCnt, p.cmd, ref rec, ref wT));
+        }
+        // The table is then opened in the desktop's viewer; /bin/true stands in for it.
+        string viewer = Path.Combine(Path.GetTempPath(), "lannotra-viewer-" + System.Diagnostics.Process.GetCurrentProcess().Id);
+        Directory.CreateDirectory(viewer);
+        File.Copy("/bin/true", Path.Combine(viewer, "xdg-open"), true);
+        string path = Environment.GetEnvironmentVariable("PATH");
+        Environment.SetEnvironmentVariable("PATH", viewer + ":" + path);
+        try
+        {
+            io.ShowDCONTable();
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("PATH", path);
+            Directory.Delete(viewer, true);
+        }
+        string[] table = File.ReadAllLines(Platform.GetAppPath() + "/dcon/7017_DCONCmdTable.txt");
+        Assert.Single(table, line => line.EndsWith("HOST_OK"));
     }
 
     [Fact]
