@@ -397,7 +397,9 @@ namespace LANNOTRA
                         this.doBit = bit;
                         for (int i = 0; i < DOCh; i++)
                         {
-                            this.btnDO[i].Enabled = true;
+                            // EnableAlarmLock has set each output while an alarm locks them.
+                            if (!this.lockOutput)
+                                this.btnDO[i].Enabled = true;
                             if (bit[i] == 1)
                             {
                                 this.btnDO[i].Checked = true;

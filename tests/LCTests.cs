@@ -70,6 +70,25 @@ public class LCTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void LC131Window_AnInputInAlarm_KeepsTheOutputItDrivesLocked()
+    {
+        CmdDebug p = new CmdDebug("");
+        Assert.Equal(0, DIOProtocol.WriteDO(StandIn.Module("LC131", 0x34, 0), ref p, 1));
+        Ask("LC131", 0x34, "@34AD01");
+        Ask("LC131", 0x34, "@34EAM");
+        frmMain main = new frmMain();
+        try
+        {
+            Form window = Open(main, 0x34, "LC131", typeof(frm_LC));
+            Assert.False(StartTests.Find<CheckBox>(window, "DO0").Enabled);
+        }
+        finally
+        {
+            CloseAll(typeof(frm_LC), main);
+        }
+    }
+
+    [Fact]
     public void SC4104OverModbus_ReadsTheAlarmLimitSetOverDCON_AndWritesTheAlarmRange()
     {
         CIO io = StandIn.ModbusModule("SC4104", 0x33);
