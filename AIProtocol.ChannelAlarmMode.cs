@@ -104,9 +104,10 @@ namespace LANNOTRA
                         Document.TLog(io.module.ID, p.cmdName + " not supported");
                         startAddress = (ushort)(0x0140 + chIndex);
                     }
-                    // The result of this write is overwritten by the mode write below, so only the
-                    // second coil's outcome is returned.
+                    // A failed enable write is returned without writing the mode coil.
                     result = ModFun.modWriteSingleCoil(io, ref p, startAddress, true);
+                    if (result != Var.LANNOTRA_SUCCESS)
+                        break;
 
                     // Enable HIGH/LOW Alarm
                     p = new CmdDebug("");
