@@ -224,8 +224,8 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Writes the half-bridge value. Only I-7000 modules under DCON send anything. Any other
-        /// module type under DCON returns 0, because err was set to 0 at the start.
+        /// Writes the half-bridge value under DCON; a module in a slot names its slot, as
+        /// GetAI_Bridge reads it.
         /// </summary>
         public static Int16 SetAI_Bridge(CIO io, ref CmdDebug p, Int16 BridgeVal)
         {
@@ -242,47 +242,40 @@ namespace LANNOTRA
                     string cmd0 = string.Empty;
                     string rec0 = string.Empty;
                     if (io.module.moduleType == Standard.DeviceI7000)
+                        cmd0 = string.Format("~{0:X2}HB{1:X2}", io.netAddress, BridgeVal); //~(addr)HBaa
+                    else
+                        cmd0 = string.Format("~{0:X2}S{1}HB{2:X2}", io.netAddress, io.slotLocate, BridgeVal); //~(addr)SnHBaa
+
+                    p.cmd = cmd0;
+                    if (io.hasOfflineCmdList && !io.module.remote8K)
                     {
-                        if (io.module.moduleType == Standard.DeviceI7000)
-                            cmd0 = string.Format("~{0:X2}HB{1:X2}", io.netAddress, BridgeVal); //~(addr)HBaa
+                        int index = -1;
+                        // Substring(3) drops the lead character and the two address digits,
+                        // leaving "HB" plus the value for the HALF_BRIGDE entry.
+                        string data1 = cmd0.Substring(3); //Remove the Sharp Begin and address
+                        io.SetCmd(ref index,
+                                string.Format("{0:X2}", Convert.ToByte(cmd0[0])),
+                                "HALF_BRIGDE", data1, ref rec0);
+                        if (index < 0)
+                            err = Define.Err_HasNoOfflineCmd;
                         else
-                            cmd0 = string.Format("@{0:X2}S{1}HB{2:X2}", io.netAddress, io.slotLocate, BridgeVal); //@(addr)SnHBaa
+                            err = Var.LANNOTRA_SUCCESS;
+                    }
 
-                        p.cmd = cmd0;
-                        if (io.hasOfflineCmdList && !io.module.remote8K)
+                    if (!io.isOffline)
+                    {
+                        err = IOAPI.doDCONCmd(io, p, ref err1, p.cmd, ref rec0, ref err2);
+                    }
+
+                    if (err == Var.LANNOTRA_SUCCESS)
+                    {
+                        p.responseTime = err2;
+                        p.rec = rec0;
+
+                        if (rec0[0] != '!')
                         {
-                            int index = -1;
-                            // Substring(3) drops the lead character and the two address digits,
-                            // leaving "HB" plus the value for the HALF_BRIGDE entry.
-                            string data1 = cmd0.Substring(3); //Remove the Sharp Begin and address
-                            io.SetCmd(ref index,
-                                    string.Format("{0:X2}", Convert.ToByte(cmd0[0])),
-                                    "HALF_BRIGDE", data1, ref rec0);
-                            if (index < 0)
-                                err = Define.Err_HasNoOfflineCmd;
-                            else
-                                err = Var.LANNOTRA_SUCCESS;
+                            err = Define.Err_InvalidActionResponse;
                         }
-
-                        if (!io.isOffline)
-                        {
-                            err = IOAPI.doDCONCmd(io, p, ref err1, p.cmd, ref rec0, ref err2);
-                        }
-
-                        if (err == Var.LANNOTRA_SUCCESS)
-                        {
-                            p.responseTime = err2;
-                            p.rec = rec0;
-
-                            if (rec0[0] != '!')
-                            {
-                                err = Define.Err_InvalidActionResponse;
-                            }
-                        }
-
-                        // The method returns here, so the break below runs only for modules that
-                        // are not I-7000.
-                        return err;
                     }
                     break;
                 default:

@@ -249,6 +249,19 @@ public class ProtocolTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void Offline_HalfBridgeOfASlotModule_NamesItsSlot()
+    {
+        CIO io = StandIn.Module("87016", 0x30, 0);
+        io.module.moduleType = CIO.ModuleType.Local;
+        io.slotLocate = 2;
+        io.isOffline = true;
+        io.CheckProtocolSupport(ref io, false);
+        CmdDebug p = new CmdDebug("");
+        Assert.Equal(0, AIProtocol.SetAI_Bridge(io, ref p, 0x3A));
+        Assert.Equal("~30S2HB3A", p.cmd);
+    }
+
+    [Fact]
     public void Offline_SingleDigitSafeValue_SetReadsBack()
     {
         CIO io = StandIn.Module("87211", 0x30, 0);
