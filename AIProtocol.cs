@@ -454,59 +454,54 @@ namespace LANNOTRA
             {
                 case (int)Var.CMDMODE.AUTO:
                 case (int)ProtocolID.DCON:
-                    // The inner check repeats this condition, so the slot-format branch below
-                    // never runs, and slot-based modules send nothing.
+                    string cmd = String.Empty;
+                    string cmdHex = String.Empty;
                     if (io.module.moduleType == -1)
                     {
-                        string cmd = String.Empty;
-                        string cmdHex = String.Empty;
-                        if (io.module.moduleType == -1)
+                        cmd = String.Format("@{0:X2}S{1:X1}", io.netAddress, ifSingleEnded);
+                    } else {
+                        cmd = String.Format("@{0:X2}S{1}S{2:X1}", io.netAddress, io.slotLocate, ifSingleEnded);
+                    }
+                    p.cmd = cmd;
+                    // When an offline command list is kept, the command is first stored in it
+                    // under "SINGLEENDED_DIFFERENTIAL". A failure here is overwritten by the
+                    // live send when online.
+                    if ((io.hasOfflineCmdList) && (!io.module.remote8K))
+                    {
+                        pos = -1;
+                        // Substring(3) drops the lead character and the two address digits,
+                        // leaving only the setting part.
+                        String sCmd = cmd.Substring(3);
+                        res = "SINGLEENDED_DIFFERENTIAL";
+                        io.SetCmd(ref pos, String.Format("{0:X2}", Convert.ToByte(cmd[0])), res, sCmd, ref cmdHex);
+
+                        if (pos < 0)
                         {
-                            cmd = String.Format("@{0:X2}S{1:X1}", io.netAddress, ifSingleEnded);
+                            code = (int)Var.ERRCODE.INVALID_COMMAND;
                         } else {
-                            cmd = String.Format("@{0:X2}S{1}S{2:X1}", io.netAddress, io.slotLocate, ifSingleEnded);
+                            code = 0;
                         }
-                        p.cmd = cmd;
-                        // When an offline command list is kept, the command is first stored in it
-                        // under "SINGLEENDED_DIFFERENTIAL". A failure here is overwritten by the
-                        // live send when online.
-                        if ((io.hasOfflineCmdList) && (!io.module.remote8K))
-                        {
-                            pos = -1;
-                            // Substring(3) drops the lead character and the two address digits,
-                            // leaving only the setting part.
-                            String sCmd = cmd.Substring(3);
-                            res = "SINGLEENDED_DIFFERENTIAL";
-                            io.SetCmd(ref pos, String.Format("{0:X2}", Convert.ToByte(cmd[0])), res, sCmd, ref cmdHex);
+                    }
 
-                            if (pos < 0)
-                            {
-                                code = (int)Var.ERRCODE.INVALID_COMMAND;
-                            } else {
-                                code = 0;
-                            }
-                        }
+                    if (!io.isOffline)
+                    {
+                        code = IOAPI.doDCONCmd(io, p, ref rspTime, cmd, ref cmdHex, ref errcode);
+                    }
 
-                        if (!io.isOffline)
+                    if (code == 0)
+                    {
+                        p.responseTime = errcode;
+                        p.rec = cmdHex;
+                        // A reply is only accepted when it starts with '!'.
+                        if (cmdHex[0] != '!')
                         {
-                            code = IOAPI.doDCONCmd(io, p, ref rspTime, cmd, ref cmdHex, ref errcode);
+                            code = 12;
                         }
-
-                        if (code == 0)
-                        {
-                            p.responseTime = errcode;
-                            p.rec = cmdHex;
-                            // A reply is only accepted when it starts with '!'.
-                            if (cmdHex[0] != '!')
-                            {
-                                code = 12;
-                            }
-                        } else {
-                            // The short pause after a failed command is likely intended to let the
-                            // module recover before the next request, but the code gives no reason
-                            // for it.
-                            System.Threading.Thread.Sleep(300);
-                        }
+                    } else {
+                        // The short pause after a failed command is likely intended to let the
+                        // module recover before the next request, but the code gives no reason
+                        // for it.
+                        System.Threading.Thread.Sleep(300);
                     }
                     break;
 

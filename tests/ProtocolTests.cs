@@ -262,6 +262,19 @@ public class ProtocolTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void Offline_SingleEndedModeOfASlotModule_NamesItsSlot()
+    {
+        CIO io = StandIn.Module("7017Z", 0x30, 0);
+        io.module.moduleType = CIO.ModuleType.Local;
+        io.slotLocate = 2;
+        io.isOffline = true;
+        io.CheckProtocolSupport(ref io, false);
+        CmdDebug p = new CmdDebug("");
+        Assert.Equal(0, AIProtocol.Set17ZSingleEnded(io, ref p, 1));
+        Assert.Equal("@30S2S1", p.cmd);
+    }
+
+    [Fact]
     public void Offline_SingleDigitSafeValue_SetReadsBack()
     {
         CIO io = StandIn.Module("87211", 0x30, 0);
