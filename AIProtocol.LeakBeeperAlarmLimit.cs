@@ -82,9 +82,9 @@ namespace LANNOTRA
                         {
                             p.responseTime = responseTime;
                             p.rec = recTVOC_OFF;
-                            // An empty reply, which can happen when offline and no list entry was
-                            // found, throws on this index rather than returning an error code.
-                            if (recTVOC_OFF[0] != '!')
+                            // An empty reply (offline, with no offline command list to answer from)
+                            // is refused.
+                            if (recTVOC_OFF.Length == 0 || recTVOC_OFF[0] != '!')
                             {
                                 Err = PubConst.RET_PROTOCOL_1_RESPONSE_DATA_IS_NOT_CORRECT;
                             }
@@ -204,9 +204,9 @@ namespace LANNOTRA
                         {
                             p.responseTime = responseTime;
                             p.rec = rec;
-                            // An empty reply throws on this index instead of returning an error
-                            // code.
-                            if (rec[0] != '!')
+                            // An empty reply (offline, with no offline command list to answer from)
+                            // is refused.
+                            if (rec.Length == 0 || rec[0] != '!')
                             {
                                 Err = PubConst.RET_PROTOCOL_1_RESPONSE_DATA_IS_NOT_CORRECT;
                             }
@@ -324,7 +324,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = responseTime;
                             p.rec = recLST1;
-                            if (recLST1[0] != '!')
+                            if (recLST1.Length == 0 || recLST1[0] != '!')
                             {
                                 Err = PubConst.RET_PROTOCOL_1_RESPONSE_DATA_IS_NOT_CORRECT;
                             }
@@ -442,7 +442,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = responseTime;
                             p.rec = recLST1;
-                            if (recLST1[0] != '!')
+                            if (recLST1.Length == 0 || recLST1[0] != '!')
                             {
                                 Err = PubConst.RET_PROTOCOL_1_RESPONSE_DATA_IS_NOT_CORRECT;
                             }
@@ -540,7 +540,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = responseTime;
                             p.rec = recLST1;
-                            if (recLST1[0] != '!')
+                            if (recLST1.Length == 0 || recLST1[0] != '!')
                             {
                                 Err = PubConst.RET_PROTOCOL_1_RESPONSE_DATA_IS_NOT_CORRECT;
                             }
@@ -643,7 +643,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = responseTime;
                             p.rec = recLST1;
-                            if (recLST1[0] != '!')
+                            if (recLST1.Length == 0 || recLST1[0] != '!')
                             {
                                 Err = PubConst.RET_PROTOCOL_1_RESPONSE_DATA_IS_NOT_CORRECT;
                             }
@@ -956,7 +956,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = responseTime;
                             p.rec = cmdName;
-                            if (cmdName[0] != '!')
+                            if (cmdName.Length == 0 || cmdName[0] != '!')
                             {
                                 Err = PubConst.RET_PROTOCOL_1_RESPONSE_DATA_IS_NOT_CORRECT;
                             }
@@ -1071,7 +1071,7 @@ namespace LANNOTRA
                         {
                             p.responseTime = responseTime;
                             p.rec = cmdName;
-                            if (cmdName[0] != '!')
+                            if (cmdName.Length == 0 || cmdName[0] != '!')
                             {
                                 Err = PubConst.RET_PROTOCOL_1_RESPONSE_DATA_IS_NOT_CORRECT;
                             }

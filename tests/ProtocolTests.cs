@@ -223,6 +223,20 @@ public class ProtocolTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void Offline_WithoutACommandList_SettingsAreRefused()
+    {
+        CIO io = StandIn.Module("DL1023", 0x30, 0);
+        io.isOffline = true;
+        CmdDebug p = new CmdDebug("");
+        ushort time = 0;
+        double offset = 0;
+        short bad = PubConst.RET_PROTOCOL_1_RESPONSE_DATA_IS_NOT_CORRECT;
+        Assert.Equal(bad, AIProtocol.SetDL30xAlarmLimit(io, ref p, 0, 1, 50f));
+        Assert.Equal(bad, AIProtocol.GetBeeperConfig(io, ref p, ref time));
+        Assert.Equal(bad, AIProtocol.Get_TVOC_Offset(io, ref p, ref offset));
+    }
+
+    [Fact]
     public void Offline_PwmPeriod_SetReadsBack()
     {
         CIO pwm = StandIn.Module("608832", 0x30, 0);
