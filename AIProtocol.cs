@@ -78,8 +78,8 @@ namespace LANNOTRA
                         if (format == 2 && !io.enableLinear)
                         {
                             // Records that this channel's raw value is two bytes wide (4 hex
-                            // digits).
-                            io.module.aiPattern[chIndex].HexBytes = 2;
+                            // digits); chIndex -1 reads channel 0, as over Modbus.
+                            io.module.aiPattern[chIndex < 0 ? 0 : chIndex].HexBytes = 2;
                             // A signed reply has the form ">+XXXX" (6 chars) and an unsigned one
                             // ">XXXX" (5 chars). Any other length returns 4 before fValue is set.
                             if (res.IndexOf('-') >= 0 || res.IndexOf('+') >= 0)

@@ -200,7 +200,7 @@ class Module:
         self.coils = {}
         self.holding = {}
         self.wdt = '000'
-        self.channels = 10 if '17Z' in self.id else 8  # a 7017Z: 10 inputs differential (20 single-ended)
+        self.channels = 10 if '17Z' in self.id else 1 if self.id == '7013' else 8  # a 7017Z: 10 inputs differential (20 single-ended)
         self.ao = {}
         self.counts = {}
         self.settings = {}
@@ -303,7 +303,7 @@ class Module:
                     return '>%07d' % self.ai(ch)
                 return '>%+07.2f' % self.ai(ch)
             if self.kind == 'A' and rest == '':
-                return '>' + ''.join('%+07.3f' % self.ai(ch) for ch in range(self.channels))
+                return '>' + ''.join(self.formatted(self.ai(ch), self.range_of(ch)) for ch in range(self.channels))
             if self.kind == 'A' and hexdigits and len(rest) in (1, 2):
                 return '>%+07.3f' % self.ai(int(rest, 16))
             if self.kind == 'O' and len(rest) > 1 and rest[1] in '+-':

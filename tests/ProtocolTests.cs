@@ -32,6 +32,16 @@ public class ProtocolTests : IClassFixture<StandIn>
         io.useProtocol = (short)ProtocolID.Modbus_RTU;
         Assert.Equal(0, AIProtocol.ReadAI(io, ref p, 2, 1, 8, ref f, ref h));
         Assert.Equal(3.75f, f, 2);
+        // A one-channel module in hex format (FF 02), read with the whole-module command.
+        CIO one = StandIn.Module("7013", 0x23, 0);
+        one.module.aiCh = 1;
+        one.module.aiPattern = new AIChPattern[1];
+        string rec = string.Empty;
+        short n = 0, t = 0;
+        Assert.Equal(0, IOAPI.doDCONCmd(one, p, ref n, "%2323080A02", ref rec, ref t));
+        Assert.Equal(0, AIProtocol.ReadAI(one, ref p, -1, 2, 8, ref f, ref h));
+        Assert.Equal("#23", p.cmd);
+        Assert.Equal(1.25f, f, 2);
     }
 
     [Theory]
