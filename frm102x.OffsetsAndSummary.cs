@@ -210,8 +210,10 @@ namespace LANNOTRA
         }
         private void btnPM_Up_Offset_Click(object sender, EventArgs e)
         {
-            // This read happens before SetPMOffset takes the wait flag.
-            double hOffset = Convert.ToDouble(txtPMOffset.Text);
+            // This read happens before SetPMOffset takes the wait flag; a box that holds no
+            // number sends nothing.
+            double hOffset;
+            if (!double.TryParse(txtPMOffset.Text, out hOffset)) return;
             if (rdo10.Checked) hOffset = hOffset + 10;
             else hOffset = hOffset + 1;
 
@@ -223,7 +225,8 @@ namespace LANNOTRA
         /// </summary>
         private void btnPM_Down_Offset_Click(object sender, EventArgs e)
         {
-            double hOffset = Convert.ToDouble(txtPMOffset.Text);
+            double hOffset;
+            if (!double.TryParse(txtPMOffset.Text, out hOffset)) return;
             if (rdo10.Checked) hOffset = hOffset - 10;
             else hOffset = hOffset - 1;
 
@@ -231,7 +234,8 @@ namespace LANNOTRA
         }
         private void btnPM1_Up_Offset_Click(object sender, EventArgs e)
         {
-            double hOffset = Convert.ToDouble(txtPM1Offset.Text);
+            double hOffset;
+            if (!double.TryParse(txtPM1Offset.Text, out hOffset)) return;
             if (rdo10.Checked) hOffset = hOffset + 10;
             else hOffset = hOffset + 1;
 
@@ -239,7 +243,8 @@ namespace LANNOTRA
         }
         private void btnPM1_Down_Offset_Click(object sender, EventArgs e)
         {
-            double hOffset = Convert.ToDouble(txtPM1Offset.Text);
+            double hOffset;
+            if (!double.TryParse(txtPM1Offset.Text, out hOffset)) return;
             if (rdo10.Checked) hOffset = hOffset - 10;
             else hOffset = hOffset - 1;
 
@@ -247,7 +252,8 @@ namespace LANNOTRA
         }
         private void btnPM10_Up_Offset_Click(object sender, EventArgs e)
         {
-            double hOffset = Convert.ToDouble(txtPM10Offset.Text);
+            double hOffset;
+            if (!double.TryParse(txtPM10Offset.Text, out hOffset)) return;
             if (rdo10.Checked) hOffset = hOffset + 10;
             else hOffset = hOffset + 1;
 
@@ -255,7 +261,8 @@ namespace LANNOTRA
         }
         private void btnPM10_Down_Offset_Click(object sender, EventArgs e)
         {
-            double hOffset = Convert.ToDouble(txtPM10Offset.Text);
+            double hOffset;
+            if (!double.TryParse(txtPM10Offset.Text, out hOffset)) return;
             if (rdo10.Checked) hOffset = hOffset - 10;
             else hOffset = hOffset - 1;
 

@@ -55,6 +55,12 @@ public class DataLoggerTests : IClassFixture<StandIn>
             StartTests.Click(window, "btnHumidityDown");
             Assert.False(Var.waitFlag);
             Assert.Equal("x", StartTests.Find<TextBox>(window, "txtHumidityOffset").Text);
+            if (form == typeof(frm102x))
+            {
+                StartTests.Find<TextBox>(window, "txtPMOffset").Text = "";
+                StartTests.Click(window, "btnPM_Up_Offset");
+                Assert.Equal("", StartTests.Find<TextBox>(window, "txtPMOffset").Text);
+            }
         }
         finally
         {
