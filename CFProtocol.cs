@@ -5151,7 +5151,7 @@ namespace LANNOTRA
 					}
 					else
 					{
-						cmdprotocol = string.Format("${0:X2}S{1:X1}H{2:X2}",io.netAddress,io.slotLocate,freqTimeout);
+						cmdprotocol = string.Format("@{0:X2}S{1:X1}FT{2:X2}",io.netAddress,io.slotLocate,freqTimeout);
 					}
 				
 					p.cmd = cmdprotocol;
