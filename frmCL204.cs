@@ -2984,7 +2984,8 @@ namespace LANNOTRA
         #region Humidity Offset
         private void btnHumidityUp_Click(object sender, EventArgs e)
         {
-            double newVal = Convert.ToDouble(txtHumidityOffset.Text);
+            double newVal;
+            if (!Double.TryParse(txtHumidityOffset.Text, out newVal)) return;
 
             Var.waitFlag = true;
             if (Var.waitReady() == true)

@@ -95,7 +95,8 @@ namespace LANNOTRA
             {
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtTVOCOffset.Text);
+                double offset;
+                if (!double.TryParse(txtTVOCOffset.Text, out offset)) return;
                 // A Tag of "0" steps up. Any other Tag steps down, so one handler serves both
                 // buttons.
                 string TYPE = ((Button)sender).Tag.ToString();
@@ -153,7 +154,8 @@ namespace LANNOTRA
             {
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtHCHOOffset.Text);
+                double offset;
+                if (!double.TryParse(txtHCHOOffset.Text, out offset)) return;
                 string TYPE = ((Button)sender).Tag.ToString();
                 // up offset
                 if (TYPE == "0")
@@ -232,8 +234,9 @@ namespace LANNOTRA
         private void btnPM_Up_Offset_Click(object sender, EventArgs e)
         {
             // Parsing happens here, before SetPMOffset raises the wait flag. A non-numeric box
-            // therefore throws without touching the flag.
-            double offset = Convert.ToDouble(txtPMOffset.Text);
+            // sends nothing and leaves the flag alone.
+            double offset;
+            if (!double.TryParse(txtPMOffset.Text, out offset)) return;
             if (rdo10.Checked) offset = offset + 10;
             else offset = offset + 1;
 
@@ -244,7 +247,8 @@ namespace LANNOTRA
 
         private void btnPM_Down_Offset_Click(object sender, EventArgs e)
         {
-            double offset = Convert.ToDouble(txtPMOffset.Text);
+            double offset;
+            if (!double.TryParse(txtPMOffset.Text, out offset)) return;
             if (rdo10.Checked) offset = offset - 10;
             else offset = offset - 1;
                        
@@ -253,7 +257,8 @@ namespace LANNOTRA
 
         private void btnPM1_Up_Offset_Click(object sender, EventArgs e)
         {
-            double offset = Convert.ToDouble(txtPM1Offset.Text);
+            double offset;
+            if (!double.TryParse(txtPM1Offset.Text, out offset)) return;
             if (rdo10.Checked) offset = offset + 10;
             else offset = offset + 1;
             SetPMOffset(1, offset);
@@ -261,7 +266,8 @@ namespace LANNOTRA
 
         private void btnPM1_Down_Offset_Click(object sender, EventArgs e)
         {
-            double offset = Convert.ToDouble(txtPM1Offset.Text);
+            double offset;
+            if (!double.TryParse(txtPM1Offset.Text, out offset)) return;
             if (rdo10.Checked) offset = offset - 10;
             else offset = offset - 1;
             SetPMOffset(1, offset);
@@ -269,7 +275,8 @@ namespace LANNOTRA
 
         private void btnPM10_Up_Offset_Click(object sender, EventArgs e)
         {
-            double offset = Convert.ToDouble(txtPM10Offset.Text);
+            double offset;
+            if (!double.TryParse(txtPM10Offset.Text, out offset)) return;
             if (rdo10.Checked) offset = offset + 10;
             else offset = offset + 1;
             SetPMOffset(2, offset);
@@ -277,7 +284,8 @@ namespace LANNOTRA
 
         private void btnPM10_Down_Offset_Click(object sender, EventArgs e)
         {
-            double offset = Convert.ToDouble(txtPM10Offset.Text);
+            double offset;
+            if (!double.TryParse(txtPM10Offset.Text, out offset)) return;
             if (rdo10.Checked) offset = offset - 10;
             else offset = offset - 1;
             SetPMOffset(2, offset);
@@ -298,7 +306,8 @@ namespace LANNOTRA
             {
                 // The step rules are the same as for TVOC: Tag "0" goes up, anything else goes
                 // down, and the step is 10 or 1.
-                double offset = Convert.ToDouble(txtCO2Offset.Text);
+                double offset;
+                if (!double.TryParse(txtCO2Offset.Text, out offset)) return;
                 string TYPE = ((Button)sender).Tag.ToString();
                 // up offset
                 if (TYPE == "0")
@@ -349,7 +358,8 @@ namespace LANNOTRA
             if (Var.waitReady())
             {
                 // The step rules are the same as for TVOC and CO2.
-                double offset = Convert.ToDouble(txtCOOffset.Text);
+                double offset;
+                if (!double.TryParse(txtCOOffset.Text, out offset)) return;
                 string TYPE = ((Button)sender).Tag.ToString();
                 // up offset
                 if (TYPE == "0")
@@ -402,7 +412,8 @@ namespace LANNOTRA
                 // Humidity uses finer steps than the gases: 1 when rdo1th is checked, 0.1 when
                 // rdo01th is checked. If neither is checked, the parsed value is written back
                 // unchanged.
-                double offset = Convert.ToDouble(txtHumidityOffset.Text);
+                double offset;
+                if (!double.TryParse(txtHumidityOffset.Text, out offset)) return;
                 if (rdo1th.Checked) offset++;
                 else if (rdo01th.Checked) offset = offset + 0.1;
                 short res = 0;
@@ -440,7 +451,8 @@ namespace LANNOTRA
             {
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtHumidityOffset.Text);
+                double offset;
+                if (!double.TryParse(txtHumidityOffset.Text, out offset)) return;
                 // Stepping down mirrors stepping up. For example, 1.5 becomes 0.5 with rdo1th, or
                 // 1.4 with rdo01th.
                 if (rdo1th.Checked) offset--;
@@ -471,7 +483,8 @@ namespace LANNOTRA
             {
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtTemperatureOffset.Text);
+                double offset;
+                if (!double.TryParse(txtTemperatureOffset.Text, out offset)) return;
                 // Unlike humidity, temperature falls back to the 0.1 step whenever rdo1th is
                 // unchecked. For example, 2.0 becomes 2.1.
                 if (rdo1th.Checked) offset++;
@@ -509,7 +522,8 @@ namespace LANNOTRA
             {
             if (Var.waitReady())
             {
-                double offset = Convert.ToDouble(txtTemperatureOffset.Text);
+                double offset;
+                if (!double.TryParse(txtTemperatureOffset.Text, out offset)) return;
                 // Stepping down mirrors stepping up: 1 with rdo1th, otherwise 0.1. For example,
                 // 0.0 becomes -0.1.
                 if (rdo1th.Checked) offset--;

@@ -41,6 +41,7 @@ public class DataLoggerTests : IClassFixture<StandIn>
     [InlineData(0x0F, "DL1023", typeof(frm102x))]
     [InlineData(0x0C, "CL204", typeof(frmCL204))]
     [InlineData(0x0D, "CL212", typeof(frmCL212))]
+    [InlineData(0x10, "DL1038", typeof(frmDL103x))]
     public void OffsetStep_WithNoNumberInTheBox_SendsNothing_AndLowersTheWaitFlag(int address, string id, Type form)
     {
         frmMain main = new frmMain();
@@ -53,9 +54,10 @@ public class DataLoggerTests : IClassFixture<StandIn>
             StartTests.Pump(main, 5);
             StartTests.Find<TextBox>(window, "txtHumidityOffset").Text = "x";
             StartTests.Click(window, "btnHumidityDown");
+            StartTests.Click(window, "btnHumidityUp");
             Assert.False(Var.waitFlag);
             Assert.Equal("x", StartTests.Find<TextBox>(window, "txtHumidityOffset").Text);
-            if (form == typeof(frm102x))
+            if (form == typeof(frm102x) || form == typeof(frmDL103x))
             {
                 StartTests.Find<TextBox>(window, "txtPMOffset").Text = "";
                 StartTests.Click(window, "btnPM_Up_Offset");
