@@ -818,8 +818,9 @@ namespace LANNOTRA
                                             for (int i = 0; i < readCnt - 2; i++)
                                                 u += qRBuf[i];
                                             u &= 0xFF;
-                                            // If readCnt is less than 2, Substring throws here.
-                                            if (String.Format("{0:X2}", u) == s.Substring(readCnt - 2, 2))
+                                            // A reply shorter than its two checksum digits is
+                                            // a mismatch.
+                                            if (readCnt >= 2 && String.Format("{0:X2}", u) == s.Substring(readCnt - 2, 2))
                                             {
                                                 rec = s.Substring(0, readCnt - 2);
                                             }
@@ -1418,7 +1419,7 @@ namespace LANNOTRA
                                             for (int i = 0; i < readCnt - 2; i++)
                                                 u += qRBuf[i];
                                             u &= 0xFF;
-                                            if (String.Format("{0:X2}", u) == s.Substring(readCnt - 2, 2))
+                                            if (readCnt >= 2 && String.Format("{0:X2}", u) == s.Substring(readCnt - 2, 2))
                                             {
                                                 rec = s.Substring(0, readCnt - 2);
                                             }

@@ -471,12 +471,13 @@ namespace LANNOTRA
                                     {
                                         // Reply checksum: the last two characters must equal the
                                         // hex sum of the bytes before them. readCnt does not
-                                        // include the CR. On a match they are cut off rec.
+                                        // include the CR. On a match they are cut off rec. A
+                                        // reply shorter than two characters is a mismatch.
                                         if (io.useChecksum == 1)
                                         {
                                             for (i = 0; i < readCnt - 2; i++) chksum += recbuf[i];
                                             chksum = (byte)(chksum & 0xff);
-                                            if (string.Format("{0:X2}", chksum) == rec.Substring(readCnt - 2, 2))
+                                            if (readCnt >= 2 && string.Format("{0:X2}", chksum) == rec.Substring(readCnt - 2, 2))
                                             {
                                                 rec = rec.Substring(0, readCnt - 2);
                                             }

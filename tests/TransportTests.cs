@@ -158,6 +158,27 @@ public class TransportTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void DconExchange_WithChecksumOn_AndAOneCharacterReply_IsAChecksumError()
+    {
+        // The module's checksum is off: it takes "@360D9" for output value 0D9h and answers ">" alone.
+        string rec = string.Empty;
+        short readCnt = 0, wT = 0;
+        CmdDebug p = new CmdDebug("DO") { cmd = "@360" };
+        Assert.Equal(17, Dcon(StandIn.Module("7060", 0x36, 1), p.cmd, out rec));
+        Assert.Equal(17, IOAPI.doDCONBinary(StandIn.Module("7060", 0x36, 1), p, ref readCnt, System.Text.Encoding.ASCII.GetBytes(p.cmd), ref rec, ref wT));
+        uart line = new uart(StandIn.UartPort);
+        Assert.True(line.Open(115200, 8, 0, 1));
+        try
+        {
+            Assert.Equal(17, line.doDCONCmd(StandIn.Module("7060", 0x36, 1), p, ref readCnt, p.cmd, ref rec, ref wT));
+        }
+        finally
+        {
+            line.Close();
+        }
+    }
+
+    [Fact]
     public void DconGet_WithAReplyShorterThanFourCharacters_IsAResponseError()
     {
         // The unit keeps no EEPROM card ID for slot 0, so it answers "!51" and no more.
