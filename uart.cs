@@ -755,7 +755,9 @@ namespace LANNOTRA
                     if (comport.IsOpen)
                     {
                         end = perfTimer.GetTicks();
-                        sLen = comport.BytesToRead;
+                        // A network interface's reply comes from io.netStream, where the command
+                        // went.
+                        sLen = io.useInterface == 0 ? comport.BytesToRead : io.tcpClient.Available;
                         byte[] buf = new byte[sLen];
                         string sstreamin = string.Empty;
                         if (sLen > 0)
@@ -763,7 +765,11 @@ namespace LANNOTRA
                             // Any received byte resets failedCnt. A timeout increments it at the
                             // end.
                             io.failedCnt = 0;
-                            if (comport.IsOpen)
+                            if (io.useInterface != 0)
+                            {
+                                io.netStream.Read(buf, 0, sLen);
+                            }
+                            else if (comport.IsOpen)
                             {
                                 comport.Read(buf, 0, sLen);
                             }

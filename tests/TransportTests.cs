@@ -137,6 +137,41 @@ public class TransportTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void UartInstance_DconExchange_OverTheNetwork_ReadsTheReplyFromTheNetwork()
+    {
+        // A stand-in 7017 on a TCP port, as a module reached over Ethernet.
+        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        string stub = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/module_standin.py"));
+        System.Diagnostics.Process module = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("socat", "TCP-LISTEN:" + port + ",bind=127.0.0.1 SYSTEM:\"exec python3 " + stub + " 01/7017\"") { UseShellExecute = false });
+        CIO io = StandIn.Module("7017", 1, 0);
+        io.useInterface = 1;
+        io.IP = "127.0.0.1";
+        io.tcpPort = port;
+        for (int i = 0; i < 100 && !io.OpenTCP(); i++) Thread.Sleep(50);
+        uart line = new uart(StandIn.UartPort);
+        Assert.True(line.Open(115200, 8, 0, 1));
+        try
+        {
+            short readCnt = 0, wT = 0;
+            string rec = string.Empty;
+            CmdDebug p = new CmdDebug("M") { cmd = "$01M" };
+            // The module answers once Python has started it.
+            io.retry = 20;
+            Assert.Equal(0, line.doDCONCmd(io, p, ref readCnt, p.cmd, ref rec, ref wT));
+            Assert.Equal("!017017", rec);
+        }
+        finally
+        {
+            line.Close();
+            io.CloseTCP();
+            if (!module.HasExited) module.Kill();
+        }
+    }
+
+    [Fact]
     public void UartInstance_ModbusExchange_InputFollowsTheWrittenOutput()
     {
         uart line = new uart(StandIn.UartPort);
