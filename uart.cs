@@ -861,6 +861,7 @@ namespace LANNOTRA
             byte CRCHiValue, CRCLoValue, CRCArray;
             byte SendCRCHi, SendCRCLo, RecCRCHi, RecCRCLo;
             short i;
+            int retryCnt;
             byte[] sbuf = new byte[1024];
             byte[] rbuf = new byte[1024];
             // This holds the RTU frame: request plus 2 CRC bytes.
@@ -936,19 +937,20 @@ namespace LANNOTRA
                     }
 
                     p.cmd = string.Empty;
-                    // io.retry itself is counted down, so the value left on io changes for later
+                    // The attempts are counted on retryCnt, so io.retry stays as it was for later
                     // calls.
-                    if (io.retry <= 0)
+                    retryCnt = io.retry;
+                    if (retryCnt <= 0)
                     {
 
-                        io.retry = 1;
+                        retryCnt = 1;
 
                     }
                     do
                     {
                         p.cmd = string.Empty;
 
-                        io.retry--;
+                        retryCnt--;
                         if (io.useProtocol == 1)
                         {
                             sbuf = new byte[sendCnt];
@@ -1220,7 +1222,7 @@ namespace LANNOTRA
 
 
 
-                    } while (io.retry > 0);
+                    } while (retryCnt > 0);
                     // All attempts failed. The last result names the error in the event.
                     switch (p.cmdType)
                     {
@@ -1296,15 +1298,16 @@ namespace LANNOTRA
             else
             {
                 // TCP path: at least 3 attempts when io.retry is not positive.
-                if (io.retry <= 0)
+                retryCnt = io.retry;
+                if (retryCnt <= 0)
                 {
-                    io.retry = 3;
+                    retryCnt = 3;
                 }
                 do
                 {
                     if (io.useProtocol == 2)
                     {
-                        io.retry--;
+                        retryCnt--;
                         sendbuf = new byte[sendCnt + 6];
                         // 6-byte header: transaction id 0x0102, protocol id 0, length = request
                         // byte count, high byte then low. For example, 6 bytes give 00 06.
@@ -1478,7 +1481,7 @@ namespace LANNOTRA
                     }
 
 
-                } while (io.retry > 0);
+                } while (retryCnt > 0);
                 return result;
             }
         }

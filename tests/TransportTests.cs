@@ -128,6 +128,7 @@ public class TransportTests : IClassFixture<StandIn>
             Assert.Equal(15, IOAPI.doModbusCmd(io, new CmdDebug("TEST"), 6, request, ref readCnt, new byte[256], ref wT));
             io.retry = 1;
             Assert.Equal(15, new uart(StandIn.UartPort).doModbusCmd(io, new CmdDebug("TEST"), 6, request, ref readCnt, new byte[256], ref wT));
+            Assert.Equal(1, io.retry);
         }
         finally
         {
@@ -185,6 +186,12 @@ public class TransportTests : IClassFixture<StandIn>
             Assert.Equal(0, line.doModbusCmd(io, new CmdDebug("DO"), 6, new byte[] { 4, 5, 0, 1, 0xFF, 0 }, ref readCnt, reply, ref wT));
             Assert.Equal(0, line.doModbusCmd(io, new CmdDebug("DI"), 6, new byte[] { 4, 2, 0, 0, 0, 4 }, ref readCnt, reply, ref wT));
             Assert.Equal(new byte[] { 4, 2, 1, 2 }, new[] { reply[0], reply[1], reply[2], reply[3] });
+            // A command that fails on every attempt leaves the module's retry count as it was.
+            CIO bad = StandIn.Module("7017", 5, 0);
+            bad.useProtocol = (short)ProtocolID.Modbus_RTU;
+            bad.retry = 2;
+            Assert.Equal(7, line.doModbusCmd(bad, new CmdDebug("AI"), 6, new byte[] { 5, 3, 0, 5, 0, 1 }, ref readCnt, reply, ref wT));
+            Assert.Equal(2, bad.retry);
         }
         finally
         {
