@@ -1712,6 +1712,7 @@ namespace LANNOTRA
             Int16 qRet = -1;
             int qR1 = 0;
             int qR2 = 0;
+            int qTT;
             Byte qR3 = 0;
             Byte[] qSBuf;
             Byte[] qBuf = new Byte[1024];
@@ -2138,16 +2139,17 @@ namespace LANNOTRA
                             }
                         }
                         p.cmd = string.Empty;
-                        // Retries decrement io.retry itself. After a failed call it is left at 0,
-                        // and the next call raises it back to 1 here.
-                        if (io.retry <= 0)
+                        // The attempts are counted on qTT, so io.retry stays as it was for later
+                        // calls.
+                        qTT = io.retry;
+                        if (qTT <= 0)
                         {
-                            io.retry = 1;
+                            qTT = 1;
                         }
                         do
                         {
                             p.cmd = string.Empty;
-                            io.retry--;
+                            qTT--;
                             if (io.useProtocol == (int)ProtocolID.Modbus_RTU)
                             {
                                 qSBuf = new Byte[sendCnt];
@@ -2420,7 +2422,7 @@ namespace LANNOTRA
                                         sT = 7;
                                         // Success returns only for command types that raise an OK
                                         // event. digital_write and Byte.MaxValue fall through and
-                                        // retry until io.retry runs out.
+                                        // retry until the attempts run out.
                                         if (p.cmdType != (Int16)Var.dType.digital_write && p.cmdType != Byte.MaxValue)
                                         {
                                             if (p.cmdType == (Int16)Var.dType.analog_get)
@@ -2491,7 +2493,7 @@ namespace LANNOTRA
                                     }
                                 }
                             }
-                        } while (io.retry > 0);
+                        } while (qTT > 0);
                         if (p.cmdType == (Int16)Var.dType.digital_set)
                         {
                             if (!io.quit)
@@ -2548,15 +2550,16 @@ namespace LANNOTRA
             }
             else
             {
-                if (io.retry <= 0)
+                qTT = io.retry;
+                if (qTT <= 0)
                 {
-                    io.retry = 3;
+                    qTT = 3;
                 }
                 do
                 {
                     if (io.useProtocol == (int)ProtocolID.Modbus_TCP)
                     {
-                        io.retry--;
+                        qTT--;
                         qBuf = new Byte[sendCnt + 6];
                         // MBAP header: the transaction id is always 0x0102, the protocol id is 0,
                         // and the length field is sendCnt, high byte first. For example, sendCnt 6
@@ -2755,7 +2758,7 @@ namespace LANNOTRA
                             }
                         }
                     }
-                } while (io.retry > 0);
+                } while (qTT > 0);
                 Var.lockUI = false;
                 // The last TCP attempt's result is returned, an error code when no attempt
                 // succeeded.

@@ -104,7 +104,11 @@ public class TransportTests : IClassFixture<StandIn>
         Assert.Equal(0, Rtu(io, new byte[] { 1, 6, 0, 5, 0x12, 0x34 }, out reply, out n));
         Assert.Equal(0, Rtu(io, new byte[] { 1, 3, 0, 5, 0, 1 }, out reply, out n));
         Assert.Equal(new byte[] { 1, 3, 2, 0x12, 0x34 }, new[] { reply[0], reply[1], reply[2], reply[3], reply[4] });
-        Assert.Equal(7, Rtu(StandIn.Module("7017", 5, 0), new byte[] { 5, 3, 0, 5, 0, 1 }, out reply, out n));
+        // A command that fails on every attempt leaves the module's retry count as it was.
+        CIO bad = StandIn.Module("7017", 5, 0);
+        bad.retry = 2;
+        Assert.Equal(7, Rtu(bad, new byte[] { 5, 3, 0, 5, 0, 1 }, out reply, out n));
+        Assert.Equal(2, bad.retry);
     }
 
     [Fact]
@@ -126,7 +130,7 @@ public class TransportTests : IClassFixture<StandIn>
             byte[] request = { 1, 3, 0, 5, 0, 1 };
             io.retry = 1;
             Assert.Equal(15, IOAPI.doModbusCmd(io, new CmdDebug("TEST"), 6, request, ref readCnt, new byte[256], ref wT));
-            io.retry = 1;
+            Assert.Equal(1, io.retry);
             Assert.Equal(15, new uart(StandIn.UartPort).doModbusCmd(io, new CmdDebug("TEST"), 6, request, ref readCnt, new byte[256], ref wT));
             Assert.Equal(1, io.retry);
         }
