@@ -1635,7 +1635,7 @@ namespace LANNOTRA
                                         }
                                     }
                                     // In USB mode only the function code is checked. No CRC is
-                                    // tested and no result 0 is set here.
+                                    // tested: a reply with the right function code gives 0.
                                     if (Utility.USB)
                                     {
                                         byte[] sss = new byte[cnt - 2];
@@ -1650,6 +1650,8 @@ namespace LANNOTRA
                                             else result = 1;
                                             break;
                                         }
+                                        result = 0;
+                                        break;
                                     }//USB
 
                                     else

@@ -190,6 +190,12 @@ public class TransportTests : IClassFixture<StandIn>
             Assert.Equal(0, line.doModbusCmd(io, new CmdDebug("DO"), 6, new byte[] { 4, 5, 0, 1, 0xFF, 0 }, ref readCnt, reply, ref wT));
             Assert.Equal(0, line.doModbusCmd(io, new CmdDebug("DI"), 6, new byte[] { 4, 2, 0, 0, 0, 4 }, ref readCnt, reply, ref wT));
             Assert.Equal(new byte[] { 4, 2, 1, 2 }, new[] { reply[0], reply[1], reply[2], reply[3] });
+            // Over USB only the reply's function code is checked.
+            Utility.USB = true;
+            reply = new byte[256];
+            Assert.Equal(0, line.doModbusCmd(io, new CmdDebug("DI"), 6, new byte[] { 4, 2, 0, 0, 0, 4 }, ref readCnt, reply, ref wT));
+            Assert.Equal(new byte[] { 4, 2, 1, 2 }, new[] { reply[0], reply[1], reply[2], reply[3] });
+            Utility.USB = false;
             // A command that fails on every attempt leaves the module's retry count as it was.
             CIO bad = StandIn.Module("7017", 5, 0);
             bad.useProtocol = (short)ProtocolID.Modbus_RTU;
@@ -199,6 +205,7 @@ public class TransportTests : IClassFixture<StandIn>
         }
         finally
         {
+            Utility.USB = false;
             line.Close();
         }
     }
