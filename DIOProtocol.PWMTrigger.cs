@@ -352,14 +352,14 @@ namespace LANNOTRA
                 p.cmdType = 10;
                 p.cmdName = Var.CHStr(chIndex) + "ENABLE_DI_TRIGGER";
 
-                // Without a mapped address, eight coils are read from 0x0380 at once. The
-                // channel's bit is then taken from the first data byte, rec[3], which follows the
-                // address, function code and byte count.
+                // Without a mapped address, the eight coils from 0x0380 that hold the channel's
+                // are read at once. The channel's bit is then taken from the data byte, rec[3],
+                // which follows the address, function code and byte count.
                 if (!ModbusTool.GetModbusCmd(io, ref p, chIndex, 1, ref functionCode, ref address))
                 {
                     Document.TLog(io.module.ID, p.cmdName + " not supported");
                     functionCode = 1;
-                    p.cmd = string.Format("{0:X2} {1:X2} 03 80 00 08", io.netAddress, functionCode);
+                    p.cmd = string.Format("{0:X2} {1:X2} 03 {2:X2} 00 08", io.netAddress, functionCode, 0x80 + chIndex / 8 * 8);
                     byte[] bCmd = Protocol.ModbusStrToByte(p.cmd);
                     byte[] rec = new byte[1024];
                     err = IOAPI.doModbusCmd(io, p, (short)bCmd.Length, bCmd, ref retLen, rec, ref responseTime);
@@ -368,7 +368,7 @@ namespace LANNOTRA
                         byte[] bary = new byte[8];
                         Protocol.toBinary(rec[3], 8, bary);
                         // This gives only 0 or 1, so the fallback cannot report the hardware mode.
-                        config = bary[chIndex];
+                        config = bary[chIndex % 8];
 
                         p.responseTime = responseTime;
                         p.rec = Protocol.ModbusByteToStr(rec, retLen);

@@ -125,6 +125,8 @@ def kind(mid):
         digits = digits[1:]
     if digits[1:4] == '003':  # the 7003: analog inputs with alarm outputs
         return 'A'
+    if digits[1:4] == '088':  # the 7088: PWM outputs, their settings kept in coils
+        return 'D'
     return {'01': 'A', '03': 'A', '02': 'O', '08': 'C'}.get(digits[1:3], 'D')
 
 

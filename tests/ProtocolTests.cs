@@ -183,6 +183,18 @@ public class ProtocolTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void PwmOverModbusWithoutACommandList_WhatASetterWritesItsGetterReadsBack()
+    {
+        CIO pwm = StandIn.ModbusModule("7088", 0x35);
+        CmdDebug p = new CmdDebug("");
+        short trigger = 0;
+        // a channel past the eighth, as the trigger coils from 380h number them
+        Assert.Equal(0, DIOProtocol.SetPWMDITriggerConfig(pwm, ref p, 9, 1));
+        Assert.Equal(0, DIOProtocol.GetPWMDITriggerConfig(pwm, ref p, 9, ref trigger));
+        Assert.Equal(1, trigger);
+    }
+
+    [Fact]
     public void Offline_ReadAnswersFromTheOfflineList()
     {
         CIO io = StandIn.Module("7060", 0x30, 0);
