@@ -1030,11 +1030,12 @@ namespace LANNOTRA
                     {
                         if (io.module.ID == "PIR130")
                         {
-                            // PIR130 units with firmware 305 or lower get no command, so cmdStr
-                            // stays empty.
+                            // PIR130 units with firmware 305 or lower get no command: nothing is
+                            // sent or stored, and 3 (not supported) is returned.
                             if (io.module.ID == "PIR130" && DCONDatabase.ToFirmware(io.module.Firmware) <= 305)
                             {
                                 // hardware designs not support
+                                return 3;
                             }
                             else
                             {

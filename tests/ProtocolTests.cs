@@ -311,6 +311,17 @@ public class ProtocolTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void Offline_PowerOnDelayOfAPIR130WhoseFirmwareLacksIt_IsNotSupported()
+    {
+        CIO pir = StandIn.Module("PIR130", 0x30, 0);
+        pir.module.Firmware = "1.05";
+        pir.isOffline = true;
+        pir.CheckProtocolSupport(ref pir, false);
+        CmdDebug p = new CmdDebug("");
+        Assert.Equal(3, DIOProtocol.SetONDelayTime(pir, ref p, 100));
+    }
+
+    [Fact]
     public void Offline_SingleDigitSafeValue_SetReadsBack()
     {
         CIO io = StandIn.Module("87211", 0x30, 0);
