@@ -737,8 +737,7 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Requests the DI channel enable mask over DCON. It ends by returning 13 on every path,
-        /// whatever the reply held.
+        /// Requests the DI channel enable mask over DCON. Modbus returns 13, as in EnableDICh.
         /// </summary>
         public static short GetEnableDICh(CIO io, ref CmdDebug p, ref uint ChStatus, byte[] ChBitArr)
         {
@@ -779,11 +778,13 @@ namespace LANNOTRA
 				case (int)ProtocolID.Modbus_RTU: 
 				case (int)ProtocolID.Modbus_TCP:	// 讀：[03]，寫：[16]
 				case (int)ProtocolID.Modbus_ASCII:		// 讀：[03]，寫：[16]
+					res = 13;
 					break;
 				default:
+					res = 13;
 					break;
 			}
-            return 13;
+            return res;
         }
 
         /// <summary>

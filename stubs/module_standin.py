@@ -1775,6 +1775,11 @@ class Module:
         if lead == '$' and rest == 'C':
             self.latch_hi = self.latch_lo = 0
             return '!' + aa
+        if lead == '$' and re.match(r'^D([0-9A-F]{2})?$', rest):  # the DI enable mask: $AADhh sets it
+            if len(rest) == 3:
+                self.settings['DE'] = rest[1:]
+                return '!' + aa
+            return '!' + aa + self.settings.get('DE', 'FF')
         if lead == '~' and rest in ('4P', '4S'):
             return '!' + aa + hexw(self.power_on if rest == '4P' else self.safe, max(1, nbytes(n_out)))
         if lead == '~' and rest in ('5P', '5S'):

@@ -214,6 +214,17 @@ public class DIOTests : IClassFixture<StandIn>
         Assert.Equal(0x1234u, value);
     }
 
+    [Fact]
+    public void InputEnableMask_ReadsBackAsSet()
+    {
+        CIO probe = Probe("7050", DIO, 8, 7);
+        CmdDebug p = new CmdDebug("");
+        uint mask = 0;
+        Assert.Equal(0, DIOProtocol.EnableDICh(probe, ref p, 0x05));
+        Assert.Equal(0, DIOProtocol.GetEnableDICh(probe, ref p, ref mask, new byte[8]));
+        Assert.Equal(0x05u, mask);
+    }
+
     static Form Open(frmMain main, short address, string id, out IPlugin plugin)
     {
         Assert.Equal(1, main.Search(Options(address, false)));
