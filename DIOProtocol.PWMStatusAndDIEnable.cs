@@ -765,9 +765,8 @@ namespace LANNOTRA
 						p.responseTime = responseTime;
 						p.rec = strRecv;
 						if (strRecv[0] == '!') {
-							// No base is given here, so the two characters after the address are
-							// parsed as decimal.
-							ChStatus = Convert.ToUInt32( strRecv.Substring(3, 2));
+							// The two hex digits after the address, as EnableDICh sends them.
+							ChStatus = Convert.ToUInt32( strRecv.Substring(3, 2), 16);
 							Protocol.toBinary(ChStatus, io.module.diCh,  ChBitArr);
 							res = 0;
 						}

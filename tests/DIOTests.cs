@@ -218,11 +218,14 @@ public class DIOTests : IClassFixture<StandIn>
     public void InputEnableMask_ReadsBackAsSet()
     {
         CIO probe = Probe("7050", DIO, 8, 7);
-        CmdDebug p = new CmdDebug("");
         uint mask = 0;
-        Assert.Equal(0, DIOProtocol.EnableDICh(probe, ref p, 0x05));
-        Assert.Equal(0, DIOProtocol.GetEnableDICh(probe, ref p, ref mask, new byte[8]));
-        Assert.Equal(0x05u, mask);
+        foreach (uint set in new uint[] { 0x05, 0xA5 })
+        {
+            CmdDebug p = new CmdDebug("");
+            Assert.Equal(0, DIOProtocol.EnableDICh(probe, ref p, set));
+            Assert.Equal(0, DIOProtocol.GetEnableDICh(probe, ref p, ref mask, new byte[8]));
+            Assert.Equal(set, mask);
+        }
     }
 
     static Form Open(frmMain main, short address, string id, out IPlugin plugin)
