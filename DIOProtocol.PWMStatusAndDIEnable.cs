@@ -409,8 +409,7 @@ namespace LANNOTRA
 						sendData[i] = (byte)((safe >> (8 * i)) & 0xff);
 					}
 
-					// The coil count here is taken from doCh, not pwmCh.
-					res = ModFun.modWriteCoils(io, ref p, data, io.module.doCh, paramLen, sendData);
+					res = ModFun.modWriteCoils(io, ref p, data, io.module.pwmCh, paramLen, sendData);
 					return res;
 			}
         }

@@ -183,7 +183,7 @@ public class ProtocolTests : IClassFixture<StandIn>
     }
 
     [Fact]
-    public void PwmOverModbusWithoutACommandList_WhatASetterWritesItsGetterReadsBack()
+    public void PwmOverModbusWithoutACommandList_WritesTheCoilsItReadsBack()
     {
         CIO pwm = StandIn.ModbusModule("7088", 0x35);
         CmdDebug p = new CmdDebug("");
@@ -192,6 +192,12 @@ public class ProtocolTests : IClassFixture<StandIn>
         Assert.Equal(0, DIOProtocol.SetPWMDITriggerConfig(pwm, ref p, 9, 1));
         Assert.Equal(0, DIOProtocol.GetPWMDITriggerConfig(pwm, ref p, 9, ref trigger));
         Assert.Equal(1, trigger);
+        // the safe value of the 7088's eight channels, one coil a channel from coil 0
+        pwm.module.pwmCh = 8;
+        byte[] coils = new byte[1];
+        Assert.Equal(0, DIOProtocol.SetPWMSafeValue(pwm, ref p, 0xA5));
+        Assert.Equal(0, ModFun.modReadCoils(pwm, ref p, 1, 0, 8, 1, coils));
+        Assert.Equal(0xA5, coils[0]);
     }
 
     [Fact]
