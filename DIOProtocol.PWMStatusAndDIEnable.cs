@@ -897,9 +897,9 @@ namespace LANNOTRA
 						if (moduleCmd == string.Empty || cmdIndex < 0) res = 15;
 						else {
 							string resChar = Convert.ToChar(Convert.ToByte(moduleCmd.Substring(moduleCmd.Length - 3, 2), 16)).ToString();
-							// The stored entry looks like "24LC0" + value + "21F", so the value
-							// starts at offset 5.
-							string valueStr = moduleCmd.Substring(5, 2);
+							// The stored entry looks like "24LC0" + value + "21F", so the value,
+							// the one or two hex digits SetDIConnection writes, starts at offset 5.
+							string valueStr = moduleCmd.Substring(5, moduleCmd.Length - 8);
 
 							recsStr = string.Format("{0}{1:X2}{2}", resChar, io.netAddress, valueStr);
 							res = 0;

@@ -328,6 +328,22 @@ public class ProtocolTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void Offline_DIConnection_SetReadsBack()
+    {
+        CIO sc = StandIn.Module("SC4104", 0x30, 0);
+        sc.isOffline = true;
+        sc.CheckProtocolSupport(ref sc, false);
+        CmdDebug p = new CmdDebug("");
+        short mode = 0;
+        foreach (short set in new short[] { 5, 0x19 })
+        {
+            Assert.Equal(0, DIOProtocol.SetDIConnection(sc, ref p, set));
+            Assert.Equal(0, DIOProtocol.GetDIConnection(sc, ref p, ref mode));
+            Assert.Equal(set, mode);
+        }
+    }
+
+    [Fact]
     public void Offline_SingleDigitSafeValue_SetReadsBack()
     {
         CIO io = StandIn.Module("87211", 0x30, 0);
