@@ -1132,11 +1132,11 @@ namespace LANNOTRA
 
             err = IOAPI.doDCONCmd(io, p, ref responseTime, cmd, ref rec,
                                          ref tryTimes);
-            if (err == 0)
+            if (err == 0 && rec[0] != '!')
+                err = 12;
+            else if (err == 0)
             {
-                // Everything after the first three characters is parsed as hex. No leading '!' is
-                // checked here, so the reply must consist of three prefix characters plus hex
-                // digits.
+                // Everything after "!AA" is parsed as hex.
                 UConfig = Convert.ToUInt16(rec.Substring(3), 16);
                 // The value is split into 16 entries, so UBitArr needs at least 16 elements.
                 Protocol.toBinary(UConfig, 16, UBitArr);
