@@ -1232,8 +1232,7 @@ namespace LANNOTRA
         }
 
         /// <summary>
-        /// Reads the DI period timeout as four hex digits. Unlike the other readers, a reply
-        /// without '!' does not set error 12 here.
+        /// Reads the DI period timeout as four hex digits.
         /// </summary>
         public static short GetDIPeriodTimeout(CIO io, ref CmdDebug p, ref ushort timeout)
         {
@@ -1300,6 +1299,10 @@ namespace LANNOTRA
                         // is no offline list.
                         descr = timeout.ToString() + "ms";
                         io.UpdateDescr(ref io, p.cmdName, descr);
+                    }
+                    else if (error == 0)
+                    {
+                        error = 12;
                     }
                     // break leads to the same final return of error.
                     break;

@@ -57,8 +57,8 @@ namespace LANNOTRA
                             rec = String.Format("{0}{1:X2}{2}", valStr, io.netAddress, value);
                             err = 0;
                         }
-                        // Once the stored command list is available, a missing entry does not fail
-                        // the call. Any 0x0F error set above is cleared here.
+                        // Once the stored command list is available, any 0x0F error set above is
+                        // cleared here; offline, a missing entry then fails the '!' check below.
                         err = 0; // 下命令
                     }
                     // When live, the device reply overwrites both rec and err, so the stored value
@@ -95,11 +95,10 @@ namespace LANNOTRA
                             valStr = delayTime.ToString() + "ms";
                             io.UpdateDescr(ref io, str, valStr);
                         }
-
-                        if (rec[0] != '!')
-                        {
-                            err = 12;
-                        }
+                    }
+                    else if (err == 0)
+                    {
+                        err = 12;
                     }
                     break;
 
@@ -196,10 +195,10 @@ namespace LANNOTRA
                         p.responseTime = responseTime;
                         p.rec = rec;
                         //successful 
-                        if (rec[0] != '!')
-                        {
-                            err = 12;
-                        }
+                    }
+                    else if (err == 0)
+                    {
+                        err = 12;
                     }
                     break;
 
@@ -301,11 +300,10 @@ namespace LANNOTRA
                             str = value.ToString();
                             io.UpdateDescr(ref io, "PIR_LUMINANCE", str);
                         }
-
-                        if (rec[0] != '!')
-                        {
-                            err = 12;
-                        }
+                    }
+                    else if (err == 0)
+                    {
+                        err = 12;
                     }
                     break;
 
@@ -389,10 +387,10 @@ namespace LANNOTRA
                         p.responseTime = responseTime;
                         p.rec = rec;
                         //successful 
-                        if (rec[0] != '!')
-                        {
-                            err = 12;
-                        }
+                    }
+                    else if (err == 0)
+                    {
+                        err = 12;
                     }
                     break;
 
@@ -489,11 +487,10 @@ namespace LANNOTRA
                             valStr = delayTime.ToString() + "ms";
                             io.UpdateDescr(ref io, str, valStr);
                         }
-
-                        if (rec[0] != '!')
-                        {
-                            err = 12;
-                        }
+                    }
+                    else if (err == 0)
+                    {
+                        err = 12;
                     }
                     break;
 
@@ -580,10 +577,10 @@ namespace LANNOTRA
                         p.responseTime = responseTime;
                         p.rec = rec;
                         //successful 
-                        if (rec[0] != '!')
-                        {
-                            err = 12;
-                        }
+                    }
+                    else if (err == 0)
+                    {
+                        err = 12;
                     }
                     break;
 
@@ -719,11 +716,10 @@ namespace LANNOTRA
                             }
                             io.UpdateDescr(ref io, str, valStr);
                         }
-
-                        if (rec[0] != '!')
-                        {
-                            err = 12;
-                        }
+                    }
+                    else if (err == 0)
+                    {
+                        err = 12;
                     }
                     break;
 
@@ -834,10 +830,10 @@ namespace LANNOTRA
                         p.responseTime = responseTime;
                         p.rec = rec;
                         //successful 
-                        if (rec[0] != '!')
-                        {
-                            err = 12;
-                        }
+                    }
+                    else if (err == 0)
+                    {
+                        err = 12;
                     }
                     break;
 
@@ -933,11 +929,10 @@ namespace LANNOTRA
                             valStr = value.ToString();
                             io.UpdateDescr(ref io, str, valStr);
                         }
-
-                        if (rec[0] != '!')
-                        {
-                            err = 12;
-                        }
+                    }
+                    else if (err == 0)
+                    {
+                        err = 12;
                     }
                     break;
 
@@ -1228,8 +1223,10 @@ namespace LANNOTRA
                         // Formatted as hex with an "h" suffix. Example: 0x05 gives "05h".
                         valStr = val.ToString("X2") + "h";
                         io.UpdateDescr(ref io, str, valStr);
-                        if (rec[0] != '!')
-                            err = 12;
+                    }
+                    else if (err == 0)
+                    {
+                        err = 12;
                     }
                     break;
 
@@ -1322,10 +1319,10 @@ namespace LANNOTRA
                         p.responseTime = responseTime;
                         p.rec = rec;
                         //successful 
-                        if (rec[0] != '!')
-                        {
-                            err = 12;
-                        }
+                    }
+                    else if (err == 0)
+                    {
+                        err = 12;
                     }
                     break;
 

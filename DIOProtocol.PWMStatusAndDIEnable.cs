@@ -930,9 +930,9 @@ namespace LANNOTRA
 							string value = enableFlag.ToString("X") + "h";
 							io.UpdateDescr(ref io, cmdName, value);
 						}
-						if (recsStr[0] != '!') {
-							res = 12;
-						}
+					}
+					else if (res == 0) {
+						res = 12;
 					}
 					break;
 				case (int)ProtocolID.Modbus_RTU:
