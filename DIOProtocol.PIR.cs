@@ -45,10 +45,10 @@ namespace LANNOTRA
                             // reply starts with '!' just like a live one.
                             valStr = Convert.ToChar(Convert.ToByte(resCmd.Substring(resCmd.Length - 3, 2), 16)).ToString();
                             string value = string.Empty;
-                            // On PIR130 the stored value sits one character further in than on the
-                            // other modules. Both positions take four hex digits.
+                            // On PIR130 too the stored value follows "24LC2" (its default entry is
+                            // "24LC2006421F"). Both take four hex digits.
                             if (io.module.ID == "PIR130")
-                                value = resCmd.Substring(6, 4);
+                                value = resCmd.Substring(5, 4);
                             else
                                 value = resCmd.Substring(5, 4);
                             // This rebuilds the reply layout "!AA" plus the value, so the same

@@ -328,6 +328,18 @@ public class ProtocolTests : IClassFixture<StandIn>
     }
 
     [Fact]
+    public void Offline_PowerOnDelayOfAPIR130_ReadsItsStoredEntry()
+    {
+        CIO pir = StandIn.Module("PIR130", 0x30, 0);
+        pir.isOffline = true;
+        pir.CheckProtocolSupport(ref pir, false);
+        CmdDebug p = new CmdDebug("");
+        short delay = 0;
+        Assert.Equal(0, DIOProtocol.GetONDelayTime(pir, ref p, ref delay));
+        Assert.Equal(100, delay);
+    }
+
+    [Fact]
     public void Offline_DIConnection_SetReadsBack()
     {
         CIO sc = StandIn.Module("SC4104", 0x30, 0);
