@@ -172,19 +172,6 @@ public class CounterFreqTests : IClassFixture<StandIn>
     }
 
     [Fact]
-    public void Offline_FrequencyTimeoutOfASlotModule_NamesItsSlot()
-    {
-        CIO io = StandIn.Module("87084", 0x30, 0);
-        io.module.moduleType = CIO.ModuleType.Local;
-        io.slotLocate = 2;
-        io.isOffline = true;
-        io.CheckProtocolSupport(ref io, false);
-        CmdDebug p = new CmdDebug("");
-        Assert.Equal(0, CFProtocol.SetFreqTimeout_CF(io, ref p, 0x0A));
-        Assert.Equal("@30S2FT0A", p.cmd);
-    }
-
-    [Fact]
     public void DIXorAndLowPassMasks_ReadOverModbus()
     {
         CIO io = StandIn.Module("7080", 0x38, 0);

@@ -278,57 +278,30 @@ public class ProtocolTests : IClassFixture<StandIn>
     }
 
     [Fact]
-    public void Offline_PwmPeriodOfASlotModule_NamesItsSlot()
+    public void Offline_SettingsOfASlotModule_NameItsSlot()
     {
-        CIO pwm = StandIn.Module("608832", 0x30, 0);
-        pwm.module.moduleType = CIO.ModuleType.Local;
-        pwm.slotLocate = 2;
-        pwm.isOffline = true;
-        pwm.CheckProtocolSupport(ref pwm, false);
+        System.Func<string, CIO> slot = id =>
+        {
+            CIO io = StandIn.Module(id, 0x30, 0);
+            io.module.moduleType = CIO.ModuleType.Local;
+            io.slotLocate = 2;
+            io.isOffline = true;
+            io.CheckProtocolSupport(ref io, false);
+            return io;
+        };
         CmdDebug p = new CmdDebug("");
-        Assert.Equal(0, DIOProtocol.SetPWMPeriod(pwm, ref p, 1, 12.5f));
+        Assert.Equal(0, DIOProtocol.SetPWMPeriod(slot("608832"), ref p, 1, 12.5f));
         Assert.Equal("$30S2C1W012.50", p.cmd);
-    }
-
-    [Fact]
-    public void Offline_HalfBridgeOfASlotModule_NamesItsSlot()
-    {
-        CIO io = StandIn.Module("87016", 0x30, 0);
-        io.module.moduleType = CIO.ModuleType.Local;
-        io.slotLocate = 2;
-        io.isOffline = true;
-        io.CheckProtocolSupport(ref io, false);
-        CmdDebug p = new CmdDebug("");
-        Assert.Equal(0, AIProtocol.SetAI_Bridge(io, ref p, 0x3A));
+        Assert.Equal(0, AIProtocol.SetAI_Bridge(slot("87016"), ref p, 0x3A));
         Assert.Equal("~30S2HB3A", p.cmd);
-    }
-
-    [Fact]
-    public void Offline_SingleEndedModeOfASlotModule_NamesItsSlot()
-    {
-        CIO io = StandIn.Module("7017Z", 0x30, 0);
-        io.module.moduleType = CIO.ModuleType.Local;
-        io.slotLocate = 2;
-        io.isOffline = true;
-        io.CheckProtocolSupport(ref io, false);
-        CmdDebug p = new CmdDebug("");
-        Assert.Equal(0, AIProtocol.Set17ZSingleEnded(io, ref p, 1));
+        Assert.Equal(0, AIProtocol.Set17ZSingleEnded(slot("7017Z"), ref p, 1));
         Assert.Equal("@30S2S1", p.cmd);
+        Assert.Equal(0, CFProtocol.SetFreqTimeout_CF(slot("87084"), ref p, 0x0A));
+        Assert.Equal("@30S2FT0A", p.cmd);
     }
 
     [Fact]
-    public void Offline_PowerOnDelayOfAPIR130WhoseFirmwareLacksIt_IsNotSupported()
-    {
-        CIO pir = StandIn.Module("PIR130", 0x30, 0);
-        pir.module.Firmware = "1.05";
-        pir.isOffline = true;
-        pir.CheckProtocolSupport(ref pir, false);
-        CmdDebug p = new CmdDebug("");
-        Assert.Equal(3, DIOProtocol.SetONDelayTime(pir, ref p, 100));
-    }
-
-    [Fact]
-    public void Offline_PowerOnDelayOfAPIR130_ReadsItsStoredEntry()
+    public void Offline_PowerOnDelayOfAPIR130_ReadsItsStoredEntry_AndIsRefusedWhereTheFirmwareLacksIt()
     {
         CIO pir = StandIn.Module("PIR130", 0x30, 0);
         pir.isOffline = true;
@@ -337,6 +310,8 @@ public class ProtocolTests : IClassFixture<StandIn>
         short delay = 0;
         Assert.Equal(0, DIOProtocol.GetONDelayTime(pir, ref p, ref delay));
         Assert.Equal(100, delay);
+        pir.module.Firmware = "1.05";
+        Assert.Equal(3, DIOProtocol.SetONDelayTime(pir, ref p, 100));
     }
 
     [Fact]
