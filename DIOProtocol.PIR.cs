@@ -44,13 +44,9 @@ namespace LANNOTRA
                             // appends "21F"). "21" parses to 0x21, which is '!', so the rebuilt
                             // reply starts with '!' just like a live one.
                             valStr = Convert.ToChar(Convert.ToByte(resCmd.Substring(resCmd.Length - 3, 2), 16)).ToString();
-                            string value = string.Empty;
-                            // On PIR130 too the stored value follows "24LC2" (its default entry is
-                            // "24LC2006421F"). Both take four hex digits.
-                            if (io.module.ID == "PIR130")
-                                value = resCmd.Substring(5, 4);
-                            else
-                                value = resCmd.Substring(5, 4);
+                            // On every module, the PIR130 too, the stored value is the four hex
+                            // digits after "24LC2" (the PIR130's default entry is "24LC2006421F").
+                            string value = resCmd.Substring(5, 4);
                             // This rebuilds the reply layout "!AA" plus the value, so the same
                             // parsing below works for both stored and live replies. Example:
                             // address 1, value "01F4" gives "!0101F4".
